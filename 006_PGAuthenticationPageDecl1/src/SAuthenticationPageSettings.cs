@@ -1,0 +1,23 @@
+namespace PGAuthenticationPageDecl1
+{
+  /// <summary>
+  /// Settings for the authentication page, with the shared application data and the working mode it
+  /// runs in.
+  /// </summary>
+  public class SAuthenticationPageSettings : AIPortableApplicationService1.AComponentSettings
+  {
+    public GarviViaCommonLogicDecl1.SApplicationData ApplicationData;
+    public AuthenticationPageWorkingModesEnum WorkingMode;
+  }
+
+  public enum AuthenticationPageWorkingModesEnum
+  {
+    /// <summary>
+    /// Default value, so a settings object whose mode is never assigned is None.
+    /// </summary>
+    None,
+    Authenticate,
+    En32UserAdd,
+    LinkUserToEn16
+  }
+}

@@ -1,0 +1,12 @@
+namespace AIAndroidApplicationService1
+  {
+  /// <summary>
+  /// Carries no data.
+  /// </summary>
+  public class SPurchaseResult 
+    {
+    public SPurchaseResult()
+      {
+      }
+    }
+  }

@@ -1,0 +1,8 @@
+namespace GalroRio {
+	/// <summary>
+	/// Its name matches MethodErrorHandleTypesEnum.ChildObjectsDispose.
+	/// </summary>
+	public interface IChildObjectsDisposeMethod {
+		void ChildObjectsDispose();
+	}
+}

@@ -1,0 +1,8 @@
+namespace GalroRio {
+	/// <summary>
+	/// Takes CException, not System.Exception.
+	/// </summary>
+	public interface IExceptionHandleMethod {
+		void ExceptionHandle(CException iException);
+	}
+}

@@ -1,0 +1,24 @@
+namespace AIPortableService2
+{
+    #region Using Directives
+
+    using System.Runtime.Serialization;
+
+    #endregion
+
+    /// <summary>
+    /// Members serialize by name; None, the zero value, is what an unset field deserializes to.
+    /// </summary>
+    [DataContract]
+    public enum VerticalAlignmentTypesEnum
+    {
+        [EnumMember]
+        None,
+        [EnumMember]
+        Top,
+        [EnumMember]
+        Center,
+        [EnumMember]
+        Bottom
+    }
+}

@@ -1,0 +1,32 @@
+namespace PGContentDataDecl1
+{
+    /// <summary>
+    /// Тип узла дерева навигации
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute]
+    public enum NavigationTreeNodeTypesEnum
+    {
+
+        /// <summary>
+        /// Values are written as member names in serialized data; renaming a member breaks reading
+        /// stored nodes.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        None = 0,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Settings = 1,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ChildNavigationNodes = 2,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ContentLessons = 3,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ContentDictionaries = 4,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ContentDictionary = 5,
+    }
+}

@@ -1,0 +1,24 @@
+namespace PGContentDataDecl1
+{
+    /// <summary>
+    /// Тип задания урока
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute]
+    public enum TaskTypesEnum
+    {
+        /// <summary>
+        /// None is the unset default; the three real kinds are the sentence forms a task asks for.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        None = 0,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Interrogative = 1,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Affirmative = 2,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Negative = 3,
+    }
+}

@@ -1,0 +1,75 @@
+namespace PGContentDataDecl1
+{
+    /// <summary>
+    /// Формат словоформы
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute]
+    public enum WordFormTypesEnum
+    {
+        /// <summary>
+        /// Values mix verb, noun and adjective forms with parts of speech and are not grouped by
+        /// range, so test exact members, not intervals.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        None = 0,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        VerbForm1 = 1,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        VerbForm2 = 2,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        VerbForm3 = 3,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        VerbThirdPersonSingularForm = 4,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        NounSingle = 5,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        NounPlural = 6,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Adjective = 7,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ComparativeAdjective = 8,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        SuperlativeAdjective = 9,
+
+        /// <summary>
+        /// RegularVerbForm3 is a separate value from VerbForm3, placed after the adjective forms,
+        /// not next to it.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        RegularVerbForm3 = 10,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Conjunction = 11,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Preposition = 12,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Pronoun = 13,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Adverb = 14,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Particle = 15,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Interjection = 16,
+
+        /// <summary>
+        /// VerbFormIng was added last as 17 and sits apart from the other verb forms; new members
+        /// should also go at the end.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        VerbFormIng = 17,
+    }
+}

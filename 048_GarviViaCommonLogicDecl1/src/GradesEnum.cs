@@ -1,0 +1,59 @@
+using System.Runtime.Serialization;
+
+namespace GarviViaCommonLogicDecl1
+{
+    /// <summary>
+    /// Grades from One to FivePlus with minus and plus steps; comparisons may rely on this order.
+    /// </summary>
+    [DataContract]
+    public enum GradesEnum
+    {
+        [EnumMember]
+        None,
+
+        [EnumMember]
+        One,
+
+        [EnumMember]
+        OnePlus,
+
+        [EnumMember]
+        TwoMinus,
+
+        [EnumMember]
+        Two,
+
+        [EnumMember]
+        TwoPlus,
+
+        [EnumMember]
+        ThreeMinus,
+
+        [EnumMember]
+        Three,
+
+        [EnumMember]
+        ThreePlus,
+
+        [EnumMember]
+        FourMinus,
+
+        [EnumMember]
+        Four,
+
+        [EnumMember]
+        FourPlus,
+
+        [EnumMember]
+        FiveMinus,
+
+        [EnumMember]
+        Five,
+
+        /// <summary>
+        /// Add new grades only at the end so existing numeric values stay the same.
+        /// </summary>
+        [EnumMember]
+        FivePlus,
+    }
+}

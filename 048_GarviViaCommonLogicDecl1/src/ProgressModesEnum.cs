@@ -1,0 +1,14 @@
+namespace GarviViaCommonLogicDecl1
+{
+    /// <summary>
+    /// Whether progress is shown as a count or a percentage.
+    /// </summary>
+    public enum ProgressModesEnum
+    {
+        None,
+
+        Counter,
+
+        Percent
+    }
+}

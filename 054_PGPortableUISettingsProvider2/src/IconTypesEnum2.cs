@@ -1,0 +1,67 @@
+namespace PGPortableUISettingsProvider2
+{
+    /// <summary>
+    /// This enum is separate from IconTypesEnum, and members with the same name, such as Settings,
+    /// have different numeric values in each. Never cast from one enum to the other.
+    /// </summary>
+    public enum IconTypesEnum2
+    {
+        None,
+        Login,
+        LockOpened,
+        RewardedVideo,
+        Points,
+        Manual,
+        Settings,
+        Exit,
+        Update,
+        MessageOpen,
+        MessageClosed,
+        Back,
+        Help,
+        Info,
+        ExtraPoints,
+        LessonAvailable,
+        LessonGo,
+        LessonClosed,
+        LessonGood,
+        LessonBad,
+        Theory,
+        TheoryPassed,
+        OK,
+        Remove,
+        Voice,
+        Next,
+        StarGold,
+        StarGrey,
+        GoogleLogo,
+        MailRuLogo,
+        OdnoklassnikiLogo,
+        FacebookLogo,
+        MicrosoftLogo,
+        VKontakteLogo,
+        YandexLogo,
+        GrayPrice,
+        GreenPrice,
+        RedPrice,
+        Purchase,
+        LogoEn16,
+        WordCardStar,
+        IndicatorActive,
+        IndicatorInactive,
+        Cross,
+        Backspace,
+        Remember,
+        NotRemember,
+        LogoSi16,
+        LogoEn32,
+        AppleLogo,
+        RoundLogoEn16,
+        RoundLogoEn32,
+        RoundLogoSi16,
+        /// <summary>
+        /// LessonGo1 is last, so adding it did not shift the values of the members before it.
+        /// </summary>
+        LessonGo1,
+    }
+}

@@ -1,0 +1,29 @@
+using System.Runtime.Serialization;
+
+namespace PGPurchaseDecl1
+{
+    /// <summary>
+    /// Identical to the version 6 list, member for member. Keep both in step when mapping between
+    /// versions.
+    /// </summary>
+    [DataContractAttribute]
+    public enum PurchaseSync7FunctionalityTypesEnum: int
+    {
+        /// <summary>
+        /// Zero is the default, so an unset field reads as None.
+        /// </summary>
+        [EnumMemberAttribute]None= 0,
+        [EnumMemberAttribute]GameTime= 1,
+        [EnumMemberAttribute]Polyglot16= 2,
+        [EnumMemberAttribute]Polyglot16_trial= 3,
+        [EnumMemberAttribute]Polyglot32= 4,
+        [EnumMemberAttribute]Polyglot32_trial= 5,
+        [EnumMemberAttribute]RuGramma= 6,
+        [EnumMemberAttribute]RuGramma_trial= 7,
+        [EnumMemberAttribute]RussianAsForeign= 8,
+        [EnumMemberAttribute]RussianAsForeign_trial= 9,
+        [EnumMemberAttribute]ContentLessons_trial= 10,
+        [EnumMemberAttribute]ContentLessons_all= 11,
+        [EnumMemberAttribute]ContentLessons_lesson= 12
+    }
+}

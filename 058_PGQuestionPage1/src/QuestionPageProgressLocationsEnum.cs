@@ -1,0 +1,12 @@
+namespace PGQuestionPage1
+{
+	/// <summary>
+	/// Where the progress bar sits on the question page.
+	/// </summary>
+	public enum QuestionPageProgressLocationsEnum : int
+	{
+		None = 0,
+		Header = 1,
+		Footer = 2,
+	}
+}

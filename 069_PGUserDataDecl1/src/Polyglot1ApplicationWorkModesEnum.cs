@@ -1,0 +1,21 @@
+using AIPortableService2;
+using System.Runtime.Serialization;
+
+namespace PGUserDataDecl1
+{
+    /// <summary>
+    /// Serialized by name. None is the default value.
+    /// </summary>
+    [DataContract]
+    public enum Polyglot1ApplicationWorkModesEnum
+    {
+        [EnumMember]
+        None,
+        [EnumMember]
+        Trial,
+        [EnumMember]
+        LessonsAvailable,
+        [EnumMember]
+        LessonsPaid,
+    }
+}

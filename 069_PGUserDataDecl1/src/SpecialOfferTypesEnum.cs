@@ -1,0 +1,27 @@
+using AIPortableService2;
+using System.Runtime.Serialization;
+
+namespace PGUserDataDecl1
+{
+    /// <summary>
+    /// Serialized by name. None is zero and the default.
+    /// </summary>
+    [DataContract]
+    public enum SpecialOfferTypesEnum
+    {
+        [EnumMember]
+        None,
+        [EnumMember]
+        Simple,
+        [EnumMember]
+        AfterInstall,
+        [EnumMember]
+        AfterOpenLessons,
+        [EnumMember]
+        AfterInternalCurrency,
+        [EnumMember]
+        AfterAnswers,
+        [EnumMember]
+        AfterMiddleRate,
+    }
+}

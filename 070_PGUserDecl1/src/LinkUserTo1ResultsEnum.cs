@@ -1,0 +1,23 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace PGUserDecl1
+{
+	/// <summary>
+	/// None is the default value, so an unset result reads as None, not OK.
+	/// </summary>
+	[DataContract]
+	public enum LinkUserTo1ResultsEnum
+	{
+		[EnumMember]
+		None = 0,
+		[EnumMember]
+		OK = 1,
+		[EnumMember]
+		LinkedUserNotFound = 2,
+		[EnumMember]
+		CurrentUserNotFound = 3,
+		[EnumMember]
+		SystemException = 4,
+	}
+}

@@ -1,0 +1,6 @@
+namespace XAPlayer1 {
+    /// <summary>
+    /// Raised when the player begins fetching the media resource.
+    /// </summary>
+    public delegate void OnLoadStartedDelegate(object iSender);
+}

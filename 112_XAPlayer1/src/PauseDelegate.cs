@@ -1,0 +1,6 @@
+namespace XAPlayer1 {
+    /// <summary>
+    /// Raised when playback is paused, by user or script.
+    /// </summary>
+    public delegate void OnPauseDelegate(object iSender);
+}
