@@ -45,7 +45,7 @@ namespace GalroRio
 
             try
             {
-                CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.Public, ExceptionHandle, __Type, __MethodName, out lExceptionConvertationResult);
+                CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.Public, ExceptionHandle, __Type, __MethodName, ref lExceptionConvertationResult);
 
                 // The inner try turns any failure while reading the parameter into text in Result.
                 // The caller always gets a description, and the outer catch only sees failures
@@ -366,7 +366,7 @@ namespace GalroRio
             
             try
             {
-                CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.Private, ExceptionHandle, __Type, __MethodName, out lExceptionConvertationResult);
+                CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.Private, ExceptionHandle, __Type, __MethodName, ref lExceptionConvertationResult);
 
                 var IndentationBuilder = new StringBuilder();
                 IndentationBuilder.Append(' ', INDENTATION_SPACE_COUNT * iIndentation);
@@ -403,7 +403,7 @@ namespace GalroRio
             
             try
             {
-                CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.Private, ExceptionHandle, __Type, __MethodName, out lExceptionConvertationResult);
+                CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.Private, ExceptionHandle, __Type, __MethodName, ref lExceptionConvertationResult);
 
                 // A new Regex is built on every call. The substring is interpreted as a pattern,
                 // so callers must pass text that has no regex metacharacters.
@@ -432,10 +432,10 @@ namespace GalroRio
             
             try
             {
-                CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.Private, ExceptionHandle, __Type, __MethodName, out lExceptionConvertationResult);
+                CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.Private, ExceptionHandle, __Type, __MethodName, ref lExceptionConvertationResult);
                 // The exception info is serialized into UTF-8 bytes with simple serialization
                 // forced, and then decoded back to text.
-                var Bytes = CExceptionService.Serializer.ObjectSerialize(iExceptionInfo, forceSimpleSerialize: true);
+                var Bytes = CExceptionService.Serializer.ObjectSerialize(iExceptionInfo, true, null);
                 Result = Encoding.UTF8.GetString(Bytes, 0, Bytes.Length);
             }
             catch (Exception LException)

@@ -7,6 +7,7 @@ namespace GalroRio {
 		etSystem = 1,
 		etUser = 2,
 		etComposite = 3,
-		etUnexpected = 4
+		etUnexpected = 4,
+		SystemException = etSystem
 	}
 }

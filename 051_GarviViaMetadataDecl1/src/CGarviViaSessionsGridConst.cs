@@ -1,7 +1,5 @@
 using System;
 
-using UIControls;
-using Terrasoft.Configuration;
 
 namespace GarviViaMetadataDecl1
 {

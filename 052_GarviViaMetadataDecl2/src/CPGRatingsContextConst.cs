@@ -1,4 +1,3 @@
-using Framework.Kernel.BusinessFacade;
 using System;
 namespace GarviViaMetadataDecl2
 {
