@@ -8,6 +8,20 @@ namespace GarviViaCommonLogicDecl1
         None,
         WithoutAd,
         BannerAd,
-        RewardAd
+        RewardAd,
+
+        // The pages' names. Every page narrows its content column in the mode with reward videos
+        // and the internal currency (toolbar with currency and reward video, lessons bought with
+        // currency, lesson list first); a banner is shown with the tasks only.
+        ApplicationPay = RewardAd,
+        DESKTOP = RewardAd,
+        No = RewardAd,
+        Ad = RewardAd,
+        VERTICAL = RewardAd,
+        Everywhere = RewardAd,
+        Advertising = RewardAd,
+        AdAndAnnoyingDialogs = RewardAd,
+        TWScreenFreeVersion = RewardAd,
+        WithTasksOnly = BannerAd
     }
 }

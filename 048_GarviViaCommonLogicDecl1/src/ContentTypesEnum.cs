@@ -9,6 +9,12 @@ namespace GarviViaCommonLogicDecl1
 
         Lessons,
 
-        Dictionary
+        Dictionary,
+
+        // Names used by the settings logic.
+        Урок = Lessons,
+        PolyglotLogic = Lessons,
+        Словарь = Dictionary,
+        CONTENT_TYPE_DICTIONARY = Dictionary
     }
 }

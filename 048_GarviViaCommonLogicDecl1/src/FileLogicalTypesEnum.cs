@@ -56,6 +56,40 @@ namespace GarviViaCommonLogicDecl1
         /// </summary>
         DictionaryRoamingUserDictionaryLearnRound,
 
-        DictionaryRoamingUserDictionaryExam
+        DictionaryRoamingUserDictionaryExam,
+
+        // Names used by CFileNameLogic and CNewSettingsLogic for the same file kinds.
+        LocalApplicationData = LocalSettings,
+        LocalApplicationData2 = LocalSettings2,
+        RoamingApplicationData = RoamingUsers,
+        DeviceRoamingData = RoamingUsers,
+        Statistics = UserSession,
+        LocalApplicationStatistics = ApplicationStatistics,
+        ContentFileGroup = ContentMain,
+        LessonsContentMainData = ContentMain,
+        LessonsContentCommonData = LessonsContentCommon,
+        LessonsContentLessonData = LessonsContentLesson,
+        LessonsContentLessonTranslationsData = LessonsContentTranslations,
+        LessonsContentExamData = LessonsContentExam,
+        LessonsContentExamTranslationsData = LessonsContentExamTranslations,
+        LessonsContentDictionaryData = LessonsContentDictionary,
+        LessonTasksData = LessonsRoamingUserLessonTasks,
+        RoamingLessonTasksData = LessonsRoamingUserLessonTasks,
+        LessonDictionariesData = LessonsRoamingUserLessonDictionaries,
+        RoamingLessonDictionariesData = LessonsRoamingUserLessonDictionaries,
+        ExamData = LessonsRoamingUserExams,
+        RoamingLessonsContentExamData = LessonsRoamingUserExams,
+        DictionaryLearnData = LessonsRoamingUserDictionaryLearn,
+        RoamingDictionaryContentDictionaryLearnData = LessonsRoamingUserDictionaryLearn,
+        DictionaryLearnRoundData = LessonsRoamingUserDictionaryLearnRound,
+        RoamingLessonsContentDictionaryLearnRoundData = LessonsRoamingUserDictionaryLearnRound,
+        DictionaryExamData = LessonsRoamingUserDictionaryExam,
+        RoamingLessonsContentDictionaryExamData = LessonsRoamingUserDictionaryExam,
+        DictionaryContentCommonData = DictionaryContentCommon,
+        DictionaryContentDictionaryData = DictionaryContentDictionary,
+        DictionaryContentDictionaryLearnRoundData = DictionaryRoamingUserDictionaryLearnRound,
+        RoamingDictionaryContentDictionaryLearnRoundData = DictionaryRoamingUserDictionaryLearnRound,
+        DictionaryContentDictionaryExamData = DictionaryRoamingUserDictionaryExam,
+        RoamingDictionaryContentDictionaryExamData = DictionaryRoamingUserDictionaryExam
     }
 }

@@ -18,6 +18,14 @@ namespace GarviViaCommonLogicDecl1
         Roaming,
 
         [EnumMember]
-        Installed
+        Installed,
+
+        // Names used by CFileLogic for the storages.
+        Applic = Local,
+        Applic_Roaming = Roaming,
+
+        // The old settings file type; no storage gives it today.
+        [EnumMember]
+        ApplicationSettings5 = 4
     }
 }

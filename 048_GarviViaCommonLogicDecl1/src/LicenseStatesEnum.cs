@@ -21,6 +21,19 @@ namespace GarviViaCommonLogicDecl1
         FullPaid,
 
         [EnumMember]
-        Undefined
+        Undefined,
+
+        // Names used by CLicenseLogic (Wait: not checked yet; Promoted: bought before the cut-off
+        // date or promoted; Prescribed: acquired later, trial lessons) and by CEnumConvert, which
+        // reports them to the server.
+        Impossible = None,
+        Wait = Undefined,
+        Purchase = FullPaid,
+        Promoted = FullFree,
+        Prescribed = Trial,
+        Prolonged = Undefined,
+        Teacher = FullPaid,
+        Parent = FullFree,
+        Student = Trial
     }
 }

@@ -16,7 +16,11 @@ namespace GarviViaCommonLogicDecl1
 
         GoTo2PageBack,
 
-        SettingsUpdate
+        SettingsUpdate,
+
+        // Names used by the dictionary page.
+        OnlyClose = StayOnThisPage,
+        CloseAndExitFromPage = GoTo1PageBack
     }
 
     #endregion Enum type definition

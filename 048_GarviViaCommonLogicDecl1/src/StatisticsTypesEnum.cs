@@ -11,6 +11,13 @@ namespace GarviViaCommonLogicDecl1
 
         ExamByRounds,
 
-        LessonsByExam
+        LessonsByExam,
+
+        // Names used by the lesson and exam pages.
+        LESSON = LessonByRounds,
+        Exam = ExamByRounds,
+
+        // The exam over its last rounds; the statistics page does not build it yet.
+        ExamByLastRounds = 4
     }
 }

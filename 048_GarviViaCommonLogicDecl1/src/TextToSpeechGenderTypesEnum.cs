@@ -8,5 +8,6 @@ namespace GarviViaCommonLogicDecl1
         None,
         Male,
         Female,
+        Man = Male,
     }
 }

@@ -35,6 +35,25 @@ namespace GarviViaCommonLogicDecl1
 
         zh_HK,
 
-        zh_TW
+        zh_TW,
+
+        // Language names used by CPolyglotConst and CPolyglotCommonLogic.LanguageTypeConvert.
+        English = en_US,
+        Spanish = es_ES,
+        French = fr_FR,
+        Italian = it_IT,
+        German = de_DE,
+        Russian = ru_RU,
+        Portuguese = pt_BR,
+        Chinese = zh_CN,
+        Japanese = ja_JP,
+        Polish = pl_PL,
+
+        // Languages without a locale above.
+        Korean = 16,
+        Dutch = 17,
+        Turkish = 18,
+        Arabic = 19,
+        Hindi = 20
     }
 }

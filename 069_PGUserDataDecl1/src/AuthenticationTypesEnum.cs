@@ -32,5 +32,31 @@ namespace PGUserDataDecl1
         MailRu,
         [EnumMember]
         Apple,
+
+        // Names the pages, skins and CEnumConvert use for the declared services; an e-mail
+        // sign-in is the application's own account.
+        PolyglotUser = Polyglot,
+        Email = Polyglot,
+        UNDEFINED = Polyglot,
+        FACEBOOK = Facebook,
+        GOOGLE = Google,
+        YANDEX = Yandex,
+        VK = VKontakte,
+        Vk = VKontakte,
+        OK = Odnoklassniki,
+        Ok = Odnoklassniki,
+
+        // Services the list above lacks.
+        [EnumMember]
+        Twitter = 10,
+        [EnumMember]
+        Instagram = 11,
+        [EnumMember]
+        Anonymous = 12,
+        [EnumMember]
+        AnonymousInSocialNetwork = 13,
+        [EnumMember]
+        GITHUB = 14,
+        TWITTER = Twitter,
     }
 }

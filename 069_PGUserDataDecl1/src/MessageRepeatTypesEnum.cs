@@ -17,5 +17,13 @@ namespace PGUserDataDecl1
         OneInNStart,
         [EnumMember]
         OneInNDay,
+
+        // Names used by CEnumConvert.
+        Session = OneInNStart,
+        Day = OneInNDay,
+
+        // Repeat kind of another version.
+        [EnumMember]
+        All = 4,
     }
 }

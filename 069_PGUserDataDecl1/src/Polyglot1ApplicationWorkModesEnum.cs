@@ -17,5 +17,10 @@ namespace PGUserDataDecl1
         LessonsAvailable,
         [EnumMember]
         LessonsPaid,
+
+        // Names used by CEnumConvert.
+        Free = Trial,
+        PaidParentAccess = LessonsAvailable,
+        Licensed = LessonsPaid,
     }
 }

@@ -30,5 +30,28 @@ namespace PGUserDataDecl1
         /// </summary>
         [EnumMember]
         InternalCurrency,
+
+        // Names used by CPurchaseLogic and CEnumConvert.
+        MicrosoftStore = WindowsStore,
+        PROMO = PromoCode,
+        INTERNAL_CURRENCY = InternalCurrency,
+
+        // Stores and grants the list above lacks.
+        [EnumMember]
+        AndroidStore = 9,
+        [EnumMember]
+        IosStore = 10,
+        [EnumMember]
+        NokiaStore = 11,
+        [EnumMember]
+        YandexStore = 12,
+        [EnumMember]
+        GalaxyStore = 13,
+        [EnumMember]
+        FIRST_16LESSON_CHECK = 14,
+        [EnumMember]
+        SCHOOL_VERSION = 15,
+        [EnumMember]
+        REVIEWER = 16,
     }
 }

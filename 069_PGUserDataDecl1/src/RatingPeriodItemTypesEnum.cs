@@ -21,5 +21,15 @@ namespace PGUserDataDecl1
         Month,
         [EnumMember]
         Year,
+
+        // Names used by CEnumConvert.
+        StatsForDay = Day,
+        StatsForWeek = Week,
+        StatsForMonth = Month,
+        StatsForYear = Year,
+
+        // The prize item of a competition, not a period.
+        [EnumMember]
+        CompetitionPrize = 6,
     }
 }

@@ -13,5 +13,10 @@ namespace PGUserDataDecl1
         None,
         [EnumMember]
         ContentLessonsQuestionAnswerInternalCurrency,
+
+        // Names used by CEnumConvert and CRatingLogic for the rating of the currency earned by
+        // answers.
+        Default = ContentLessonsQuestionAnswerInternalCurrency,
+        Regular = ContentLessonsQuestionAnswerInternalCurrency,
     }
 }

@@ -17,5 +17,25 @@ namespace PGUserDataDecl1
         Once,
         [EnumMember]
         Twice,
+
+        // Names the pages use; 1 and 2 passed to their speak methods are Once and Twice.
+        DoNotSay = No,
+        NoSayAnswer = No,
+        Text = No,
+        Disable = No,
+        TypeAnswer = No,
+        OnlyCorrectOneTime = Once,
+        WayToRight = Once,
+        OnlyAutotasksSayAnswer = Once,
+        WordAndPartialTranslationsBeforeAnswer = Once,
+        ChoiceWordsOnePress = Once,
+        OnlyCorrectTwoTimes = Twice,
+        WayToLeft = Twice,
+        AllTasksSayAnswer = Twice,
+        WordAndPartialTranslationsAfterAnswer = Twice,
+
+        // The default of the dictionaries applications; no page speaks in this mode.
+        [EnumMember]
+        ChoiceBeforeCorrectWordsOnePress = 4,
     }
 }

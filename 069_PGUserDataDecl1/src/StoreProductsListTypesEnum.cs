@@ -23,5 +23,11 @@ namespace PGUserDataDecl1
         ApplicationMainProducts,
         [EnumMember]
         ContentMainProducts,
+
+        // List kinds of another version (CEnumConvert).
+        [EnumMember]
+        OrderedByUsage15Products = 7,
+        [EnumMember]
+        OrderedByDateTimeSince15Products = 8,
     }
 }

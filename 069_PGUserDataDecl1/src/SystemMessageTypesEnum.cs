@@ -55,6 +55,12 @@ namespace PGUserDataDecl1
         /// 14
         [EnumMember]
         FourthRewardVideoEnable,		
+
+        // Names used by CPageCommonLogic for the four reward video notes.
+        ADVICE_REWARDVIDEOENABLE_2 = FirstRewardVideoEnable,
+        ADVICE_REWARDVIDEOENABLE_2_INSTEAD = SecondRewardVideoEnable,
+        ADVICE_REWARDVIDEOENABLE_2_WITHOUT_MANUAL = ThirdRewardVideoEnable,
+        ADVICE_REWARDVIDEOENABLE_2_WITHOUT_MANUAL_INSTEAD = FourthRewardVideoEnable,
     }
 
 }
