@@ -18,6 +18,8 @@ namespace PGApplicationDecl1
         [DataMember]
         public string Caption;
         [DataMember]
+        public bool IsMain;
+        [DataMember]
         public bool IsActive;
         [DataMember]
         public bool IsConsumable;
@@ -404,7 +406,7 @@ namespace PGApplicationDecl1
         ContentMainProducts = 2,
     }
     /// <summary>
-    /// Same names and numbers as the Get6 set.
+    /// Same names and numbers as the Get6 set up to 13; the settings logic's own names follow.
     /// </summary>
     [DataContract]
     public enum ApplicationVersionDataGet7FunctionalityTypesEnum
@@ -437,6 +439,34 @@ namespace PGApplicationDecl1
         ContentDictionaries_All = 12,
         [EnumMember]
         ContentDictionary_All = 13,
+        // Functionality types that the settings logic names and this set lacks, numbered after
+        // the last value above.
+        [EnumMember]
+        QuestionnaireApplicationInApp = 14,
+        [EnumMember]
+        InformationApplicationInApp = 15,
+        [EnumMember]
+        TourFullInApp = 16,
+        [EnumMember]
+        TourDatabaseInApp = 17,
+        [EnumMember]
+        TourMapInApp = 18,
+        [EnumMember]
+        RemoveAdsInApp = 19,
+        [EnumMember]
+        FullPolyglotServerFunctionalityInApp = 20,
+        [EnumMember]
+        InApp = 21,
+        [EnumMember]
+        Product = 22,
+        [EnumMember]
+        PurchasedProductComponentSubscription = 23,
+        [EnumMember]
+        CustomTemplateInApp = 24,
+        [EnumMember]
+        Service = 25,
+        [EnumMember]
+        PurchasedProductComponentExtend = 26,
     }
     [DataContract]
     public enum ApplicationVersionDataGet7NavigationTreeNodeTypesEnum
@@ -453,6 +483,17 @@ namespace PGApplicationDecl1
         ContentDictionaries = 4,
         [EnumMember]
         ContentDictionary = 5,
+        // Name that the settings logic uses for this node type.
+        GroupOfFilledNodes = ChildNavigationNodes,
+        // Node types that the settings logic names and this set lacks.
+        [EnumMember]
+        FilledNode = 6,
+        [EnumMember]
+        PageView = 7,
+        [EnumMember]
+        PageViewBookmark = 8,
+        [EnumMember]
+        GroupOfFilledNodesBookmark = 9,
     }
     [DataContract]
     public enum ApplicationVersionDataGet7StoreProductsListTypesEnum
@@ -463,6 +504,11 @@ namespace PGApplicationDecl1
         ApplicationMainProducts = 1,
         [EnumMember]
         ContentMainProducts = 2,
+        // List types that the settings logic names and this set lacks.
+        [EnumMember]
+        OrderedByUsage15Products = 3,
+        [EnumMember]
+        OrderedByDateTimeSince15Products = 4,
     }
     /// <summary>
     /// This numbering is unrelated to the ApplicationVersionDataGet functionality enums: Polyglot16

@@ -25,5 +25,11 @@ namespace PGContentDataDecl1
 
         [System.Runtime.Serialization.EnumMemberAttribute()]
         PerfectContiniousTense = 4,
+
+        // Names that the question skins use for these constructions.
+        Simple = SimpleTense,
+        Continious = ContiniousTense,
+        Perfect = PerfectTense,
+        PerfectContinious = PerfectContiniousTense,
     }
 }

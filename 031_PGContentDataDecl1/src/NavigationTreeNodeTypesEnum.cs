@@ -28,5 +28,26 @@ namespace PGContentDataDecl1
 
         [System.Runtime.Serialization.EnumMemberAttribute()]
         ContentDictionary = 5,
+
+        // Names that the root page and the settings logic use for these nodes.
+        Lessons = ContentLessons,
+        Dictionary = ContentDictionary,
+        GroupOfFilledNodes = ChildNavigationNodes,
+
+        // Node types of their own, numbered after the last value above.
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Examination = 6,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        FilledNode = 7,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        PageView = 8,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        PageViewBookmark = 9,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        GroupOfFilledNodesBookmark = 10,
     }
 }

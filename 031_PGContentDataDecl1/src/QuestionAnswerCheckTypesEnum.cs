@@ -22,5 +22,9 @@ namespace PGContentDataDecl1
 
         [System.Runtime.Serialization.EnumMemberAttribute()]
         CheckAfterEndInput = 2,
+
+        // Names that the question page and the common logic use for these checks.
+        OnlyComplete = CheckAfterEachInput,
+        NoCheck = CheckAfterEndInput,
     }
 }

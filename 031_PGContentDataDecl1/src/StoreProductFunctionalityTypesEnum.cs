@@ -59,6 +59,47 @@ namespace PGContentDataDecl1
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute()]
         ContentDictionary_All = 13,
+
+        // Functionality types that the settings logic names and this enum lacks, numbered
+        // after the last value above.
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        QuestionnaireApplicationInApp = 14,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        InformationApplicationInApp = 15,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        TourFullInApp = 16,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        TourDatabaseInApp = 17,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        TourMapInApp = 18,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        RemoveAdsInApp = 19,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        FullPolyglotServerFunctionalityInApp = 20,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        InApp = 21,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Product = 22,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        PurchasedProductComponentSubscription = 23,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        CustomTemplateInApp = 24,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Service = 25,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        PurchasedProductComponentExtend = 26,
     }
 
     /// <summary>
@@ -75,5 +116,15 @@ namespace PGContentDataDecl1
 
         [System.Runtime.Serialization.EnumMemberAttribute()]
         ContentMainProducts = 2,
+
+        // Name that the startup page uses for the content list.
+        Content = ContentMainProducts,
+
+        // List types that the settings logic names and this enum lacks.
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        OrderedByUsage15Products = 3,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        OrderedByDateTimeSince15Products = 4,
     }
 }

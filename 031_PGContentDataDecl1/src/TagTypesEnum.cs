@@ -81,5 +81,41 @@ namespace PGContentDataDecl1
 
         [System.Runtime.Serialization.EnumMemberAttribute()]
         ThirdClauseMainAdjectiveTaskElementID,
+
+        // Names that the pages and the hint logic use for these tags.
+        Time = Tense,
+        Task = TaskType,
+        GrammaticConstruction = GrammaticConstructionType,
+        SelectedTaskElementID = MainVerbTaskElementID,
+        ExamLectionID = LessonID,
+        ExamCode = LessonID,
+        TaskClauseTense = FirstClauseTense,
+        TaskClauseTense2 = SecondClauseTense,
+        TaskClauseTense3 = ThirdClauseTense,
+        TaskClauseType = FirstClauseType,
+        TaskClauseType2 = SecondClauseType,
+        TaskClauseType3 = ThirdClauseType,
+        Tense1 = FirstClauseTense,
+        Tense2 = SecondClauseTense,
+        Tense3 = ThirdClauseTense,
+        Image = FirstClauseTense,
+        NextImage = SecondClauseTense,
+        Combination = ThirdClauseTense,
+
+        // Tags of their own, numbered after the last value above (20).
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        InfinitiveVerbType = 21,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        IsEqual = 22,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Remarks = 23,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ArticleValue = 24,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        WordGender = 25,
     }
 }

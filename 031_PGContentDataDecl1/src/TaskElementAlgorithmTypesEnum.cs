@@ -24,5 +24,12 @@ namespace PGContentDataDecl1
 
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Empty = 3,
+
+        // Names that the question page and the common logic use for these algorithms.
+        ChoiceCorrectWord = Default,
+        ChoiceEtalonWord = OnlyTaskElementChoiceLists,
+        DoNotAnswer = Empty,
+        Any = Empty,
+        GetFixed = Empty,
     }
 }

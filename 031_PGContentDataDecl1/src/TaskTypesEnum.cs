@@ -20,5 +20,8 @@ namespace PGContentDataDecl1
 
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Negative = 3,
+
+        // Name that the question page and the common logic use.
+        Question = Interrogative,
     }
 }

@@ -25,5 +25,10 @@ namespace PGContentDataDecl1
 
         [System.Runtime.Serialization.EnumMemberAttribute()]
         FutureInThePast = 4,
+
+        // Names that the question skin and the hint logic use for these tenses.
+        PresentInThePast = FutureInThePast,
+        PresentContinuous = Future,
+        PastContinuous = Past,
     }
 }

@@ -71,5 +71,26 @@ namespace PGContentDataDecl1
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute()]
         VerbFormIng = 17,
+
+        // Names that the pages, skins and the hint logic use for these forms.
+        Form1 = VerbForm1,
+        Infinitive = VerbForm1,
+        Form2 = VerbForm2,
+        PastSimple = VerbForm2,
+        Past = VerbForm2,
+        Form3_Negative = VerbForm3,
+        PastParticiple = VerbForm3,
+        Participle3 = VerbForm3,
+        Form3PresentSingular = RegularVerbForm3,
+        AlternativePastForm = RegularVerbForm3,
+        Participle1 = RegularVerbForm3,
+        Form3_Third_Person = VerbThirdPersonSingularForm,
+        Form_Ing = VerbFormIng,
+        Positive = Adjective,
+        Comparative = ComparativeAdjective,
+        Superlative = SuperlativeAdjective,
+        Single = NounSingle,
+        Singled = NounSingle,
+        Plural = NounPlural,
     }
 }

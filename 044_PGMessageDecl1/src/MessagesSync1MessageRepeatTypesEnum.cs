@@ -15,6 +15,12 @@ namespace PGMessageDecl1
         [EnumMember]
         OneInNStart = 2,
         [EnumMember]
-        OneInNDay = 3
+        OneInNDay = 3,
+        // Names that the settings logic uses for these repeat types.
+        Session = OneInNStart,
+        Day = OneInNDay,
+        // Repeat type that the settings logic names and this enum lacks.
+        [EnumMember]
+        All = 4
     }
 }

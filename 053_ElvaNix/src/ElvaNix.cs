@@ -580,26 +580,6 @@ namespace ElvaNix
     }
 
 	[DataContract(IsReference=true)]
-    public class SLastApplicationVersionGet1Result
-    {
-        [DataMember()]
-        public System.String LastApplicationVersion;
-    }
-
-	[DataContract(IsReference=true)]
-    public class SLastApplicationVersionGet1Params
-    {
-        [DataMember()]
-        public System.Guid ApplicationID;
-        [DataMember()]
-        public System.Guid DeviceID;
-        [DataMember()]
-        public System.Guid UserID;
-        [DataMember()]
-        public LastApplicationVersionGet1PlatformTypesEnum PlatformType;
-    }
-
-	[DataContract(IsReference=true)]
     public class SLastApplicationVersionGet2Result
     {
         public SLastApplicationVersionGet2Result()

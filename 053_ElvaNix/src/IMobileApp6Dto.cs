@@ -131,6 +131,19 @@ namespace ElvaNix
 
         [EnumMember]
         Spanish = 4,
+
+        // Name that the settings logic uses for this language.
+        RuRu = Russian,
+
+        // Languages that the settings logic names and this enum lacks.
+        [EnumMember]
+        EnUs = 5,
+
+        [EnumMember]
+        JaJp = 6,
+
+        [EnumMember]
+        ThTh = 7,
     }
 
     [DataContract( Name = "SettingsSync9ApplicationWorkModesEnum" )]
@@ -147,14 +160,21 @@ namespace ElvaNix
 
         [EnumMember]
         LessonsPaid = 3,
+
+        // Names that the settings logic uses for these work modes.
+        Free = Trial,
+        Licensed = LessonsPaid,
+        PaidParentAccess = LessonsAvailable,
+        ConfigurationV1 = LessonsAvailable,
     }
 
     [DataContract( Name = "SettingsSync9AuthenticationTypesEnum" )]
     public enum SettingsSync9AuthenticationTypesEnum
     {
         /// <summary>
-        /// This enum has no Polyglot member, so every provider sits one below its SettingsSync6 and
-        /// SettingsSync7 value. For example, Google is 4 here and 5 there.
+        /// This enum has no Polyglot member before the providers (PolyglotUser comes last), so every
+        /// provider sits one below its SettingsSync6 and SettingsSync7 value. For example, Google is
+        /// 4 here and 5 there.
         /// </summary>
         [EnumMember]
         None = 0,
@@ -186,6 +206,19 @@ namespace ElvaNix
         /// </summary>
         [EnumMember]
         Apple = 8,
+
+        // Sign-in types that the settings logic names and this enum lacks.
+        [EnumMember]
+        Twitter = 9,
+
+        [EnumMember]
+        Instagram = 10,
+
+        [EnumMember]
+        PolyglotUser = 11,
+
+        [EnumMember]
+        Anonymous = 12,
     }
 
     [DataContract( Name = "SettingsSync9DeviceTypesEnum" )]
@@ -202,6 +235,13 @@ namespace ElvaNix
 
         [EnumMember]
         Desktop = 3,
+
+        // Device types that the settings logic names and this enum lacks.
+        [EnumMember]
+        Console = 4,
+
+        [EnumMember]
+        Portable = 5,
     }
 
     [DataContract( Name = "SettingsSync9PlatformTypesEnum" )]
@@ -226,6 +266,13 @@ namespace ElvaNix
 
         [EnumMember]
         IOS = 4,
+
+        // Name that the settings logic uses for this platform.
+        Galaxy = Android,
+
+        // Platform that the settings logic names and this enum lacks.
+        [EnumMember]
+        WindowsPad = 5,
     }
 
     // Properties files SettingsSync6.properties.

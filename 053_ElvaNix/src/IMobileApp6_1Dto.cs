@@ -379,5 +379,8 @@ namespace ElvaNix
 
         [EnumMember]
         IOS = 3,
+
+        // Name that the settings logic uses for this platform.
+        Galaxy = Android,
     }
 }

@@ -253,6 +253,11 @@ public class SPromoCodeActivate1Params
 	   [EnumMember] Apple,
 	   [EnumMember] Android,
 	   [EnumMember] Windows,
+	   // Names that the purchase page uses for these stores.
+	   Unknown = None,
+	   AppStore = Apple,
+	   GooglePlay = Android,
+	   Microsoft = Windows,
 	}
 
 	[DataContract(IsReference = true)]
@@ -275,6 +280,8 @@ public class SPromoCodeActivate1Params
 	{
 	   [EnumMember] None,
 	   [EnumMember] NCustomersAccessStoreProduct,
+	   // Name that the purchase page uses for this code type.
+	   ByeProductsDiscount = NCustomersAccessStoreProduct,
 	}
 
 	/// <summary>
@@ -304,6 +311,10 @@ public class SPromoCodeActivate1Params
 	   [EnumMember] Pause,
 	   [EnumMember] ReachConsumersMaxCount,
 	   [EnumMember] NotFound,
+	   // Names that the purchase page uses for these results.
+	   LateDateBegin = GreatEndDate,
+	   NotStartDateBegin = LessBeginDate,
+	   Paused = Pause,
 	}
 
 #endregion

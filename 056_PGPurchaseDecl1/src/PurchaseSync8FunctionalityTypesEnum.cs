@@ -27,6 +27,23 @@ namespace PGPurchaseDecl1
         /// </summary>
         [EnumMemberAttribute]ContentDictionaries_trial= 13,
         [EnumMemberAttribute]ContentDictionaries_all= 14,
-        [EnumMemberAttribute]ContentDictionaries_dictionary= 15
+        [EnumMemberAttribute]ContentDictionaries_dictionary= 15,
+        // Functionality types that the settings logic names and this list lacks, numbered after
+        // the last value above.
+        [EnumMemberAttribute]InApp= 16,
+        [EnumMemberAttribute]Product= 17,
+        [EnumMemberAttribute]Service= 18,
+        [EnumMemberAttribute]FeatureInApp= 19,
+        [EnumMemberAttribute]QuestionnaireApplicationInApp= 20,
+        [EnumMemberAttribute]InformationApplicationInApp= 21,
+        [EnumMemberAttribute]CustomTemplateInApp= 22,
+        [EnumMemberAttribute]FullPolyglotServerFunctionalityInApp= 23,
+        [EnumMemberAttribute]RemoveAdsInApp= 24,
+        [EnumMemberAttribute]PurchasedProductComponentSubscription= 25,
+        [EnumMemberAttribute]PurchasedProductComponentExtend= 26,
+        [EnumMemberAttribute]TourMapInApp= 27,
+        [EnumMemberAttribute]TourDatabaseInApp= 28,
+        [EnumMemberAttribute]TourResultsInApp= 29,
+        [EnumMemberAttribute]TourFullInApp= 30
     }
 }

@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 namespace PGPurchaseDecl1
 {
     /// <summary>
-    /// Same members and numbers as versions 6 and 7. Add new sources only at the end.
+    /// Same members and numbers as versions 6 and 7 up to 8. Add new sources only at the end.
     /// </summary>
     [DataContractAttribute]
     public enum PurchaseSync8PurchaseSourceTypesEnum: int
@@ -19,6 +19,15 @@ namespace PGPurchaseDecl1
         [EnumMemberAttribute]Promote= 5,
         [EnumMemberAttribute]Other= 6,
         [EnumMemberAttribute]ViewAd= 7,
-        [EnumMemberAttribute]InternalCurrency= 8
+        [EnumMemberAttribute]InternalCurrency= 8,
+        // Name that the settings logic uses for this store.
+        MicrosoftStore= WindowsStore,
+        // Stores that the settings logic names and this list lacks. AndroidStore and IosStore stand
+        // beside GoogleStore and AppleStore in the same switches, so they cannot share their values.
+        [EnumMemberAttribute]AndroidStore= 9,
+        [EnumMemberAttribute]IosStore= 10,
+        [EnumMemberAttribute]NokiaStore= 11,
+        [EnumMemberAttribute]YandexStore= 12,
+        [EnumMemberAttribute]GalaxyStore= 13
     }
 }

@@ -313,6 +313,8 @@ namespace PGRatingDecl1
 		None = 0,
 		[EnumMember]
 		ContentLessonsQuestionAnswerInternalCurrency,
+		// Name that the settings logic uses for the one rating type.
+		Default = ContentLessonsQuestionAnswerInternalCurrency,
 	}
 
 	[DataContract]
@@ -330,5 +332,13 @@ namespace PGRatingDecl1
 		Month,
 		[EnumMember]
 		Year,
+		// Names that the settings logic uses for these periods.
+		StatsForDay = Day,
+		StatsForWeek = Week,
+		StatsForMonth = Month,
+		StatsForYear = Year,
+		// Period item type that the settings logic names and this enum lacks.
+		[EnumMember]
+		CompetitionPrize = 6,
 	}
 }

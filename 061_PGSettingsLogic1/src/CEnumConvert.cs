@@ -138,27 +138,27 @@ namespace PGSettingsLogic1
         /// Store product list type. Only OrderedByUsage15Products and
         /// OrderedByDateTimeSince15Products are mapped.
         /// </summary>
-        public static StoreProductsListTypesEnum StoreProductsListTypeConvert(ApplicationVersionDataGet7StoreProductsListTypesEnum iStoreProductsListType)
+        public static PGContentDataDecl1.StoreProductsListTypesEnum StoreProductsListTypeConvert(ApplicationVersionDataGet7StoreProductsListTypesEnum iStoreProductsListType)
         {
             var oMethodName = "StoreProductsListTypeConvert(PGApplicationDecl1.ApplicationVersionDataGet7StoreProductsListTypesEnum)";
             var oParameters = new object[,] {{"iStoreProductsListType", iStoreProductsListType}};
-            return BodyProcess(oMethodName, oParameters, ((Func<StoreProductsListTypesEnum>)(() =>
+            return BodyProcess(oMethodName, oParameters, ((Func<PGContentDataDecl1.StoreProductsListTypesEnum>)(() =>
             {
                 // Written as nested ifs rather than a switch, but it behaves the same: the values
                 // are distinct, so the order of the checks does not matter.
                 if ((iStoreProductsListType == ApplicationVersionDataGet7StoreProductsListTypesEnum.OrderedByUsage15Products))
                 {
-                    return StoreProductsListTypesEnum.OrderedByUsage15Products;
+                    return PGContentDataDecl1.StoreProductsListTypesEnum.OrderedByUsage15Products;
                 }
                 else
                 {
                     if ((iStoreProductsListType == ApplicationVersionDataGet7StoreProductsListTypesEnum.OrderedByDateTimeSince15Products))
                     {
-                        return StoreProductsListTypesEnum.OrderedByDateTimeSince15Products;
+                        return PGContentDataDecl1.StoreProductsListTypesEnum.OrderedByDateTimeSince15Products;
                     }
                 }
                 CExceptionService.SystemExceptionThrow("Значение нумератора не поддерживается", "Значение нумератора", iStoreProductsListType);
-                return default(StoreProductsListTypesEnum);
+                return default(PGContentDataDecl1.StoreProductsListTypesEnum);
             })));
         }
 

@@ -545,7 +545,7 @@ namespace PGSettingsLogic1
                             lclsFileInfo.FileData = lclsGroupData;
                             lclsFileInfo.Version = lclsGroupData.Version;
 
-                            foreach (SFileData lclsGroupFileData in lclsGroupData.Files.Values)
+                            foreach (PGContentDataDecl1.SFileData lclsGroupFileData in lclsGroupData.Files.Values)
                             {
                                 // Every member named in the group must also exist in the listing,
                                 // or the indexer throws and the catch records the error.

@@ -104,7 +104,7 @@ namespace PGSettingsLogic1
           long llngDownloadSize = 0;
           List<SUniqueRequest> lclsContentFileDownloadRequests = new List<SUniqueRequest>();
 
-          foreach (SFileData lclsFileData in lclsContentFilesGroupData.Files.Values)
+          foreach (PGContentDataDecl1.SFileData lclsFileData in lclsContentFilesGroupData.Files.Values)
           {
             // Files already present locally are skipped and not counted in the total, so progress
             // covers only the missing bytes.

@@ -389,8 +389,8 @@ namespace PGSpecialOfferDecl1
     #region SpecialOffersGet1SpecialOfferTypesEnum
 
     /// <summary>
-    /// The four enums carry identical values but are separate types so that each contract version
-    /// can change on its own. A value sent that has no EnumMember on the receiving side makes
+    /// The four enums carry identical values up to 6 (Get4 adds more after them) but are separate
+    /// types so that each contract version can change on its own. A value sent that has no EnumMember on the receiving side makes
     /// deserialization fail, so add new values only where every client reading that version knows
     /// them.
     /// </summary>
@@ -482,7 +482,21 @@ namespace PGSpecialOfferDecl1
         [EnumMember]
         AfterAnswers = 5,
         [EnumMember]
-        AfterMiddleRate = 6
+        AfterMiddleRate = 6,
+        // Offer types that the settings logic names and this enum lacks, numbered after the last
+        // value above.
+        [EnumMember]
+        PurchaseToFunctionalitySpecialOffer = 7,
+        [EnumMember]
+        PurchaseWithFunctionalitySpecialOffer = 8,
+        [EnumMember]
+        FunctionalitySpecialOffer = 9,
+        [EnumMember]
+        ReturnSubscriptionSpecialOffer = 10,
+        [EnumMember]
+        ReturnProductSpecialOffer = 11,
+        [EnumMember]
+        ProductSpecialOffer = 12
     }
 
     #endregion SpecialOffersGet4SpecialOfferTypesEnum

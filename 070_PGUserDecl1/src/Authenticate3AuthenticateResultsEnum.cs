@@ -20,6 +20,17 @@ namespace PGUserDecl1
 		[EnumMember]
 		InvalidPolyglotPassword = 4,
 		[EnumMember]
-		SystemException = 5
+		SystemException = 5,
+		// Names that the settings logic and the sign-in page use for these results.
+		Authenticated = OK,
+		Success = OK,
+		RegularMode = OK,
+		Failed = InvalidAuthentication,
+		AccessDenied = InvalidPolyglotPassword,
+		Inactive = InActiveUser,
+		UnknownError = SystemException,
+		// Result that the sign-in page names and this enum lacks.
+		[EnumMember]
+		ClosedAccount = 6
 	}
 }

@@ -27,6 +27,15 @@ namespace PGUserDecl1
 		[EnumMember]
 		MailRu = 8,
 		[EnumMember]
-		Apple = 9
+		Apple = 9,
+		// Name that the settings logic uses for this sign-in type.
+		PolyglotUser = Polyglot,
+		// Sign-in types that the settings logic names and this enum lacks.
+		[EnumMember]
+		Twitter = 10,
+		[EnumMember]
+		Instagram = 11,
+		[EnumMember]
+		Anonymous = 12
 	}
 }

@@ -19,5 +19,16 @@ namespace PGUserDecl1
 		CurrentUserNotFound = 3,
 		[EnumMember]
 		SystemException = 4,
+		// Names that the settings logic and the sign-in page use for these results.
+		Success = OK,
+		UserTraceSuccess = OK,
+		Error = SystemException,
+		// Results that the sign-in page names and this enum lacks.
+		[EnumMember]
+		AccessDenied = 5,
+		[EnumMember]
+		Inactive = 6,
+		[EnumMember]
+		LinkedToUsers = 7
 	}
 }

@@ -3,7 +3,8 @@ using System.Runtime.Serialization;
 namespace PGUserDecl1
 {
 	/// <summary>
-	/// No Polyglot entry, so each value is one lower than its Authenticate counterpart.
+	/// No Polyglot entry before the providers (PolyglotUser comes last), so each provider is one
+	/// lower than its Authenticate counterpart.
 	/// </summary>
 	[DataContract]
 	public enum LinkedUserAdd1AuthenticationTypesEnum
@@ -26,6 +27,15 @@ namespace PGUserDecl1
 		[EnumMember]
 		MailRu = 7,
 		[EnumMember]
-		Apple = 8
+		Apple = 8,
+		// Sign-in types that the settings logic names and this enum lacks.
+		[EnumMember]
+		Twitter = 9,
+		[EnumMember]
+		Instagram = 10,
+		[EnumMember]
+		PolyglotUser = 11,
+		[EnumMember]
+		Anonymous = 12
 	}
 }

@@ -19,5 +19,15 @@ namespace PGUserDecl1
 		CurrentUserNotFound = 3,
 		[EnumMember]
 		SystemException = 4,
+		// Names that the settings logic and the sign-in page use for these results.
+		Success = OK,
+		Error = SystemException,
+		// Results that the sign-in page names and this enum lacks.
+		[EnumMember]
+		Inactive = 5,
+		[EnumMember]
+		LinkedAlreadyExists = 6,
+		[EnumMember]
+		OwnerUserCountLimited = 7
 	}
 }

@@ -1,0 +1,16 @@
+using System.Runtime.Serialization;
+
+namespace PGPurchaseDecl1
+{
+    /// <summary>
+    /// The two functionality types the settings logic sends with a purchase created for internal
+    /// currency. They take their numbers from PurchaseSync8FunctionalityTypesEnum, so a purchase
+    /// keeps its number between the two requests.
+    /// </summary>
+    [DataContractAttribute]
+    public enum PurchaseCreate3FunctionalityTypesEnum: int
+    {
+        [EnumMemberAttribute]PurchasedProductComponentSubscription= 25,
+        [EnumMemberAttribute]PurchasedProductComponentExtend= 26
+    }
+}
