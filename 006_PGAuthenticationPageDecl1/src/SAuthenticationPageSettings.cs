@@ -18,6 +18,12 @@ namespace PGAuthenticationPageDecl1
     None,
     Authenticate,
     En32UserAdd,
-    LinkUserToEn16
+    LinkUserToEn16,
+    // Names the parts use for the members above.
+    Authentication = Authenticate,
+    SendingVerificationCode = Authenticate,
+    LinkedUserAdd = En32UserAdd,
+    NewLinkedUserAdd = En32UserAdd,
+    LinkUserTo = LinkUserToEn16,
   }
 }

@@ -30,7 +30,11 @@ namespace PGDictionaryPage3
 
         RememberNotRemember,
 
-        WordCard
+        WordCard,
+
+        // Names the parts use for the members above.
+        SAY = WordCard,
+        REMEMBER = RememberNotRemember,
     }
 
     /// <summary>
@@ -47,6 +51,14 @@ namespace PGDictionaryPage3
 
         CorrectOnPreviousSteps,
 
-        Incorrect
+        Incorrect,
+
+        // Names the parts use that none of the members above means.
+        Plug = 5,
+        // Names the parts use for the members above.
+        TestCorrect = Correct,
+        TestError = CorrectOnNextSteps,
+        EnteredNotExpected = CorrectOnPreviousSteps,
+        NotEnteredNotExpected = Incorrect,
     }
 }

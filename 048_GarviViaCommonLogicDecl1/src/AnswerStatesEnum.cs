@@ -11,6 +11,17 @@ namespace GarviViaCommonLogicDecl1
 
         Incorrect,
 
-        Unchecked
+        Unchecked,
+
+        // Names the parts use that none of the members above means.
+        NotAnswered = 4,
+        // Names the parts use for the members above.
+        EvveVo = Correct,
+        Wrong = Incorrect,
+        InevveVo = Incorrect,
+        NotCheck = Unchecked,
+        Default = Unchecked,
+        UncheckedAnswer = Unchecked,
+        UnknownWord = NotAnswered,
     }
 }

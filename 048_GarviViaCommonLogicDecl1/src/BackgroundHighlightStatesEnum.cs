@@ -9,5 +9,11 @@ namespace GarviViaCommonLogicDecl1
         Normal,
         Correct,
         Incorrect,
+        // Names the parts use for the members above.
+        UnHighlightedDefault = Normal,
+        Pressed = Correct,
+        Masked = Correct,
+        Wrong = Incorrect,
+        Error = Incorrect,
     }
 }

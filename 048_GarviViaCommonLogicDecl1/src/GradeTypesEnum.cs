@@ -9,5 +9,13 @@ namespace GarviViaCommonLogicDecl1
         Excellent,
         Middle,
         Bad,
+        // Names the parts use for the members above.
+        NoGrade = None,
+        N1 = Excellent,
+        WithoutMistakesGrade = Excellent,
+        N2 = Middle,
+        LittleMistakesGrade = Middle,
+        N3 = Bad,
+        WithMistakesGrade = Bad,
     }
 }

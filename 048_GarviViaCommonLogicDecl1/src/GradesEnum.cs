@@ -55,5 +55,21 @@ namespace GarviViaCommonLogicDecl1
         /// </summary>
         [EnumMember]
         FivePlus,
+
+        // Names the parts use for the members above; no EnumMember, so serialized values keep their names.
+        Awful = One,
+        AwfulMinus = OnePlus,
+        BadPlus = TwoMinus,
+        Bad = Two,
+        BadMinus = TwoPlus,
+        NormalPlus = ThreeMinus,
+        Normal = Three,
+        NormalMinus = ThreePlus,
+        GoodPlus = FourMinus,
+        Good = Four,
+        GoodMinus = FourPlus,
+        ExcellentPlus = FiveMinus,
+        Excellent = Five,
+        ExcellentMinus = FivePlus,
     }
 }

@@ -13,5 +13,11 @@ namespace GarviViaCommonLogicDecl1
         MessageItem,
         SettingsItem,
         FirstLevelNavigatorItem,
+        // Names the parts use for the members above.
+        Switch = SwitchItem,
+        Button = SettingsItem,
+        CustomButton = MessageItem,
+        SkinButtonItem = AuthenticationItem,
+        Level_0 = FirstLevelNavigatorItem,
     }
 }

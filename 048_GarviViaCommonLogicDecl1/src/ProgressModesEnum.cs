@@ -9,6 +9,10 @@ namespace GarviViaCommonLogicDecl1
 
         Counter,
 
-        Percent
+        Percent,
+
+        // Names the parts use for the members above.
+        Custom = Counter,
+        MetricValue = Percent,
     }
 }

@@ -8,5 +8,8 @@ namespace GarviViaCommonLogicDecl1
         None,
         Small,
         Normal,
+        // Names the parts use that none of the members above means.
+        Line = 3,
+        Percents = 4,
     }
 }

@@ -11,6 +11,16 @@ namespace PGPortableUISettingsProvider2
         Available,
         InProcess,
         Finished,
-        Enlable
+        Enlable,
+        // States the skins name that none of the members above means.
+        SELECTEDFAIL = 6,
+        // Names the skins use for the members above.
+        PRESSED = InProcess,
+        Unfulfil = InProcess,
+        SELECTEDSUCCESS = Finished,
+        Complete = Finished,
+        ENABLED = Enlable,
+        Normal = Enlable,
+        Disabled = Unavailable,
     }
 }

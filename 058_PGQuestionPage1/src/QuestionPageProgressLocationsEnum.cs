@@ -8,5 +8,10 @@ namespace PGQuestionPage1
 		None = 0,
 		Header = 1,
 		Footer = 2,
+		// Names the parts use for the members above.
+		Top = Header,
+		AboveContent = Header,
+		Bottom = Footer,
+		InBottomToolbar = Footer,
 	}
 }
