@@ -201,7 +201,7 @@ public class CAndroidNetworkStatusMonitor : IPlatformSpecificNetworkStatusMonito
         }
         catch (Exception vException)
         {
-            CExceptionService.CompositeExceptionElementAdd();
+            CExceptionService.CompositeExceptionElementAdd(vException);
         }
 
         CExceptionService.ObjectDispose(mclsNetworkStatusBroadcastReceiver);

@@ -11,7 +11,7 @@ namespace AIAndroidGeneralService1
 	/// </summary>  
 	/// 
 	/// \ingroup GroupAndroidGeneralService
-	internal class CDispatcher: IDispatcher, IExceptionHandleMethod
+	internal class CDispatcher: AIThreadingManager1.IDispatcher, IExceptionHandleMethod
 	{
 		// Конструктор
 		public CDispatcher()
@@ -52,7 +52,7 @@ namespace AIAndroidGeneralService1
 		/// <param name="iAction">Выполняемое действие.</param>
 		/// 
 		/// \ingroup GroupAndroidGeneralService
-		void IDispatcher.BeginInvoke(Action iAction)
+		void AIThreadingManager1.IDispatcher.BeginInvoke(Action iAction)
 		{
 			object[,] lParameters;
 			Exception lSystemException;
@@ -92,7 +92,7 @@ namespace AIAndroidGeneralService1
 		/// <returns>Результат проверки того, что код выполняется в главном потоке.</returns>
 		/// 
 		/// \ingroup GroupAndroidGeneralService
-		bool IDispatcher.CheckAccess()
+		bool AIThreadingManager1.IDispatcher.CheckAccess()
 		{
 			object[,] lParameters;
 			Exception lSystemException;

@@ -11,7 +11,7 @@ namespace GalroRio
 	/// Node of an error tree: each node holds its parent, its children, where it arose, and extra
 	/// parameters such as the thread and the time.
 	/// </summary>
-	public class CException: Exception
+	public partial class CException: Exception
 	{
 		public ExceptionTypesEnum Type;
 		

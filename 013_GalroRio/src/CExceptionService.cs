@@ -17,7 +17,7 @@ namespace GalroRio
     /// <summary>
     /// Реализует функции службы исключений.
     /// </summary>
-    public static class CExceptionService
+    public partial class CExceptionService
     {
         /// <summary>
         /// ИД параметра исключения, содержащего сведения о причине исключения.

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace GalroRio
 {
-    public static class CExtensions
+    public static partial class CExtensions
     {
         // Определяет использовать ли расширенный функционал ОС Windows.
         public static Boolean IsWindowsStore(this RuntimeTypesEnum iRuntimeType)

@@ -286,6 +286,53 @@ namespace AIPortableTimer1
             #endregion
         }
         /// <summary>
+        /// Конструктор без режимов: таймер не запущен, события в основном потоке.
+        /// </summary>
+        /// <param name="iInterval">Интервал таймера</param>
+        public CPortableTimer(TimeSpan iInterval)
+            : this(iInterval, false, PortableTimerEventThreadingTypesEnum.MainThread, false, false)
+        {
+        }
+        /// <summary>
+        /// Конструктор без режимов однократного вызова и задержки.
+        /// </summary>
+        /// <param name="iInterval">Интервал таймера</param>
+        /// <param name="iStart">Запустить таймер</param>
+        /// <param name="iThreadingModel">Модель потока, в котором генерируются события таймера</param>
+        public CPortableTimer(TimeSpan iInterval, Boolean iStart,
+            PortableTimerEventThreadingTypesEnum iThreadingModel)
+            : this(iInterval, iStart, iThreadingModel, false, false)
+        {
+        }
+        /// <summary>
+        /// Конструктор без режима задержки.
+        /// </summary>
+        /// <param name="iInterval">Интервал таймера</param>
+        /// <param name="iStart">Запустить таймер</param>
+        /// <param name="iThreadingModel">Модель потока, в котором генерируются события таймера</param>
+        /// <param name="iSingleEventMode">Режим однократного вызова события</param>
+        public CPortableTimer(TimeSpan iInterval, Boolean iStart,
+            PortableTimerEventThreadingTypesEnum iThreadingModel, Boolean iSingleEventMode)
+            : this(iInterval, iStart, iThreadingModel, iSingleEventMode, false)
+        {
+        }
+        /// <summary>
+        /// Конструктор без режима блокировки событий интерфейса: в рабочем потоке события
+        /// интерфейса не блокируются, в остальных моделях параметр не задается.
+        /// </summary>
+        /// <param name="iInterval">Интервал таймера</param>
+        /// <param name="iStart">Запустить таймер</param>
+        /// <param name="iThreadingModel">Модель потока, в котором генерируются события таймера</param>
+        /// <param name="iSingleEventMode">Режим однократного вызова события</param>
+        /// <param name="iDelayMode">Режим задержки</param>
+        public CPortableTimer(TimeSpan iInterval, Boolean iStart,
+            PortableTimerEventThreadingTypesEnum iThreadingModel,
+            Boolean iSingleEventMode, Boolean iDelayMode)
+            : this(iInterval, iStart, iThreadingModel, iSingleEventMode, iDelayMode,
+                  iThreadingModel == PortableTimerEventThreadingTypesEnum.WorkerThread ? (Nullable<Boolean>)false : null)
+        {
+        }
+        /// <summary>
         /// Запуск таймера
         /// </summary>
         /// <param name="iForceRestart">Перезапустить, если таймер запущен</param>

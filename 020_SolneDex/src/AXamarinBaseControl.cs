@@ -11,7 +11,7 @@ namespace SolneDex
 		//******************************************
 		public AXamarinBaseControl ()
 		{
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Constructor, this);
 			// The hosted view gets its owner before the error subscription, so an error it raises
 			// while wiring up can already reach this control.
 			base.Control.ParentControlSet (this);
@@ -27,7 +27,7 @@ namespace SolneDex
 		{
 			// The default gives a fresh SPointerHandlerSettings with its default field values.
 			// Override it to change how input is handled for this control.
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 			{
 				var 
 				lResult = default (SolneDex.SPointerHandlerSettings);
@@ -39,10 +39,10 @@ namespace SolneDex
 		//******************************************
 		protected void DescendantsInputTransparentSet (bool iValue)
 		{
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 			// This sets input transparency on the hosted view's Content, so true makes the child
 			// views pass input on rather than take it.
-			Me.Control.Content.InputTransparentSet (iValue);
+			this.Control.Content.InputTransparentSet (iValue);
 		}
 
 		//******************************************
@@ -51,33 +51,33 @@ namespace SolneDex
 		{
 			// Every handler below does nothing by default. Override only the events a control
 			// needs; there is no need to call the base.
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 		}
 
 		//******************************************
 		protected virtual void OnRepeatTap (Xamarin.Forms.View iSender)
 		{
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 		}
 
 		//******************************************
 		protected virtual void OnTap (Xamarin.Forms.View iSender)
 		{
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 		}
 
 		//******************************************
 		protected virtual void OnPointerReleased (Xamarin.Forms.View iSender, 
 			SPointerEventArgs iArgs)
 		{
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 		}
 
 		//******************************************
 		protected virtual void OnDoubleTap (Xamarin.Forms.View iSender, 
 			SPointerEventArgs iArgs)
 		{
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 		}
 
 		//******************************************
@@ -86,21 +86,21 @@ namespace SolneDex
 		{
 			// OnDrag runs between OnDragStart and OnDragEnd, with the same SDragInfo type, so
 			// state begun at the start can be updated here and finished at the end.
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 		}
 
 		//******************************************
 		protected virtual void OnDragStart (Xamarin.Forms.View iSender, 
 			SPointerEventArgs iArgs, SDragInfo iDragInfo)
 		{
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 		}
 
 		//******************************************
 		protected virtual void OnDragEnd (Xamarin.Forms.View iSender, 
 			SPointerEventArgs iArgs, SDragInfo iDragInfo)
 		{
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 		}
 
 		//******************************************
@@ -109,38 +109,38 @@ namespace SolneDex
 		{
 			// iHoverState tells whether the pointer has entered the control or left it. It is one
 			// event for both changes.
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 		}
 
 		//******************************************
 		protected virtual void OnPointerRightButtonPressed (
 			Xamarin.Forms.View iSender, SPointerEventArgs iArgs)
 		{
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 		}
 
 		//******************************************
 		protected virtual void OnPointerRightButtonReleased (
 			Xamarin.Forms.View iSender, SPointerEventArgs iArgs)
 		{
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 		}
 
 		//******************************************
 		protected virtual void OnPointerMove (Xamarin.Forms.View iSender, 
 			SPointerEventArgs iArgs)
 		{
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 		}
 
 		//******************************************
 		SPointerHandlerSettings IPointerEventsConsumer.SettingsGet ()
 		{
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 			{
 				var 
 				lResult = default (SPointerHandlerSettings);
-				lResult = Me.PointerSettingsGet ();
+				lResult = this.PointerSettingsGet ();
 				return lResult;
 			}
 		}
@@ -149,104 +149,104 @@ namespace SolneDex
 		void IPointerEventsConsumer.OnPointerPressed (Xamarin.Forms.View iSender, 
 			SPointerEventArgs iArgs)
 		{
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 			// Each explicit interface member forwards to the protected virtual of the same name,
 			// so the hosted view can call the handlers while derived classes see only the
 			// overridable ones.
-			Me.OnPointerPressed (iSender, iArgs);
+			this.OnPointerPressed (iSender, iArgs);
 		}
 
 		//******************************************
 		void IPointerEventsConsumer.OnRepeatTap (Xamarin.Forms.View iSender)
 		{
-			MBErrorHandle ();
-			Me.OnRepeatTap (iSender);
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
+			this.OnRepeatTap (iSender);
 		}
 
 		//******************************************
 		void IPointerEventsConsumer.OnTap (Xamarin.Forms.View iSender)
 		{
-			MBErrorHandle ();
-			Me.OnTap (iSender);
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
+			this.OnTap (iSender);
 		}
 
 		//******************************************
 		void IPointerEventsConsumer.OnPointerReleased (Xamarin.Forms.View iSender, 
 			SPointerEventArgs iArgs)
 		{
-			MBErrorHandle ();
-			Me.OnPointerReleased (iSender, iArgs);
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
+			this.OnPointerReleased (iSender, iArgs);
 		}
 
 		//******************************************
 		void IPointerEventsConsumer.OnDoubleTap (Xamarin.Forms.View iSender, 
 			SPointerEventArgs iArgs)
 		{
-			MBErrorHandle ();
-			Me.OnDoubleTap (iSender, iArgs);
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
+			this.OnDoubleTap (iSender, iArgs);
 		}
 
 		//******************************************
 		void IPointerEventsConsumer.OnDragStart (Xamarin.Forms.View iSender, 
 			SPointerEventArgs iArgs, SDragInfo iDragInfo)
 		{
-			MBErrorHandle ();
-			Me.OnDragStart (iSender, iArgs, iDragInfo);
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
+			this.OnDragStart (iSender, iArgs, iDragInfo);
 		}
 
 		//******************************************
 		void IPointerEventsConsumer.OnDrag (Xamarin.Forms.View iSender, SPointerEventArgs iArgs, 
 			SDragInfo iDragInfo)
 		{
-			MBErrorHandle ();
-			Me.OnDrag (iSender, iArgs, iDragInfo);
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
+			this.OnDrag (iSender, iArgs, iDragInfo);
 		}
 
 		//******************************************
 		void IPointerEventsConsumer.OnDragEnd (Xamarin.Forms.View iSender, 
 			SPointerEventArgs iArgs, SDragInfo iDragInfo)
 		{
-			MBErrorHandle ();
-			Me.OnDragEnd (iSender, iArgs, iDragInfo);
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
+			this.OnDragEnd (iSender, iArgs, iDragInfo);
 		}
 
 		//******************************************
 		void IPointerEventsConsumer.OnHoverStateChange (Xamarin.Forms.View iSender, 
 			bool iHoverState, SPointerEventArgs iArgs)
 		{
-			MBErrorHandle ();
-			Me.OnHoverStateChange (iSender, iHoverState, iArgs);
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
+			this.OnHoverStateChange (iSender, iHoverState, iArgs);
 		}
 
 		//******************************************
 		void IPointerEventsConsumer.OnPointerRightButtonPressed (Xamarin.Forms.View iSender, 
 			SPointerEventArgs iArgs)
 		{
-			MBErrorHandle ();
-			Me.OnPointerRightButtonPressed (iSender, iArgs);
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
+			this.OnPointerRightButtonPressed (iSender, iArgs);
 		}
 
 		//******************************************
 		void IPointerEventsConsumer.OnPointerRightButtonReleased (Xamarin.Forms.View iSender, 
 			SPointerEventArgs iArgs)
 		{
-			MBErrorHandle ();
-			Me.OnPointerRightButtonReleased (iSender, iArgs);
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
+			this.OnPointerRightButtonReleased (iSender, iArgs);
 		}
 
 		//******************************************
 		void IPointerEventsConsumer.OnPointerMove (Xamarin.Forms.View iSender, 
 			SPointerEventArgs iArgs)
 		{
-			MBErrorHandle ();
-			Me.OnPointerMove (iSender, iArgs);
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
+			this.OnPointerMove (iSender, iArgs);
 		}
 
 		//******************************************
 		private void Handle_OnErrorOccurred (IExceptionHandle iSender, 
 			CException iException)
 		{
-			MBErrorHandle ();
+			CExceptionService.BeforeBodyProcess (MethodErrorHandleTypesEnum.Private, this);
 			// The exception is handed on without isolation, so it takes the control's ordinary
 			// error path.
 			this.OnErrorOccurredNotIsolationHandle (iException);

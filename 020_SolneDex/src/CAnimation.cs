@@ -514,6 +514,14 @@ namespace SolneDex
             #endregion
         }
 
+        /// <summary>
+        /// Start with a single pass (iRepeatCount = 1).
+        /// </summary>
+        public void Start(IAnimatable iOwner, TimeSpan iInterval, double iMinValue, double iMaxValue, bool iAutoReverse)
+        {
+            Start(iOwner, iInterval, iMinValue, iMaxValue, iAutoReverse, 1);
+        }
+
         public void Start(IAnimatable iOwner, TimeSpan iInterval, double iMinValue, double iMaxValue, bool iAutoReverse, long iRepeatCount)
         {
             CException lclsErrorException = null;

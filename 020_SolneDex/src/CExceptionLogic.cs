@@ -94,6 +94,31 @@ namespace SolneDex
         }
 
         /// <summary>
+        /// Отправляет данные исключения на сервер без делегата окончания передачи.
+        /// </summary>
+        /// <param name="iApplicationLogic">Объект логики приложения</param>
+        /// <param name="iException">Объект исключения</param>
+        public static void ExceptionDataSend(IApplication iApplicationLogic, CException iException)
+        {
+            ExceptionDataSend(iApplicationLogic, iException, null);
+        }
+
+        /// <summary>
+        /// Отправляет данные ошибки на сервер от имени текущего приложения; ошибка, не являющаяся
+        /// CException, отправляется как ошибка метода.
+        /// </summary>
+        /// <param name="iException">Объект исключения</param>
+        public static void ExceptionDataSend(Exception iException)
+        {
+            CException LException = iException as CException;
+            if (LException == null)
+            {
+                LException = CExceptionService.MethodExceptionCreate(null, iException);
+            }
+            ExceptionDataSend((IApplication)Xamarin.Forms.Application.Current, LException, null);
+        }
+
+        /// <summary>
         /// Builds the server log record. Every optional detail is gathered in its own try block, so
         /// one failing source records its exception or message in place of the value and never
         /// prevents the report from being built.

@@ -439,5 +439,29 @@ namespace SolneDex
 			
 			return(nuiResult);
 		}
+
+		/// <summary>Возвращает высоту текста элемента без ограничения ширины</summary>
+		/// <param name="iElement">Текстовый элемент</param>
+		/// <returns>Высота</returns>
+		public static double TextHeightGet(this Xamarin.Forms.Label iElement)
+		{
+			return TextHeightGet(iElement, null);
+		}
+
+		/// <summary>Применяет к элементу настройки шрифта (CFontManager.FontSettingsApply)</summary>
+		/// <param name="iControl">Текстовый элемент</param>
+		/// <param name="iFontSettings">Настройки шрифта</param>
+		public static void FontSettingsApply(this Xamarin.Forms.Label iControl, SFontSettings iFontSettings)
+		{
+			CFontManager.FontSettingsApply(iControl, iFontSettings);
+		}
+
+		/// <summary>Применяет к элементу настройки цвета (CColorManager.ColorSettingsApply)</summary>
+		/// <param name="iControl">Текстовый элемент</param>
+		/// <param name="iColorSettings">Настройки цвета</param>
+		public static void ColorSettingsApply(this Xamarin.Forms.Label iControl, SColorSettings iColorSettings)
+		{
+			CColorManager.ColorSettingsApply(iControl, iColorSettings);
+		}
 	}
 }

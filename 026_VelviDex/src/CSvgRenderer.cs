@@ -77,12 +77,12 @@ private object  mclsObject = new object();
 #region Constructor
 
 public CSvgRenderer(Context iContext) : base(iContext) {
- using (new HandledExceptionProcessSafeScope((IExceptionHandle)this, new object[,] { { "iContext", iContext } })) {
+ using (new CMethodHandle((IExceptionHandle)this, new object[,] { { "iContext", iContext } })) {
  }//using
 }//Constructor
 
 public CSvgRenderer(IntPtr iJavaReference, JniHandleOwnership iTransfer, Context iContext) : this(iContext) {
- using (new HandledExceptionProcessSafeScope((IExceptionHandle)this, new object[,] { { "iJavaReference", iJavaReference }, { "iTransfer", iTransfer }, { "iContext", iContext } })) {
+ using (new CMethodHandle((IExceptionHandle)this, new object[,] { { "iJavaReference", iJavaReference }, { "iTransfer", iTransfer }, { "iContext", iContext } })) {
  }//using
 }//Constructor
 #endregion
@@ -103,7 +103,7 @@ private bool mblnResourceNameChanged;
 private bool mblnDataChanged;
 
 protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.View> iArgs) {
- using (new HandledExceptionProcessSafeScope((IExceptionHandle)this, new object[,] { { "iArgs", iArgs } })) {
+ using (new CMethodHandle((IExceptionHandle)this, new object[,] { { "iArgs", iArgs } })) {
   base.OnElementChanged(iArgs);
 
   // A null new element means the renderer is detached. The bitmaps are released and the client is
@@ -129,7 +129,7 @@ protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.V
 /// Returns a size of 0x0, so the control has no intrinsic size and its size comes from the layout.
 /// </summary>
 public override SizeRequest GetDesiredSize(int iWidthConstraint, int iHeightConstraint) {
- using (new HandledExceptionProcessUnsafeScope((IExceptionHandle)this, new object[,] { { "iWidthConstraint", iWidthConstraint }, { "iHeightConstraint", iHeightConstraint } })) {
+ using (new CMethodHandle((IExceptionHandle)this, new object[,] { { "iWidthConstraint", iWidthConstraint }, { "iHeightConstraint", iHeightConstraint } })) {
   SizeRequest lclsSizeRequest = new SizeRequest(new Size(0, 0));
   return lclsSizeRequest;
  }//using
@@ -144,7 +144,7 @@ private bool mblnSizeChanged;
 /// name or data changed.
 /// </summary>
 protected override void OnDraw(Canvas iCanvas) {
- using (new HandledExceptionProcessSafeScope((IExceptionHandle)this, new object[,] { { "iCanvas", iCanvas } })) {
+ using (new CMethodHandle((IExceptionHandle)this, new object[,] { { "iCanvas", iCanvas } })) {
   Bitmap lclsBitmap = null;
   try {
    base.OnDraw(iCanvas);
@@ -281,7 +281,7 @@ protected override void OnDraw(Canvas iCanvas) {
 }//OnDraw
 
 private Bitmap TiledBitmapCreate(Svg iSvg, SSize iTileSize, SSize iCanvasSize, RectF iBitmapRect) {
- using (new HandledExceptionProcessSafeScope((IExceptionHandle)this, new object[,] { { "iSvg", iSvg }, { "iTileSize", iTileSize }, { "iCanvasSize", iCanvasSize }, { "iBitmapRect", iBitmapRect } })) {
+ using (new CMethodHandle((IExceptionHandle)this, new object[,] { { "iSvg", iSvg }, { "iTileSize", iTileSize }, { "iCanvasSize", iCanvasSize }, { "iBitmapRect", iBitmapRect } })) {
   Bitmap lclsBitmap = null;
   try {
    // The bitmap is the full canvas size, and the tiles are repeated over it.
@@ -311,7 +311,7 @@ private Bitmap TiledBitmapCreate(Svg iSvg, SSize iTileSize, SSize iCanvasSize, R
 }//TiledBitmapCreate
 
 private Bitmap ControlBitmapCreate(Svg iSvg, RectF iBitmapRect) {
- using (new HandledExceptionProcessSafeScope((IExceptionHandle)this, new object[,] { { "iSvg", iSvg }, { "iBitmapRect", iBitmapRect } })) {
+ using (new CMethodHandle((IExceptionHandle)this, new object[,] { { "iSvg", iSvg }, { "iBitmapRect", iBitmapRect } })) {
   // The width and height are truncated to whole pixels.
   return SvgFactory.MakeBitmapFromSvg(iSvg, (int)iBitmapRect.Width(), (int)iBitmapRect.Height(), SvgFillMode.AspectFill);
  }//using
@@ -322,7 +322,7 @@ private Bitmap ControlBitmapCreate(Svg iSvg, RectF iBitmapRect) {
 /// sticky, so it stays set across several calls until OnDraw clears it.
 /// </summary>
 private void InternalSettingsApply(SSvgViewSettings iSettings) {
- using (new HandledExceptionProcessSafeScope((IExceptionHandle)this, new object[,] { { "iSettings", iSettings } })) {
+ using (new CMethodHandle((IExceptionHandle)this, new object[,] { { "iSettings", iSettings } })) {
   if (!mblnColorMappingChanged) {
    mblnColorMappingChanged = !CComparer.Equals(mclsSettings?.ColorMapping, iSettings?.ColorMapping);
   }//if
@@ -388,7 +388,7 @@ private void InternalSettingsApply(SSvgViewSettings iSettings) {
 }//InternalSettingsApply
 
 void ISvgViewRenderer.SettingsChanged(SSvgViewSettings iSettings) {
- using (new HandledExceptionProcessUnsafeScope((IExceptionHandle)this, new object[,] { { "iSettings", iSettings } })) {
+ using (new CMethodHandle((IExceptionHandle)this, new object[,] { { "iSettings", iSettings } })) {
   InternalSettingsApply(iSettings);
  }//using
 }//ISvgViewRenderer.SettingsChanged
@@ -459,7 +459,7 @@ public override string  ToString() {
 #region Initializers
 
 void IChildObjectsDisposeMethod.ChildObjectsDispose() {
- using (new HandledExceptionProcessUnsafeScope((IExceptionHandle)this)) {
+ using (new CMethodHandle((IExceptionHandle)this)) {
   this.InternalDispose();
  }//using
 }//ChildObjectsDispose
@@ -469,7 +469,7 @@ void IChildObjectsDisposeMethod.ChildObjectsDispose() {
 /// even if releasing a bitmap fails.
 /// </summary>
 private void InternalDispose() {
- using (new HandledExceptionProcessSafeScope((IExceptionHandle)this)) {
+ using (new CMethodHandle((IExceptionHandle)this)) {
   CException lclsCompositeException = CExceptionService.CompositeExceptionOpen();
   try {
    CExceptionService.ObjectDispose(mclsBitmap, true);

@@ -87,7 +87,6 @@ namespace PGAuthenticationPage1
         /// </summary>
         public override void SettingsApply(object iSettings)
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -170,7 +169,6 @@ namespace PGAuthenticationPage1
         /// </summary>
         public override void OnNavigatedFrom(object iUserData)
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -195,7 +193,6 @@ namespace PGAuthenticationPage1
         /// <param name="iNewMode">Новый режим работы приложения.</param>
         public override void ApplicationModeChanged(ApplicationModesEnum iNewMode)
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -222,7 +219,6 @@ namespace PGAuthenticationPage1
         /// </param>
         public override void OnNavigatedTo(object iUserData)
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -243,7 +239,6 @@ namespace PGAuthenticationPage1
 
         private void ControlsDataRefresh()
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -264,7 +259,6 @@ namespace PGAuthenticationPage1
         /// </summary>
         private void NavigatorRefresh()
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -466,7 +460,6 @@ namespace PGAuthenticationPage1
         /// </summary>
         public override void Resize(double iWidth, double iHeight)
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -491,7 +484,6 @@ namespace PGAuthenticationPage1
         /// </summary>
         private void mclsNavigator_OnClick(SNavigatorSkinItemData2 iItem)
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -587,7 +579,6 @@ namespace PGAuthenticationPage1
         /// </summary>
         private void mclsAuthenticator_OnAuthenticationComplete(SAuthenticationResult iResult)
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -706,7 +697,6 @@ namespace PGAuthenticationPage1
         /// </summary>
         private void FailureMessageBoxShow(string iFailureDescription)
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -734,7 +724,6 @@ namespace PGAuthenticationPage1
         /// </summary>
         private void AuthenticationCheckResultCallback(SAuthentication iAuthentication, Authenticate3AuthenticateResultsEnum iResult, Guid? iUserID)
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -886,7 +875,6 @@ namespace PGAuthenticationPage1
         /// </summary>
         private void LinkedUserAddResultCallback(SAuthentication iAuthentication, LinkedUserAdd1ResultsEnum iResult, Guid? iLinkedUserID)
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -940,7 +928,6 @@ namespace PGAuthenticationPage1
         /// </summary>
         private void LinkUserToResultCallback(SAuthentication iAuthentication, LinkUserTo1ResultsEnum iResult, Guid? iLinkedUserID)
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -990,7 +977,6 @@ namespace PGAuthenticationPage1
 
         private void mclsToolbar_OnButtonClick(PageCaptionToolbarButtonTypesEnum iButton)
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -1014,7 +1000,6 @@ namespace PGAuthenticationPage1
         /// </summary>
         private void InternalResize(SSize iSize)
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -1088,7 +1073,6 @@ namespace PGAuthenticationPage1
         /// </summary>
         private void NavigatorResize(bool iLayoutUpdate)
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -1119,7 +1103,6 @@ namespace PGAuthenticationPage1
         {
             double dblResult = 0;
 
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -1148,7 +1131,6 @@ namespace PGAuthenticationPage1
         {
             double dblResult = 0;
 
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -1173,7 +1155,6 @@ namespace PGAuthenticationPage1
 
         private void CabinetPageShow()
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -1200,7 +1181,6 @@ namespace PGAuthenticationPage1
         {
             SCabinetPageSettings settingsResult = null;
 
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -1224,7 +1204,6 @@ namespace PGAuthenticationPage1
         /// <param name="iException"><inheritdoc cref="OnErrorOccurredDelegate" path="/summary/*[not(self::see or self::seealso)]" /></param>
         private void Handler_OnErrorOccurred(IExceptionHandle iSender, CException iException)
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {
@@ -1253,7 +1232,6 @@ namespace PGAuthenticationPage1
         /// </summary>
         void IChildObjectsDisposeMethod.ChildObjectsDispose()
         {
-            using (CProcedureProfiling gclsPerfomanceProfilingOff = new CProcedureProfiling() { NoProfiling = true })
             {
                 try
                 {

@@ -7,6 +7,7 @@ using PGContentDataDecl1;
 using PGSettingsLogic1;
 using AIPortableService2;
 using GalroRio;
+using static GalroRio.CExceptionService;
 
 namespace PGManualTranslationLogic1
 {

@@ -1,4 +1,5 @@
 using GalroRio;
+using static GalroRio.CExceptionService;
 
 using AIPortableApplicationService1;
 

@@ -73,7 +73,7 @@ namespace GarviViaCommonLogic1
       Guid   iApplicationID 
       )
       {
-      using ( new MethodLogic() )
+      using ( new CMethodHandle(null, null) )
         {
         string  vResult = null;
 
@@ -206,7 +206,7 @@ namespace GarviViaCommonLogic1
     /// </summary>
     static CPolyglotConst()
       {
-      using ( new MethodLogic() )
+      using ( new CMethodHandle(null, null) )
         {
         // A variant missing from this switch leaves TEXTTOSPEECH_LANGUAGE at the enum's default
         // value.

@@ -39,7 +39,7 @@ namespace PGPortableUISettingsProvider2
                 {
                 // Must run before any work in the body, because it is what sets up _Exception,
                 // which AfterBodyProcess later consumes.
-                CExceptionService . BeforeBodyProcess ( eMethodErrorHandleType: MethodErrorHandleTypesEnum . Alert, iExceptionHandle: _ExceptionHandle, iType: _RealType, iMethodName: _MethodName, oException: ref _Exception );
+                CExceptionService . BeforeBodyProcess ( MethodErrorHandleTypesEnum . Alert, _ExceptionHandle, _RealType, _MethodName, ref _Exception );
                 
                 // Once this is assigned, a later exception returns a partly filled dictionary
                 // rather than null. Only a failure before this point yields null.
@@ -230,7 +230,7 @@ namespace PGPortableUISettingsProvider2
 
             try
                 {
-                CExceptionService . BeforeBodyProcess ( eMethodErrorHandleType: MethodErrorHandleTypesEnum . Alert, iExceptionHandle: _ExceptionHandle, iType: _RealType, iMethodName: _MethodName, oException: ref _Exception );
+                CExceptionService . BeforeBodyProcess ( MethodErrorHandleTypesEnum . Alert, _ExceptionHandle, _RealType, _MethodName, ref _Exception );
 
                 // A new instance on each call, so a caller changing it does not affect other
                 // callers.
@@ -261,7 +261,7 @@ namespace PGPortableUISettingsProvider2
 
             try
                 {
-                CExceptionService . BeforeBodyProcess ( eMethodErrorHandleType: MethodErrorHandleTypesEnum . Alert, iExceptionHandle: _ExceptionHandle, iType: _RealType, iMethodName: _MethodName, oException: ref _Exception );
+                CExceptionService . BeforeBodyProcess ( MethodErrorHandleTypesEnum . Alert, _ExceptionHandle, _RealType, _MethodName, ref _Exception );
 
                 // On failure before this line the method returns null. After it, the result may
                 // lack some of the type colours.

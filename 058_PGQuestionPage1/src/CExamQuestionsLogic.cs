@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 
 using GalroRio;
+using static GalroRio.CExceptionService;
 using AIPortableService2;
 using PGContentDataDecl1;
 using PGMainPageDecl1;

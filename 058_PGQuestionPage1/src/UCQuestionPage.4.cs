@@ -1,5 +1,6 @@
 using AIPortableApplicationService1;
 using GalroRio;
+using static GalroRio.CExceptionService;
 using AIPortableService2;
 using GarviViaCommonLogic1;
 using PGMainPageDecl1;

@@ -3,6 +3,7 @@ using GalroRio;
 using AIPortableService2;
 using PGPortableUISettingsProvider2;
 using XAButton1;
+using SolneDex;
 using Xamarin.Forms;
 
 namespace PGXamarinBaseToolbarSkin4
@@ -198,7 +199,7 @@ namespace PGXamarinBaseToolbarSkin4
             // Обработка исключений.
             catch (Exception e)
             {
-                clsMethodException = e;
+                clsMethodException = CExceptionService.MethodExceptionCreate(this, e);
             }
             CExceptionService.AfterBodyProcess(cenmMethodErrorHandleType, this, clsMethodException);
         }
@@ -224,7 +225,7 @@ namespace PGXamarinBaseToolbarSkin4
             // Обработка исключений.
             catch (Exception e)
             {
-                clsMethodException = e;
+                clsMethodException = CExceptionService.MethodExceptionCreate(this, e);
             }
             CExceptionService.AfterBodyProcess(cenmMethodErrorHandleType, this, clsMethodException);
         }
@@ -253,7 +254,7 @@ namespace PGXamarinBaseToolbarSkin4
             // Обработка исключений.
             catch (Exception e)
             {
-                clsMethodException = e;
+                clsMethodException = CExceptionService.MethodExceptionCreate(this, e);
             }
             CExceptionService.AfterBodyProcess(cenmMethodErrorHandleType, this, clsMethodException);
         }
@@ -283,7 +284,7 @@ namespace PGXamarinBaseToolbarSkin4
             // Обработка исключений.
             catch (Exception e)
             {
-                clsMethodException = e;
+                clsMethodException = CExceptionService.MethodExceptionCreate(this, e);
             }
             CExceptionService.AfterBodyProcess(cenmMethodErrorHandleType, this, clsMethodException);
         }
@@ -309,7 +310,7 @@ namespace PGXamarinBaseToolbarSkin4
             // Обработка исключений.
             catch (Exception e)
             {
-                clsMethodException = e;
+                clsMethodException = CExceptionService.MethodExceptionCreate(this, e);
             }
             CExceptionService.AfterBodyProcess(cenmMethodErrorHandleType, this, clsMethodException);
             return refRetval;
@@ -336,7 +337,7 @@ namespace PGXamarinBaseToolbarSkin4
             // Обработка исключений.
             catch (Exception e)
             {
-                clsMethodException = e;
+                clsMethodException = CExceptionService.MethodExceptionCreate(this, e);
             }
             CExceptionService.AfterBodyProcess(cenmMethodErrorHandleType, this, clsMethodException);
             return refRetval;
@@ -362,7 +363,7 @@ namespace PGXamarinBaseToolbarSkin4
             // Обработка исключений.
             catch (Exception e)
             {
-                clsMethodException = e;
+                clsMethodException = CExceptionService.MethodExceptionCreate(this, e);
             }
             CExceptionService.AfterBodyProcess(cenmMethodErrorHandleType, this, clsMethodException);
             return refRetval;
@@ -440,7 +441,7 @@ namespace PGXamarinBaseToolbarSkin4
             // Обработка исключений.
             catch (Exception e)
             {
-                clsMethodException = e;
+                clsMethodException = CExceptionService.MethodExceptionCreate(this, e);
             }
             CExceptionService.AfterBodyProcess(cenmMethodErrorHandleType, this, clsMethodException);
         }
@@ -488,7 +489,7 @@ namespace PGXamarinBaseToolbarSkin4
             // Обработка исключений.
             catch (Exception e)
             {
-                clsMethodException = e;
+                clsMethodException = CExceptionService.MethodExceptionCreate(this, e);
             }
             CExceptionService.AfterBodyProcess(cenmMethodErrorHandleType, this, clsMethodException);
         }
@@ -547,7 +548,7 @@ namespace PGXamarinBaseToolbarSkin4
             // Обработка исключений.
             catch (Exception e)
             {
-                clsMethodException = e;
+                clsMethodException = CExceptionService.MethodExceptionCreate(this, e);
             }
             CExceptionService.AfterBodyProcess(cenmMethodErrorHandleType, this, clsMethodException);
         }
@@ -630,7 +631,7 @@ namespace PGXamarinBaseToolbarSkin4
             // Обработка исключений.
             catch (Exception e)
             {
-                clsMethodException = e;
+                clsMethodException = CExceptionService.MethodExceptionCreate(this, e);
             }
             CExceptionService.AfterBodyProcess(cenmMethodErrorHandleType, this, clsMethodException);
         }
@@ -656,7 +657,7 @@ namespace PGXamarinBaseToolbarSkin4
             // Обработка исключений.
             catch (Exception e)
             {
-                clsMethodException = e;
+                clsMethodException = CExceptionService.MethodExceptionCreate(this, e);
             }
             CExceptionService.AfterBodyProcess(cenmMethodErrorHandleType, this, clsMethodException);
         }
@@ -691,7 +692,7 @@ namespace PGXamarinBaseToolbarSkin4
             // Обработка исключений.
             catch (Exception e)
             {
-                clsMethodException = e;
+                clsMethodException = CExceptionService.MethodExceptionCreate(this, e);
             }
             CExceptionService.AfterBodyProcess(cenmMethodErrorHandleType, this, clsMethodException);
         }

@@ -192,6 +192,7 @@ namespace PGXamarinCabinetPageSkin2
         #endregion
 
         #region ================================== Внутренние ==================================
+        private static readonly Type ThisType = typeof(UCSeparatorSkin);
 
 
 

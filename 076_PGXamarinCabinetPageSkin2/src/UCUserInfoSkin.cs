@@ -493,6 +493,7 @@ namespace PGXamarinCabinetPageSkin2
         UCLabel mclsLine1;
         UCLabel mclsLine2;
         UCSvgView mclsProviderIcon;
+        private static readonly Type ThisType = typeof(UCUserInfoSkin);
 
         
 

@@ -18,8 +18,6 @@ namespace PGXamarinCommonSkin1
     /// flag and label drawn over the button's left side. Children are created once in the
     /// constructor and released in ChildObjectsDispose.
     /// </summary>
-    [AVisualObject]
-    [AChildObjectsDispose]
     public class UCBuyControlSkin :
         ABuyControlSkin,
         IChildObjectsDisposeMethod

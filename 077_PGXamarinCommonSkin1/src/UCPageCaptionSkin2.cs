@@ -13,8 +13,6 @@ namespace PGXamarinCommonSkin1
     /// Page title skin: a single label centred in a strip whose height comes from the size
     /// provider.
     /// </summary>
-    [AVisualObject]
-    [AChildObjectsDispose]
     public class UCPageCaptionSkin2 :
         APageCaptionSkin,
         IChildObjectsDisposeMethod

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GalroRio;
+using static GalroRio.CExceptionService;
 using AIPortableService2;
 using SolneDex;
 using PGDictionaryPage3;

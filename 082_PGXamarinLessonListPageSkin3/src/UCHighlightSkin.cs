@@ -1,6 +1,7 @@
 using System;
 
 using GalroRio;
+using static GalroRio.CExceptionService;
 using XAListView1;
 using AIPortableService2;
 using PGPortableUISettingsProvider2;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 using AIPortableService2;
 using GalroRio;
+using static GalroRio.CExceptionService;
 using XAListView1;
 using GarviViaCommonLogicDecl1;
 using PGMainPage1;

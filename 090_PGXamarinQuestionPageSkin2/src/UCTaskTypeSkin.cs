@@ -1,7 +1,6 @@
 using System;
 using Xamarin.Forms;
 using GalroRio;
-using GalroRio.Aspects;
 using AIPortableService2;
 using PGLocalizationConstManager1;
 using SolneDex;
@@ -18,7 +17,6 @@ namespace PGXamarinQuestionPageSkin2
     /// This is a fixed-size card showing the grammar caption for a task, and for Past or Future
     /// tense an icon on one side.
     /// </summary>
-    [AExceptionAspect]
     public class UCTaskTypeSkin: ATaskTypeSkin, IChildObjectsDisposeMethod
     {
         #region Fields

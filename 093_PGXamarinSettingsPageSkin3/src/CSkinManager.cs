@@ -28,7 +28,7 @@ const string MethodName =
 "BackgroundSkinGet()";
 #endregion
 // Each call builds a new background skin, so callers never share one instance between pages.
-return PGXamarinMethodGeneralErrorHandler.ProcessPublicMethodWithResult(this,MethodName,() =>
+return this.ProcessPublicMethodWithResult(MethodName,() =>
 {
 return new UCBackgroundSkin();
 });
@@ -41,7 +41,7 @@ const string MethodName =
 #region
 "ActivityIndicatorSkinGet()";
 #endregion
-return PGXamarinMethodGeneralErrorHandler.ProcessPublicMethodWithResult(this,MethodName,() =>
+return this.ProcessPublicMethodWithResult(MethodName,() =>
 {
 // The progress ring colour is taken from the authentication page palette, not the settings page
 // palette, so changing the settings colours leaves this indicator unchanged.
@@ -77,7 +77,7 @@ const string MethodName =
 #region
 "PageCaptionSkinGet()";
 #endregion
-return PGXamarinMethodGeneralErrorHandler.ProcessPublicMethodWithResult(this,MethodName,() =>
+return this.ProcessPublicMethodWithResult(MethodName,() =>
 {
 return new UCPageCaptionSkin2();
 });
@@ -95,7 +95,7 @@ object[,] aArguments =
 {"iPurchasesCount",iPurchasesCount}
 };
 #endregion
-return PGMethodGeneralErrorHandler.ProcessPublicMethodWithResult(this,MethodName,aArguments,() =>
+return this.ProcessPublicMethodWithResult(MethodName,aArguments,() =>
 {
 // The purchase count is not used, so every count maps to the same purchase page skin, and that
 // skin receives null settings.
@@ -118,7 +118,7 @@ object[,] aArguments =
 };
 #endregion
 // The body is empty, so any settings object, including null, is accepted and has no effect.
-PGMethodGeneralErrorHandler.ProcessPublicMethod(this,MethodName,aArguments,() =>
+this.ProcessPublicMethod(MethodName,aArguments,() =>
 {
 });
 }
@@ -130,7 +130,7 @@ const string MethodName =
 #region
 "NavigatorSkinGet()";
 #endregion
-return PGXamarinMethodGeneralErrorHandler.ProcessPublicMethodWithResult(this,MethodName,() =>
+return this.ProcessPublicMethodWithResult(MethodName,() =>
 {
 UCNavigatorSkin rResult = new UCNavigatorSkin();
 
@@ -156,7 +156,7 @@ const string MethodName =
 #region
 "ScrollViewerSkinManagerGet()";
 #endregion
-return PGMethodGeneralErrorHandler.ProcessPrivateMethodWithResult(this,MethodName,() =>
+return this.ProcessPrivateMethodWithResult(MethodName,() =>
 {
 SBackgroundPageColors aBackgroundPageColors =
 CColorProvider.BackgroundPageColorsGet();
@@ -183,7 +183,7 @@ const string MethodName =
 #region
 "MessageBoxSkinGet()";
 #endregion
-return PGMethodGeneralErrorHandler.ProcessPublicMethodWithResult(this,MethodName,() =>
+return this.ProcessPublicMethodWithResult(MethodName,() =>
 {
 // Null settings mean the message box skin works with its own defaults.
 SDynamicReference rResult =
@@ -203,7 +203,7 @@ const string MethodName =
 #region
 "OffsetsGet()";
 #endregion
-return PGMethodGeneralErrorHandler.ProcessPublicMethodWithResult(this,MethodName,() =>
+return this.ProcessPublicMethodWithResult(MethodName,() =>
 {
 SSettingsPageSkinSizes aSkinSizes =
 CSizeProvider.SettingsPageSkinSizes2Get();
@@ -242,7 +242,7 @@ const string MethodName =
 #region
 "ToolbarSkinGet()";
 #endregion
-return PGXamarinMethodGeneralErrorHandler.ProcessPublicMethodWithResult(this,MethodName,() =>
+return this.ProcessPublicMethodWithResult(MethodName,() =>
 {
 AToolbarSkin rResult = new UCToolbarSkin();
 
@@ -257,7 +257,7 @@ const string MethodName =
 #region
 "InfoSkinGet()";
 #endregion
-return PGXamarinMethodGeneralErrorHandler.ProcessPublicMethodWithResult(this,MethodName,() =>
+return this.ProcessPublicMethodWithResult(MethodName,() =>
 {
 return new UCInfoSkin();
 });
@@ -270,7 +270,7 @@ const string MethodName =
 #region
 "ReviewSkinGet()";
 #endregion
-return PGXamarinMethodGeneralErrorHandler.ProcessPublicMethodWithResult(this,MethodName,() =>
+return this.ProcessPublicMethodWithResult(MethodName,() =>
 {
 return new UCReviewSkin();
 });
@@ -283,7 +283,7 @@ const string MethodName =
 #region
 "BuyControlSkinGet()";
 #endregion
-return PGXamarinMethodGeneralErrorHandler.ProcessPublicMethodWithResult(this,MethodName,() =>
+return this.ProcessPublicMethodWithResult(MethodName,() =>
 {
 return new UCBuyControlSkin();
 });

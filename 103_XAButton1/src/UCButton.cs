@@ -42,6 +42,7 @@ namespace XAButton1
         /// <param name="iHeight">Высота.</param>
         public override void Resize(double iWidth, double iHeight)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.CommonMethodHandle);
             try
             {
@@ -64,6 +65,7 @@ namespace XAButton1
         /// <param name="iContent">Контент.</param>
         public void ContentRefresh(object iContent)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.CommonMethodHandle, iContent);
             try
             {
@@ -87,6 +89,7 @@ namespace XAButton1
         public object ContentGet()
         {
             object vContent = null;
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.CommonMethodHandle);
             try
             {
@@ -110,6 +113,7 @@ namespace XAButton1
         /// <param name="iIsToggled">Состояние.</param>
         public void IsToggledSet(bool iIsToggled)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.CommonMethodHandle, iIsToggled);
             try
             {
@@ -136,6 +140,7 @@ namespace XAButton1
         /// <param name="iEnabled">Состояние.</param>
         public void IsEnabledSet(bool iEnabled)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.CommonMethodHandle, iEnabled);
             try
             {
@@ -173,6 +178,7 @@ namespace XAButton1
         /// <param name="iSettings">Настройки.</param>
         public void SettingsApply(SButtonSettings iSettings)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.CommonMethodHandle, iSettings);
             try
             {
@@ -249,6 +255,7 @@ namespace XAButton1
             get
             {
                 SButtonSettings vResult = null;
+                Exception vException = null;
                 this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.CommonMethodHandle);
                 try
                 {
@@ -272,6 +279,7 @@ namespace XAButton1
         /// </summary>
         public void Highlight()
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.CommonMethodHandle);
             try
             {
@@ -292,6 +300,7 @@ namespace XAButton1
         public double FixedHeightGet()
         {
             double vResult = 0;
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.CommonMethodHandle);
             try
             {
@@ -314,6 +323,7 @@ namespace XAButton1
         public double MinWidthGet()
         {
             double vResult = 0;
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.CommonMethodHandle);
             try
             {
@@ -337,6 +347,7 @@ namespace XAButton1
         /// <param name="iArgs">Аргументы событий.</param>
         void Control_PropertyChanged(object iSender, PropertyChangedEventArgs iArgs)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.EventHandlerHandle, iSender, iArgs);
             try
             {
@@ -380,6 +391,7 @@ namespace XAButton1
         protected override SolneDex.SPointerHandlerSettings PointerSettingsGet()
         {
             SolneDex.SPointerHandlerSettings vResult = null;
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle);
             try
             {
@@ -420,6 +432,7 @@ namespace XAButton1
         /// <param name="iArgs">Аргументы.</param>
         protected override void OnPointerPressed(View iSender, SolneDex.SPointerEventArgs iArgs)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle, iSender, iArgs);
             try
             {
@@ -445,6 +458,7 @@ namespace XAButton1
         /// <param name="iArgs">Аргументы.</param>
         protected override void OnPointerReleased(View iSender, SolneDex.SPointerEventArgs iArgs)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle, iSender, iArgs);
             try
             {
@@ -470,6 +484,7 @@ namespace XAButton1
         /// <param name="iArgs">Аргументы.</param>
         protected override void OnDoubleTap(View iSender, SolneDex.SPointerEventArgs iArgs)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle, iSender, iArgs);
             try
             {
@@ -489,6 +504,7 @@ namespace XAButton1
         /// <param name="iSender">Объект.</param>
         protected override void OnRepeatTap(View iSender)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle, iSender);
             try
             {
@@ -510,6 +526,7 @@ namespace XAButton1
         /// <param name="iDragInfo">Информация о перетаскивании.</param>
         protected override void OnDragStart(View iSender, SolneDex.SPointerEventArgs iArgs, SolneDex.SDragInfo iDragInfo)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle, iSender, iArgs, iDragInfo);
             try
             {
@@ -538,6 +555,7 @@ namespace XAButton1
         /// <param name="iDragInfo">Информация о перетаскивании.</param>
         protected override void OnDrag(View iSender, SolneDex.SPointerEventArgs iArgs, SolneDex.SDragInfo iDragInfo)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle, iSender, iArgs, iDragInfo);
             try
             {
@@ -558,6 +576,7 @@ namespace XAButton1
         /// <param name="iDragInfo">Информация о перетаскивании.</param>
         protected override void OnDragEnd(View iSender, SolneDex.SPointerEventArgs iArgs, SolneDex.SDragInfo iDragInfo)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle, iSender, iArgs, iDragInfo);
             try
             {
@@ -576,6 +595,7 @@ namespace XAButton1
         /// <param name="iSender">Объект.</param>
         protected override void OnTap(View iSender)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle, iSender);
             try
             {
@@ -596,6 +616,7 @@ namespace XAButton1
         /// <param name="iDragInfo">Инфомация о перетаскивании.</param>
         void OnScroll(SolneDex.SPointerEventArgs iArgs, SolneDex.SDragInfo iDragInfo)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle, iArgs, iDragInfo);
             try
             {
@@ -614,6 +635,7 @@ namespace XAButton1
         /// </summary>
         private void ButtonDown()
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle);
             try
             {
@@ -638,6 +660,7 @@ namespace XAButton1
         /// </summary>
         private void ButtonCancel()
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle);
             try
             {
@@ -660,6 +683,7 @@ namespace XAButton1
         /// </summary>
         private void ButtonUp()
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle);
             try
             {
@@ -685,6 +709,7 @@ namespace XAButton1
         /// </summary>
         private void OnButtonUpInvoke()
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle);
             try
             {
@@ -710,6 +735,7 @@ namespace XAButton1
         /// </summary>
         private void OnButtonDownInvoke()
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle);
             try
             {
@@ -732,6 +758,7 @@ namespace XAButton1
         /// </summary>
         private void OnRepeatClickInvoke()
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle);
             try
             {
@@ -754,6 +781,7 @@ namespace XAButton1
         /// </summary>
         private void OnButtonTapInvoke()
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle);
             try
             {
@@ -776,6 +804,7 @@ namespace XAButton1
         /// </summary>
         private void OnButtonDoubleTapInvoke()
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle);
             try
             {
@@ -800,6 +829,7 @@ namespace XAButton1
         /// <param name="iIsToggled">Признак нажатости.</param>
         private void OnStateChangeInvoke(ButtonStatesEnum iState, bool iIsToggled)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.OverridingMethodHandle, iState, iIsToggled);
             try
             {
@@ -826,6 +856,7 @@ namespace XAButton1
         /// <param name="iException">Инфорамация об ошибке.</param>
         private void Handler_OnErrorOccurred(IExceptionHandle iSender, CException iException)
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.EventHandlerHandle, iSender, iException);
             try
             {
@@ -847,6 +878,7 @@ namespace XAButton1
         /// </summary>
         void IChildObjectsDisposeMethod.ChildObjectsDispose()
         {
+            Exception vException = null;
             this.ExceptionCatchBlockBegin(MethodErrorHandleTypesEnum.IChildObjectsDisposeMethodHandle);
             try
             {
@@ -865,7 +897,7 @@ namespace XAButton1
                 }
                 catch (Exception vError)
                 {
-                    CExceptionService.CompositeExceptionElementAdd(vCompositeException, vError);
+                    CExceptionService.CompositeExceptionElementAdd(vError);
                 }
             }
             catch (Exception vError)

@@ -272,7 +272,7 @@ ref lclsComposite);
 
 mclsControl.SizeSet(new SSize(iWidth, iHeight));
 
-CExtensions.SizeAndPositionSet(mclsControl,0,0,iWidth,iHeight);
+SolneDex.CExtensions.SizeAndPositionSet(mclsControl,0,0,iWidth,iHeight);
 }
 catch (Exception lclsException)
 {

@@ -1,5 +1,6 @@
 using AIPortableService2;
 using System;
+using System.Diagnostics;
 using GalroRio;
 
 namespace XAListView1
@@ -46,7 +47,7 @@ namespace XAListView1
             // initialized is left to the finalizer.
             if (mblnIsInitialized)
             {
-                new CExceptionService().DisposeProcess(this, null);
+                CExceptionService.DisposeProcess(this, null);
             }
         } /* Dispose() */
         /// <summary>
@@ -55,7 +56,7 @@ namespace XAListView1
         /// </summary>
         ~AListViewSkinManager()
         {
-            new CExceptionService().DestructorProcess(this);
+            CExceptionService.DestructorProcess(this);
         }
         #endregion IDisposable implementation
 

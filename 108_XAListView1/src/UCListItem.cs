@@ -2,6 +2,7 @@ using GalroRio;
 using AIPortableService2;
 using SolneDex;
 using System;
+using System.Diagnostics;
 using Xamarin.Forms;
 
 namespace XAListView1
@@ -257,7 +258,7 @@ namespace XAListView1
             {
                 // Handler exceptions are routed through the error service instead of breaking this
                 // row's event handling.
-                new CExceptionService().CodeInCompositeErrorExecute(() => this.OnItemStateChanged.Invoke(this, mclsSettings, iState));
+                CExceptionService.CodeInCompositeErrorExecute(() => this.OnItemStateChanged.Invoke(this, mclsSettings, iState));
             }
         }
         private void OnItemSelectedInvoke()
@@ -267,7 +268,7 @@ namespace XAListView1
 
             if (OnItemSelected != null)
             {
-                new CExceptionService().CodeInCompositeErrorExecute(() => this.OnItemSelected.Invoke(this, mclsSettings));
+                CExceptionService.CodeInCompositeErrorExecute(() => this.OnItemSelected.Invoke(this, mclsSettings));
             }
         }
 
@@ -281,7 +282,7 @@ namespace XAListView1
             IExceptionHandle iObject = this;
             new CExceptionService().MethodImplementation(MethodErrorHandleTypesEnum.EventHandlerMethod, iObject, new StackTrace(new StackFrame()), null, null, iSender, iException);
 
-            new CExceptionService().OnErrorOccurredNotIsolationHandle(this, iException);
+            CExceptionService.OnErrorOccurredNotIsolationHandle(this, iException);
         }
 
         #endregion IExceptionHandle
@@ -294,7 +295,7 @@ namespace XAListView1
             new CExceptionService().MethodImplementation(MethodErrorHandleTypesEnum.DisposeMethod, iObject, new StackTrace(new StackFrame()));
 
             // Clears the reference after disposing so the skin is not reused or disposed twice.
-            new CExceptionService().ObjectDispose(mclsSkin, true); mclsSkin = null;
+            CExceptionService.ObjectDispose(mclsSkin, true); mclsSkin = null;
         }
 
         #endregion

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using AI.Exception;
+using GalroRio;
 using AI.Portable;
 using PG.ContentData;
 using PG.Hint;
