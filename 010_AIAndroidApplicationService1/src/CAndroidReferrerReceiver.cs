@@ -110,7 +110,7 @@ namespace AIAndroidApplicationService1
 
         public static Task AdvertisingIDGetAsync(Context iContext)
         {
-            return CTask.NewTaskSchedule(new Action(() => 
+            return AIPortableService2.CTask.NewTaskSchedule(new Action(() => 
                 {
                     AdvertisingIdClient.Info clsIDInfo;
 

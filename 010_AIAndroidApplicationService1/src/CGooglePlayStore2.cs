@@ -448,7 +448,7 @@ namespace AIAndroidApplicationService1
 				if (mclsStoreInformationTask == null) lbolResult = true;
 				else
 				{
-					if (CTask.ShouldWait(mclsStoreInformationTask.Status))
+					if (AIPortableService2.CTask.ShouldWait(mclsStoreInformationTask.Status))
 					{
 						try
 						{

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using Xamarin.Forms;
 using AIThreadingManager1;
+using IDispatcher = AIThreadingManager1.IDispatcher;
 using GalroRio;
 
 namespace AIAndroidGeneralService1

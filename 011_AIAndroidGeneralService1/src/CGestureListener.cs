@@ -9,6 +9,7 @@ using AIPortableTimer1;
 using SolneDex;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+using Rect = Android.Graphics.Rect;
 
 namespace AIAndroidGeneralService1 {
   internal class CGestureListener : GestureDetector.SimpleOnGestureListener, IExceptionHandle, IDisposable, IChildObjectsDisposeMethod, IExceptionParametersProvider {

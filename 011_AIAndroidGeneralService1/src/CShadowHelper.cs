@@ -111,7 +111,7 @@ namespace AIAndroidGeneralService1
                                                 Double iShadowWidth,
                                                 Color iShadowColor,
                                                 Boolean iReturnShadowBitmap,
-                                                out Bitmap oShadowBitmap)
+                                                ref Bitmap oShadowBitmap)
         {
             IExceptionHandle lHandle = null;
             Object[,] lAnalysisParameters = new Object[,] {

@@ -1144,7 +1144,7 @@ namespace AIAndroidTextToSpeechService1
         // InternalInit, which rebuilds the voice table and reapplies the language.
         if (mblnSpeakerCreated == false)
           {
-          ((Activity)Xamarin.Forms.Forms.Context).VolumeControlStream = Android.Media.Stream.Music;
+          ((Android.App.Activity)Xamarin.Forms.Forms.Context).VolumeControlStream = Android.Media.Stream.Music;
 
           // Creating the engine is asynchronous. OnInit later calls InternalInit, so the voice
           // table and language are not set when this method returns.
