@@ -7,6 +7,9 @@ namespace GalroRio {
 		etsNone,
 		etsUser,
 		etsSystemHandled,
-		etsSystemUnHandled
+		etsSystemUnHandled,
+		// Names the parts' error reports use for an unhandled system error in the tree.
+		ExceptionPart = etsSystemUnHandled,
+		UnexpectedError = etsSystemUnHandled
 	}
 }

@@ -8,6 +8,7 @@ namespace GalroRio {
 		etUser = 2,
 		etComposite = 3,
 		etUnexpected = 4,
-		SystemException = etSystem
+		SystemException = etSystem,
+		System = etSystem
 	}
 }

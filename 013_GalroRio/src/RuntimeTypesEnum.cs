@@ -9,6 +9,24 @@ namespace GalroRio {
 		WindowsStore8_1 = 3,
 		Android = 4,
 		IOS = 5,
-		UWP = 6
+		UWP = 6,
+		// Runtimes the parts tell apart from the ones above.
+		Debug = 7,
+		Galaxy = 8,
+		WindowsPhone8_x86 = 9,
+		// Names the parts use for the runtimes above.
+		Browser = Silverlight,
+		WPF = NETFramework,
+		Windows81_x86 = WindowsStore8_1,
+		WindowsPad = WindowsStore8_1,
+		WSAPMA = WindowsStore8_1,
+		Android_ARM = Android,
+		Mobile = Android,
+		XAndroid = Android,
+		iOS = IOS,
+		iOS_ARM = IOS,
+		IPhone = IOS,
+		XiOS = IOS,
+		Windows = UWP
 	}
 }

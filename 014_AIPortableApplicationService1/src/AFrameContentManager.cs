@@ -115,6 +115,14 @@ namespace AIPortableApplicationService1
             return lResult;
         }
         /// <summary>
+        /// Skin manager for the message boxes the content shows; none by default, a content
+        /// manager with its own message box skin overrides it.
+        /// </summary>
+        public virtual SDynamicReference MessageBoxSkinManagerGet()
+        {
+            return null;
+        }
+        /// <summary>
         /// The constructor runs the same before and after pattern with the constructor handling
         /// type. It does not set IsInitialized.
         /// </summary>

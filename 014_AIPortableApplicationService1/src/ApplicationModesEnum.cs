@@ -22,6 +22,11 @@ namespace AIPortableApplicationService1
         /// Фоновый.
         /// </summary>
         [EnumMember]
-        Background = 2
+        Background = 2,
+        /// <summary>
+        /// Names AMainActivity uses for the modes above.
+        /// </summary>
+        StateFull = Foreground,
+        StateLight = Background
     }
 }

@@ -126,6 +126,14 @@ namespace AIPortableApplicationService1
         {
             mclsPlatformSpecificApplicationService.ExceptionDataSend(iException, iCompleteDelegate);
         }
+
+        /// <summary>
+        /// Sends without waiting for the result.
+        /// </summary>
+        public void ExceptionDataSend(CException iException)
+        {
+            ExceptionDataSend(iException, null);
+        }
         
         /// <summary>
         /// 

@@ -146,6 +146,61 @@ namespace AIPortableApplicationService1
 
         #endregion
 
+        #region Names the pages use for the skins above
+
+        DictionaryPage3 = DictionaryPageSkin,
+
+        NavigationControl = RootPageSkin,
+
+        SettingsPage = SettingsPageSKin,
+
+        // UCSettingsPage asks with this name for the same skin manager (its own ASkinManager).
+        PurchasePage = SettingsPageSKin,
+
+        SkinManager = CabinetPageSkin,
+
+        SKINMANAGER_SKINPAGE1 = QuestionPageSkin,
+
+        UCAuthenticationPageSkinManager = AuthenticationPageSkin,
+
+        DialogBox = MessageBoxSkin,
+
+        ABackgroundSkinInstance = Background,
+
+        BackgroundComponent = Background,
+
+        BackgroundSkin = Background,
+
+        PRIMARYCOMPONENT_QUESTION_BACKGROUND = Background,
+
+        UCAuthenticationPageBackgroundSkin = Background,
+
+        APageCaptionSkinInstance = PageCaption,
+
+        PageCaptionComponent = PageCaption,
+
+        PageCaptionSkin = PageCaption,
+
+        PRIMARYCOMPONENT_QUESTION_PAGECAPTION = PageCaption,
+
+        UCAuthenticationPagePageCaptionSkin = PageCaption,
+
+        AToolbarSkin = Toolbar,
+
+        ToolbarComponent = Toolbar,
+
+        ToolbarSkin = Toolbar,
+
+        PRIMARYCOMPONENT_QUESTION_TOOLBAR = Toolbar,
+
+        UCAuthenticationPageLeftToolbarSkin = Toolbar,
+
+        UCAuthenticationPageActivityIndicatorSkin = ActivityIndicatorSkin,
+
+        XAWebView = WebViewSkin,
+
+        #endregion
+
     }
 
 }

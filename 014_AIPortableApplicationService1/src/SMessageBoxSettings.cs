@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using AIPortableService2;
 
 namespace AIPortableApplicationService1
 {
@@ -10,6 +11,12 @@ namespace AIPortableApplicationService1
     [DataContract(IsReference = true)]
     public class SMessageBoxSettings: AComponentSettings
     {
+        /// <summary>
+        /// Skin manager of the message box (XAMessageBox1 requires it).
+        /// </summary>
+        [DataMember]
+        public SDynamicReference SkinManager;
+
         /// <summary>
         /// Тип диалогового окна.
         /// </summary>

@@ -24,6 +24,15 @@ namespace AIPortableApplicationService1
         public Dictionary<String, Byte[]> StaticRelatedFiles;
 
         /// <summary>
+        /// The name older callers use for StaticRelatedFiles.
+        /// </summary>
+        public Dictionary<String, Byte[]> RelatedFiles
+        {
+            get { return StaticRelatedFiles; }
+            set { StaticRelatedFiles = value; }
+        }
+
+        /// <summary>
         /// Набор динамических файлов и их значений в байтах.
         /// </summary>
         [DataMember]

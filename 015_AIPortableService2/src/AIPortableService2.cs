@@ -18,6 +18,17 @@ namespace AIPortableService2
         Warning,
         [EnumMember]
         Error,
+        // Names the parts use for the types above (the skin colours the box by type).
+        Common = Info,
+        Confirmation = Info,
+        Default = Info,
+        Information = Info,
+        Information_OK = Info,
+        Question = Info,
+        Attention = Warning,
+        YellowWarning = Warning,
+        RedError = Error,
+        TWORETRYBUTTONS = Error,
     }
 
     [DataContract]
@@ -45,6 +56,25 @@ namespace AIPortableService2
         Lesson,
         [EnumMember]
         Premium,
+        // Names the parts use for the buttons above (the message box captions the button by type,
+        // the pages tell the pressed button by type).
+        AdRemove = OK,
+        Button1 = OK,
+        Button3 = OK,
+        Left = OK,
+        LeftButton = OK,
+        Ok = OK,
+        OkCancel = OK,
+        Yes = OK,
+        YES = OK,
+        YesNo = OK,
+        Buy = Purchase,
+        LessonBuy = Purchase,
+        LessonBuyByInternalCurrency = Purchase,
+        Other = Purchase,
+        YesToAll = Purchase,
+        NO = DoNotAskMe,
+        Resource1 = DoNotAskMe,
     }
 
     public class SMessageBoxParameter
@@ -63,46 +93,6 @@ namespace AIPortableService2
         public int Position = 0;
     }
 
-    /// <summary>
-    /// IsReference keeps object identity through serialization, so DefaultButton and CancelButton
-    /// can point at entries of Buttons and still be those same instances after a round trip rather
-    /// than separate copies.
-    /// </summary>
-    [DataContract(IsReference = true)]
-    public class SMessageBoxSettings
-    {
-        [DataMember]
-        public SDynamicReference SkinManager;
-
-        [DataMember]
-        public MessageBoxTypesEnum MessageBoxType = MessageBoxTypesEnum.None;
-        
-        [DataMember]
-        public string Caption = null;
-        
-        [DataMember]
-        public string Message;
-        
-        [DataMember]
-        public List<SMessageBoxButtonSettings> Buttons = new List<SMessageBoxButtonSettings>();
-        
-        /// <summary>
-        /// Null means no default button is set; when set, it is expected to be one of the objects
-        /// in Buttons.
-        /// </summary>
-        [DataMember]
-        public SMessageBoxButtonSettings DefaultButton = null;
-        
-        [DataMember]
-        public SMessageBoxButtonSettings CancelButton = null;
-
-        /// <summary>
-        /// Null by default, unlike Buttons, so readers must check for null before iterating.
-        /// </summary>
-        [DataMember]
-        public List<SMessageBoxParameter> Parameters = null;
-    }
-
     [DataContract]
     public enum ButtonTypesEnum
     {
@@ -114,6 +104,21 @@ namespace AIPortableService2
         Default,
         [EnumMember]
         Cancel,
+        // Names the parts use for the types above (SButtonSettings.ButtonType is only stored).
+        CommandButton = Simple,
+        FULL = Simple,
+        Image = Simple,
+        Multi = Simple,
+        Normal = Simple,
+        Secondary = Simple,
+        Skinned = Simple,
+        STANDARD = Simple,
+        Tap = Simple,
+        Text = Simple,
+        TEXT = Simple,
+        ToolBarButton = Simple,
+        UserButton = Simple,
+        PositiveButton = Default,
     }
 
     [DataContract]
@@ -131,5 +136,48 @@ namespace AIPortableService2
         HotPressed,
         [EnumMember]
         Disabled,
+        // States that only some skins' switches tell apart from Normal (an alias would repeat a case label there).
+        [EnumMember]
+        Checked = 6,
+        [EnumMember]
+        Enabled = 7,
+        [EnumMember]
+        NormalSelected = 8,
+        // Names the parts use for the states above.
+        Active = Normal,
+        BaseState = Normal,
+        enabled = Normal,
+        Idle = Normal,
+        Leaving = Normal,
+        NonActive = Normal,
+        NORMAL = Normal,
+        NORMAL_THEME = Normal,
+        NormalNotSelected = Normal,
+        Unpressed = Normal,
+        Up = Normal,
+        wfbsNormalState = Normal,
+        Focused = Hot,
+        FocusedBaseState = Hot,
+        focussed = Hot,
+        HOT = Hot,
+        MouseOver = Hot,
+        wfbsHotState = Hot,
+        Disallowed = Pressed,
+        MouseDown = Pressed,
+        pressed = Pressed,
+        PRESSED = Pressed,
+        PressedSelected = Pressed,
+        Pushed = Pressed,
+        Selected = Pressed,
+        wfbsPressedState = Pressed,
+        FocusedPushed = HotPressed,
+        Highlighted = HotPressed,
+        HotAndPressed = HotPressed,
+        MouseOverSelected = HotPressed,
+        selected = HotPressed,
+        wfbsHotPressedState = HotPressed,
+        disabled = Disabled,
+        DISABLED = Disabled,
+        wfbsDisabledState = Disabled,
     }
 }

@@ -32,6 +32,28 @@ Odnoklassniki,
 MailRu,
 [EnumMember]
 Apple,
+// Services the parts name that have no member above.
+[EnumMember]
+Email = 9,
+[EnumMember]
+AnonymousInSocialNetwork = 10,
+[EnumMember]
+Twitter = 11,
+[EnumMember]
+HyperText = 12,
+[EnumMember]
+Pinterest = 13,
+[EnumMember]
+XMLFile = 14,
+[EnumMember]
+YouTube = 15,
+// Names the parts use for the services above.
+Unknown = None,
+VK = VKontakte,
+Vk = VKontakte,
+VkCom = VKontakte,
+GoogleOpenID = Google,
+OK = Odnoklassniki,
 }
 
 /// <summary>
@@ -44,6 +66,12 @@ Completed,
 Timeout,
 Exception,
 Stopped,
+// Names the parts use for the reasons above.
+CompleteByTask = Completed,
+Success = Completed,
+NotExecutedByTimeout = Timeout,
+OnException = Exception,
+Cancel = Stopped,
 }
 
 [DataContract]
@@ -94,6 +122,11 @@ None = 0,
 Phone,
 Tablet,
 Desktop,
+// Device kinds the parts name that have no member above.
+Console = 4,
+Television = 5,
+// Name the parts use for Phone.
+Portable = Phone,
 }
 
 /// <summary>
@@ -107,6 +140,24 @@ Landscape = 1,
 Portrait = 2,
 LandscapeFlipped = 4,
 PortraitFlipped = 8,
+// Device lying flat (no display orientation above).
+FaceUp = 16,
+FaceDown = 32,
+// Names the parts use for the orientations above.
+Horizontal = Landscape,
+LANDSCAPE = Landscape,
+LandscapeLeft = Landscape,
+Vertical = Portrait,
+PortraitUp = Portrait,
+HorizontalFlipped = LandscapeFlipped,
+LANDSCAPE2 = LandscapeFlipped,
+LandscapeRight = LandscapeFlipped,
+ReverseLandscape = LandscapeFlipped,
+VerticalFlipped = PortraitFlipped,
+InvertedPortrait = PortraitFlipped,
+PortraitDown = PortraitFlipped,
+PortraitUpsideDown = PortraitFlipped,
+ReversePortrait = PortraitFlipped,
 }
 
 [DataContract]
@@ -173,6 +224,12 @@ Left,
 Center,
 [EnumMember]
 Right,
+// Names the parts use for a control that fills the width between its offsets; the position
+// logic places such a control like Left (its width already fills the container).
+Fill = Left,
+LeftAndRight = Left,
+Stretch = Left,
+Strech = Left,
 }
 
 [DataContract]
@@ -188,6 +245,9 @@ Tap,
 Scroll,
 [EnumMember]
 Navigate,
+// Names the parts use for the interactions above.
+Tapped = Tap,
+ControlsManipulation = Navigate,
 }
 
 [DataContract]
@@ -218,6 +278,11 @@ Turkish,
 Ukrainian,
 [EnumMember]
 Spanish,
+// Names the parts use for the languages above.
+RU = Russian,
+IT = Italian,
+UK = Ukrainian,
+ES = Spanish,
 }
 
 public enum NetworkStatusEnum
@@ -227,6 +292,10 @@ Unknown,
 ConnectedWifi,
 ConnectedMobile,
 Disconnected,
+// Names the parts use for the states above.
+ConnectedByWiFi = ConnectedWifi,
+ConnectedByMobileData = ConnectedMobile,
+DisConnected = Disconnected,
 }
 
 [DataContract]
@@ -238,6 +307,9 @@ None,
 Reminder,
 [EnumMember]
 Promo,
+// Names the parts use for the types above.
+Simple = Reminder,
+SpecialOffer = Promo,
 }
 
 public enum ProductConsumptionResultsEnum
@@ -247,6 +319,41 @@ OK,
 ServerError,
 PurchaseNotFound,
 PurchaseReverted,
+// Names the parts use for the results above.
+Successed = OK,
+Monitoring = ServerError,
+Canceled = PurchaseNotFound,
+}
+
+/// <summary>
+/// State of a purchased product (SProductLicenseInfo.PurchaseState); the members are the names
+/// the store uses.
+/// </summary>
+[DataContract]
+public enum ProductPurchaseStatesEnum
+{
+[EnumMember]
+None = 0,
+[EnumMember]
+Куплен = 1,
+[EnumMember]
+Востановлен = 2,
+[EnumMember]
+ПробныйПериод = 3,
+[EnumMember]
+Завершён = 4,
+[EnumMember]
+Отложен = 5,
+[EnumMember]
+Отклонён = 6,
+[EnumMember]
+ОжиданиеПлатежа = 7,
+[EnumMember]
+Неизвестно = 8,
+[EnumMember]
+Возвращён = 9,
+[EnumMember]
+Покупаемый = 10,
 }
 
 [DataContract]
@@ -281,6 +388,21 @@ None,
 Debug,
 [EnumMember]
 Release,
+// Modes of a designer or a desktop test run, which the app never sets.
+[EnumMember]
+Design = 3,
+[EnumMember]
+TestDesktop = 4,
+// Names the parts use for the modes above.
+DemonstrationMode = Debug,
+Development = Debug,
+Application = Release,
+Client = Release,
+NORMAL = Release,
+OnPlatform = Release,
+Production = Release,
+RUNTIME = Release,
+DesignTime = Design,
 }
 
 [DataContract]
@@ -298,6 +420,20 @@ ProtoBufBinary,
 ProtoBufBinary2,
 [EnumMember]
 JSON,
+// Names the parts use for the modes above.
+Data = DataContractXML,
+DataContract = DataContractXML,
+DataContractSerialization = DataContractXML,
+FastBinaryLcw = DataContractXML,
+ProtoBuf = ProtoBufBinary,
+ProtobufSerialization = ProtoBufBinary,
+ProtoBuf2 = ProtoBufBinary2,
+Protobuf2Serialization = ProtoBufBinary2,
+Protocore = ProtoBufBinary2,
+SerializationBufferMemory = ProtoBufBinary2,
+МассивБайт = ProtoBufBinary2,
+Пакет = ProtoBufBinary2,
+Json = JSON,
 }
 
 /// <summary>
@@ -322,6 +458,21 @@ Installed,
 Local,
 Roaming,
 Temp,
+// A storage outside the device (named by the startup page, read by nobody).
+Internet = 5,
+// Names the parts use for the storages above.
+Application = Installed,
+Zalroria = Installed,
+ApplicationStorage = Local,
+External = Local,
+ILocalFileStorageService = Local,
+Private = Local,
+Regular = Local,
+Specific = Local,
+Безопасное = Local,
+Локальное = Local,
+Isolated = Roaming,
+Temporary = Temp,
 }
 
 public enum StringCheckModesEnum

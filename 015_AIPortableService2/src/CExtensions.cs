@@ -5,6 +5,22 @@ using GalroRio;
 
 namespace AIPortableService2
 {
+    /// <summary>
+    /// The call form some parts use for CSerializer (obj.ObjectSerialize(), data.SerializedObjectGet&lt;T&gt;()).
+    /// </summary>
+    public static class CSerializerExtensions
+    {
+        public static Byte[] ObjectSerialize(this Object iObject)
+        {
+            return CSerializer.ObjectSerialize(iObject);
+        }
+
+        public static ObjectType SerializedObjectGet<ObjectType>(this Byte[] iSerializerData)
+        {
+            return CSerializer.SerializedObjectGet<ObjectType>(iSerializerData);
+        }
+    }
+
     public static class CDateTimeExtensions 
     {
         public static string ToLogString(this DateTime iValue, bool iSecondFractions = false)

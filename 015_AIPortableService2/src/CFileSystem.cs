@@ -121,6 +121,13 @@ namespace AIPortableService2
       }
 
     // -------------------------------------------------------
+    public static List<String> FilesGet(StorageTypesEnum iStorageType)
+      {
+      // Lists the root of the storage.
+      return FilesGet(iStorageType, null);
+      }
+
+    // -------------------------------------------------------
     public static List<String> FilesGet(StorageTypesEnum iStorageType, String iPath)
       {
       object[,] lclsParams = { { "iStorageType", iStorageType }, { "iPath", iPath } };

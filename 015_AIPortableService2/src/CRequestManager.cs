@@ -23,7 +23,7 @@ namespace AIPortableService2
             // Обработка:
             return mclsPlatformSpecificRequestManager.HTTPRequestExecute(iURL, iData, iTimeout, null, iHeaders);
         }
-        public static System.Threading.Tasks.Task<SHTTPRequestResult> AsyncHTTPRequestExecute(string iURL, byte[] iData, SHTTPHeaders iHeaders = null)
+        public static System.Threading.Tasks.Task<SHTTPRequestResult> AsyncHTTPRequestExecute(string iURL, byte[] iData = null, SHTTPHeaders iHeaders = null)
         {
             // Обработка:
             return mclsPlatformSpecificRequestManager.AsyncHTTPRequestExecute(iURL, iData, null, iHeaders);

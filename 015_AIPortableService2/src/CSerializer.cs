@@ -431,6 +431,31 @@ namespace AIPortableService2
             return tDT;
         }
 
+        public static Byte[] ObjectSerialize(Object iObject, SerializationModesEnum iSerializationMode)
+        {
+            return ObjectSerialize(iObject, iSerializationMode, null);
+        }
+
+        public static ObjectType SerializedObjectGet<ObjectType>(Stream iStream, SerializationModesEnum iSerializationMode)
+        {
+            return SerializedObjectGet<ObjectType>(iStream, iSerializationMode, null);
+        }
+
+        public static ObjectType SerializedObjectGet<ObjectType>(Byte[] iSerializerData, SerializationModesEnum iSerializationMode)
+        {
+            return SerializedObjectGet<ObjectType>(iSerializerData, iSerializationMode, null);
+        }
+
+        public static Object SerializedObjectGet(Byte[] iSerializerData, Type iObjectType, SerializationModesEnum iSerializationMode)
+        {
+            return SerializedObjectGet(iSerializerData, iObjectType, iSerializationMode, null);
+        }
+
+        public static ObjectType ObjectClone<ObjectType>(ObjectType iObject)
+        {
+            return ObjectClone<ObjectType>(iObject, null);
+        }
+
         public static ObjectType SerializedObjectGet<ObjectType>(Stream iStream)
         {
             IExceptionHandle tIEH = null;

@@ -49,6 +49,9 @@ Start,
 Center,
 [EnumMember]
 End,
+// Names the parts use for the alignments above.
+Left = Start,
+Right = End,
 }
 
 #endregion

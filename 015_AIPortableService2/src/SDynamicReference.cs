@@ -21,6 +21,11 @@ namespace AIPortableService2
         {
         }
 
+        public SDynamicReference(string iAssemblyName, string iClassName)
+            : this(iAssemblyName, iClassName, null)
+        {
+        }
+
         public SDynamicReference(string iAssemblyName, string iClassName, object iSettings)
         {
             this.AssemblyName = iAssemblyName;

@@ -16,6 +16,8 @@ namespace AIPortableService2
         [EnumMember]
         MainThread,
         [EnumMember]
-        AnyThread
+        AnyThread,
+        // Name a part uses for AnyThread.
+        AsyncLockFreeUnordered = AnyThread
     }
 }

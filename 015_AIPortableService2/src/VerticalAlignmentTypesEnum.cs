@@ -19,6 +19,10 @@ namespace AIPortableService2
         [EnumMember]
         Center,
         [EnumMember]
-        Bottom
+        Bottom,
+        // Names the parts use for a control that fills the height between its offsets; the
+        // position logic places such a control like Top (its height already fills the container).
+        Fill = Top,
+        Stretch = Top
     }
 }

@@ -27,7 +27,25 @@ namespace AIPortableTextToSpeech1
     ru_RU, 
     zh_CN, 
     zh_HK, 
-    zh_TW
+    zh_TW,
+    // Languages the callers name that have no locale above.
+    Korean = 16,
+    Dutch = 17,
+    Turkish = 18,
+    Arabic = 19,
+    Hindi = 20,
+    // Names the callers use for the languages above.
+    LanguageNone = None,
+    German = de_DE,
+    English = en_US,
+    Spanish = es_ES,
+    French = fr_FR,
+    Italian = it_IT,
+    Japanese = ja_JP,
+    Polish = pl_PL,
+    Portuguese = pt_BR,
+    Russian = ru_RU,
+    Chinese = zh_CN
   }
   //
   public enum GenderTypesEnum
@@ -38,7 +56,9 @@ namespace AIPortableTextToSpeech1
     None, 
     Male, 
     Female, 
-    Undefined
+    Undefined,
+    // Name the callers use for None.
+    GenderNone = None
   }
   //
   public delegate void OnSpeechEndedDelegate(IPlatformSpecificTextToSpeech iSender, String iText, TimeSpan iTimeSpent);

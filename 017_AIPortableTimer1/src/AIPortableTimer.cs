@@ -33,6 +33,20 @@ namespace AIPortableTimer1
         /// </summary>
         [EnumMember]
         AnyThread=3,
+        /// <summary>
+        /// Names the parts use; every handler of these timers works on the UI (and none passes the
+        /// BlockUI flag that WorkerThread requires), so all stand for MainThread.
+        /// </summary>
+        BACK_THREAD_INVOKE = MainThread,
+        DEDICATED_THREAD = MainThread,
+        EventBeingRaisedBackgroundThread = MainThread,
+        EventThreadInSender = MainThread,
+        Foreground = MainThread,
+        LastCallExecuting = MainThread,
+        SPECIFIED = MainThread,
+        Thread = MainThread,
+        TimerThreadIndependent = MainThread,
+        UIThread = MainThread,
     }
     /// <summary>
     /// Класс, описывающий состояние таймера

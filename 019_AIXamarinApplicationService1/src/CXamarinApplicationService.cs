@@ -859,6 +859,13 @@ namespace AIXamarinApplicationService1
         }
 
         //****************************************************************
+        // The message box used here (XAMessageBox1) has no content elements to press.
+        public override void MessageBoxContentElementPressed(string iElementID, object iUserData, APageContent iCurrentPageContent)
+        {
+
+        }
+
+        //****************************************************************
         public override void ApplicationModeChanged(ApplicationModesEnum iNewMode)
         {
 

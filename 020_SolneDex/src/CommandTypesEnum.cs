@@ -33,6 +33,10 @@ namespace SolneDex
         /// No command class with this type is listed among SCommand known types.
         /// </summary>
         [EnumMember]
-        QuadraticBezier
+        QuadraticBezier,
+        /// <summary>
+        /// Name a part uses for Arc (SArcCommand).
+        /// </summary>
+        EllipticalArc = Arc
     }
 }

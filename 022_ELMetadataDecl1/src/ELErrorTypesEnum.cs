@@ -9,6 +9,13 @@ namespace ELMetadataDecl1
         None = 0,
         User = 2,
         System = 3,
-        All = 1
+        All = 1,
+        // Names the error reports use (an unhandled system error, anything else, not yet set).
+        Error = System,
+        ExceptionPart = System,
+        Warning = User,
+        Unknown = User,
+        NotSpecified = None,
+        Undefined = None
     }
 }

@@ -23,6 +23,17 @@ namespace ELMetadataDecl1
         /// <summary>
         /// Custom1 = 14 is the highest value in use.
         /// </summary>
-        Custom1 = 14
+        Custom1 = 14,
+        // Names the error reports use for the parameters above (each report adds a key once).
+        ErrorSource = RootClassName,
+        ExceptionOrigin = RootClassName,
+        ErrorMessageSource = ErrorClassName,
+        ErrorOrigin = ErrorClassName,
+        ExceptionNumber = LeafErrorsCount,
+        NumberOfExceptions = LeafErrorsCount,
+        ErrorDateTime = ClientTime,
+        ExceptionTypeFullName = ExeFile,
+        ClientPackage = UserAgent,
+        OsDescription = UserAgent
     }
 }

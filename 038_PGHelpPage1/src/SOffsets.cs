@@ -1,3 +1,4 @@
+using AIPortableService2;
 using GarviViaCommonLogicDecl1;
 
 namespace PGHelpPage1

@@ -1,5 +1,6 @@
 namespace PGLessonPage1
 {
+    using AIPortableService2;
     using GarviViaCommonLogicDecl1;
 
     /// <summary>

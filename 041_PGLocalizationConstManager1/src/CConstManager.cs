@@ -12,7 +12,14 @@ namespace PGLocalizationConstManager1
         En16ru = 1,
         En16ua = 2,
         En16sp = 3,
-        En32ru = 4
+        En32ru = 4,
+        // Application types of the notification app (CNotificationApp) that have no texts of their own.
+        Player = 5,
+        PlayerLocationService = 6,
+        PolyglotPlayerService = 7,
+        PolyglotProcessingService = 8,
+        // Name the notification app uses for the general set.
+        LocalizationConst = None
     }
     
     // статический класс, управляющий всеми текстами на всех языках
@@ -56,7 +63,9 @@ namespace PGLocalizationConstManager1
         {
             // Error handling for the method body is set up before any group is built, since each
             // constructor can throw on an unsupported language.
-            CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.TryCatch);
+            CException lclsException = null;
+            CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.TryCatch, (IExceptionHandle)null, typeof(CConstManager),
+                "Init(PGLocalizationConstManager1.LanguagesEnum, GalroRio.RuntimeTypesEnum, PGLocalizationConstManager1.LocalizationConstApplicationTypesEnum)", ref lclsException);
             // Language is set before the groups are built, so if a constructor throws, Language
             // already holds the new value while some groups still hold the old texts.
             Language = iLanguage;

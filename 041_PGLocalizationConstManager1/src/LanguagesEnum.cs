@@ -12,6 +12,14 @@ namespace PGLocalizationConstManager1
         /// </summary>
         Turkish = 3,
         Ukrainian = 4,
-        Spanish = 5
+        Spanish = 5,
+        // Interface languages the callers name that have no member above (no texts exist for them).
+        English = 6,
+        JaJp = 7,
+        ThTh = 8,
+        // Names the callers use for the languages above.
+        EnUs = English,
+        Ru = Russian,
+        RuRu = Russian
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using AIPortableService2;
 using GarviViaCommonLogicDecl1;
 
 namespace PGMainPage1

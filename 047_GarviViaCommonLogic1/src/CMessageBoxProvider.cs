@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GalroRio;
 using AIPortableApplicationService1;
+using AIPortableService2;
 using PGContentDataDecl1;
 using PGLocalizationConstManager1;
 using GarviViaCommonLogicDecl1;

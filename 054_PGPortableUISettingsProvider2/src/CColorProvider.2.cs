@@ -2,6 +2,7 @@ using System;
 
 using GalroRio;
 using AIPortableApplicationService1;
+using AIPortableService2;
 
 namespace PGPortableUISettingsProvider2
 {

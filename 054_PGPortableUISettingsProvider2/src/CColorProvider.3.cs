@@ -188,32 +188,32 @@ namespace PGPortableUISettingsProvider2
  
         // In this scheme only Normal has a white background; Hot, Pressed and HotPressed share the
         // same green as the cabinet page separator. Disabled is not set here.
-        _Result.Background[AIPortableApplicationService1.ButtonStatesEnum.Normal] = (uint)(0xFFFFFFFF);
+        _Result.Background[AIPortableService2.ButtonStatesEnum.Normal] = (uint)(0xFFFFFFFF);
 
-        _Result.Background[AIPortableApplicationService1.ButtonStatesEnum.Hot] = (uint)(0xFF04A863);
-        _Result.Background[AIPortableApplicationService1.ButtonStatesEnum.Pressed] = (uint)(0xFF04A863);
-        _Result.Background[AIPortableApplicationService1.ButtonStatesEnum.HotPressed] = (uint)(0xFF04A863);
+        _Result.Background[AIPortableService2.ButtonStatesEnum.Hot] = (uint)(0xFF04A863);
+        _Result.Background[AIPortableService2.ButtonStatesEnum.Pressed] = (uint)(0xFF04A863);
+        _Result.Background[AIPortableService2.ButtonStatesEnum.HotPressed] = (uint)(0xFF04A863);
 
         // Normal captions use the dark text color, and the other states switch to white so the
         // text stays readable on the green background.
-        _Result.Caption[AIPortableApplicationService1.ButtonStatesEnum.Normal].Foreground = (uint)(0xFF003366);
+        _Result.Caption[AIPortableService2.ButtonStatesEnum.Normal].Foreground = (uint)(0xFF003366);
 
-        _Result.Caption[AIPortableApplicationService1.ButtonStatesEnum.Hot].Foreground = (uint)(0xFFFFFFFF);
-        _Result.Caption[AIPortableApplicationService1.ButtonStatesEnum.Pressed].Foreground = (uint)(0xFFFFFFFF);
-        _Result.Caption[AIPortableApplicationService1.ButtonStatesEnum.HotPressed].Foreground = (uint)(0xFFFFFFFF);
+        _Result.Caption[AIPortableService2.ButtonStatesEnum.Hot].Foreground = (uint)(0xFFFFFFFF);
+        _Result.Caption[AIPortableService2.ButtonStatesEnum.Pressed].Foreground = (uint)(0xFFFFFFFF);
+        _Result.Caption[AIPortableService2.ButtonStatesEnum.HotPressed].Foreground = (uint)(0xFFFFFFFF);
 
         // Transparent caption backgrounds let the state background set above show through.
-        _Result.Caption[AIPortableApplicationService1.ButtonStatesEnum.Normal].Background = (uint)(0x00FFFFFF);
-        _Result.Caption[AIPortableApplicationService1.ButtonStatesEnum.Hot].Background = (uint)(0x00FFFFFF);
-        _Result.Caption[AIPortableApplicationService1.ButtonStatesEnum.Pressed].Background = (uint)(0x00FFFFFF);
-        _Result.Caption[AIPortableApplicationService1.ButtonStatesEnum.HotPressed].Background = (uint)(0x00FFFFFF);
+        _Result.Caption[AIPortableService2.ButtonStatesEnum.Normal].Background = (uint)(0x00FFFFFF);
+        _Result.Caption[AIPortableService2.ButtonStatesEnum.Hot].Background = (uint)(0x00FFFFFF);
+        _Result.Caption[AIPortableService2.ButtonStatesEnum.Pressed].Background = (uint)(0x00FFFFFF);
+        _Result.Caption[AIPortableService2.ButtonStatesEnum.HotPressed].Background = (uint)(0x00FFFFFF);
 
 
-        _Result.Border[AIPortableApplicationService1.ButtonStatesEnum.Normal] = (uint)(0xFFD2D2D2);
-        _Result.Border[AIPortableApplicationService1.ButtonStatesEnum.Disabled] = (uint)(0xFFD2D2D2);
-        _Result.Border[AIPortableApplicationService1.ButtonStatesEnum.Hot] = (uint)(0xFFD2D2D2);
-        _Result.Border[AIPortableApplicationService1.ButtonStatesEnum.Pressed] = (uint)(0xFFD2D2D2);
-        _Result.Border[AIPortableApplicationService1.ButtonStatesEnum.HotPressed] = (uint)(0xFFD2D2D2);
+        _Result.Border[AIPortableService2.ButtonStatesEnum.Normal] = (uint)(0xFFD2D2D2);
+        _Result.Border[AIPortableService2.ButtonStatesEnum.Disabled] = (uint)(0xFFD2D2D2);
+        _Result.Border[AIPortableService2.ButtonStatesEnum.Hot] = (uint)(0xFFD2D2D2);
+        _Result.Border[AIPortableService2.ButtonStatesEnum.Pressed] = (uint)(0xFFD2D2D2);
+        _Result.Border[AIPortableService2.ButtonStatesEnum.HotPressed] = (uint)(0xFFD2D2D2);
       }
       catch (Exception _Exception)
       {

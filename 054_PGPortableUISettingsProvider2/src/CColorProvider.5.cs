@@ -371,55 +371,55 @@ namespace PGPortableUISettingsProvider2
                 // This set is indexed by button state and includes Disabled, which the older
                 // SToggleSwitchColors also fills, through named members. Every state gets a border
                 // and a background for control and knob, in both the on and the off position.
-                result.ControlOnColors[AIPortableApplicationService1.ButtonStatesEnum.Normal].Border = 0xFF04A863;
-                result.ControlOnColors[AIPortableApplicationService1.ButtonStatesEnum.Pressed].Border = 0xFF04A863;
-                result.ControlOnColors[AIPortableApplicationService1.ButtonStatesEnum.Hot].Border = 0xFF04A863;
-                result.ControlOnColors[AIPortableApplicationService1.ButtonStatesEnum.HotPressed].Border = 0xFF04A863;
+                result.ControlOnColors[AIPortableService2.ButtonStatesEnum.Normal].Border = 0xFF04A863;
+                result.ControlOnColors[AIPortableService2.ButtonStatesEnum.Pressed].Border = 0xFF04A863;
+                result.ControlOnColors[AIPortableService2.ButtonStatesEnum.Hot].Border = 0xFF04A863;
+                result.ControlOnColors[AIPortableService2.ButtonStatesEnum.HotPressed].Border = 0xFF04A863;
                 // Disabled uses one light grey for control, border and background, in both the on
                 // and off positions. The knob background stays white in every state.
-                result.ControlOnColors[AIPortableApplicationService1.ButtonStatesEnum.Disabled].Border = 0xFFF0F0F0;
+                result.ControlOnColors[AIPortableService2.ButtonStatesEnum.Disabled].Border = 0xFFF0F0F0;
 
-                result.ControlOnColors[AIPortableApplicationService1.ButtonStatesEnum.Normal].Background = 0xFF04A863;
-                result.ControlOnColors[AIPortableApplicationService1.ButtonStatesEnum.Pressed].Background = 0xFF04A863;
-                result.ControlOnColors[AIPortableApplicationService1.ButtonStatesEnum.Hot].Background = 0xFF04A863;
-                result.ControlOnColors[AIPortableApplicationService1.ButtonStatesEnum.HotPressed].Background = 0xFF04A863;
-                result.ControlOnColors[AIPortableApplicationService1.ButtonStatesEnum.Disabled].Background = 0xFFF0F0F0;
+                result.ControlOnColors[AIPortableService2.ButtonStatesEnum.Normal].Background = 0xFF04A863;
+                result.ControlOnColors[AIPortableService2.ButtonStatesEnum.Pressed].Background = 0xFF04A863;
+                result.ControlOnColors[AIPortableService2.ButtonStatesEnum.Hot].Background = 0xFF04A863;
+                result.ControlOnColors[AIPortableService2.ButtonStatesEnum.HotPressed].Background = 0xFF04A863;
+                result.ControlOnColors[AIPortableService2.ButtonStatesEnum.Disabled].Background = 0xFFF0F0F0;
 
-                result.KnobOnColors[AIPortableApplicationService1.ButtonStatesEnum.Normal].Border = 0xFF04A863;
-                result.KnobOnColors[AIPortableApplicationService1.ButtonStatesEnum.Pressed].Border = 0xFF04A863;
-                result.KnobOnColors[AIPortableApplicationService1.ButtonStatesEnum.Hot].Border = 0xFF04A863;
-                result.KnobOnColors[AIPortableApplicationService1.ButtonStatesEnum.HotPressed].Border = 0xFF04A863;
-                result.KnobOnColors[AIPortableApplicationService1.ButtonStatesEnum.Disabled].Border = 0xFFF0F0F0;
+                result.KnobOnColors[AIPortableService2.ButtonStatesEnum.Normal].Border = 0xFF04A863;
+                result.KnobOnColors[AIPortableService2.ButtonStatesEnum.Pressed].Border = 0xFF04A863;
+                result.KnobOnColors[AIPortableService2.ButtonStatesEnum.Hot].Border = 0xFF04A863;
+                result.KnobOnColors[AIPortableService2.ButtonStatesEnum.HotPressed].Border = 0xFF04A863;
+                result.KnobOnColors[AIPortableService2.ButtonStatesEnum.Disabled].Border = 0xFFF0F0F0;
 
-                result.KnobOnColors[AIPortableApplicationService1.ButtonStatesEnum.Normal].Background = 0xFFFFFFFF;
-                result.KnobOnColors[AIPortableApplicationService1.ButtonStatesEnum.Pressed].Background = 0xFFFFFFFF;
-                result.KnobOnColors[AIPortableApplicationService1.ButtonStatesEnum.Hot].Background = 0xFFFFFFFF;
-                result.KnobOnColors[AIPortableApplicationService1.ButtonStatesEnum.HotPressed].Background = 0xFFFFFFFF;
-                result.KnobOnColors[AIPortableApplicationService1.ButtonStatesEnum.Disabled].Background = 0xFFFFFFFF;
+                result.KnobOnColors[AIPortableService2.ButtonStatesEnum.Normal].Background = 0xFFFFFFFF;
+                result.KnobOnColors[AIPortableService2.ButtonStatesEnum.Pressed].Background = 0xFFFFFFFF;
+                result.KnobOnColors[AIPortableService2.ButtonStatesEnum.Hot].Background = 0xFFFFFFFF;
+                result.KnobOnColors[AIPortableService2.ButtonStatesEnum.HotPressed].Background = 0xFFFFFFFF;
+                result.KnobOnColors[AIPortableService2.ButtonStatesEnum.Disabled].Background = 0xFFFFFFFF;
 
-                result.ControlOffColors[AIPortableApplicationService1.ButtonStatesEnum.Normal].Border = 0xFFCECECE;
-                result.ControlOffColors[AIPortableApplicationService1.ButtonStatesEnum.Pressed].Border = 0xFFCECECE;
-                result.ControlOffColors[AIPortableApplicationService1.ButtonStatesEnum.Hot].Border = 0xFFCECECE;
-                result.ControlOffColors[AIPortableApplicationService1.ButtonStatesEnum.HotPressed].Border = 0xFFCECECE;
-                result.ControlOffColors[AIPortableApplicationService1.ButtonStatesEnum.Disabled].Border = 0xFFF0F0F0;
+                result.ControlOffColors[AIPortableService2.ButtonStatesEnum.Normal].Border = 0xFFCECECE;
+                result.ControlOffColors[AIPortableService2.ButtonStatesEnum.Pressed].Border = 0xFFCECECE;
+                result.ControlOffColors[AIPortableService2.ButtonStatesEnum.Hot].Border = 0xFFCECECE;
+                result.ControlOffColors[AIPortableService2.ButtonStatesEnum.HotPressed].Border = 0xFFCECECE;
+                result.ControlOffColors[AIPortableService2.ButtonStatesEnum.Disabled].Border = 0xFFF0F0F0;
 
-                result.ControlOffColors[AIPortableApplicationService1.ButtonStatesEnum.Normal].Background = 0xFFCECECE;
-                result.ControlOffColors[AIPortableApplicationService1.ButtonStatesEnum.Pressed].Background = 0xFFCECECE;
-                result.ControlOffColors[AIPortableApplicationService1.ButtonStatesEnum.Hot].Background = 0xFFCECECE;
-                result.ControlOffColors[AIPortableApplicationService1.ButtonStatesEnum.HotPressed].Background = 0xFFCECECE;
-                result.ControlOffColors[AIPortableApplicationService1.ButtonStatesEnum.Disabled].Background = 0xFFF0F0F0;
+                result.ControlOffColors[AIPortableService2.ButtonStatesEnum.Normal].Background = 0xFFCECECE;
+                result.ControlOffColors[AIPortableService2.ButtonStatesEnum.Pressed].Background = 0xFFCECECE;
+                result.ControlOffColors[AIPortableService2.ButtonStatesEnum.Hot].Background = 0xFFCECECE;
+                result.ControlOffColors[AIPortableService2.ButtonStatesEnum.HotPressed].Background = 0xFFCECECE;
+                result.ControlOffColors[AIPortableService2.ButtonStatesEnum.Disabled].Background = 0xFFF0F0F0;
 
-                result.KnobOffColors[AIPortableApplicationService1.ButtonStatesEnum.Normal].Border = 0xFFCECECE;
-                result.KnobOffColors[AIPortableApplicationService1.ButtonStatesEnum.Pressed].Border = 0xFFCECECE;
-                result.KnobOffColors[AIPortableApplicationService1.ButtonStatesEnum.Hot].Border = 0xFFCECECE;
-                result.KnobOffColors[AIPortableApplicationService1.ButtonStatesEnum.HotPressed].Border = 0xFFCECECE;
-                result.KnobOffColors[AIPortableApplicationService1.ButtonStatesEnum.Disabled].Border = 0xFFF0F0F0;
+                result.KnobOffColors[AIPortableService2.ButtonStatesEnum.Normal].Border = 0xFFCECECE;
+                result.KnobOffColors[AIPortableService2.ButtonStatesEnum.Pressed].Border = 0xFFCECECE;
+                result.KnobOffColors[AIPortableService2.ButtonStatesEnum.Hot].Border = 0xFFCECECE;
+                result.KnobOffColors[AIPortableService2.ButtonStatesEnum.HotPressed].Border = 0xFFCECECE;
+                result.KnobOffColors[AIPortableService2.ButtonStatesEnum.Disabled].Border = 0xFFF0F0F0;
                 
-                result.KnobOffColors[AIPortableApplicationService1.ButtonStatesEnum.Normal].Background = 0xFFFFFFFF;
-                result.KnobOffColors[AIPortableApplicationService1.ButtonStatesEnum.Pressed].Background = 0xFFFFFFFF;
-                result.KnobOffColors[AIPortableApplicationService1.ButtonStatesEnum.Hot].Background = 0xFFFFFFFF;
-                result.KnobOffColors[AIPortableApplicationService1.ButtonStatesEnum.HotPressed].Background = 0xFFFFFFFF;
-                result.KnobOffColors[AIPortableApplicationService1.ButtonStatesEnum.Disabled].Background = 0xFFFFFFFF;
+                result.KnobOffColors[AIPortableService2.ButtonStatesEnum.Normal].Background = 0xFFFFFFFF;
+                result.KnobOffColors[AIPortableService2.ButtonStatesEnum.Pressed].Background = 0xFFFFFFFF;
+                result.KnobOffColors[AIPortableService2.ButtonStatesEnum.Hot].Background = 0xFFFFFFFF;
+                result.KnobOffColors[AIPortableService2.ButtonStatesEnum.HotPressed].Background = 0xFFFFFFFF;
+                result.KnobOffColors[AIPortableService2.ButtonStatesEnum.Disabled].Background = 0xFFFFFFFF;
             }
             catch (System.Exception callerException)
             {

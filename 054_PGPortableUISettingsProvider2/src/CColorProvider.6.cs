@@ -48,457 +48,457 @@ namespace PGPortableUISettingsProvider2
 				// selected, and 0xFFCECECE for disabled. Border is set only for disabled, to
 				// 0xFFB2B2B2, so the other states keep the Border value given by the
 				// SToolBarColors2 constructor.
-				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
 				// 0xFF0078D3 is the shared background for the enabled-type states. Only
 				// RewardedVideo, Points and LightBulb_2 use a different value here; the disabled
 				// values are the same for every icon.
-				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
 				// Only the disabled state gets a Border. Changing borders for other states needs
 				// new lines, not an edit of existing ones.
-				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.Home][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
-
-
-				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
-
-				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
-
-
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
-
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
-
-
-				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
-
-				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
-				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
-				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
-
-
-				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
-
-				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
-
-
-				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
-
-				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
-
-
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
-
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.Settings][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.SignOut][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+
+
+				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+
+				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+
+
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+
+
+				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+
+				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.Help][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+
+
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSync][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+
+
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncError][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+
+
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.WithServerSyncProcess][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
 				// The entries ending in _2 and _3 are separate keys with their own full sets of
 				// lines. Changing the colour of an icon such as Home does not change Home_2.
-				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
-				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
-
-
-				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
-
-				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.Home_2][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
-				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+
+				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.LessonList_2][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+
+
+				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
 				// RewardedVideo is one of only three icons whose enabled-type background differs
 				// from 0xFF0078D3. It shares 0xFFEE433F with the overlay background.
-				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFFEE433F;
-				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFFEE433F;
-				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFFEE433F;
-				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFFEE433F;
-				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFFEE433F;
+				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFFEE433F;
+				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFFEE433F;
+				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFFEE433F;
+				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.RewardedVideo][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
-				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
 				// Points uses its own background, 0xFF04A863. Its disabled values are still the
 				// shared grey pair below.
-				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF04A863;
-				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF04A863;
-				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF04A863;
-				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF04A863;
-				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF04A863;
+				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF04A863;
+				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF04A863;
+				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF04A863;
+				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.Points][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
 				// LightBulb_2 uses its own background, 0xFFF68727. LightBulb keeps the shared
 				// 0xFF0078D3, so the two entries differ.
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFFF68727;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFFF68727;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFFF68727;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFFF68727;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFFF68727;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFFF68727;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFFF68727;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFFF68727;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.LightBulb_2][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
-				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
-				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
-
-
-				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
-
-				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.Settings_2][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
-				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
-				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
-
-
-				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
-
-				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.PersonalArea][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
-				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
-				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
-
-
-				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
-
-				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.LockOpened][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
-
-
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
-
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.LockClosedBig][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
-
-
-				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
-
-				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.Manual][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFF0078D3;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
-				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableApplicationService1.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.Exit][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+
+
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetNotAuthorized_2][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+
+
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetAuthorized_2][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+
+
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.CabinetHasMessages_2][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+
+
+				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+
+				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.Backspace_2][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
+
+
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableService2.ButtonStatesEnum.selected].Background = 0xFF0078D3;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFCECECE;
+				lResultValue.ButtonColors[IconTypesEnum.Synopsis_3][AIPortableService2.ButtonStatesEnum.disabled].Border = 0xFFB2B2B2;
 
 
 				// The overlay is indexed by state only, not by icon, so a single set of values
 				// covers every icon.
-				lResultValue.OverlayColors[AIPortableApplicationService1.ButtonStatesEnum.enabled].Background = 0xFFEE433F;
-				lResultValue.OverlayColors[AIPortableApplicationService1.ButtonStatesEnum.focussed].Background = 0xFFEE433F;
-				lResultValue.OverlayColors[AIPortableApplicationService1.ButtonStatesEnum.pressed].Background = 0xFFEE433F;
-				lResultValue.OverlayColors[AIPortableApplicationService1.ButtonStatesEnum.selected].Background = 0xFFEE433F;
+				lResultValue.OverlayColors[AIPortableService2.ButtonStatesEnum.enabled].Background = 0xFFEE433F;
+				lResultValue.OverlayColors[AIPortableService2.ButtonStatesEnum.focussed].Background = 0xFFEE433F;
+				lResultValue.OverlayColors[AIPortableService2.ButtonStatesEnum.pressed].Background = 0xFFEE433F;
+				lResultValue.OverlayColors[AIPortableService2.ButtonStatesEnum.selected].Background = 0xFFEE433F;
 				// The disabled overlay background reuses 0xFFB2B2B2, the value given to the
 				// disabled button borders, rather than the disabled button background 0xFFCECECE.
 				// No Border is set for any overlay state.
-				lResultValue.OverlayColors[AIPortableApplicationService1.ButtonStatesEnum.disabled].Background = 0xFFB2B2B2;
+				lResultValue.OverlayColors[AIPortableService2.ButtonStatesEnum.disabled].Background = 0xFFB2B2B2;
 
 				// The overlay foreground is 0xFFFFFFFF in every state, including disabled,
 				// matching the button foregrounds.
-				lResultValue.OverlayColors[AIPortableApplicationService1.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
-				lResultValue.OverlayColors[AIPortableApplicationService1.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
-				lResultValue.OverlayColors[AIPortableApplicationService1.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
-				lResultValue.OverlayColors[AIPortableApplicationService1.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
-				lResultValue.OverlayColors[AIPortableApplicationService1.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
+				lResultValue.OverlayColors[AIPortableService2.ButtonStatesEnum.enabled].Foreground = 0xFFFFFFFF;
+				lResultValue.OverlayColors[AIPortableService2.ButtonStatesEnum.focussed].Foreground = 0xFFFFFFFF;
+				lResultValue.OverlayColors[AIPortableService2.ButtonStatesEnum.pressed].Foreground = 0xFFFFFFFF;
+				lResultValue.OverlayColors[AIPortableService2.ButtonStatesEnum.selected].Foreground = 0xFFFFFFFF;
+				lResultValue.OverlayColors[AIPortableService2.ButtonStatesEnum.disabled].Foreground = 0xFFFFFFFF;
 			}
 			catch(Exception lECI)
 			{

@@ -5,6 +5,9 @@ using
 GalroRio;
 using
 
+AIPortableApplicationService1;
+using
+
 AIPortableService2;
 using
 

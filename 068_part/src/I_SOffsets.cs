@@ -2,6 +2,9 @@ using System;
 
 using
 
+AIPortableService2;
+using
+
 GarviViaCommonLogicDecl1;
 namespace
 

@@ -1,6 +1,9 @@
 using System;
 using
 
+AIPortableApplicationService1;
+using
+
 GarviViaCommonLogic1;
 using
 

@@ -137,7 +137,7 @@ namespace PGXamarinCommonSkin1
         /// type. Any other SWebContent data does not reach the view. A null iContent is passed
         /// through as a null navigation.
         /// </summary>
-        override public void DataRefresh(SWebContent iContent)
+        override public void DataRefresh(AIPortableApplicationService1.SWebContent iContent)
         {
             IExceptionHandle lclsFault = this;
             object[,] larrInputParameters = new object[,] { { "iContent", iContent } };

@@ -31,7 +31,7 @@ public event OnButtonPressedDelegate OnButtonPressed;
 #endregion//Delegates and Events
 #region Fields
 
-private SMessageBoxSettings mclsSettings;
+private AIPortableApplicationService1.SMessageBoxSettings mclsSettings;
 private AMessageBoxSkinManager mclsSkinManager;
 private AMessageBoxSkin mclsSkin;
 /// <summary>
@@ -54,7 +54,7 @@ public UCMessageBox() : base(new object[0])
 }//UCMessageBox
 
 //====================================================================
-public void SettingsApply(SMessageBoxSettings iSettings)
+public void SettingsApply(AIPortableApplicationService1.SMessageBoxSettings iSettings)
 {
 object[,] CParameters = new object[1, 2]; CParameters[0, 0] = "iSettings"; CParameters[0, 1] = iSettings;
 Type TypeHandle = typeof(UCMessageBox);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using GalroRio;
 using AIPortableApplicationService1;
+using AIPortableService2;
 
 namespace XAMessageBox2
 {
