@@ -99,6 +99,26 @@ namespace AIPortableService2
             oJArray = clsJArray;
 			return blnResult;
 		}
+
+		/// <summary>
+		/// The object or array overload, chosen by the container type the caller asks for.
+		/// </summary>
+		public static Boolean TryParse<T>(this String iJSON, out T oJContainer) where T : JContainer
+		{
+			Boolean blnResult = false;
+			JContainer clsJContainer = null;
+			if (typeof(T) == typeof(JArray)) {
+				JArray clsJArray;
+				blnResult = TryParse(iJSON, out clsJArray);
+				clsJContainer = clsJArray;
+			} else {
+				JObject clsJObject;
+				blnResult = TryParse(iJSON, out clsJObject);
+				clsJContainer = clsJObject;
+			}
+			oJContainer = clsJContainer as T;
+			return blnResult && oJContainer != null;
+		}
 		
 		#region SingleValue
 
@@ -127,9 +147,9 @@ namespace AIPortableService2
 				if (iConverter != null) {
 					clsValue = iConverter(clsRawValue);
 				} else if (typeof(T1) == typeof(String)) {
-					clsValue = (clsRawValue as String).StringValueConvert<T2>();
+					clsValue = CConverter.StringValueConvert<T2>(clsRawValue as String);
 				} else {
-					clsValue = clsRawValue.ValueConvert<T2>();
+					clsValue = CConverter.ValueConvert<T2>(clsRawValue);
 				}
 			} 
 			oValue = clsValue;

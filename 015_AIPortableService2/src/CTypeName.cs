@@ -396,7 +396,7 @@ namespace AIPortableService2
                         }
                         else if (lclsCachedAssembly != iAssembly)
                         {
-                            if (CApplication.RuntimeMode == EApplicationRuntimeModeNamesLibrary.Mobile)
+                            if (CApplication.RuntimeMode == RuntimeModesEnum.Release)
                             {
                             }
                         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using GalroRio;
 using AIPortableService2;
-using AIPortableTextToSpeech1.Libs.xam.plugin.texttospeech.String.Extensions;
 
 namespace AIPortableTextToSpeech1
 {

@@ -1,7 +1,5 @@
 namespace PGApplicationDecl1
 {
-    using Client;
-    using Shared;
     /// <summary>
     /// The client uses these names to say which server-side request type handles a call. Each
     /// string must match the server type's full name exactly, so renaming either side breaks that

@@ -3,8 +3,6 @@ namespace PGApplicationDecl1
     using System;
     using System.Collections.Generic;
     using System.Runtime.Serialization;
-    using Client;
-    using Shared;
     /// <summary>
     /// IsReference makes the serializer write each instance once and refer back to it by id on
     /// later occurrences, so the same object shared by two lists stays one object after a round

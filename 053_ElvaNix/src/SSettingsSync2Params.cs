@@ -2,7 +2,6 @@ namespace ElvaNix
 {
   using System.Collections.Generic; 
   using System.Runtime.Serialization; 
-  using AIException; 
   using AIPortableService2; 
   using GarviViaCommonLogicDecl1; 
   

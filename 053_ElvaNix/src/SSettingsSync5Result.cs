@@ -1,7 +1,6 @@
 namespace ElvaNix
 {
   using System.Runtime.Serialization; 
-  using AIException; 
   using AIPortableService2; 
   using GarviViaCommonLogicDecl1; 
   

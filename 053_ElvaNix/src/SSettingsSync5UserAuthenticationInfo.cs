@@ -2,7 +2,6 @@ namespace ElvaNix
 {
   using System; 
   using System.Runtime.Serialization; 
-  using AIException; 
   using AIPortableService2; 
   using GarviViaCommonLogicDecl1; 
   

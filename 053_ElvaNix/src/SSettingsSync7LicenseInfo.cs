@@ -3,7 +3,6 @@ namespace ElvaNix
   using System; 
   using System.Collections.Generic; 
   using System.Runtime.Serialization; 
-  using AIException; 
   using AIPortableService2; 
   using GarviViaCommonLogicDecl1; 
   

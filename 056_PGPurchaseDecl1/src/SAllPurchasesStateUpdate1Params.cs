@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using PGPurchaseDecl1;
  
 //+!PP<CommonHeader>
-using lv;
  
 //-!PP<CommonHeader>
 namespace PGPurchaseDecl1

@@ -4,7 +4,6 @@ using PGPurchaseDecl1;
 using ElvaNix;
  
 //+!PP<CommonHeader>
-using lv;
  
 //-!PP<CommonHeader>
 namespace PGPurchaseDecl1

@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using ElvaNix;
  
 //+!PP<CommonHeader>
-using lv;
  
 //-!PP<CommonHeader>
 namespace PGPurchaseDecl1
