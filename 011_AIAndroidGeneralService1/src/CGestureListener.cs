@@ -39,7 +39,7 @@ namespace AIAndroidGeneralService1 {
 
     private bool mblnIsEnabled = false;
 
-    private SPoint mclsLastPosition = null;
+    private SPoint mclsLastPosition = default(SPoint);
 
     public bool IsInitialized {
       get {

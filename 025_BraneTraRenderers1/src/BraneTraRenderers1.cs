@@ -10,7 +10,7 @@ using Android.Net;
 using Android.OS;
 using System.IO;
 
-using XAWebView2;
+using XAWebView1;
 using GalroRio;
 
 using AIPortableApplicationService1;

@@ -14,7 +14,7 @@ using Android.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-using XAWebView2;
+using XAWebView1;
 using AIPortableService2;
 using GalroRio;
 using AIPortableApplicationService1;

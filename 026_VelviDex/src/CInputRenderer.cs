@@ -103,7 +103,7 @@ namespace VelviDex
             {
                 // Only one client may be attached at a time. A second element arriving without a
                 // null element first is treated as an error rather than replacing the first one.
-                if (mclsClient != null) {CExceptionService.SystemExceptionThrow("Рендерер уже подключен.", new { iArgs.NewElement }, new { mclsClient });}
+                if (mclsClient != null) {CExceptionService.SystemExceptionThrow("Рендерер уже подключен.", "NewElement", iArgs.NewElement, "mclsClient", mclsClient);}
 
                 if (iArgs.NewElement is SolneDex.IRendererClient)
                 {
@@ -112,7 +112,7 @@ namespace VelviDex
                 }
                 else
                 {
-                    GalroRio.CExceptionService.SystemExceptionThrow("Класс не реализует интерфейс IRendererClient.", new { iArgs.NewElement });
+                    GalroRio.CExceptionService.SystemExceptionThrow("Класс не реализует интерфейс IRendererClient.", "NewElement", iArgs.NewElement);
                 }
                 // This cast assumes that every IRendererClient handed to this renderer is a
                 // UCInputWrapper; any other client type throws here.

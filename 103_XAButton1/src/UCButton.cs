@@ -353,7 +353,7 @@ namespace XAButton1
             {
                 // Only changes to IsEnabled matter here. The state is taken from this.Enabled, so
                 // enabling or disabling the control from outside also updates the button state.
-                if (iArgs.PropertyName == nameof(this.IsEnabled))
+                if (iArgs.PropertyName == nameof(this.Control.IsEnabled))
                 {
                     if (this.Enabled)
                     {

@@ -306,6 +306,11 @@ return lobjResult;
 }
 }
 
+public void FocusUnset()
+{
+mclsControl.RendererUnfocus();
+}
+
 public string Text
 {
 get

@@ -133,7 +133,7 @@ namespace XAListView1
         // The highlight layer is added to the items container before any rows are added. It is
         // made InputTransparent so touches pass through it to the rows underneath.
         mclsItemsControl.ChildAppend(mclsHighlightSkin);
-        mclsHighlightSkin.Control.InputTransparent = true;
+        ((VisualElement)mclsHighlightSkin.Control).InputTransparent = true;
       }
       catch (Exception lclsProcessError)
       {
@@ -235,7 +235,7 @@ namespace XAListView1
           mclsHighlightSkin.Resize(0.0, mdicItemPositions[iSender], mdblWidth, ldblHeight, ldblIsFirstItem, ldblIsLastItem);
           mclsHighlightSkin.HighlightSet(true, false);
           // Принудительное обновление, иначе выделение не отработает.
-          CLayout.LayoutUpdate(mclsHighlightSkin.Control);
+          CLayout.LayoutUpdate((VisualElement)mclsHighlightSkin.Control);
         }
       }
       catch (Exception lclsProcessError)

@@ -35,6 +35,11 @@ public class SRoundedRectSettings
     public SPoint Start;
     /// <summary>Опционально. Конец пути градиента.</summary>
     public SPoint End;
+    /// <summary>Start.X, Start.Y, End.X, End.Y as single values.</summary>
+    public double XStart { get { return Start.X; } set { Start.X = value; } }
+    public double YStart { get { return Start.Y; } set { Start.Y = value; } }
+    public double XEnd { get { return End.X; } set { End.X = value; } }
+    public double YEnd { get { return End.Y; } set { End.Y = value; } }
     /// <summary>Опционально. Список цветов, используемый в этом градиенте.</summary>
     public List<Color> GradientColors;
     /// <summary>Опционально. Список точек на пути градиента, которые указывают где какой цвет должен начинаться в конечном градиенте.</summary>

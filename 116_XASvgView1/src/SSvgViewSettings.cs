@@ -1,5 +1,6 @@
 using Xamarin.Forms;
 using System.Collections.Generic;
+using AIPortableService2;
 
 namespace XASvgView1
 {
@@ -16,6 +17,13 @@ namespace XASvgView1
         public TextAlignment YAlign;
         public bool Tiled;
         public Dictionary<uint, uint> ColorMapping;
+        /// <summary>Shadow as in SRoundedRectSettings (width and offset in pixels).</summary>
+        public bool HasShadow;
+        public Color ShadowColor;
+        public double ShadowWidth;
+        public SPoint ShadowOffset;
+        /// <summary>Size of one tile when Tiled.</summary>
+        public SSize TileSize;
 
         /// <summary>
         /// Defaults: the image is centred on both axes and scaled to fit.
