@@ -450,6 +450,7 @@ namespace AIPortableApplicationService1
                         clsSettings.Caption     = CApplicationConstManager.ApplicationService.EXIT_CONFIRMATION_CAPTION;
                         clsSettings.Message     = CApplicationConstManager.ApplicationService.EXIT_CONFIRMATION_MESSAGE;
                         clsSettings.MessageBoxType = MessageBoxTypesEnum.Info;
+                        clsSettings.SkinManager = mclsLogic.MessageBoxSkinManagerGet();
 
                         SMessageBoxButtonSettings  clsCancelButton = new SMessageBoxButtonSettings();
 

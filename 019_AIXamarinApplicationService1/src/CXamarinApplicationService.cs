@@ -530,7 +530,7 @@ namespace AIXamarinApplicationService1
                     }
 
                     mclsPageBackground.SizeAndPositionSet(lclsRect);
-                    CApplicationService.Current.PageRectChanged(lclsRect);
+                    ApplicationServiceIsolationLevel.PageRectChanged(lclsRect);
 
                     //Обновление всех страниц
                     CLayout.LayoutUpdate((VisualElement)mclsRootContainer.Control);
@@ -683,12 +683,12 @@ namespace AIXamarinApplicationService1
                     {
                         lclsOldItem.Content.Enabled = false;
                     }
-                    CApplicationService.Current.OnNavigatedFrom(lclsOldItem.Content, lclsOldItem.Metadata);
+                    ApplicationServiceIsolationLevel.OnNavigatedFrom(lclsOldItem.Content, lclsOldItem.Metadata);
 
                     mclsOldPage = lclsOldItem;
                     mclsNewPage = lclsNewItem;
                     
-                    CApplicationService.Current.OnNavigatedTo(mclsNavigationPage, lclsNewItem.Metadata, NavigationModesEnum.Back);
+                    ApplicationServiceIsolationLevel.OnNavigatedTo(mclsNavigationPage, lclsNewItem.Metadata, NavigationModesEnum.Back);
                     // Needs mclsPageRect, which is set only after a valid size change. A back step
                     // before that throws on .Value.
                     lclsNewItem.Content.SizeAndPositionSet(mclsPageRect.Value.Left, mclsPageRect.Value.Top, mclsPageRect.Value.Width, mclsPageRect.Value.Height);
@@ -724,13 +724,13 @@ namespace AIXamarinApplicationService1
                     //Фактически активизация текущего содержимого этой страницы
                     lclsOldItem = PageStackPeek();
                     
-                    CApplicationService.Current.OnNavigatedFrom(lclsOldItem.Content, lclsOldItem.Metadata);
+                    ApplicationServiceIsolationLevel.OnNavigatedFrom(lclsOldItem.Content, lclsOldItem.Metadata);
                 }
 
                 PageStackPush(lclsNewItem);
 
                 //Фактически активизация следующего содержимого этой страницы
-                CApplicationService.Current.OnNavigatedTo(mclsNavigationPage, iNavigationInfo, iMode);
+                ApplicationServiceIsolationLevel.OnNavigatedTo(mclsNavigationPage, iNavigationInfo, iMode);
                 mclsOldPage = lclsOldItem;
                 mclsNewPage = lclsNewItem;
 
@@ -753,13 +753,13 @@ namespace AIXamarinApplicationService1
                     // item must have received content through PageContentSet.
                     lclsOldItem.Content.Enabled = false;
                     
-                    CApplicationService.Current.OnNavigatedFrom(lclsOldItem.Content, lclsOldItem.Metadata);
+                    ApplicationServiceIsolationLevel.OnNavigatedFrom(lclsOldItem.Content, lclsOldItem.Metadata);
                 }
 
                 PageStackPush(lclsNewItem);
                 
                 //Фактически активизация следующего содержимого этой страницы
-                CApplicationService.Current.OnNavigatedTo(mclsNavigationPage, iNavigationInfo, iMode);
+                ApplicationServiceIsolationLevel.OnNavigatedTo(mclsNavigationPage, iNavigationInfo, iMode);
                 // Resizing is skipped for the first page, or before any size is known. The first
                 // page then gets its size from the next SizeChanged.
                 if (lclsOldItem != null && mclsPageRect != null)
@@ -808,7 +808,7 @@ namespace AIXamarinApplicationService1
             iSender.Enabled = false;
 
             //Передача управления системе
-            CApplicationService.Current.MessageBoxButtonPressed(iSender, iButton);
+            ApplicationServiceIsolationLevel.MessageBoxButtonPressed(iSender, iButton);
         }
         #endregion
 

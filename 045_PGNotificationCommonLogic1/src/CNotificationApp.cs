@@ -60,7 +60,8 @@ namespace PGNotificationCommonLogic1
 
     /// <summary>
     /// The settings object must be an SNotificationApplicationSettings; any other type throws on
-    /// the cast.
+    /// the cast. Sets up what the app's start sets up before the logic runs: runtime mode,
+    /// application type and runtime type (CPolyglotConst reads them), then the texts.
     /// </summary>
     void INotificationApplication.SettingsApply(object iApplicationSettings)
     {
@@ -70,30 +71,32 @@ namespace PGNotificationCommonLogic1
 
       CApplicationInfo.ApplicationType = clsApplicationSettings.PolyglotApplicationType;
 
-      CExceptionService.RuntimeTypeSet(RuntimeTypesEnum.Mobile);
+      CExceptionService.RuntimeTypeSet(RuntimeTypesEnum.Android);
 
-      // Application types not matched below fall back to the general LocalizationConst set.
-      LocalizationConstApplicationTypesEnum eConstApplicationType = LocalizationConstApplicationTypesEnum.LocalizationConst;
+      // Application types with no text set of their own (Italian, RuGramma, RussianAsForeign) use
+      // the general set. En1632, the app with the course tree, is the En16 app.
+      LocalizationConstApplicationTypesEnum eConstApplicationType = LocalizationConstApplicationTypesEnum.None;
 
-      if (clsApplicationSettings.PolyglotApplicationType == GarviViaCommonLogicDecl1.ApplicationTypesEnum.PolyglotPlayerService)
+      if (clsApplicationSettings.PolyglotApplicationType == GarviViaCommonLogicDecl1.ApplicationTypesEnum.Polyglot16Russian ||
+          clsApplicationSettings.PolyglotApplicationType == GarviViaCommonLogicDecl1.ApplicationTypesEnum.En1632)
       {
-        eConstApplicationType = LocalizationConstApplicationTypesEnum.PolyglotPlayerService;
+        eConstApplicationType = LocalizationConstApplicationTypesEnum.En16ru;
       }
-      else if (clsApplicationSettings.PolyglotApplicationType == GarviViaCommonLogicDecl1.ApplicationTypesEnum.PlayerLocationService)
+      else if (clsApplicationSettings.PolyglotApplicationType == GarviViaCommonLogicDecl1.ApplicationTypesEnum.Polyglot16Ukrainian)
       {
-        eConstApplicationType = LocalizationConstApplicationTypesEnum.PlayerLocationService;
+        eConstApplicationType = LocalizationConstApplicationTypesEnum.En16ua;
       }
-      else if (clsApplicationSettings.PolyglotApplicationType == GarviViaCommonLogicDecl1.ApplicationTypesEnum.Player)
+      else if (clsApplicationSettings.PolyglotApplicationType == GarviViaCommonLogicDecl1.ApplicationTypesEnum.Polyglot16Spanish)
       {
-        eConstApplicationType = LocalizationConstApplicationTypesEnum.Player;
+        eConstApplicationType = LocalizationConstApplicationTypesEnum.En16sp;
       }
-      else if (clsApplicationSettings.PolyglotApplicationType == GarviViaCommonLogicDecl1.ApplicationTypesEnum.PolyglotProcessingService)
+      else if (clsApplicationSettings.PolyglotApplicationType == GarviViaCommonLogicDecl1.ApplicationTypesEnum.Polyglot32Russian)
       {
-        eConstApplicationType = LocalizationConstApplicationTypesEnum.PolyglotProcessingService;
+        eConstApplicationType = LocalizationConstApplicationTypesEnum.En32ru;
       }
 
       // Runs last so the constants load with the language and application type set above.
-      CConstManager.Init(clsApplicationSettings.Language, RuntimeTypesEnum.Mobile, eConstApplicationType);
+      CConstManager.Init(clsApplicationSettings.Language, RuntimeTypesEnum.Android, eConstApplicationType);
     }
   }
 }

@@ -1234,6 +1234,11 @@ namespace GarviViaCommonLogic1
 
         #region Pay Service Unavailable Message Show
 
+        public static void PayServiceUnavailableMessageShow()
+        {
+            PayServiceUnavailableMessageShow(null);
+        }
+
         public static void PayServiceUnavailableMessageShow(Object iUserData)
         {
             using (CExceptionService lException = new CExceptionService(MethodErrorHandleTypesEnum.Static,
@@ -1372,14 +1377,14 @@ namespace GarviViaCommonLogic1
 
         #region TextToSpeech Unavailable Message Show
 
-        public static void TextToSpeechUnavailableMessageShow(Object iUserData)
+        public static void TextToSpeechUnavailableMessageShow(Object iUserData, SDynamicReference iSkinManager = null)
         {
             using (CExceptionService lException = new CExceptionService(MethodErrorHandleTypesEnum.Static,
                 new object[,] {{"iUserData", iUserData}}))
             {
                 InternalOneButtonMessageBoxShow(CConstManager.Common.MESSAGEBOX_CAPTION_ATTENTION,
                     CConstManager.PolyglotCommonLogic.MESSAGEBOX_DESCRIPTION_TEXTTOSPEECH_LANGUAGE_NOT_FOUND,
-                    MessageBoxTypesEnum.YellowWarning, iUserData, null);
+                    MessageBoxTypesEnum.YellowWarning, iUserData, null, iSkinManager);
             }
         }
 
@@ -1421,7 +1426,7 @@ namespace GarviViaCommonLogic1
 
         #region Update Message Page Show
 
-        public static void UpdateMessagePageShow(SApplicationData iApplicationData)
+        public static void UpdateMessagePageShow(SApplicationData iApplicationData, SDynamicReference iSkinManager = null)
         {
             using (CExceptionService lException = new CExceptionService(MethodErrorHandleTypesEnum.Static,
                 new object[,] {{"iApplicationData", iApplicationData}}))
@@ -1430,7 +1435,7 @@ namespace GarviViaCommonLogic1
                 // separator added here.
                 String lMessage = CConstManager.CabinetPage.MESSAGEBOX_DESCRIPTION_UPDATEAVAILABLE +
                                   iApplicationData.LastApplicationVersion.ShortVersionStringViewGet();
-                InternalUpdateMessagePageShow(iApplicationData, lMessage);
+                InternalUpdateMessagePageShow(iApplicationData, lMessage, iSkinManager);
             }
         }
 
@@ -1438,7 +1443,7 @@ namespace GarviViaCommonLogic1
 
         #region OldestVersion Update Message Page Show
 
-        public static void OldestVersionUpdateMessagePageShow(SApplicationData iApplicationData)
+        public static void OldestVersionUpdateMessagePageShow(SApplicationData iApplicationData, SDynamicReference iSkinManager = null)
         {
             using (CExceptionService lException = new CExceptionService(MethodErrorHandleTypesEnum.Static,
                 new object[,] {{"iApplicationData", iApplicationData}}))
@@ -1446,7 +1451,7 @@ namespace GarviViaCommonLogic1
                 // Built the same way as the plain update message, with a different leading text.
                 String lMessage = CConstManager.CabinetPage.MESSAGEBOX_DESCRIPTION_OLDESTVERSION_UPDATEAVAILABLE +
                                   iApplicationData.LastApplicationVersion.ShortVersionStringViewGet();
-                InternalUpdateMessagePageShow(iApplicationData, lMessage);
+                InternalUpdateMessagePageShow(iApplicationData, lMessage, iSkinManager);
                 // The flag is set only after the dialog has been requested, and only for the
                 // oldest-version and critical-version notices. The plain update notice never sets
                 // it.
@@ -1458,7 +1463,7 @@ namespace GarviViaCommonLogic1
 
         #region CriticalVersion Update Message Page Show
 
-        public static void CriticalVersionUpdateMessagePageShow(SApplicationData iApplicationData)
+        public static void CriticalVersionUpdateMessagePageShow(SApplicationData iApplicationData, SDynamicReference iSkinManager = null)
         {
             using (CExceptionService lException = new CExceptionService(MethodErrorHandleTypesEnum.Static,
                 new object[,] {{"iApplicationData", iApplicationData}}))
@@ -1466,7 +1471,7 @@ namespace GarviViaCommonLogic1
                 // Built the same way as the plain update message, with a different leading text.
                 String lMessage = CConstManager.CabinetPage.MESSAGEBOX_DESCRIPTION_CRITICALVERSION_UPDATEAVAILABLE +
                                   iApplicationData.LastApplicationVersion.ShortVersionStringViewGet();
-                InternalUpdateMessagePageShow(iApplicationData, lMessage);
+                InternalUpdateMessagePageShow(iApplicationData, lMessage, iSkinManager);
                 // Same flag as in the oldest-version notice. It marks that a mandatory-update
                 // style notice was shown during this run.
                 iApplicationData.CriticalApplicationVersionMessageShow = true;
@@ -1519,13 +1524,14 @@ namespace GarviViaCommonLogic1
         /// Shows a server message with its own caption and text, then records the show on the
         /// message object. The caller must pass a message whose Shows list is not null.
         /// </summary>
-        public static void MessagePageShow(SUserMessageData iMessage)
+        public static void MessagePageShow(SUserMessageData iMessage, SDynamicReference iSkinManager = null)
         {
             using (CExceptionService lException = new CExceptionService(MethodErrorHandleTypesEnum.Static,
                 new object[,] {{"iMessage", iMessage}}))
             {
                 SMessageBoxSettings lMessageBoxSettings = new SMessageBoxSettings()
                 {
+                    SkinManager = iSkinManager,
                     MessageBoxType = MessageBoxTypesEnum.Common,
                     Caption = iMessage.Caption,
                     Message = iMessage.Text
@@ -1577,6 +1583,12 @@ namespace GarviViaCommonLogic1
         #region Процедуры
 
         public static void TwoButtonMessageBoxShow(String iCaption, String iMessage,
+            MessageBoxTypesEnum iMessageBoxType, Object iUserData)
+        {
+            TwoButtonMessageBoxShow(iCaption, iMessage, iMessageBoxType, iUserData, null);
+        }
+
+        public static void TwoButtonMessageBoxShow(String iCaption, String iMessage,
             MessageBoxTypesEnum iMessageBoxType, Object iUserData, List<SMessageBoxParameter> iParameters)
         {
             using (CExceptionService lException = new CExceptionService(MethodErrorHandleTypesEnum.Static,
@@ -1586,7 +1598,7 @@ namespace GarviViaCommonLogic1
                     {"iUserData", iUserData}, {"iParameters", iParameters}
                 }))
             {
-                // A public wrapper so callers outside the class can reach the private plain-text
+                // A public wrapper so callers outside the assembly can reach the internal plain-text
                 // two-button helper.
                 InternalTwoButtonMessageBoxShow(iCaption, iMessage, iMessageBoxType, iUserData, iParameters);
             }
@@ -1622,7 +1634,7 @@ namespace GarviViaCommonLogic1
                     {"iUserData", iUserData}, {"iParameters", iParameters}
                 }))
             {
-                // A public wrapper over the private helper, passing the parameter list through
+                // A public wrapper over the internal helper, passing the parameter list through
                 // unchanged.
                 InternalOneButtonMessageBoxShow(iCaption, iMessage, iMessageBoxType, iUserData, iParameters);
             }
@@ -1638,13 +1650,15 @@ namespace GarviViaCommonLogic1
         /// Shared body of the three update notices. It builds a Cancel/Ok dialog from the finished
         /// text and records the offered version on the current user.
         /// </summary>
-        private static void InternalUpdateMessagePageShow(SApplicationData iApplicationData, String iMessage)
+        private static void InternalUpdateMessagePageShow(SApplicationData iApplicationData, String iMessage,
+            SDynamicReference iSkinManager)
         {
             using (CExceptionService lException = new CExceptionService(MethodErrorHandleTypesEnum.Internal,
                 new object[,] {{"iApplicationData", iApplicationData}, {"iMessage", iMessage}}))
             {
                 SMessageBoxSettings lMessageBoxSettings = new SMessageBoxSettings()
                 {
+                    SkinManager = iSkinManager,
                     MessageBoxType = MessageBoxTypesEnum.Common,
                     Caption = CConstManager.Common.MESSAGEBOX_CAPTION_ATTENTION,
                     Message = iMessage
@@ -1678,8 +1692,9 @@ namespace GarviViaCommonLogic1
 
         #region InternalOneButtonMessageBoxShow Process
 
-        private static void InternalOneButtonMessageBoxShow(String iCaption, String iMessage,
-            MessageBoxTypesEnum iMessageBoxType, Object iUserData, List<SMessageBoxParameter> iParameters)
+        internal static void InternalOneButtonMessageBoxShow(String iCaption, String iMessage,
+            MessageBoxTypesEnum iMessageBoxType, Object iUserData, List<SMessageBoxParameter> iParameters,
+            SDynamicReference iSkinManager = null)
         {
             using (CExceptionService lException = new CExceptionService(MethodErrorHandleTypesEnum.Internal,
                 new object[,]
@@ -1690,6 +1705,7 @@ namespace GarviViaCommonLogic1
             {
                 SMessageBoxSettings lMessageBoxSettings = new SMessageBoxSettings()
                 {
+                    SkinManager = iSkinManager,
                     MessageBoxType = iMessageBoxType,
                     Caption = iCaption,
                     Message = iMessage
@@ -1719,7 +1735,7 @@ namespace GarviViaCommonLogic1
 
         /// <summary>
         /// Public, unlike the other helpers, because the result dialogs here and callers elsewhere
-        /// share it. Its exception scope is Static, while the private helpers use Internal.
+        /// share it. Its exception scope is Static, while the internal helpers use Internal.
         /// </summary>
         public static void OneButtonHTMLMessageBoxShow(String iCaption, String iMessagePath,
             MessageBoxTypesEnum iMessageBoxType, Object iUserData, List<SMessageBoxParameter> iParameters)
@@ -1737,7 +1753,7 @@ namespace GarviViaCommonLogic1
                 {
                     MessageBoxType = iMessageBoxType,
                     Caption = iCaption,
-                    RichMessage = CPolyglotCommonLogic.HtmlContentFill(iMessagePath)
+                    RichMessage = CPolyglotCommonLogic.HtmlContentFill(iMessagePath, null)
                 };
 
                 SMessageBoxButtonSettings lButtonSettings = new SMessageBoxButtonSettings();
@@ -1760,8 +1776,9 @@ namespace GarviViaCommonLogic1
 
         #region InternalTwoButtonMessageBoxShow Process
 
-        private static void InternalTwoButtonMessageBoxShow(String iCaption, String iMessage,
-            MessageBoxTypesEnum iMessageBoxType, Object iUserData, List<SMessageBoxParameter> iParameters)
+        internal static void InternalTwoButtonMessageBoxShow(String iCaption, String iMessage,
+            MessageBoxTypesEnum iMessageBoxType, Object iUserData, List<SMessageBoxParameter> iParameters,
+            SDynamicReference iSkinManager = null)
         {
             using (CExceptionService lException = new CExceptionService(MethodErrorHandleTypesEnum.Internal,
                 new object[,]
@@ -1772,6 +1789,7 @@ namespace GarviViaCommonLogic1
             {
                 SMessageBoxSettings lMessageBoxSettings = new SMessageBoxSettings()
                 {
+                    SkinManager = iSkinManager,
                     MessageBoxType = iMessageBoxType,
                     Caption = iCaption,
                     Message = iMessage
@@ -1818,7 +1836,7 @@ namespace GarviViaCommonLogic1
                 {
                     MessageBoxType = iMessageBoxType,
                     Caption = iCaption,
-                    RichMessage = CPolyglotCommonLogic.HtmlContentFill(iMessagePath)
+                    RichMessage = CPolyglotCommonLogic.HtmlContentFill(iMessagePath, null)
                 };
 
                 SMessageBoxButtonSettings lNoButton = new SMessageBoxButtonSettings();

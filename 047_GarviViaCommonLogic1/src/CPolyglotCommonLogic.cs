@@ -1121,6 +1121,15 @@ namespace GarviViaCommonLogic1
     }
 
     /// <summary>
+    /// The form the older pages call (inside their "not everything bought" branch, as
+    /// CentralToolbarSettingsGet does); the content and the currency sum do not change the rule.
+    /// </summary>
+    public static bool RewardVideoIsDisabledGet(SApplicationData iApplicationData, string iContentShortID, long iUserTotalInternalCurrencySum)
+    {
+      return RewardVideoIsDisabledGet(iApplicationData);
+    }
+
+    /// <summary>
     /// Получить признак недоступности кнопки просмотра рекламное видео.
     /// Признак недоступности соответствует временному периоду и возможности показать RewardVideo рекламный блок со стороне AppLovin
     /// </summary>
@@ -3312,6 +3321,253 @@ namespace GarviViaCommonLogic1
       }
 
       return retValue;
+    }
+
+    /// <summary>
+    /// Returns the ad mode of the current purchase state: RewardAd (the free version: ads, reward
+    /// videos and the internal currency) while the store licence holds a product that is not bought;
+    /// WithoutAd once every product of the licence is bought and active.
+    /// </summary>
+    public static AdModesEnum AdModeGet()
+    {
+      const string THIS_METHOD_NAME = "AdModeGet()";
+
+      object[,] methodParameters = null;
+
+      IExceptionHandle exceptionHandle = null;
+      AdModesEnum retValue = AdModesEnum.RewardAd;
+      Exception bodyException = null;
+      CException integralException = null;
+
+      try
+      {
+        CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.BL, exceptionHandle, typeof(CPolyglotCommonLogic), THIS_METHOD_NAME, ref integralException);
+
+        retValue = AdModesEnum.RewardAd;
+        // No store yet, or it has not answered (no products): the free version.
+        if (CApplicationService.Current != null && CApplicationService.Current.Store != null)
+        {
+          SApplicationLicenseInfo licenseInfo = CApplicationService.Current.Store.LicenseInfoGet();
+          // A product counts as bought with a purchase date and access not revoked (as in CLicenseLogic).
+          if (licenseInfo.Products.Count > 0 && licenseInfo.Products.Values.All(product => product.PurchaseDate != null && (product.IsActive == null || product.IsActive.Value)))
+            retValue = AdModesEnum.WithoutAd;
+        }
+      }
+      catch (Exception iException)
+      {
+        bodyException = iException;
+      }
+      finally
+      {
+        CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.BL, exceptionHandle, bodyException, integralException, methodParameters, null);
+      }
+
+      return retValue;
+    }
+
+    /// <summary>
+    /// Returns the user's internal currency balance (earned minus spent on purchases).
+    /// </summary>
+    /// <param name="iApplicationData">Локальная информация по приложению.</param>
+    public static long TotalCurrencyGet(SApplicationData iApplicationData)
+    {
+      const string THIS_METHOD_NAME = "TotalCurrencyGet(GarviViaCommonLogicDecl1.SApplicationData)";
+
+      object[,] methodParameters = { { nameof(iApplicationData), iApplicationData } };
+
+      IExceptionHandle exceptionHandle = null;
+      long retValue = 0;
+      Exception bodyException = null;
+      CException integralException = null;
+
+      try
+      {
+        CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.BL, exceptionHandle, typeof(CPolyglotCommonLogic), THIS_METHOD_NAME, ref integralException);
+
+        retValue = InternalTotalRewardVideoCurrencyGet(iApplicationData);
+      }
+      catch (Exception iException)
+      {
+        bodyException = iException;
+      }
+      finally
+      {
+        CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.BL, exceptionHandle, bodyException, integralException, methodParameters, null);
+      }
+
+      return retValue;
+    }
+
+    /// <summary>
+    /// Returns the progress (0 to 1) of the dictionary page task, with the word meanings of the content.
+    /// </summary>
+    /// <param name="iApplicationData">Локальная информация по приложению.</param>
+    /// <param name="iContentShortID">Краткий ИД контента.</param>
+    /// <param name="iDictionaryData">Информация по словарю.</param>
+    /// <param name="iDictionaryWorkMode">Режим работы пользователя со словарем.</param>
+    /// <param name="iUserAnswers">Информация по ответам пользователя.</param>
+    /// <param name="iUserWordMeaningStatistics">Статистика пользователя по словам словаря.</param>
+    public static double DictionaryPage3ProgressValueCalculate(SApplicationData iApplicationData, string iContentShortID, SDictionary iDictionaryData, DictionaryPage3WorkModesEnum iDictionaryWorkMode, Dictionary<Guid, SUserDictionaryAnswerData> iUserAnswers, Dictionary<Guid, SDictionaryWordMeaningStatistics> iUserWordMeaningStatistics)
+    {
+      const string THIS_METHOD_NAME = "DictionaryPage3ProgressValueCalculate(GarviViaCommonLogicDecl1.SApplicationData, System.String, PGContentDataDecl1.SDictionary, GarviViaCommonLogicDecl1.DictionaryPage3WorkModesEnum, System.Collections.Generic.Dictionary<System.Guid, GarviViaCommonLogicDecl1.SUserDictionaryAnswerData>, System.Collections.Generic.Dictionary<System.Guid, GarviViaCommonLogicDecl1.SDictionaryWordMeaningStatistics>)";
+
+      object[,] methodParameters = { { nameof(iApplicationData), iApplicationData }, { nameof(iContentShortID), iContentShortID }, { nameof(iDictionaryData), iDictionaryData }, { nameof(iDictionaryWorkMode), iDictionaryWorkMode }, { nameof(iUserAnswers), iUserAnswers }, { nameof(iUserWordMeaningStatistics), iUserWordMeaningStatistics } };
+
+      IExceptionHandle exceptionHandle = null;
+      double retValue = 0;
+      Exception bodyException = null;
+      CException integralException = null;
+
+      try
+      {
+        CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.BL, exceptionHandle, typeof(CPolyglotCommonLogic), THIS_METHOD_NAME, ref integralException);
+
+        retValue = DictionaryPage3ProgressPercentValueCalculate(iApplicationData.ContentLessons[iContentShortID].DictionaryWordMeanings, iDictionaryData, iDictionaryWorkMode, iUserAnswers, iUserWordMeaningStatistics);
+      }
+      catch (Exception iException)
+      {
+        bodyException = iException;
+      }
+      finally
+      {
+        CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.BL, exceptionHandle, bodyException, integralException, methodParameters, null);
+      }
+
+      return retValue;
+    }
+
+    /// <summary>
+    /// Position of a control in its container: CControlSizeLogic.ControlPositionGet.
+    /// </summary>
+    public static SRect ControlPositionGet(double iLeft, double iTop, double iWidth, double iHeight, SControlOffsets iControlOffsets, IControlSizeLogic iControlSizeLogic)
+    {
+      return CControlSizeLogic.ControlPositionGet(iLeft, iTop, iWidth, iHeight, iControlOffsets, iControlSizeLogic);
+    }
+
+    /// <summary>
+    /// Minimum width of a control with its offsets: CControlSizeLogic.ControlMinWidthGet.
+    /// </summary>
+    public static double ControlMinWidthGet(double iControlMinWidth, SControlOffsets iControlOffsets)
+    {
+      return CControlSizeLogic.ControlMinWidthGet(iControlMinWidth, iControlOffsets);
+    }
+
+    /// <summary>
+    /// Minimum height of a control with its offsets: CControlSizeLogic.ControlMinHeightGet.
+    /// </summary>
+    public static double ControlMinHeightGet(double iControlMinHeight, SControlOffsets iControlOffsets)
+    {
+      return CControlSizeLogic.ControlMinHeightGet(iControlMinHeight, iControlOffsets);
+    }
+
+    /// <summary>
+    /// Shows a message box with an Ok button in the skin the calling page's skin manager names.
+    /// </summary>
+    /// <param name="iSkinManager">Менеджер скинов диалогового окна.</param>
+    /// <param name="iCaption">Заголовок.</param>
+    /// <param name="iMessage">Текст.</param>
+    /// <param name="iMessageBoxType">Тип диалогового окна.</param>
+    /// <param name="iUserData">Данные, возвращаемые вместе с ответом пользователя.</param>
+    public static void OneButtonMessageBoxShow(SDynamicReference iSkinManager, String iCaption, String iMessage, MessageBoxTypesEnum iMessageBoxType = MessageBoxTypesEnum.Common, Object iUserData = null)
+    {
+      const string THIS_METHOD_NAME = "OneButtonMessageBoxShow(AIPortableService2.SDynamicReference, System.String, System.String, AIPortableService2.MessageBoxTypesEnum, System.Object)";
+
+      object[,] methodParameters = { { nameof(iSkinManager), iSkinManager }, { nameof(iCaption), iCaption }, { nameof(iMessage), iMessage }, { nameof(iMessageBoxType), iMessageBoxType }, { nameof(iUserData), iUserData } };
+
+      IExceptionHandle exceptionHandle = null;
+      Exception bodyException = null;
+      CException integralException = null;
+
+      try
+      {
+        CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.BL, exceptionHandle, typeof(CPolyglotCommonLogic), THIS_METHOD_NAME, ref integralException);
+
+        CMessageBoxProvider.InternalOneButtonMessageBoxShow(iCaption, iMessage, iMessageBoxType, iUserData, null, iSkinManager);
+      }
+      catch (Exception iException)
+      {
+        bodyException = iException;
+      }
+      finally
+      {
+        CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.BL, exceptionHandle, bodyException, integralException, methodParameters, null);
+      }
+    }
+
+    /// <summary>
+    /// Shows a message box with Cancel and Ok buttons in the skin the calling page's skin manager names.
+    /// </summary>
+    /// <param name="iSkinManager">Менеджер скинов диалогового окна.</param>
+    /// <param name="iCaption">Заголовок.</param>
+    /// <param name="iMessage">Текст.</param>
+    /// <param name="iMessageBoxType">Тип диалогового окна.</param>
+    /// <param name="iUserData">Данные, возвращаемые вместе с ответом пользователя.</param>
+    public static void TwoButtonMessageBoxShow(SDynamicReference iSkinManager, String iCaption, String iMessage, MessageBoxTypesEnum iMessageBoxType, Object iUserData)
+    {
+      const string THIS_METHOD_NAME = "TwoButtonMessageBoxShow(AIPortableService2.SDynamicReference, System.String, System.String, AIPortableService2.MessageBoxTypesEnum, System.Object)";
+
+      object[,] methodParameters = { { nameof(iSkinManager), iSkinManager }, { nameof(iCaption), iCaption }, { nameof(iMessage), iMessage }, { nameof(iMessageBoxType), iMessageBoxType }, { nameof(iUserData), iUserData } };
+
+      IExceptionHandle exceptionHandle = null;
+      Exception bodyException = null;
+      CException integralException = null;
+
+      try
+      {
+        CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.BL, exceptionHandle, typeof(CPolyglotCommonLogic), THIS_METHOD_NAME, ref integralException);
+
+        CMessageBoxProvider.InternalTwoButtonMessageBoxShow(iCaption, iMessage, iMessageBoxType, iUserData, null, iSkinManager);
+      }
+      catch (Exception iException)
+      {
+        bodyException = iException;
+      }
+      finally
+      {
+        CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.BL, exceptionHandle, bodyException, integralException, methodParameters, null);
+      }
+    }
+
+    /// <summary>
+    /// CMessageBoxProvider.TextToSpeechUnavailableMessageShow in the calling page's message box skin.
+    /// </summary>
+    /// <param name="iSkinManager">Менеджер скинов диалогового окна.</param>
+    /// <param name="iUserData">Данные, возвращаемые вместе с ответом пользователя.</param>
+    public static void TextToSpeechUnavailableMessageShow(SDynamicReference iSkinManager, Object iUserData)
+    {
+      CMessageBoxProvider.TextToSpeechUnavailableMessageShow(iUserData, iSkinManager);
+    }
+
+    /// <summary>
+    /// CMessageBoxProvider.CriticalVersionUpdateMessagePageShow in the calling page's message box skin.
+    /// </summary>
+    public static void CriticalVersionUpdateMessagePageShow(SDynamicReference iSkinManager, SApplicationData iApplicationData)
+    {
+      CMessageBoxProvider.CriticalVersionUpdateMessagePageShow(iApplicationData, iSkinManager);
+    }
+
+    /// <summary>
+    /// CMessageBoxProvider.OldestVersionUpdateMessagePageShow in the calling page's message box skin.
+    /// </summary>
+    public static void OldestVersionUpdateMessagePageShow(SDynamicReference iSkinManager, SApplicationData iApplicationData)
+    {
+      CMessageBoxProvider.OldestVersionUpdateMessagePageShow(iApplicationData, iSkinManager);
+    }
+
+    /// <summary>
+    /// CMessageBoxProvider.UpdateMessagePageShow in the calling page's message box skin.
+    /// </summary>
+    public static void UpdateMessagePageShow(SDynamicReference iSkinManager, SApplicationData iApplicationData)
+    {
+      CMessageBoxProvider.UpdateMessagePageShow(iApplicationData, iSkinManager);
+    }
+
+    /// <summary>
+    /// CMessageBoxProvider.MessagePageShow in the calling page's message box skin.
+    /// </summary>
+    public static void MessagePageShow(SDynamicReference iSkinManager, SUserMessageData iMessage)
+    {
+      CMessageBoxProvider.MessagePageShow(iMessage, iSkinManager);
     }
 
     #endregion

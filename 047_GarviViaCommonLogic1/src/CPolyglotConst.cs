@@ -38,6 +38,14 @@ namespace GarviViaCommonLogic1
       }
 
     /// <summary>
+    /// The name the older pages use for ServerLogicURL.
+    /// </summary>
+    public static string SERVERLOGIC_URL
+      {
+      get { return ServerLogicURL; }
+      }
+
+    /// <summary>
     /// Both branches return the same address.
     /// </summary>
     public static string AppleAuthenticationURL
@@ -63,6 +71,14 @@ namespace GarviViaCommonLogic1
         else
           return TimeSpan.FromMilliseconds(10000);
         }
+      }
+
+    /// <summary>
+    /// The name the older pages use for ServerRequestTimeout.
+    /// </summary>
+    public static TimeSpan SERVERREQUEST_TIMEOUT
+      {
+      get { return ServerRequestTimeout; }
       }
 
     /// <summary>
@@ -109,6 +125,17 @@ namespace GarviViaCommonLogic1
     public static string REWARD_VIDEO_ADUNITID;
     public static string INTERSTITIAL_ADUNITID;
     /// <summary>
+    /// Banner of the word quiz page; it is shown only in the mode with a banner at the tasks.
+    /// </summary>
+    public static string DICTIONARY_PAGE_ADUNITID = "<DICTIONARY_PAGE_ADUNITID>";
+    /// <summary>
+    /// Full-screen ads of the word quiz page (with and without Wi-Fi). Set at the end of the static
+    /// constructor to the interstitial unit, the one unit the ad manager registers for full-screen
+    /// ads.
+    /// </summary>
+    public static string DICTIONARY_WITH_WIFI_FULLSCREEN_ADUNITID;
+    public static string DICTIONARY_WITHOUT_WIFI_FULLSCREEN_ADUNITID;
+    /// <summary>
     /// Static fields initialize in textual order, but this reads a const, so it is already 50 here;
     /// the banner height therefore equals DICTIONARY_EXAM_LASTTESTS_IGNORE and changes with it.
     /// </summary>
@@ -153,6 +180,11 @@ namespace GarviViaCommonLogic1
     public const   int DICTIONARY_LEARN_LASTTESTS_IGNORE = 4;
 
     public const   int DICTIONARY_EXAM_LASTTESTS_IGNORE = 50;
+
+    /// <summary>
+    /// Words answered on the word quiz page between two full-screen ads.
+    /// </summary>
+    public const   long AD_FREQUENCY_DICTIONARY_PAGE = 10;
     /// <summary>
     /// Minimum number of words for the dictionary exam.
     /// </summary>
@@ -165,6 +197,17 @@ namespace GarviViaCommonLogic1
     #endregion Режим словаря
 
     #region Режим урока
+    /// <summary>
+    /// Lessons up to this Position are free without a purchase check; later lessons go through the
+    /// purchase check (which also frees lessons the content marks as trial).
+    /// </summary>
+    public const   long   TRIALVERSION_LESSONSCOUNT = 1;
+
+    /// <summary>
+    /// Lessons with a greater Position are not published yet (the longest course has 32 lessons).
+    /// </summary>
+    public const   long   AVAILABLE_LESSONSCOUNT = 32;
+
     public const   int    TASKS_BUTTONHIGHLIGHT_INAROWERRORSCOUNT = 3;
 
     /// <summary>
@@ -391,6 +434,9 @@ namespace GarviViaCommonLogic1
               break;
             }
           }
+
+        DICTIONARY_WITH_WIFI_FULLSCREEN_ADUNITID = INTERSTITIAL_ADUNITID;
+        DICTIONARY_WITHOUT_WIFI_FULLSCREEN_ADUNITID = INTERSTITIAL_ADUNITID;
 
         // Debug needs one evvevo in a row, release needs three.
         if (CApplication.RuntimeMode==RuntimeModesEnum.Debug)
