@@ -273,6 +273,10 @@ namespace AIPortableApplicationService1
                     clsMessageBoxInstance.StackTrace = CExceptionService.CurrentStackStringViewGet();
                     clsMessageBoxInstance.UserData   = iUserData;
                     clsMessageBoxInstance.Settings   = iSettings;
+                    if (iSettings.SkinManager == null)
+                    {
+                        iSettings.SkinManager = mclsLogic.MessageBoxSkinManagerGet();
+                    }
                     clsMessageBoxInstance.Control    = mclsPlatformSpecificApplicationService.MessageBoxPrepare(mclsCurrentNavigationStep.PageContent, iSettings);
 
                     if (mclsPageRect.HasValue)
