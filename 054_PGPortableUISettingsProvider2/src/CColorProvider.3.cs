@@ -7,7 +7,7 @@ namespace PGPortableUISettingsProvider2
   /// <summary>
   /// Color provider.
   /// </summary>
-  public static class CColorProvider
+  public static partial class CColorProvider
   {
     /// <summary>
     /// Cabinet page colors 2 get.

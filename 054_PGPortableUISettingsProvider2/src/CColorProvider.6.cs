@@ -6,7 +6,7 @@ namespace PGPortableUISettingsProvider2
 	/// Builds the toolbar colour set from fixed literals, so every call returns the same scheme in
 	/// a new object. There are no inputs and nothing is read from settings or the platform.
 	/// </summary>
-	public static class CColorProvider
+	public static partial class CColorProvider
 	{
 		/// <summary>
 		/// Fills one SToolBarColors2 for every toolbar icon and button state, plus the overlay, and

@@ -12,7 +12,7 @@ namespace PGPortableUISettingsProvider2
   /// into SourceException, then always call AfterBodyProcess and return Result. Each call builds a
   /// new result object, so callers receive their own instance for every lookup.
   /// </summary>
-  public static class CColorProvider
+  public static partial class CColorProvider
     {
     /// <summary>
     /// Colours for the page background. Like every method here, it returns null if the constructor

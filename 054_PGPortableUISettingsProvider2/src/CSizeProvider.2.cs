@@ -1,7 +1,5 @@
 using System;
-using AIExceptionServiceDecl4;
 using GalroRio;
-using AIPortableServiceDecl2;
 using XamSvg.Shared;
 using Xamarin.Forms;
 using AIPortableService2;

@@ -8,7 +8,7 @@ namespace PGPortableUISettingsProvider2
     /// All sizes returned here pass through CUnitConverter, so callers receive physical pixels, not
     /// the base units written in the literals.
     /// </summary>
-    public static class CSizeProvider
+    public static partial class CSizeProvider
     {
         /// <summary>
         /// Returns null if construction fails before the object is created; later failures return a
