@@ -24,12 +24,19 @@ namespace GarviViaCommonLogic1
 
     #region Приложения и ссылки
     /// <summary>
+    /// The server address the app's head sets at start; null keeps the addresses below.
+    /// </summary>
+    public static string ServerLogicURLSetting;
+
+    /// <summary>
     /// Both branches return the same address, so the mode does not change it.
     /// </summary>
     public static string ServerLogicURL
       {
       get  
         {
+        if (ServerLogicURLSetting != null)
+          return ServerLogicURLSetting;
         if (CApplication.RuntimeMode == RuntimeModesEnum.Debug)
           return "https://polyglot.example/Polyglot/";
         else
@@ -52,6 +59,8 @@ namespace GarviViaCommonLogic1
       {
       get
         {
+        if (ServerLogicURLSetting != null)
+          return ServerLogicURLSetting;
         if (CApplication.RuntimeMode == RuntimeModesEnum.Debug)
           return "https://polyglot.example/Polyglot/";
         else
