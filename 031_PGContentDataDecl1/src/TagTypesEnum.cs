@@ -101,6 +101,11 @@ namespace PGContentDataDecl1
         Image = FirstClauseTense,
         NextImage = SecondClauseTense,
         Combination = ThirdClauseTense,
+        // Names of the adjectives and simple tenses hint logics (039): the example's adjective or
+        // verb element, and the tense tag ("<...> <tense>").
+        AdjectiveExampleTaskElementID = MainAdjectiveTaskElementID,
+        ExampleTaskElementID = MainVerbTaskElementID,
+        LessonFacts = Tense,
 
         // Tags of their own, numbered after the last value above (20).
         [System.Runtime.Serialization.EnumMemberAttribute()]

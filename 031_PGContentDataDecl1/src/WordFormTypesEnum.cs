@@ -92,5 +92,11 @@ namespace PGContentDataDecl1
         Single = NounSingle,
         Singled = NounSingle,
         Plural = NounPlural,
+        // Names of the simple tenses hint logic (039); Coupling is the form it takes beside Form3,
+        // as the who/what hint logic takes Form3PresentSingular.
+        Form3 = VerbForm3,
+        Coupling = RegularVerbForm3,
+        Form3RdPerson = VerbThirdPersonSingularForm,
+        FormING = VerbFormIng,
     }
 }

@@ -3,13 +3,14 @@ using System.Runtime.Serialization;
 namespace PGPurchaseDecl1
 {
     /// <summary>
-    /// The two functionality types the settings logic sends with a purchase created for internal
-    /// currency. They take their numbers from PurchaseSync8FunctionalityTypesEnum, so a purchase
-    /// keeps its number between the two requests.
+    /// The functionality types the settings logic sends with a purchase created for internal
+    /// currency: a lesson, and the two component kinds. They take their numbers from
+    /// PurchaseSync8FunctionalityTypesEnum, so a purchase keeps its number between the two requests.
     /// </summary>
     [DataContractAttribute]
     public enum PurchaseCreate3FunctionalityTypesEnum: int
     {
+        [EnumMemberAttribute]ContentLessons_lesson= 12,
         [EnumMemberAttribute]PurchasedProductComponentSubscription= 25,
         [EnumMemberAttribute]PurchasedProductComponentExtend= 26
     }

@@ -31,7 +31,7 @@ namespace PGSettingsLogic1
 
         /// <summary>
         /// Rating period item type from the ratings contract, covering the competition prize and
-        /// the year, month, week and day statistics.
+        /// the year, month, week, day and hour statistics.
         /// </summary>
         public static RatingPeriodItemTypesEnum RatingPeriodItemTypeConvert(RatingsGet1RatingPeriodItemTypesEnum iRatingPeriodItemType)
         {
@@ -44,6 +44,10 @@ namespace PGSettingsLogic1
             {
                 switch (iRatingPeriodItemType)
                 {
+                    case RatingsGet1RatingPeriodItemTypesEnum.Hour:
+                        {
+                            return RatingPeriodItemTypesEnum.Hour;
+                        }
                     case RatingsGet1RatingPeriodItemTypesEnum.CompetitionPrize:
                         {
                             return RatingPeriodItemTypesEnum.CompetitionPrize;
@@ -94,7 +98,7 @@ namespace PGSettingsLogic1
         }
 
         /// <summary>
-        /// Special offer type from the offers contract. Six offer kinds map by name.
+        /// Special offer type from the offers contract. The offer kinds map by name.
         /// </summary>
         public static SpecialOfferTypesEnum SpecialOfferTypeConvert(SpecialOffersGet4SpecialOfferTypesEnum iSpecialOfferType)
         {
@@ -104,6 +108,30 @@ namespace PGSettingsLogic1
             {
                 switch (iSpecialOfferType)
                 {
+                    case SpecialOffersGet4SpecialOfferTypesEnum.Simple:
+                        {
+                            return SpecialOfferTypesEnum.Simple;
+                        }
+                    case SpecialOffersGet4SpecialOfferTypesEnum.AfterInstall:
+                        {
+                            return SpecialOfferTypesEnum.AfterInstall;
+                        }
+                    case SpecialOffersGet4SpecialOfferTypesEnum.AfterOpenLessons:
+                        {
+                            return SpecialOfferTypesEnum.AfterOpenLessons;
+                        }
+                    case SpecialOffersGet4SpecialOfferTypesEnum.AfterInternalCurrency:
+                        {
+                            return SpecialOfferTypesEnum.AfterInternalCurrency;
+                        }
+                    case SpecialOffersGet4SpecialOfferTypesEnum.AfterAnswers:
+                        {
+                            return SpecialOfferTypesEnum.AfterAnswers;
+                        }
+                    case SpecialOffersGet4SpecialOfferTypesEnum.AfterMiddleRate:
+                        {
+                            return SpecialOfferTypesEnum.AfterMiddleRate;
+                        }
                     case SpecialOffersGet4SpecialOfferTypesEnum.PurchaseToFunctionalitySpecialOffer:
                         {
                             return SpecialOfferTypesEnum.PurchaseToFunctionalitySpecialOffer;
@@ -135,8 +163,7 @@ namespace PGSettingsLogic1
         }
 
         /// <summary>
-        /// Store product list type. Only OrderedByUsage15Products and
-        /// OrderedByDateTimeSince15Products are mapped.
+        /// Store product list type. The list kinds map by name.
         /// </summary>
         public static PGContentDataDecl1.StoreProductsListTypesEnum StoreProductsListTypeConvert(ApplicationVersionDataGet7StoreProductsListTypesEnum iStoreProductsListType)
         {
@@ -146,6 +173,14 @@ namespace PGSettingsLogic1
             {
                 // Written as nested ifs rather than a switch, but it behaves the same: the values
                 // are distinct, so the order of the checks does not matter.
+                if ((iStoreProductsListType == ApplicationVersionDataGet7StoreProductsListTypesEnum.ApplicationMainProducts))
+                {
+                    return PGContentDataDecl1.StoreProductsListTypesEnum.ApplicationMainProducts;
+                }
+                if ((iStoreProductsListType == ApplicationVersionDataGet7StoreProductsListTypesEnum.ContentMainProducts))
+                {
+                    return PGContentDataDecl1.StoreProductsListTypesEnum.ContentMainProducts;
+                }
                 if ((iStoreProductsListType == ApplicationVersionDataGet7StoreProductsListTypesEnum.OrderedByUsage15Products))
                 {
                     return PGContentDataDecl1.StoreProductsListTypesEnum.OrderedByUsage15Products;
@@ -163,7 +198,7 @@ namespace PGSettingsLogic1
         }
 
         /// <summary>
-        /// Navigation tree node type from the application version data. Five node kinds map by
+        /// Navigation tree node type from the application version data. The node kinds map by
         /// name, and anything else raises the error.
         /// </summary>
         public static NavigationTreeNodeTypesEnum NodeTypeConvert(ApplicationVersionDataGet7NavigationTreeNodeTypesEnum iNodeType)
@@ -174,6 +209,22 @@ namespace PGSettingsLogic1
             {
                 switch (iNodeType)
                 {
+                    case ApplicationVersionDataGet7NavigationTreeNodeTypesEnum.Settings:
+                        {
+                            return NavigationTreeNodeTypesEnum.Settings;
+                        }
+                    case ApplicationVersionDataGet7NavigationTreeNodeTypesEnum.ContentLessons:
+                        {
+                            return NavigationTreeNodeTypesEnum.ContentLessons;
+                        }
+                    case ApplicationVersionDataGet7NavigationTreeNodeTypesEnum.ContentDictionaries:
+                        {
+                            return NavigationTreeNodeTypesEnum.ContentDictionaries;
+                        }
+                    case ApplicationVersionDataGet7NavigationTreeNodeTypesEnum.ContentDictionary:
+                        {
+                            return NavigationTreeNodeTypesEnum.ContentDictionary;
+                        }
                     case ApplicationVersionDataGet7NavigationTreeNodeTypesEnum.FilledNode:
                         {
                             return NavigationTreeNodeTypesEnum.FilledNode;
@@ -201,9 +252,8 @@ namespace PGSettingsLogic1
         }
 
         /// <summary>
-        /// Client functionality type to the purchase sync contract. It handles fifteen members,
-        /// including FeatureInApp and TourResultsInApp. The reverse overload from PurchaseSync8
-        /// handles the same fifteen, so sync values round-trip.
+        /// Client functionality type to the purchase sync contract; members map by name. The
+        /// reverse overload from PurchaseSync8 handles the same ones, so sync values round-trip.
         /// </summary>
         public static PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum FunctionalityTypeConvert(PurchaseFunctionalityTypesEnum iFunctionalityType)
         {
@@ -213,6 +263,66 @@ namespace PGSettingsLogic1
             {
                 switch (iFunctionalityType)
                 {
+                    case PurchaseFunctionalityTypesEnum.GameTime:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.GameTime;
+                        }
+                    case PurchaseFunctionalityTypesEnum.Polyglot16:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.Polyglot16;
+                        }
+                    case PurchaseFunctionalityTypesEnum.Polyglot16_trial:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.Polyglot16_trial;
+                        }
+                    case PurchaseFunctionalityTypesEnum.Polyglot32:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.Polyglot32;
+                        }
+                    case PurchaseFunctionalityTypesEnum.Polyglot32_trial:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.Polyglot32_trial;
+                        }
+                    case PurchaseFunctionalityTypesEnum.RuGramma:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.RuGramma;
+                        }
+                    case PurchaseFunctionalityTypesEnum.RuGramma_Trial:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.RuGramma_trial;
+                        }
+                    case PurchaseFunctionalityTypesEnum.RussianAsForeign:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.RussianAsForeign;
+                        }
+                    case PurchaseFunctionalityTypesEnum.RussianAsForeign_Trial:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.RussianAsForeign_trial;
+                        }
+                    case PurchaseFunctionalityTypesEnum.ContentLessons_Trial:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.ContentLessons_trial;
+                        }
+                    case PurchaseFunctionalityTypesEnum.ContentLessons_All:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.ContentLessons_all;
+                        }
+                    case PurchaseFunctionalityTypesEnum.ContentLessons_Lesson:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.ContentLessons_lesson;
+                        }
+                    case PurchaseFunctionalityTypesEnum.ContentDictionaries_Trial:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.ContentDictionaries_trial;
+                        }
+                    case PurchaseFunctionalityTypesEnum.ContentDictionaries_All:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.ContentDictionaries_all;
+                        }
+                    case PurchaseFunctionalityTypesEnum.ContentDictionaries_Dictionary:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.ContentDictionaries_dictionary;
+                        }
                     case PurchaseFunctionalityTypesEnum.InApp:
                         {
                             return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.InApp;
@@ -280,8 +390,9 @@ namespace PGSettingsLogic1
         }
 
         /// <summary>
-        /// Only the two purchased product component kinds, Subscription and Extend, can be sent to
-        /// the purchase create contract. Every other functionality type is reported as unsupported.
+        /// Only a lesson and the two purchased product component kinds, Subscription and Extend, can
+        /// be sent to the purchase create contract. Every other functionality type is reported as
+        /// unsupported.
         /// </summary>
         public static PGPurchaseDecl1.PurchaseCreate3FunctionalityTypesEnum FunctionalityTypeConvert2(PurchaseFunctionalityTypesEnum iFunctionalityType)
         {
@@ -291,6 +402,10 @@ namespace PGSettingsLogic1
             {
                 switch (iFunctionalityType)
                 {
+                    case PurchaseFunctionalityTypesEnum.ContentLessons_Lesson:
+                        {
+                            return PGPurchaseDecl1.PurchaseCreate3FunctionalityTypesEnum.ContentLessons_lesson;
+                        }
                     case PurchaseFunctionalityTypesEnum.PurchasedProductComponentSubscription:
                         {
                             return PGPurchaseDecl1.PurchaseCreate3FunctionalityTypesEnum.PurchasedProductComponentSubscription;
@@ -306,9 +421,8 @@ namespace PGSettingsLogic1
         }
 
         /// <summary>
-        /// Application version functionality type to the store product model, with thirteen members
-        /// handled. FeatureInApp and TourResultsInApp are not among them, so those values raise the
-        /// error here.
+        /// Application version functionality type to the store product model; members map by
+        /// name.
         /// </summary>
         public static StoreProductFunctionalityTypesEnum FunctionalityTypeConvert(ApplicationVersionDataGet7FunctionalityTypesEnum iFunctionalityType)
         {
@@ -318,6 +432,58 @@ namespace PGSettingsLogic1
             {
                 switch (iFunctionalityType)
                 {
+                    case ApplicationVersionDataGet7FunctionalityTypesEnum.Polyglot16_Trial:
+                        {
+                            return StoreProductFunctionalityTypesEnum.Polyglot16_Trial;
+                        }
+                    case ApplicationVersionDataGet7FunctionalityTypesEnum.Polyglot16:
+                        {
+                            return StoreProductFunctionalityTypesEnum.Polyglot16;
+                        }
+                    case ApplicationVersionDataGet7FunctionalityTypesEnum.Polyglot32_Trial:
+                        {
+                            return StoreProductFunctionalityTypesEnum.Polyglot32_Trial;
+                        }
+                    case ApplicationVersionDataGet7FunctionalityTypesEnum.Polyglot32:
+                        {
+                            return StoreProductFunctionalityTypesEnum.Polyglot32;
+                        }
+                    case ApplicationVersionDataGet7FunctionalityTypesEnum.RuGramma_Trial:
+                        {
+                            return StoreProductFunctionalityTypesEnum.RuGramma_Trial;
+                        }
+                    case ApplicationVersionDataGet7FunctionalityTypesEnum.RuGramma:
+                        {
+                            return StoreProductFunctionalityTypesEnum.RuGramma;
+                        }
+                    case ApplicationVersionDataGet7FunctionalityTypesEnum.RussianAsForeign_Trial:
+                        {
+                            return StoreProductFunctionalityTypesEnum.RussianAsForeign_Trial;
+                        }
+                    case ApplicationVersionDataGet7FunctionalityTypesEnum.RussianAsForeign:
+                        {
+                            return StoreProductFunctionalityTypesEnum.RussianAsForeign;
+                        }
+                    case ApplicationVersionDataGet7FunctionalityTypesEnum.ContentLessons_Trial:
+                        {
+                            return StoreProductFunctionalityTypesEnum.ContentLessons_Trial;
+                        }
+                    case ApplicationVersionDataGet7FunctionalityTypesEnum.ContentLessons_All:
+                        {
+                            return StoreProductFunctionalityTypesEnum.ContentLessons_All;
+                        }
+                    case ApplicationVersionDataGet7FunctionalityTypesEnum.ContentDictionaries_Trial:
+                        {
+                            return StoreProductFunctionalityTypesEnum.ContentDictionaries_Trial;
+                        }
+                    case ApplicationVersionDataGet7FunctionalityTypesEnum.ContentDictionaries_All:
+                        {
+                            return StoreProductFunctionalityTypesEnum.ContentDictionaries_All;
+                        }
+                    case ApplicationVersionDataGet7FunctionalityTypesEnum.ContentDictionary_All:
+                        {
+                            return StoreProductFunctionalityTypesEnum.ContentDictionary_All;
+                        }
                     case ApplicationVersionDataGet7FunctionalityTypesEnum.QuestionnaireApplicationInApp:
                         {
                             return StoreProductFunctionalityTypesEnum.QuestionnaireApplicationInApp;
@@ -377,8 +543,8 @@ namespace PGSettingsLogic1
         }
 
         /// <summary>
-        /// Purchase sync functionality type back to the client model. It accepts the same fifteen
-        /// members that the first FunctionalityTypeConvert produces.
+        /// Purchase sync functionality type back to the client model. It accepts the members that
+        /// the first FunctionalityTypeConvert produces.
         /// </summary>
         public static PGUserDataDecl1.PurchaseFunctionalityTypesEnum FunctionalityTypeConvert(PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum iFunctionalityType)
         {
@@ -388,6 +554,66 @@ namespace PGSettingsLogic1
             {
                 switch (iFunctionalityType)
                 {
+                    case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.GameTime:
+                        {
+                            return PurchaseFunctionalityTypesEnum.GameTime;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.Polyglot16:
+                        {
+                            return PurchaseFunctionalityTypesEnum.Polyglot16;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.Polyglot16_trial:
+                        {
+                            return PurchaseFunctionalityTypesEnum.Polyglot16_trial;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.Polyglot32:
+                        {
+                            return PurchaseFunctionalityTypesEnum.Polyglot32;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.Polyglot32_trial:
+                        {
+                            return PurchaseFunctionalityTypesEnum.Polyglot32_trial;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.RuGramma:
+                        {
+                            return PurchaseFunctionalityTypesEnum.RuGramma;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.RuGramma_trial:
+                        {
+                            return PurchaseFunctionalityTypesEnum.RuGramma_Trial;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.RussianAsForeign:
+                        {
+                            return PurchaseFunctionalityTypesEnum.RussianAsForeign;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.RussianAsForeign_trial:
+                        {
+                            return PurchaseFunctionalityTypesEnum.RussianAsForeign_Trial;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.ContentLessons_trial:
+                        {
+                            return PurchaseFunctionalityTypesEnum.ContentLessons_Trial;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.ContentLessons_all:
+                        {
+                            return PurchaseFunctionalityTypesEnum.ContentLessons_All;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.ContentLessons_lesson:
+                        {
+                            return PurchaseFunctionalityTypesEnum.ContentLessons_Lesson;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.ContentDictionaries_trial:
+                        {
+                            return PurchaseFunctionalityTypesEnum.ContentDictionaries_Trial;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.ContentDictionaries_all:
+                        {
+                            return PurchaseFunctionalityTypesEnum.ContentDictionaries_All;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.ContentDictionaries_dictionary:
+                        {
+                            return PurchaseFunctionalityTypesEnum.ContentDictionaries_Dictionary;
+                        }
                     case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.FeatureInApp:
                         {
                             return PurchaseFunctionalityTypesEnum.FeatureInApp;
@@ -455,10 +681,10 @@ namespace PGSettingsLogic1
         }
 
         /// <summary>
-        /// Store product functionality type to the client purchase model. Only ten members are
-        /// handled. PurchasedProductComponentSubscription, PurchasedProductComponentExtend and
-        /// TourFullInApp exist on the store product enum, as the application version converter
-        /// shows, but reach the error here.
+        /// Store product functionality type to the client purchase model; members map by name.
+        /// PurchasedProductComponentSubscription, PurchasedProductComponentExtend and TourFullInApp
+        /// exist on the store product enum, as the application version converter shows, but reach
+        /// the error here.
         /// </summary>
         public static PGUserDataDecl1.PurchaseFunctionalityTypesEnum FunctionalityTypeConvert(StoreProductFunctionalityTypesEnum iFunctionalityType)
         {
@@ -468,6 +694,58 @@ namespace PGSettingsLogic1
             {
                 switch (iFunctionalityType)
                 {
+                    case StoreProductFunctionalityTypesEnum.Polyglot16_Trial:
+                        {
+                            return PurchaseFunctionalityTypesEnum.Polyglot16_trial;
+                        }
+                    case StoreProductFunctionalityTypesEnum.Polyglot16:
+                        {
+                            return PurchaseFunctionalityTypesEnum.Polyglot16;
+                        }
+                    case StoreProductFunctionalityTypesEnum.Polyglot32_Trial:
+                        {
+                            return PurchaseFunctionalityTypesEnum.Polyglot32_trial;
+                        }
+                    case StoreProductFunctionalityTypesEnum.Polyglot32:
+                        {
+                            return PurchaseFunctionalityTypesEnum.Polyglot32;
+                        }
+                    case StoreProductFunctionalityTypesEnum.RuGramma_Trial:
+                        {
+                            return PurchaseFunctionalityTypesEnum.RuGramma_Trial;
+                        }
+                    case StoreProductFunctionalityTypesEnum.RuGramma:
+                        {
+                            return PurchaseFunctionalityTypesEnum.RuGramma;
+                        }
+                    case StoreProductFunctionalityTypesEnum.RussianAsForeign_Trial:
+                        {
+                            return PurchaseFunctionalityTypesEnum.RussianAsForeign_Trial;
+                        }
+                    case StoreProductFunctionalityTypesEnum.RussianAsForeign:
+                        {
+                            return PurchaseFunctionalityTypesEnum.RussianAsForeign;
+                        }
+                    case StoreProductFunctionalityTypesEnum.ContentLessons_Trial:
+                        {
+                            return PurchaseFunctionalityTypesEnum.ContentLessons_Trial;
+                        }
+                    case StoreProductFunctionalityTypesEnum.ContentLessons_All:
+                        {
+                            return PurchaseFunctionalityTypesEnum.ContentLessons_All;
+                        }
+                    case StoreProductFunctionalityTypesEnum.ContentDictionaries_Trial:
+                        {
+                            return PurchaseFunctionalityTypesEnum.ContentDictionaries_Trial;
+                        }
+                    case StoreProductFunctionalityTypesEnum.ContentDictionaries_All:
+                        {
+                            return PurchaseFunctionalityTypesEnum.ContentDictionaries_All;
+                        }
+                    case StoreProductFunctionalityTypesEnum.ContentDictionary_All:
+                        {
+                            return PurchaseFunctionalityTypesEnum.ContentDictionary_All;
+                        }
                     // The overloads share the name FunctionalityTypeConvert and are picked by
                     // argument type. An explicit cast at a call site can change which mapping
                     // runs.
@@ -518,8 +796,8 @@ namespace PGSettingsLogic1
         }
 
         /// <summary>
-        /// Server purchase sync store type to the client store type. The eight handled members
-        /// match the reverse overload below, so a round trip returns the same value for each of
+        /// Server purchase sync store type to the client store type. The handled members match the
+        /// reverse overload below, so a round trip returns the same value for each of
         /// them.
         /// </summary>
         public static PGUserDataDecl1.PurchaseSourceTypesEnum SourceTypeConvert(PGPurchaseDecl1.PurchaseSync8PurchaseSourceTypesEnum iSourceType)
@@ -530,6 +808,26 @@ namespace PGSettingsLogic1
             {
                 switch (iSourceType)
                 {
+                    case PGPurchaseDecl1.PurchaseSync8PurchaseSourceTypesEnum.PromoCode:
+                        {
+                            return PurchaseSourceTypesEnum.PromoCode;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8PurchaseSourceTypesEnum.Promote:
+                        {
+                            return PurchaseSourceTypesEnum.Promote;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8PurchaseSourceTypesEnum.Other:
+                        {
+                            return PurchaseSourceTypesEnum.Other;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8PurchaseSourceTypesEnum.ViewAd:
+                        {
+                            return PurchaseSourceTypesEnum.ViewAd;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8PurchaseSourceTypesEnum.InternalCurrency:
+                        {
+                            return PurchaseSourceTypesEnum.InternalCurrency;
+                        }
                     case PGPurchaseDecl1.PurchaseSync8PurchaseSourceTypesEnum.AppleStore:
                         {
                             return PurchaseSourceTypesEnum.AppleStore;
@@ -583,6 +881,26 @@ namespace PGSettingsLogic1
             {
                 switch (iSourceType)
                 {
+                    case PurchaseSourceTypesEnum.PromoCode:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8PurchaseSourceTypesEnum.PromoCode;
+                        }
+                    case PurchaseSourceTypesEnum.Promote:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8PurchaseSourceTypesEnum.Promote;
+                        }
+                    case PurchaseSourceTypesEnum.Other:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8PurchaseSourceTypesEnum.Other;
+                        }
+                    case PurchaseSourceTypesEnum.ViewAd:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8PurchaseSourceTypesEnum.ViewAd;
+                        }
+                    case PurchaseSourceTypesEnum.InternalCurrency:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8PurchaseSourceTypesEnum.InternalCurrency;
+                        }
                     case PurchaseSourceTypesEnum.AppleStore:
                         {
                             return PGPurchaseDecl1.PurchaseSync8PurchaseSourceTypesEnum.AppleStore;
@@ -659,7 +977,7 @@ namespace PGSettingsLogic1
         }
 
         /// <summary>
-        /// Message repeat type, covering Session, Day and All.
+        /// Message repeat type, covering One, Session, Day and All.
         /// </summary>
         public static MessageRepeatTypesEnum MessageRepeatTypeConvert(MessagesSync1MessageRepeatTypesEnum iMessageRepeatType)
         {
@@ -669,6 +987,10 @@ namespace PGSettingsLogic1
             {
                 switch (iMessageRepeatType)
                 {
+                    case MessagesSync1MessageRepeatTypesEnum.One:
+                        {
+                            return MessageRepeatTypesEnum.One;
+                        }
                     case MessagesSync1MessageRepeatTypesEnum.Session:
                         {
                             return MessageRepeatTypesEnum.Session;
@@ -771,8 +1093,8 @@ namespace PGSettingsLogic1
         }
 
         /// <summary>
-        /// Application language for settings sync. Only EnUs, RuRu, JaJp and ThTh are mapped, and
-        /// any other LanguagesEnum value raises the error.
+        /// Application language for settings sync. EnUs, RuRu, JaJp, ThTh, Italian, Ukrainian and
+        /// Spanish are mapped, and any other LanguagesEnum value raises the error.
         /// </summary>
         public static SettingsSync9AppLanguagesEnum AppLanguageConvert(LanguagesEnum iAppLanguage)
         {
@@ -782,6 +1104,18 @@ namespace PGSettingsLogic1
             {
                 switch (iAppLanguage)
                 {
+                    case LanguagesEnum.Italian:
+                        {
+                            return SettingsSync9AppLanguagesEnum.Italian;
+                        }
+                    case LanguagesEnum.Ukrainian:
+                        {
+                            return SettingsSync9AppLanguagesEnum.Ukrainian;
+                        }
+                    case LanguagesEnum.Spanish:
+                        {
+                            return SettingsSync9AppLanguagesEnum.Spanish;
+                        }
                     case LanguagesEnum.EnUs:
                         {
                             return SettingsSync9AppLanguagesEnum.EnUs;

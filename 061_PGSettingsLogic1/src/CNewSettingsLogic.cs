@@ -547,9 +547,13 @@ namespace PGSettingsLogic1
 
                             foreach (PGContentDataDecl1.SFileData lclsGroupFileData in lclsGroupData.Files.Values)
                             {
-                                // Every member named in the group must also exist in the listing,
-                                // or the indexer throws and the catch records the error.
-                                lclsResult[lclsGroupFileData.Name].Version = lclsGroupFileData.Version;
+                                // Members the download left to the installed storage are not in
+                                // this listing.
+                                SFileInfo lclsGroupFileInfo;
+                                if (lclsResult.TryGetValue(lclsGroupFileData.Name, out lclsGroupFileInfo))
+                                {
+                                    lclsGroupFileInfo.Version = lclsGroupFileData.Version;
+                                }
                             }
                         }
                     }

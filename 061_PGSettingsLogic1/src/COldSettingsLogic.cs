@@ -145,7 +145,7 @@ namespace PGSettingsLogic1
 						{
 							// Same re-keying as for AnswerStatistics, so WordStatistics can also
 							// be looked up by a newly built byte[] key.
-							mclsLocalData.WordStatistics = new Dictionary<byte[], Dictionary<Guid, SWordStatistics>>(mclsLocalData.WordStatistics, new CByteArrayComparer());
+							mclsLocalData.WordStatistics = new Dictionary<byte[], Dictionary<Guid, GarviViaLogicDecl1.SWordStatistics>>(mclsLocalData.WordStatistics, new CByteArrayComparer());
 						}
 					}
 				}
@@ -319,7 +319,7 @@ namespace PGSettingsLogic1
 					lreturnValue.DeviceID = mclsRoamingData.CurrentUser.ID;
 					lreturnValue.UserID = mclsRoamingData.CurrentUser.ID;
 
-					foreach (SUserExam lclsSUserExam in mclsRoamingData.CurrentUser.Exams.Values)
+					foreach (GarviViaLogicDecl1.SUserExam lclsSUserExam in mclsRoamingData.CurrentUser.Exams.Values)
 					{
 						// Answer keys are raw concatenations of GUID bytes: user ID, then exam ID,
 						// then lesson ID, then lesson part ID. Each step adds 16 bytes, so the

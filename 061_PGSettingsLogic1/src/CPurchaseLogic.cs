@@ -268,6 +268,14 @@ namespace PGSettingsLogic1
 		}
 
 		/// <summary>
+		/// The form the pages call when they do not ask for store information.
+		/// </summary>
+		public SFunctionalityTypeCheckResult FunctionalityTypeCheck(PurchaseFunctionalityTypesEnum iFunctionalityType, string iContentShortID, Guid? iContentItemID)
+		{
+			return FunctionalityTypeCheck(iFunctionalityType, iContentShortID, iContentItemID, false);
+		}
+
+		/// <summary>
 		/// Decides access for a functionality using every active purchase of the current and linked
 		/// users. Trial and zero-price lessons are always available. oOnlyViewAdAvailable stays
 		/// true unless a qualifying purchase other than REVIEWER or INTERNAL_CURRENCY grants

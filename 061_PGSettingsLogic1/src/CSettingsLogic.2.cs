@@ -420,7 +420,7 @@ namespace PGSettingsLogic1
                     susdCurrentUserSessionData.InternalCurrencyVersion = iApplicationData.ApplicationVersionData.InternalCurrencyVersion.GetValueOrDefault();
                     // Dictionary Add throws on a duplicate key; the session ID is a new GUID, so a
                     // collision is not expected.
-                    iApplicationData.CurrentUser.Sessions.Add(susdCurrentUserSessionData.ID, susdCurrentUserSessionData);
+                    iApplicationData.CurrentUser.Sessions.Add(new SGuid(susdCurrentUserSessionData.ID), susdCurrentUserSessionData);
                     // Установка статистики.
                     mclsStatistics.ActivityTrackingData = null;
                     mclsStatistics.CurrentDate = dtmCurrentDate;

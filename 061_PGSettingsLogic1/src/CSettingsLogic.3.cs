@@ -340,7 +340,7 @@ namespace PGSettingsLogic1
 					// This step writes mblnIsSettingsUpdated directly. The files result can later
 					// only turn it to true, never back to false.
 					CSettingsSyncRequestLogic.ResponseResultApply(objSettingsSync9Params, objSettingsSync9Result, iApplicationData, iUserData, dtmStartRequestDateTime, mclsNewSettingsLogic, mstrDefaultContentShortID, mclsPurchaseLogic,
-						mclsStatistics, iLocalFiles, iFileSystemExceptions, out mblnIsSettingsUpdated);
+						mclsStatistics, iLocalFiles, iFileSystemExceptions, ref mblnIsSettingsUpdated);
 					UserRoamingDataSave(mclsStatistics, mclsNewSettingsLogic, iApplicationData.DeviceID, iUserData, iLocalFiles);
 				}
 				// The batched requests are sent only when the settings sync produced a result.
@@ -501,7 +501,7 @@ namespace PGSettingsLogic1
 						// happened during the content step just before.
 						if ((objFilesSyncResult != null) && (mblnDisposeBeginning == false))
 							CFilesSyncRequestLogic.ResponseResultApply(objFilesSyncResult, mstrDefaultContentShortID, iApplicationData, iUserData, mclsStatistics, iLocalFiles, mdicServerFiles, dicServerFileIDsToDelete, mclsDisposeEvent,
-								iServerExceptions, ref mblnDisposeBeginning, out blnApplyIsSettingsUpdated);
+								iServerExceptions, ref mblnDisposeBeginning, ref blnApplyIsSettingsUpdated);
 
 						if (objSpecialOffersGetResult != null)
 							CSpecialOffersGetRequestLogic.ResponseResultApply(objSpecialOffersGetResult, iApplicationData);

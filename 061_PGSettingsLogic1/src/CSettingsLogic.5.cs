@@ -647,6 +647,14 @@ namespace PGSettingsLogic1
 
 
         /// <summary>
+        /// The name the pages call ContentLessonsLessonDataPrepare by.
+        /// </summary>
+        public void LessonDataPrepare(SApplicationData iApplicationData, string iContentShortID, Guid iLessonID)
+        {
+            ContentLessonsLessonDataPrepare(iApplicationData, iContentShortID, iLessonID);
+        }
+
+        /// <summary>
         /// Loads a lesson's content and its dictionary data, then applies dictionary progress to
         /// the lesson. When old local settings exist, every lesson and exam of the content is
         /// converted once, saved, and the old settings are deleted.

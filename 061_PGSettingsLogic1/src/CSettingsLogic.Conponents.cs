@@ -215,10 +215,13 @@ namespace PGSettingsLogic1
           case ApplicationTypesEnum.BirthBaby:
           case ApplicationTypesEnum.English:
           case ApplicationTypesEnum.Russian:
+          case ApplicationTypesEnum.PolyglotUkrainian:
+          case ApplicationTypesEnum.PolyglotItalian:
+          case ApplicationTypesEnum.Polyglot16Spanish:
             lclsResult.ApplicationCaption = CConstManager.PolyglotLogic.APPLICATION_NAME;
             break;
           case ApplicationTypesEnum.EN1632:
-            lclsResult.ApplicationCaption = CConstManager.PolyglotLogic.APPLICATION_NAME_EN1632;
+            lclsResult.ApplicationCaption = CConstManager.PolyglotLogic.APPLICATION_NAME_GALMEVAN;
             break;
           default:
             CExceptionService.SystemExceptionThrow(

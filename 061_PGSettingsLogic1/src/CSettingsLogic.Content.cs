@@ -96,7 +96,8 @@ namespace PGSettingsLogic1
         if (lclsContentSyncResult != null && lclsContentSyncResult.ContentMainFiles.Count == 1)
         {
           SFilesGroupData lclsContentFilesGroupData =
-            CSerializer.SerializedObjectGet<SFilesGroupData>(lclsContentSyncResult.ContentMainFiles[0].FileBody);
+            CSerializer.SerializedObjectGet<SFilesGroupData>(lclsContentSyncResult.ContentMainFiles[0].FileBody,
+              SerializationModesEnum.ProtoBufBinary2);
 
           CCommon.ContentMainFilesSave(mclsStatistics, mdicLocalFiles,
             lclsContentSyncResult.ContentMainFiles, null);

@@ -432,7 +432,7 @@ namespace PGSettingsLogic1
                 // functionality is not already available.
                 if(iSettingsSyncResult.UserData.Polyglot1ApplicationWorkMode ==
                    SettingsSync9ApplicationWorkModesEnum.ConfigurationV1)
-                    if (!iPurchaseLogic.FunctionalityTypeCheck(PurchaseFunctionalityTypesEnum.MultiUserInCloudWatchStore).Available)
+                    if (!iPurchaseLogic.FunctionalityTypeCheck(PurchaseFunctionalityTypesEnum.MultiUserInCloudWatchStore, null, null, false).Available)
                         CApplicationService.Current.Store.Promote("Проставлен по синхронизации с сервером.");
                 // The flag is only ever raised here, never cleared, so an earlier true from the
                 // caller survives.

@@ -10,7 +10,7 @@ namespace PGSettingsLogic1
 {
     #region Class CSpecialOffersGetRequestLogic
     /// <summary>
-    /// Builds the special-offers request for the current device and user.
+    /// Builds the special-offers request for the current device and user and applies its reply.
     /// </summary>
     internal static class CSpecialOffersGetRequestLogic
     {
@@ -72,6 +72,77 @@ namespace PGSettingsLogic1
             CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.ProcessHandle, exceptionHandle, exceptionMethod, exceptionLogging, arrInputParams, exception);
 
             return returns;
+        }
+        #endregion
+        #region ResponseResultApply
+        /// <summary>
+        /// Replaces the offers kept in the application data with those of the reply.
+        /// </summary>
+        public static void ResponseResultApply(
+            object iResponseResult, 
+            SApplicationData iApplicationData)
+        {
+            IExceptionHandle exceptionHandle = null;
+
+            object[,] arrInputParams =
+            {
+                { "iResponseResult", iResponseResult },
+                { "iApplicationData", iApplicationData },
+            };
+
+            Type callerType = typeof(CSpecialOffersGetRequestLogic);
+            string callerMethodName = "ResponseResultApply(System.Object, GarviViaCommonLogicDecl1.SApplicationData)";
+
+            Exception exceptionMethod = null;
+            CException exception = null;
+
+            CException exceptionLogging = null;
+
+            try
+            {
+                CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.ProcessHandle, exceptionHandle, callerType, callerMethodName, out exceptionLogging);
+
+                SSpecialOffersGet4Result result = (SSpecialOffersGet4Result)iResponseResult;
+
+                iApplicationData.SpecialOffers.Clear();
+                foreach (SSpecialOffersGet4SpecialOffer portableSpecialOffer in result.SpecialOffers)
+                {
+                    PGUserDataDecl1.SSpecialOffer specialOffer = new PGUserDataDecl1.SSpecialOffer();
+                    specialOffer.ID = portableSpecialOffer.ID;
+                    specialOffer.IsActive = portableSpecialOffer.IsActive;
+                    specialOffer.BeginDate = portableSpecialOffer.BeginDate;
+                    specialOffer.EndDate = portableSpecialOffer.EndDate;
+                    specialOffer.Type = CEnumConvert.SpecialOfferTypeConvert(portableSpecialOffer.Type);
+                    specialOffer.Caption = portableSpecialOffer.Caption;
+                    specialOffer.Description = portableSpecialOffer.Description;
+                    specialOffer.Percent = portableSpecialOffer.Percent;
+                    specialOffer.AfterInstallStartTime = portableSpecialOffer.AfterInstallStartTime;
+                    specialOffer.AfterInstallDuration = portableSpecialOffer.AfterInstallDuration;
+                    specialOffer.OpenLessons = portableSpecialOffer.OpenLessons;
+                    specialOffer.InternalCurrencyVersion = portableSpecialOffer.InternalCurrencyVersion;
+                    specialOffer.InternalCurrency = portableSpecialOffer.InternalCurrency;
+                    specialOffer.AnswersCount = portableSpecialOffer.AnswersCount;
+                    specialOffer.MiddleRate = portableSpecialOffer.MiddleRate;
+                    specialOffer.PurchasePageCaption = portableSpecialOffer.PurchasePageCaption;
+                    specialOffer.PurchasePageDescription = portableSpecialOffer.PurchasePageDescription;
+                    specialOffer.PurchasePageBuyButtonCaption = portableSpecialOffer.PurchasePageBuyButtonCaption;
+                    specialOffer.OtherPageBuyButtonCaption = portableSpecialOffer.OtherPageBuyButtonCaption;
+                    foreach (SSpecialOffersGet4StoreProduct portableStoreProduct in portableSpecialOffer.StoreProducts)
+                    {
+                        PGUserDataDecl1.SSpecialOfferStoreProduct storeProduct = new PGUserDataDecl1.SSpecialOfferStoreProduct();
+                        storeProduct.OldStoreProductID = portableStoreProduct.OldStoreProductID;
+                        storeProduct.NewStoreProductID = portableStoreProduct.NewStoreProductID;
+                        specialOffer.StoreProducts.Add(storeProduct);
+                    }
+
+                    iApplicationData.SpecialOffers.Add(specialOffer);
+                }
+            }
+            catch (Exception exceptionCatched)
+            {
+                exceptionMethod = exceptionCatched;
+            }
+            CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.ProcessHandle, exceptionHandle, exceptionMethod, exceptionLogging, arrInputParams, exception);
         }
         #endregion
         #endregion

@@ -80,10 +80,6 @@ namespace PGUserDataDecl1
         CONTENT_DICTIONARY_INSTERSTITIAL_AD = ContentDictionary_All,
         ExtraDictionaryViewing = ContentDictionary_All,
 
-        // The lesson bought with the internal currency (the only kind PurchaseCreate3 sends
-        // besides the subscription).
-        PurchasedProductComponentExtend = ContentLessons_Lesson,
-
         // Bundles and functionalities of other versions and product lines; the access check grants
         // none of them unless it names them.
         [EnumMember]
@@ -130,5 +126,8 @@ namespace PGUserDataDecl1
         TourResultsInApp = 37,
         [EnumMember]
         TourFullInApp = 38,
+        // A member of its own, not ContentLessons_Lesson: CEnumConvert's switches name both.
+        [EnumMember]
+        PurchasedProductComponentExtend = 39,
     }
 }

@@ -3,12 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using GalroRio;
-using AI.Portable;
-using PG.ContentData;
-using PG.Hint;
-using PG.PolyglotCommon;
+using AIPortableApplicationService1;
+using AIPortableService2;
+using PGContentDataDecl1;
+using GarviViaCommonLogicDecl1;
+using PGHelpPage1;
+using GarviViaCommonLogic1;
 
-namespace PG.HelpPage.UniqueLogic
+namespace PGHelpPageUniqueLogic1
 {
   /// <summary>
   /// Представляет логику контентной страницы подсказки к заданиям "Simple tenses".
