@@ -273,6 +273,10 @@ namespace AIPortableApplicationService1
                     clsMessageBoxInstance.StackTrace = CExceptionService.CurrentStackStringViewGet();
                     clsMessageBoxInstance.UserData   = iUserData;
                     clsMessageBoxInstance.Settings   = iSettings;
+                    if (iSettings.SkinManager == null)
+                    {
+                        iSettings.SkinManager = mclsLogic.MessageBoxSkinManagerGet();
+                    }
                     clsMessageBoxInstance.Control    = mclsPlatformSpecificApplicationService.MessageBoxPrepare(mclsCurrentNavigationStep.PageContent, iSettings);
 
                     if (mclsPageRect.HasValue)
@@ -450,6 +454,7 @@ namespace AIPortableApplicationService1
                         clsSettings.Caption     = CApplicationConstManager.ApplicationService.EXIT_CONFIRMATION_CAPTION;
                         clsSettings.Message     = CApplicationConstManager.ApplicationService.EXIT_CONFIRMATION_MESSAGE;
                         clsSettings.MessageBoxType = MessageBoxTypesEnum.Info;
+                        clsSettings.SkinManager = mclsLogic.MessageBoxSkinManagerGet();
 
                         SMessageBoxButtonSettings  clsCancelButton = new SMessageBoxButtonSettings();
 
