@@ -43,11 +43,8 @@ namespace Server
 			CPurchaseRequests clsRequests = new CPurchaseRequests(iStore);
 			iDispatcher.Register<SPurchaseCreate3Params>("PGPurchaseManager1.CPurchaseCreate3UniqueRequest", clsRequests.PurchaseCreate3);
 			iDispatcher.Register<SPromoCodeCheck3Params>("PGPromoCodeManager1.CPromoCodeCheck3UniqueRequest", clsRequests.PromoCodeCheck3);
-			PurchaseSync8Register(iDispatcher, clsRequests);
+			iDispatcher.Register<SPurchaseSync8Params>("PGPurchaseManager1.CPurchaseSync8UniqueRequest", clsRequests.PurchaseSync8);
 		}
-
-		/// <summary>CPurchaseSync8Request.cs, built once 056 declares the PurchaseSync8 types.</summary>
-		static partial void PurchaseSync8Register(CRequestDispatcher iDispatcher, CPurchaseRequests iRequests);
 
 		/// <summary>The user's coins in currency version iVersion.</summary>
 		public static long InternalCurrencyBalanceGet(SUserRecord iUser, long iVersion, List<SClientInternalCurrencyWeightCoefficient> iCoefficients)

@@ -12,11 +12,6 @@ namespace Server
 {
 	internal sealed partial class CPurchaseRequests
 	{
-		static partial void PurchaseSync8Register(CRequestDispatcher iDispatcher, CPurchaseRequests iRequests)
-		{
-			iDispatcher.Register<SPurchaseSync8Params>("PGPurchaseManager1.CPurchaseSync8UniqueRequest", iRequests.PurchaseSync8);
-		}
-
 		/// <summary>
 		/// The game time left: for every active purchase that has one, its game time less the accounted
 		/// activity of the sessions begun since it was bought (never below nothing).
