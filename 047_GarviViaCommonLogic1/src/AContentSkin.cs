@@ -1,4 +1,5 @@
 using GalroRio;
+using static GalroRio.CExceptionService;
 
 using AIPortableApplicationService1;
 
@@ -34,6 +35,10 @@ namespace GarviViaCommonLogic1
   /// </summary>
   public abstract class AContentSkin : CContainer, IControlSizeLogic
   {
+    public delegate void ContentLoadedDelegate();
+
+    public event ContentLoadedDelegate OnContentLoaded;
+
     public abstract void DataRefresh(SWebContent iContent);
 
     public abstract SPoint ScrollPositionGet();
@@ -49,5 +54,24 @@ namespace GarviViaCommonLogic1
     public abstract double MinHeightGet(double iWidth);
 
     public abstract double MinWidthGet();
+
+    /// <summary>
+    /// Raised by the skin once the content it shows has loaded.
+    /// </summary>
+    protected void OnContentLoadedInvoke()
+    {
+      BaseExceptionHandleMethodProcessMethod(
+        delegate () {
+          if(OnContentLoaded != null)
+          {
+            CodeInCompositeErrorExecute(
+              delegate () {
+                OnContentLoaded();
+              }
+            );
+          }
+        }
+      );
+    }
   }
 }

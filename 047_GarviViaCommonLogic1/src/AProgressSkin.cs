@@ -1,4 +1,5 @@
 using GalroRio;
+using static GalroRio.CExceptionService;
 
 using AIPortableApplicationService1;
 
@@ -46,6 +47,22 @@ namespace GarviViaCommonLogic1
 
     public abstract double MinWidthGet();
 
-    public abstract void ProgressValueSet(SProgressSkinData iProgressData);
+    public abstract void ProgressValueSet(double iProgressValue);
+
+    /// <summary>
+    /// Shows the progress value of iProgressData through ProgressValueSet(double).
+    /// </summary>
+    public virtual void ProgressValueSet(SProgressSkinData iProgressData)
+    {
+      BaseExceptionHandleMethodProcessMethod(
+        delegate () {
+          ProgressValueSet(iProgressData.ProgressValue);
+        },
+        new object[,]
+        {
+          {"iProgressData", iProgressData},
+        }
+      );
+    }
   }
 }

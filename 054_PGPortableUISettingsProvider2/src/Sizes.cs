@@ -735,6 +735,7 @@ namespace PGPortableUISettingsProvider2
         public Dictionary<IconTypesEnum, SSize> ButtonSizes;
         public Dictionary<IconTypesEnum, SSize> ButtonActiveZones;
         public Dictionary<IconTypesEnum, SPoint> ButtonOffsets;
+        public Dictionary<IconTypesEnum, SOffset> Margins;
 
         public double TextButtonIconFieldWidth;
         public double TextButtonSeparatorWidth;
@@ -747,7 +748,7 @@ namespace PGPortableUISettingsProvider2
         public SPoint OverlayOffset;
 
         /// <summary>
-        /// The four tables are keyed by IconTypesEnum and start empty, so each button type must be
+        /// The five tables are keyed by IconTypesEnum and start empty, so each button type must be
         /// added to each table it is read from.
         /// </summary>
         public SToolbarSkinSizes2()
@@ -756,6 +757,7 @@ namespace PGPortableUISettingsProvider2
             ButtonSizes = new Dictionary<IconTypesEnum, SSize>();
             ButtonActiveZones = new Dictionary<IconTypesEnum, SSize>();
             ButtonOffsets = new Dictionary<IconTypesEnum, SPoint>();
+            Margins = new Dictionary<IconTypesEnum, SOffset>();
             TextButtonTextMargins = new SOffset();
         }
     }

@@ -274,7 +274,7 @@ namespace PGXamarinBaseToolbarSkin4
             {
                 // Проверяем и запускаем работу анимации.
                 if (!mclsAnimation.IsStarted)
-                    mclsAnimation.Start(Control, TimeSpan.FromMilliseconds(2000), -1, 1, false);
+                    mclsAnimation.Start((IAnimatable)Control, TimeSpan.FromMilliseconds(2000), -1, 1, false);
 
                 // Запускаем таймер.
                 var cdblInterval = 15 + ((mclsRandom.NextDouble() - 0.5) * 10);

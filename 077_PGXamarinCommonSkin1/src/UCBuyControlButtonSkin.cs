@@ -431,7 +431,7 @@ namespace PGXamarinCommonSkin1
 
                 SBuyControlSizes buyControlSizes = CSizeProvider.BuyControlSizesGet();
 
-                SPurchasePageSkinSizes purchasePageSkinSizes = CSizeProvider.PurchasePageSkinSizesGet4();
+                SPurchasePageSizes2 purchasePageSkinSizes = CSizeProvider.PurchasePageSkinSizesGet4();
 
 
 

@@ -47,9 +47,9 @@ namespace PGXamarinCommonSkin1
                 ChildAppend(this.mclsWebViewControl);
 
                 SWebViewSettings lstrSettings = new SWebViewSettings();
-                // The web view's skin manager is loaded by assembly and type name at run time.
-                // Renaming that assembly or type breaks this without a compile error.
-                lstrSettings.SkinManager = new SDynamicReference("PGXamarinWebViewSkin1", "PGXamarinWebViewSkin1.CSkinManager", null);
+                // The web view's skin manager is named by assembly and type name; the web view
+                // itself takes its skin manager from CSkinService (ComponentSkinEnum.XAWebView).
+                lstrSettings.NonStandardSkinManager = new SDynamicReference("PGXamarinWebViewSkin1", "PGXamarinWebViewSkin1.CSkinManager", null);
 
                 this.mclsWebViewControl.SettingsApply(lstrSettings);
 
@@ -155,7 +155,7 @@ namespace PGXamarinCommonSkin1
                 // Если необходимо установить значение
                 if (iContent != null)
                 {
-                    SContent lstrContent = new SContent();
+                    AIPortableApplicationService1.SWebContent lstrContent = new AIPortableApplicationService1.SWebContent();
                     lstrContent.RelatedFiles = iContent.RelatedFiles;
                     lstrContent.ScrollPosition = iContent.ScrollPosition;
                     lstrContent.StartPage = iContent.StartPage;

@@ -433,7 +433,7 @@ namespace PGXamarinNavigatorSkin3
 					clsSettings.Caption = CConstManager.NavigatorSkin.NAVIGATOR_ITEM_MESSAGES;
 					// This case, and the Caption and State cases below, read CustomSkinItemData
 					// again without a null check, so those types need button data to be present.
-					clsSettings.Counter = ((SNavigatorSkinItemButtonData)iData.CustomSkinItemData).Counter;
+					clsSettings.Counter = ((SNavigatorSkinItemButtonData)iData.CustomSkinItemData).Counter.ToString();
 					// без иконки.
 					clsSettings.HasIcon = false;
 					clsSettings.HasCounter = true; 

@@ -858,7 +858,7 @@ namespace PGXamarinNavigatorSkin4
 
                         clsResult.IndicatorSettings = new SNavigatorIndicatorSkinSettings();
 
-                        clsResult.IndicatorSettings.Text = ((SNavigatorSkinItemButtonData)iData.CustomSkinItemData).Counter;
+                        clsResult.IndicatorSettings.Text = ((SNavigatorSkinItemButtonData)iData.CustomSkinItemData).Counter.ToString();
 
                         clsResult.IndicatorSettings.HasIcon = false;
 

@@ -116,7 +116,7 @@ namespace PGXamarinNavigatorSkin4
         SNavigatorColors2 lstuNavigatorColors = CColorProvider.NavigatorColors2Get();
         SSeparatorColors lstuSeparatorColors = CColorProvider.SeparatorColorsGet();
         //
-        base.Background = (Color)lstuNavigatorColors.Background[ButtonStatesEnum.NonActive].Value;
+        base.Background = Color.FromUint(lstuNavigatorColors.Background[ButtonStatesEnum.NonActive].Value);
 
         #region Создать визуальные элементы
         //--------------------------------------------------------------------------------------
@@ -160,8 +160,8 @@ namespace PGXamarinNavigatorSkin4
         // assembly and class name. Settings stays null, so the skin uses its defaults.
         SToggleSwitchSettings lstuSwitchSettings = new SToggleSwitchSettings();
         lstuSwitchSettings.SkinManager = new SDynamicReference();
-        lstuSwitchSettings.SkinManager.AssemblyName = "PGXamarinToggleSwitchSkin4";
-        lstuSwitchSettings.SkinManager.ClassName = "PGXamarinToggleSwitchSkin4.CSkinManager";
+        lstuSwitchSettings.SkinManager.AssemblyName = "PGXamarinToggleSwitchSkin3";
+        lstuSwitchSettings.SkinManager.ClassName = "PGXamarinToggleSwitchSkin3.CSkinManager";
         lstuSwitchSettings.SkinManager.Settings = null;
         lstuSwitchSettings.Value = iSettings.SwitchState;
         // Enabled is set before SettingsApply, so the switch already has its enabled state when

@@ -26,7 +26,7 @@ namespace PGXamarinToggleSwitchSkin3
     UCSvgView mclsOnIcon = null;
     UCSvgView mclsOffIcon = null;
 
-    SSize mclsSize = null;
+    SSize mclsSize;
     Double mdblKnobWidth = 0D;
     Boolean mblnValue = false;
 
@@ -155,7 +155,7 @@ namespace PGXamarinToggleSwitchSkin3
 
     /// <summary>
     /// The size is stored before the layout pass because InternalResize, ValueForPointGet and
-    /// IsOKToDrag all read mclsSize; calling any of them before the first Resize meets a null size.
+    /// IsOKToDrag all read mclsSize; calling any of them before the first Resize meets an empty size.
     /// </summary>
     public override void Resize(Double iWidth, Double iHeight)
       {

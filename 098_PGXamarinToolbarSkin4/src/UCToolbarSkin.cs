@@ -17,7 +17,7 @@ namespace PGXamarinToolbarSkin4
     /// follows the same pattern: BeforeBodyProcess, then the body, with any exception caught and
     /// given to AfterBodyProcess.
     /// </summary>
-    public class UCToolbarSkin: AToolbarSkin2, IChildObjectsDisposeMethod
+    public class UCToolbarSkin: AToolbarSkin, IChildObjectsDisposeMethod
     {
         private UCToolBar mclsToolbar;
         private SPageCaptionToolbarSkinSettings mclsSettings;
@@ -93,7 +93,7 @@ namespace PGXamarinToolbarSkin4
         /// Returns the settings object of the first button with the given type. If there is none,
         /// SystemExceptionThrow is called and the result stays null.
         /// </summary>
-        public override SPageCaptionToolbarButtonSkinSettings ButtonSkinSettingsGet(PageCaptionToolbarButtonTypesEnum iButton)
+        public SPageCaptionToolbarButtonSkinSettings ButtonSkinSettingsGet(PageCaptionToolbarButtonTypesEnum iButton)
         {
             const string lstrProcedureName = "ButtonSkinSettingsGet(GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum)";
 
@@ -131,7 +131,7 @@ namespace PGXamarinToolbarSkin4
         /// Looks up the button of the given type, then refreshes that tool's content and enabled
         /// state from iSettings, using the Position held in iSettings.
         /// </summary>
-        public override void ButtonSkinSettingsSet(PageCaptionToolbarButtonTypesEnum iButton, SPageCaptionToolbarButtonSkinSettings iSettings)
+        public void ButtonSkinSettingsSet(PageCaptionToolbarButtonTypesEnum iButton, SPageCaptionToolbarButtonSkinSettings iSettings)
         {
             const string lstrProcedureName = "ButtonSkinSettingsSet(GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum, GarviViaCommonLogicDecl1.SPageCaptionToolbarButtonSkinSettings)";
 
