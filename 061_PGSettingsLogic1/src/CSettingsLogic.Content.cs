@@ -97,7 +97,7 @@ namespace PGSettingsLogic1
         {
           SFilesGroupData lclsContentFilesGroupData =
             CSerializer.SerializedObjectGet<SFilesGroupData>(lclsContentSyncResult.ContentMainFiles[0].FileBody,
-              SerializationModesEnum.ProtoBufBinary2);
+              GarviViaCommonLogic1.CFileNameLogic.FileInfoGet(lclsContentSyncResult.ContentMainFiles[0].FileName, null).SerializationMode);
 
           CCommon.ContentMainFilesSave(mclsStatistics, mdicLocalFiles,
             lclsContentSyncResult.ContentMainFiles, null);
