@@ -316,6 +316,9 @@ namespace PGSettingsLogic1
 		/// <param name="iStatistics">Статистика работы приложения.</param>
 		public CSettingsLogic(SApplicationStatistics iStatistics, CPurchaseLogic iPurchaseLogic)
 		{
+			// The object is initialized from its constructor on, as the exception service's
+			// Constructor kind marks it; its public methods refuse an uninitialized object.
+			mblnIsInitialized = true;
 			// Static flag shared by all instances; each new instance resets it.
 			mblnLocalSettingsWithServerSync = false;
 
