@@ -23,6 +23,9 @@ namespace AIPortableService2
         {
           mstrStackTrace = GalroRio.CExceptionService.CurrentStackStringViewGet();
         }
+        // The constructor aspect the parts were built with marked a constructed element
+        // initialized; most skins and components have no constructor of their own.
+        mblnIsInitialized = true;
       }
       catch (Exception exception)
       {
@@ -43,8 +46,8 @@ namespace AIPortableService2
 
 
     /// <summary>
-    /// Dispose does nothing until this flag is true. Subclasses or owners must set it once the
-    /// element is fully built, otherwise DisposeProcess is never reached.
+    /// Dispose does nothing until this flag is true. The constructor sets it; DisposeProcess
+    /// clears it.
     /// </summary>
     public bool IsInitialized
     {

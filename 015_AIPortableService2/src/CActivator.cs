@@ -214,6 +214,13 @@ namespace AIPortableService2
 				// implement T; the check below turns that into an exception.
 				objectCreate = systemObject as T;
 
+				// The parts were built with a constructor aspect that marked each constructed object
+				// initialized, and many classes have no constructor of their own (skin managers).
+				if (systemObject is IExceptionHandle)
+				{
+					((IExceptionHandle)systemObject).IsInitialized = true;
+				}
+
 				if (objectCreate == null)
 				{
 					CExceptionService.SystemExceptionThrow("Созданный по указанному описанию объект не удалось привести к указанному типу данных.", "Созданный объект", systemObject, "Запрошенный тип", typeof(T));

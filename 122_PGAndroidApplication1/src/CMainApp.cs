@@ -68,6 +68,8 @@ namespace PGAndroidApplication1
 			CUnitConverter.Init(new SSize(640, 1136), new SSize(1136, 640), 1.0);
 
 			CSkinService.Init(SkinsGet());
+			// The skins make their texts through this callback and take them as UCLabel.
+			SolneDex.CUserInterface.TextBlockCreate = () => new XALabel1.UCLabel();
 
 			ServicesInit();
 

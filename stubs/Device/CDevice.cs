@@ -193,6 +193,17 @@ namespace Device
 						}
 						i = intEnd - 1;
 					}
+					else if (clsItem.Element is WebView)
+					{
+						// A page in a web view: its address (nothing renders the page itself).
+						object objRenderer = Host.Renderers.GetRenderer(clsItem.Element);
+						string strURL = (objRenderer?.GetType().GetProperty("Control")?.GetValue(objRenderer) as Android.Webkit.WebView)?.Url;
+						if (blnOnScreen)
+						{
+							lstItems.Add((new CScreenItem { Kind = "web", Text = strURL ?? "(blank)", Element = clsItem.Element }, clsItem.Bounds));
+						}
+						i = intEnd - 1;
+					}
 					else if (clsItem.Element is InputView clsInput)
 					{
 						if (blnOnScreen)
