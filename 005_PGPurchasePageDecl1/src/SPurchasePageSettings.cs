@@ -10,6 +10,8 @@ namespace PGPurchasePageDecl1
 	/// </summary>
 	public class SPurchasePageSettings : AComponentSettings
 	{
+		public SDynamicReference SkinManager;
+
 		public SApplicationData ApplicationData;
 		public SApplicationLicenseInfo LicenseInfo;
 

@@ -1,4 +1,5 @@
 using AIPortableApplicationService1;
+using AIPortableService2;
 using GarviViaCommonLogic1;
 
 namespace PGDictionaryPage3
@@ -32,6 +33,19 @@ namespace PGDictionaryPage3
         //---------------------------------------- OffsetsGet ----------------------------------------
 
         public abstract SOffsets OffsetsGet();
+
+        //---------------------------------------- old-generation skin parts ----------------------------------------
+        // The skin managers written for this page (079) also make these parts, as the old-generation pages ask them.
+
+        public abstract ABackgroundSkin BackgroundSkinGet();
+
+        public abstract APageCaptionSkin PageCaptionSkinGet();
+
+        public abstract AToolbarSkin ToolbarSkinGet();
+
+        public abstract SDynamicReference MessageBoxSkinGet();
+
+        public abstract SDynamicReference PurchasePageSkinGet(long iPurchasesCount);
 
         #endregion
         #endregion

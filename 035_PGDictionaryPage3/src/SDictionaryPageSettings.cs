@@ -61,6 +61,10 @@ namespace PGDictionaryPage3 {
 		/// Значения слов в словаре по идентификатору формы слова.
 		/// </summary>
 		public Dictionary<SGuid, SDictionaryWordMeaning> DictionaryWordMeaningByWordFormID;
+		/// <summary>
+		/// Set by the old-generation callers (040); the page takes its skin manager from CSkinService.
+		/// </summary>
+		public SDynamicReference SkinManager;
 
 
 		public SDictionaryPageSettings()

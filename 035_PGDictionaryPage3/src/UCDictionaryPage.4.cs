@@ -685,7 +685,7 @@ namespace PGDictionaryPage3
                 else if(iButton == PageCaptionToolbarButtonTypesEnum.ManualPage)
                 {
 
-                    ManualPageShow();
+                    ManualPageShow(null);
                 }
 
 
@@ -701,74 +701,6 @@ namespace PGDictionaryPage3
 
 
         #region Навигация
-
-        /// <summary>
-        /// Переходит на страницу "Книга".
-        /// </summary>
-        private void ManualPageShow()
-        {
-            IExceptionHandle clsExceptionHandle = this;
-            object[,] arrParameters = null;
-            Type clsType = typeof(UCDictionaryPage);
-            string strMethodName = "ManualPageShow()";
-            Exception clsException = null;
-            CException clsParentException = null;
-            CException clsCurrentException = null;
-
-            try
-            {
-                CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.SystemLogWriteOnly, clsExceptionHandle, clsType, strMethodName, ref clsCurrentException);
-
-                SSynopsisPageSettings clsPageSettings = ManualPageSettingsGet();
-                // The page is loaded by assembly name and type name as strings. Renaming the page
-                // type breaks this navigation without a compile error.
-                SDynamicReference clsPageReference = new SDynamicReference("PGSynopsisPage1","PGSynopsisPage1.UCSynopsisPage",clsPageSettings);
-
-                Callbacks.Navigate(clsPageReference, true);
-
-            }
-            catch(Exception e)
-            {
-                clsException = e;
-            }
-
-            CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.SystemLogWriteOnly, clsExceptionHandle, clsException, clsCurrentException, arrParameters, clsParentException);
-        }
-
-        /// <summary>
-        /// Возвращает параметры страницы "Книга".
-        /// </summary>
-        /// <returns></returns>
-        private SSynopsisPageSettings ManualPageSettingsGet()
-        {
-            IExceptionHandle clsExceptionHandle = this;
-            object[,] arrParameters = null;
-            Type clsType = typeof(UCDictionaryPage);
-            string strMethodName = "ManualPageSettingsGet()";
-            Exception clsException = null;
-            CException clsParentException = null;
-            CException clsCurrentException = null;
-
-            SSynopsisPageSettings clsResult = null;
-
-            try
-            {
-                CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.SystemLogWriteOnly, clsExceptionHandle, clsType, strMethodName, ref clsCurrentException);
-
-                clsResult = new SSynopsisPageSettings();
-                clsResult.PageCaption = CConstManager.ManualPageConst.PAGE_CAPTION;
-                clsResult.Content = CPolyglotCommonLogic.ManualPageSettingsGet(null);
-
-            }
-            catch(Exception e)
-            {
-                clsException = e;
-            }
-
-            CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.SystemLogWriteOnly, clsExceptionHandle, clsException, clsCurrentException, arrParameters, clsParentException);
-
-            return clsResult;
-        }
 
         /// <summary>
         /// Переходит на страницу "Настройки".

@@ -5,7 +5,6 @@ using GalroRio;
 using AIPortableApplicationService1;
 using AIPortableService2;
 using PGContentDataDecl1;
-using PGDictionaryPage3.Localization;
 using PGLocalizationConstManager1;
 using PGMainPageDecl1;
 using GarviViaCommonLogic1;

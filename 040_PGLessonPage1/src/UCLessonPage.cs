@@ -14,6 +14,7 @@ using PGMainPageDecl1;
 using GarviViaCommonLogic1;
 using GarviViaCommonLogicDecl1;
 using PGPurchasePage1;
+using PGPurchasePageDecl1;
 using PGQuestionPage1;
 using PGSettingsLogic1;
 using PGSettingsPage1;
@@ -1113,7 +1114,7 @@ namespace PGLessonPage1
 				lclsSessionEntry.Date = DateTime.UtcNow;
 				lclsSessionEntry.Reward = CPolyglotCommonLogic.RewardVideoPriceGet(mclsSettings.ApplicationData);
 				session.RewardVideos.Add(lclsSessionEntry);
-				session.InternalCurrencyReward += lclsSessionEntry.Reward;
+				session.RewardVideoInternalCurrency += lclsSessionEntry.Reward;
 #if !NON_COMMON_EXCEPTION_HANDLE
 			}
 			catch (Exception __ExceptionHandleFirstChanceException)
@@ -1393,10 +1394,10 @@ namespace PGLessonPage1
 					string lstrCaption = CPolyglotCommonLogic.LessonPageCaptionGet(mclsSettings.LessonData.MainData.Number.Value);
 					mclsPageCaption.CaptionSet(lstrCaption);
 
-					var lclsCheckResult = PGQuestionPage1.CPageCommonLogic.FunctionalityTypeCheckResultGet(
-						false,
-						mclsSettings.LessonData,
-						mclsSettings.ContentShortID
+					var lclsCheckResult = CPurchaseLogic.Current.FunctionalityTypeCheck(
+						PurchaseFunctionalityTypesEnum.Lesson,
+						mclsSettings.ContentShortID,
+						mclsSettings.LessonData.MainData.ID.Value, false
 					);
 					if (CPolyglotCommonLogic.AdModeGet() == AdModesEnum.DESKTOP &&
 						(lclsCheckResult.Available == false || lclsCheckResult.OnlyViewAdAvailable))
@@ -1506,10 +1507,10 @@ namespace PGLessonPage1
 					ref __ExceptionHandleCompositeException);
 #endif
 				SPageCaptionToolbarSkinSettings lstrSettings = new SPageCaptionToolbarSkinSettings();
-				var lclsCheckResult = PGQuestionPage1.CPageCommonLogic.FunctionalityTypeCheckResultGet(
-					false,
-					mclsSettings.LessonData,
-					mclsSettings.ContentShortID
+				var lclsCheckResult = CPurchaseLogic.Current.FunctionalityTypeCheck(
+					PurchaseFunctionalityTypesEnum.Lesson,
+					mclsSettings.ContentShortID,
+					mclsSettings.LessonData.MainData.ID.Value, false
 				);
 				if (CPolyglotCommonLogic.AdModeGet() == AdModesEnum.DESKTOP &&
 					(lclsCheckResult.Available == false || lclsCheckResult.OnlyViewAdAvailable))
@@ -1823,7 +1824,7 @@ namespace PGLessonPage1
 				lclsQuestionsData.Type = NavigatorItemTypesEnum.Questions;
 				lclsButtonData = new SNavigatorSkinItemButtonData();
 				var mclsStatistics = CPolyglotCommonLogic.LessonStatisticsAggregate(lclsLesson);
-				var ruStatisticsRound = CPolyglotCommonLogic.GradeEffectiveStatisticsRoundGet(mclsStatistics);
+				var ruStatisticsRound = CPolyglotCommonLogic.GradeEffectiveStatisticsRoundGet(mclsStatistics, false);
 				if (ruStatisticsRound != null)
 				{
 					lclsButtonData.IndicatorCaption = CPolyglotCommonLogic.LessonGradeGet2(ruStatisticsRound.TasksCount,

@@ -14,6 +14,7 @@ using GarviViaCommonLogic1;
 using GarviViaCommonLogicDecl1;
 using PGLocalizationConstManager1;
 using PGPurchasePage1;
+using PGPurchasePageDecl1;
 using PGSettingsLogic1;
 using PGSynopsisPage1;
 using PGLessonPage1;
@@ -627,7 +628,7 @@ namespace PGMainPage1
             }
         }
 
-        private void PurchaseLogic_OnPurchasesChange(CPurchaseLogic iSender)
+        private void PurchaseLogic_OnPurchasesChange(CPurchaseLogic iSender, PurchaseStatesEnum? iPurchaseState)
         {
             try
             {
@@ -671,7 +672,7 @@ namespace PGMainPage1
                 lclsSession.RewardVideos.Add(lclsVideoData);
                 // The reward is recorded both as a dated entry and in the session's running total.
                 // The currency total used for lesson states includes it.
-                lclsSession.InternalCurrencyReward += lclsVideoData.Reward;
+                lclsSession.RewardVideoInternalCurrency += lclsVideoData.Reward;
             }
             catch (Exception e)
             {
@@ -1104,7 +1105,7 @@ namespace PGMainPage1
         {
             try
             {
-                SFunctionalityTypeCheckResult lclsAllLessonsFunctionalityTypeCheckResult = CPurchaseLogic.Current.FunctionalityTypeCheck(PurchaseFunctionalityTypesEnum.LessonData, mclsSettings.ContentShortID, null);
+                SFunctionalityTypeCheckResult lclsAllLessonsFunctionalityTypeCheckResult = CPurchaseLogic.Current.FunctionalityTypeCheck(PurchaseFunctionalityTypesEnum.LessonData, mclsSettings.ContentShortID, null, false);
 
                 if (mclsPageCaption != null)
                 {
@@ -1339,7 +1340,7 @@ namespace PGMainPage1
                         if (mclsSettings.ApplicationData.CurrentUser.ContentLessons[mclsSettings.ContentShortID].Lessons.TryGetValue(lclsLesson.ID, out lclsLessonData))
                             lclsLessonGradeAggregatedStatistics = CPolyglotCommonLogic.LessonStatisticsAggregate(lclsLessonData);
 
-                        SRTUserLessonRoundStatistics lclsLessonGradeStatistics = CPolyglotCommonLogic.GradeEffectiveStatisticsRoundGet(lclsLessonGradeAggregatedStatistics);
+                        SRTUserLessonRoundStatistics lclsLessonGradeStatistics = CPolyglotCommonLogic.GradeEffectiveStatisticsRoundGet(lclsLessonGradeAggregatedStatistics, false);
                         if (lclsLessonGradeStatistics != null)
                         {
                             lclsLessonSkinData.Grade = CPolyglotCommonLogic.LessonGradeGet(lclsLessonGradeStatistics.TasksCount, lclsLessonGradeStatistics.GrammaticErrorsCount, lclsLessonGradeStatistics.WordErrorsCount);
@@ -1408,7 +1409,7 @@ namespace PGMainPage1
                         lclsLessonSkinData.IsLast = true;
 
                         SRTUserLessonStatisticsAggregation lclsExamGradeAggregatedStatistics = CPolyglotCommonLogic.ExamStatisticsAggregate(mclsSettings.ApplicationData.CurrentUser.ContentLessons[mclsSettings.ContentShortID]);
-                        SRTUserLessonRoundStatistics lclsExamGradeStatistics = CPolyglotCommonLogic.GradeEffectiveStatisticsRoundGet(lclsExamGradeAggregatedStatistics);
+                        SRTUserLessonRoundStatistics lclsExamGradeStatistics = CPolyglotCommonLogic.GradeEffectiveStatisticsRoundGet(lclsExamGradeAggregatedStatistics, true);
                         if (lclsExamGradeStatistics != null)
                         {
                             lclsLessonSkinData.Grade = CPolyglotCommonLogic.ExamGradeGet(lclsExamGradeStatistics.TasksCount, lclsExamGradeStatistics.GrammaticErrorsCount, lclsExamGradeStatistics.WordErrorsCount);
@@ -1461,7 +1462,7 @@ namespace PGMainPage1
                 // request the ad.
                 mclsReloadTimer.Stop();
 
-                SFunctionalityTypeCheckResult lclsAllLessonsFunctionalityTypeCheckResult = CPurchaseLogic.Current.FunctionalityTypeCheck(PurchaseFunctionalityTypesEnum.LessonData, mclsSettings.ContentShortID, null);
+                SFunctionalityTypeCheckResult lclsAllLessonsFunctionalityTypeCheckResult = CPurchaseLogic.Current.FunctionalityTypeCheck(PurchaseFunctionalityTypesEnum.LessonData, mclsSettings.ContentShortID, null, false);
                 AdModesEnum lenmAdMode = CPolyglotCommonLogic.AdModeGet();
 
                 if (CAdManager.IsInitialized())
@@ -1502,7 +1503,7 @@ namespace PGMainPage1
                     lenmBLessonState = NavigatorItemStatesEnum.Opened;
                 else if (iLessonData.Position <= CPolyglotConst.TRIALVERSION_LESSONSCOUNT)
                     lenmBLessonState = NavigatorItemStatesEnum.Opened;
-                else if (CPurchaseLogic.Current.FunctionalityTypeCheck(PurchaseFunctionalityTypesEnum.LessonDataOpen, mclsSettings.ContentShortID, iLessonData.ID.Value).Available)
+                else if (CPurchaseLogic.Current.FunctionalityTypeCheck(PurchaseFunctionalityTypesEnum.LessonDataOpen, mclsSettings.ContentShortID, iLessonData.ID.Value, false).Available)
                     lenmBLessonState = NavigatorItemStatesEnum.Opened;
 
                 // Purchase with in-app currency is only offered in ApplicationPay mode. It needs a

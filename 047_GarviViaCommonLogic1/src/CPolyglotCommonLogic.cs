@@ -3453,6 +3453,14 @@ namespace GarviViaCommonLogic1
     }
 
     /// <summary>
+    /// Minimum width of a control, taken from the control itself, with its offsets: CControlSizeLogic.ControlMinWidthGet.
+    /// </summary>
+    public static double ControlMinWidthGet(IControlSizeLogic iControl, SControlOffsets iControlOffsets)
+    {
+      return CControlSizeLogic.ControlMinWidthGet(iControl, iControlOffsets);
+    }
+
+    /// <summary>
     /// Minimum height of a control with its offsets: CControlSizeLogic.ControlMinHeightGet.
     /// </summary>
     public static double ControlMinHeightGet(double iControlMinHeight, SControlOffsets iControlOffsets)

@@ -268,6 +268,32 @@ namespace GarviViaCommonLogicDecl1
         {
             Rounds = new List<SRTUserLessonRoundStatistics>();
         }
+
+        // The last finished round (latest EndDate) and the last unfinished one (latest BeginDate),
+        // read from Rounds, for the callers that take them from the aggregation.
+        public SRTUserLessonRoundStatistics LastFinishedRound
+        {
+            get
+            {
+                SRTUserLessonRoundStatistics result = null;
+                foreach (SRTUserLessonRoundStatistics round in Rounds)
+                    if (round != null && round.EndDate != null && (result == null || round.EndDate.Value.ToUniversalTime() > result.EndDate.Value.ToUniversalTime()))
+                        result = round;
+                return result;
+            }
+        }
+
+        public SRTUserLessonRoundStatistics LastNotFinishedRound
+        {
+            get
+            {
+                SRTUserLessonRoundStatistics result = null;
+                foreach (SRTUserLessonRoundStatistics round in Rounds)
+                    if (round != null && round.EndDate == null && (result == null || round.BeginDate.ToUniversalTime() > result.BeginDate.ToUniversalTime()))
+                        result = round;
+                return result;
+            }
+        }
     }
     // ]
 

@@ -4,6 +4,7 @@ using PGLocalizationConstManager1;
 using AIPortableService2;
 using GalroRio;
 using GarviViaCommonLogicDecl1;
+using PGPurchasePageDecl1;
 
 namespace PGPurchasePage1
 {

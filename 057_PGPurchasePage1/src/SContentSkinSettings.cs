@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using AIPortableService2;
+using PGPurchasePageDecl1;
 
 namespace PGPurchasePage1
 {

@@ -6,6 +6,7 @@ using PGContentDataDecl1;
 using PGLocalizationConstManager1;
 using GarviViaCommonLogic1;
 using GarviViaCommonLogicDecl1;
+using PGPurchasePageDecl1;
 using PGPromoCodeDecl1;
 using System;
 

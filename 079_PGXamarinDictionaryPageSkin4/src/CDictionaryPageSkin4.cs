@@ -104,7 +104,7 @@ namespace PGXamarinDictionaryPageSkin4
 	/// <summary>
 	/// Контрол, отображающий дополнительные формы для слова.
 	/// </summary>
-	public class UCWordFormIndicator2 : AIPortableService2.CContainer, GalroRio.IChildObjectsDisposeMethod, GarviViaCommonLogic1.IControlSizeLogic
+	public class UCWordFormIndicator2 : AIPortableService2.CContainer, GalroRio.IChildObjectsDisposeMethod, AIPortableService2.IControlSizeLogic
 	{
 		private List<SWordFormIndicator2ElementData> mlstWordFormElements;
 		private int? mintCurrentWordFormPosition;
@@ -311,12 +311,12 @@ namespace PGXamarinDictionaryPageSkin4
 			}
 		}
 
-		bool GarviViaCommonLogic1.IControlSizeLogic.IsFixedWidth()
+		bool AIPortableService2.IControlSizeLogic.IsFixedWidth()
 		{
 			return true;
 		}
 
-		bool GarviViaCommonLogic1.IControlSizeLogic.IsFixedHeight()
+		bool AIPortableService2.IControlSizeLogic.IsFixedHeight()
 		{
 			return true;
 		}
@@ -324,7 +324,7 @@ namespace PGXamarinDictionaryPageSkin4
 		/// <summary>
 		/// Width matches the row Resize produces for the slots in use; zero when none are used.
 		/// </summary>
-		double GarviViaCommonLogic1.IControlSizeLogic.FixedWidthGet()
+		double AIPortableService2.IControlSizeLogic.FixedWidthGet()
 		{
 			SDictionaryPageSkinSizes lstruSizes = CSizeProvider.DictionaryPageSkinSizes2Get();
 			
@@ -350,17 +350,17 @@ namespace PGXamarinDictionaryPageSkin4
 			return ldblResult;
 		}
 
-		double GarviViaCommonLogic1.IControlSizeLogic.FixedHeightGet(double iWidth)
+		double AIPortableService2.IControlSizeLogic.FixedHeightGet(double iWidth)
 		{
 			return CSizeProvider.DictionaryPageSkinSizes2Get().WordCardIndicator2ElementSize.Height;
 		}
 
-		double GarviViaCommonLogic1.IControlSizeLogic.MinWidthGet()
+		double AIPortableService2.IControlSizeLogic.MinWidthGet()
 		{
 			return 0;
 		}
 
-		double GarviViaCommonLogic1.IControlSizeLogic.MinHeightGet(double iWidth)
+		double AIPortableService2.IControlSizeLogic.MinHeightGet(double iWidth)
 		{
 			return 0;
 		}

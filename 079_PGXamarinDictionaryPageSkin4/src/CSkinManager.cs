@@ -18,7 +18,7 @@ namespace PGXamarinDictionaryPageSkin4
     /// Skin factory for the dictionary page. It creates each part's skin, gives layout offsets, and
     /// names the message box and purchase page skins by assembly and type name for later loading.
     /// </summary>
-    public class CSkinManager : ASkinManager
+    public class CSkinManager : PGDictionaryPage3.ASkinManager
     {
         #region Открытые методы
         /// <summary>
@@ -412,14 +412,14 @@ namespace PGXamarinDictionaryPageSkin4
         /// fills the whole page both ways, and the progress bar is fixed at the bottom and is not
         /// read from the sizes.
         /// </summary>
-        public override SOffsets OffsetsGet()
+        public override PGDictionaryPage3.SOffsets OffsetsGet()
         {
             #region Подготовка
             IExceptionHandle msender = this;
             object[,] argsNames = null;
             Type classType = typeof(CSkinManager); 
             string method = "OffsetsGet()";
-            SOffsets result = default(SOffsets);
+            PGDictionaryPage3.SOffsets result = default(PGDictionaryPage3.SOffsets);
 
             Exception exception = null;
             CException metadata = null;
@@ -434,7 +434,7 @@ namespace PGXamarinDictionaryPageSkin4
                 // A fresh sizes value is fetched on each call, so changes in the provider show up
                 // the next time the offsets are asked for.
                 SDictionaryPageSkinSizes sizes = CSizeProvider.DictionaryPageSkinSizes2Get();
-                result = new SOffsets();
+                result = new PGDictionaryPage3.SOffsets();
                 result.MaxContentWidth = sizes.MaxWidth;
                 result.MaxContentHeight = sizes.MaxHeight;
                 result.BackgroundOffsets = new SControlOffsets();

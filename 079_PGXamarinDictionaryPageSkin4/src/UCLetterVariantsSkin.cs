@@ -67,7 +67,7 @@ namespace PGXamarinDictionaryPageSkin4
 		private void OnVariantClickInvoke(SLetterVariant iVariant)
 		{
 			IExceptionHandle lclsIExceptionHandle = this;
-			System.Object[,] lclsParams = new[,] { { "iVariant", iVariant } };
+			System.Object[,] lclsParams = new object[,] { { "iVariant", iVariant } };
 			Type lclsClassType = typeof(UCLetterVariantsSkin);
 
 			string lstrMethodName = "OnVariantClickInvoke(PGDictionaryPage3.SLetterVariant)";
@@ -135,7 +135,7 @@ namespace PGXamarinDictionaryPageSkin4
 		private SLetterVariantInfo ButtonCreate(CContainer iContainer)
 		{
 			IExceptionHandle lclsIExceptionHandle = this;
-			System.Object[,] lclsParams = new[,] { { "iContainer", iContainer } };
+			System.Object[,] lclsParams = new object[,] { { "iContainer", iContainer } };
 			Type lclsClassType = typeof(UCLetterVariantsSkin);
 
 			string lstrMethodName = "ButtonCreate(AIPortableService2.CContainer)";
@@ -242,7 +242,7 @@ namespace PGXamarinDictionaryPageSkin4
 		private void ButtonAnimation_OnAnimationFinish(CAnimation iSender, IAnimatable iOwner)
 		{
 			IExceptionHandle lclsIExceptionHandle = this;
-			System.Object[,] lclsParams = new[,] { { "iSender", iSender }, { "iOwner", iOwner } };
+			System.Object[,] lclsParams = new object[,] { { "iSender", iSender }, { "iOwner", iOwner } };
 			Type lclsClassType = typeof(UCLetterVariantsSkin);
 
 			string lstrMethodName = "ButtonAnimation_OnAnimationFinish(SolneDex.CAnimation, Xamarin.Forms.IAnimatable)";
@@ -276,7 +276,7 @@ namespace PGXamarinDictionaryPageSkin4
 		private void Button_OnStateChange(UCButton iSender, ButtonStatesEnum iState, System.Boolean iIsToggled)
 		{
 			IExceptionHandle lclsIExceptionHandle = this;
-			System.Object[,] lclsParams = new[,] { { "iSender", iSender }, { "iState", iState }, { "iIsToggled", iIsToggled } };
+			System.Object[,] lclsParams = new object[,] { { "iSender", iSender }, { "iState", iState }, { "iIsToggled", iIsToggled } };
 			Type lclsClassType = typeof(UCLetterVariantsSkin);
 
 			string lstrMethodName = "Button_OnStateChange(XAButton1.UCButton, AIPortableService2.ButtonStatesEnum, System.Boolean)";
@@ -361,7 +361,7 @@ namespace PGXamarinDictionaryPageSkin4
 		private void ActiveBorderColorRefresh(SLetterVariantInfo iButtonInstance)
 		{
 			IExceptionHandle lclsIExceptionHandle = this;
-			System.Object[,] lclsParams = new[,] { { "iButtonInstance", iButtonInstance } };
+			System.Object[,] lclsParams = new object[,] { { "iButtonInstance", iButtonInstance } };
 			Type lclsClassType = typeof(UCLetterVariantsSkin);
 
 			string lstrMethodName = "ActiveBorderColorRefresh(PGXamarinDictionaryPageSkin4.SLetterVariantInfo)";
@@ -415,7 +415,7 @@ namespace PGXamarinDictionaryPageSkin4
 		private void Button_OnButtonTap(UCButton iSender)
 		{
 			IExceptionHandle lclsIExceptionHandle = this;
-			System.Object[,] lclsParams = new[,] { { "iSender", iSender } };
+			System.Object[,] lclsParams = new object[,] { { "iSender", iSender } };
 			Type lclsClassType = typeof(UCLetterVariantsSkin);
 
 			string lstrMethodName = "Button_OnButtonTap(XAButton1.UCButton)";
@@ -452,7 +452,7 @@ namespace PGXamarinDictionaryPageSkin4
 		private void Button_OnButtonDoubleTap(UCButton iSender)
 		{
 			IExceptionHandle lclsIExceptionHandle = this;
-			System.Object[,] lclsParams = new[,] { { "iSender", iSender } };
+			System.Object[,] lclsParams = new object[,] { { "iSender", iSender } };
 			Type lclsClassType = typeof(UCLetterVariantsSkin);
 
 			string lstrMethodName = "Button_OnButtonDoubleTap(XAButton1.UCButton)";
@@ -935,7 +935,7 @@ namespace PGXamarinDictionaryPageSkin4
 		private SLetterVariantInfo VariantInfoSearch(List<SLetterVariantInfo> iVariants, System.String iLetterValue)
 		{
 			IExceptionHandle lclsIExceptionHandle = this;
-			System.Object[,] lclsParams = new[,] { { "iVariants", iVariants }, { "iLetterValue", iLetterValue } };
+			System.Object[,] lclsParams = new object[,] { { "iVariants", iVariants }, { "iLetterValue", iLetterValue } };
 			Type lclsClassType = typeof(UCLetterVariantsSkin);
 
 			string lstrMethodName = "VariantInfoSearch(System.Collections.Generic.List<PGXamarinDictionaryPageSkin4.SLetterVariantInfo>, System.String)";
@@ -1010,7 +1010,7 @@ namespace PGXamarinDictionaryPageSkin4
 		private void InternalResize(SSize iSize)
 		{
 			IExceptionHandle lclsIExceptionHandle = this;
-			System.Object[,] lclsParams = new[,] { { "iSize", iSize } };
+			System.Object[,] lclsParams = new object[,] { { "iSize", iSize } };
 			Type lclsClassType = typeof(UCLetterVariantsSkin);
 
 			string lstrMethodName = "InternalResize(AIPortableService2.SSize)";
@@ -1207,7 +1207,7 @@ namespace PGXamarinDictionaryPageSkin4
 		public void VariantHighlight(SLetterVariant iVariant)
 		{
 			IExceptionHandle lclsIExceptionHandle = this;
-			System.Object[,] lclsParams = new[,] { { "iVariant", iVariant } };
+			System.Object[,] lclsParams = new object[,] { { "iVariant", iVariant } };
 			Type lclsClassType = typeof(UCLetterVariantsSkin);
 
 			string lstrMethodName = "VariantHighlight(PGDictionaryPage3.SLetterVariant)";
@@ -1247,7 +1247,7 @@ namespace PGXamarinDictionaryPageSkin4
 		private void Handler_OnErrorOccurred(IExceptionHandle iSender, CException iException)
 		{
 			IExceptionHandle lclsIExceptionHandle = this;
-			System.Object[,] lclsParams = new[,] { { "iSender", iSender }, { "iException", iException } };
+			System.Object[,] lclsParams = new object[,] { { "iSender", iSender }, { "iException", iException } };
 			Type lclsClassType = typeof(UCLetterVariantsSkin);
 
 			string lstrMethodName = "Handler_OnErrorOccurred(GalroRio.IExceptionHandle, GalroRio.CException)";

@@ -4,6 +4,7 @@ using SolneDex;
 using PGContentDataDecl1;
 using PGDictionaryPage3;
 using PGLocalizationConstManager1;
+using GarviViaCommonLogic1;
 using GarviViaCommonLogicDecl1;
 using PGPortableUISettingsProvider2;
 using PGUserDataDecl1;

@@ -300,7 +300,7 @@ namespace PGXamarinLessonListPageSkin1
                 // The fade runs from 0 to 1 on the control, and every frame is delivered to
                 // Animation_OnAnimationProcess; a fade that is still running is stopped first so
                 // that two never overlap.
-                mclsAnimation.Start((IAnimatable)Control, CConst.HIGHLIGHT_FADE_ANIMATION_DURATION, 0, 1);
+                mclsAnimation.Start((IAnimatable)Control, CConst.HIGHLIGHT_FADE_ANIMATION_DURATION, 0, 1, false);
             }
             catch (Exception exc)
             {

@@ -125,7 +125,7 @@ namespace PGXamarinLessonListPageSkin3
                   && iWithAnimation)
               {
                 mclsAnimation.Start(
-                  Control,
+                  (IAnimatable)Control,
                   CConst.HIGHLIGHT_FADE_ANIMATION_DURATION,
                   0.0,
                   1.0,
@@ -146,6 +146,28 @@ namespace PGXamarinLessonListPageSkin3
     public override double MinWidthGet()
     {
       return 0.0;
+    }
+
+    /// <summary>
+    /// Places the highlight over the row, widened by the highlight margins so the borders lie on
+    /// the row dividers, and puts one border at its top and one at its bottom.
+    /// </summary>
+    public override void Resize(double iLeft, double iTop, double iWidth, double iHeight,
+      bool iFirstElement, bool iLastElement)
+    {
+      ExceptionIsolationCall(delegate()
+        {
+          SLessonListPageSkinSizes clsSizes = CSizeProvider.LessonListPageSkinSizes2Get();
+
+          double dblTop = iTop + clsSizes.HighlightMargins.Top.GetValueOrDefault();
+          double dblHeight = iHeight - clsSizes.HighlightMargins.Top.GetValueOrDefault()
+            + clsSizes.HighlightMargins.Bottom.GetValueOrDefault();
+
+          SizeAndPositionSet(iLeft, dblTop, iWidth, dblHeight);
+          mclsTopBorder.SizeAndPositionSet(0.0, 0.0, iWidth, clsSizes.HighlightBorderThickness);
+          mclsBottomBorder.SizeAndPositionSet(0.0, dblHeight - clsSizes.HighlightBorderThickness,
+            iWidth, clsSizes.HighlightBorderThickness);
+        });
     }
 
     void Handler_OnErrorOccurred(IExceptionHandle iSender, CException iException)

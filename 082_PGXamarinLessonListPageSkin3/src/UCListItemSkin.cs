@@ -386,7 +386,7 @@ namespace PGXamarinLessonListPageSkin3
 
         // The fade runs once, forward, from 0.0 to 1.0 over the shared highlight duration, on the
         // row's control.
-        mclsAnimation.Start(base.Control, CConst.HIGHLIGHT_FADE_ANIMATION_DURATION
+        mclsAnimation.Start((IAnimatable)base.Control, CConst.HIGHLIGHT_FADE_ANIMATION_DURATION
         ,0.0d, 1.0d, false, 1);
       }
       catch (Exception lclsThrown)

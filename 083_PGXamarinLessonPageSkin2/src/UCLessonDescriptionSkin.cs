@@ -33,7 +33,7 @@ namespace PGXamarinLessonPageSkin2
 
     public override void Resize(double iWidth, double iHeight)
     {
-      SSkinSizes vSkinSize = CSizeProvider.LessonPageSkinSizesGet();
+      SLessonPageSkinSizes vSkinSize = CSizeProvider.LessonPageSkinSizesGet();
       SLessonPageFonts vLessonPageFonts = CFontProvider.LessonPageFontsGet();
       CFontManager.FontSettingsApply(mclsText, vLessonPageFonts.LessonDescriptionFont);
       double vClientWidth = iWidth;
@@ -71,7 +71,7 @@ namespace PGXamarinLessonPageSkin2
     private double InternalFixedHeightGet(double iWidth)
     {
       double vResult;
-      SSkinSizes vSkinSize = CSizeProvider.LessonPageSkinSizesGet();
+      SLessonPageSkinSizes vSkinSize = CSizeProvider.LessonPageSkinSizesGet();
       // Height comes only from the configured size; the width argument is ignored, so minimum and
       // fixed height are always equal.
       vResult = vSkinSize.DescriptionHeight;

@@ -52,10 +52,10 @@ namespace PGXamarinPurchasePageSkin2
       return  oResult;
     }
 
-    public override AContentSkin
+    public override PGPurchasePage1.AContentSkin
     ContentSkinGet()
     {
-      AContentSkin
+      PGPurchasePage1.AContentSkin
       oResult = null;
       var
       vMethodExceptionHandlingBlock = CExceptionService.MethodExceptionHandlingBlockCreate( this, MethodBase.GetCurrentMethod() );

@@ -3,6 +3,7 @@ namespace PGXamarinPurchasePageSkin3
   using GalroRio;
 
   using XAButton1;
+  using PGXamarinPurchasePageSkin2;
 
 
 

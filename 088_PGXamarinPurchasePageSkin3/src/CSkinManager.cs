@@ -8,6 +8,7 @@ namespace PGXamarinPurchasePageSkin3
   using GarviViaCommonLogic1;
   using PGPortableUISettingsProvider2;
   using PGPurchasePage1;
+  using PGPurchasePageDecl1;
   using PGXamarinCommonSkin1;
   using PGXamarinToolbarSkin3;
 
@@ -42,7 +43,7 @@ namespace PGXamarinPurchasePageSkin3
     }
     /// <summary>Метод создает объект скина содержимого.</summary>
     /// <returns>Объект скина содержимого страницы.</returns>
-    public override AContentSkin
+    public override PGPurchasePage1.AContentSkin
     ContentSkinGet()
     {
       return new UCContentSkin();

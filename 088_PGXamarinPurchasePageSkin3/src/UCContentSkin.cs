@@ -18,6 +18,7 @@ using XAInput1;
 using XALabel1;
 using XARoundedRect1;
 using PGPurchasePage1;
+using PGPurchasePageDecl1;
 using GarviViaCommonLogic1;
 using PGLocalizationConstManager1;
 using PGPortableUISettingsProvider2;
@@ -32,7 +33,7 @@ namespace PGXamarinPurchasePageSkin3
 	/// SettingsApply and reused by later calls; Resize places them and must run only after
 	/// SettingsApply has created them.
 	/// </summary>
-	public class UCContentSkin : AContentSkin, IChildObjectsDisposeMethod
+	public class UCContentSkin : PGPurchasePage1.AContentSkin, IChildObjectsDisposeMethod
 	{
 		#region Private variables
 

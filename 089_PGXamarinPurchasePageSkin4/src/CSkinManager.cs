@@ -88,13 +88,13 @@ namespace PGXamarinPurchasePageSkin4
             }
             return vResult;
         }
-        public override AContentSkin ContentSkinGet()
+        public override PGPurchasePage1.AContentSkin ContentSkinGet()
         {
             IExceptionHandle vSender=this;
             object[,] vMethodParams=null;
             System.Type vObjectType=typeof(CSkinManager);
             string vObjectMethodName="ContentSkinGet()";
-            AContentSkin vResult=null;
+            PGPurchasePage1.AContentSkin vResult=null;
             System.Exception vBodySystemException=null;
             CException vMethodErrorHandleResult=null;
             CException vFinalizerErrorHandleResult=null;

@@ -5,6 +5,7 @@ using PGLocalizationConstManager1;
 using GarviViaCommonLogic1;
 using PGPortableUISettingsProvider2;
 using PGPurchasePage1;
+using PGPurchasePageDecl1;
 using System;
 using Xamarin.Forms;
 using XAButton1;
@@ -18,7 +19,7 @@ namespace PGXamarinPurchasePageSkin4
 	/// <summary>
 	/// Skin окна оплаты.
 	/// </summary>
-	public partial class UCContentSkin : AContentSkin, IChildObjectsDisposeMethod
+	public partial class UCContentSkin : PGPurchasePage1.AContentSkin, IChildObjectsDisposeMethod
 	{   //!-Complete
 		/// <summary>
 		/// Контролы созданы.
