@@ -781,10 +781,13 @@ namespace PGMainPage1
                     Boolean lblnResult;
                     String lstrErrorMessage;
                     List<CException> llstExceptions;
+                    Int64? llngNotEnoughInternalCurrency;
                     // The purchase is created first and then all synced purchases are pushed and
                     // pulled. Running the sync before the creation would not carry this purchase.
+                    // The lesson's price is in the content's currency version; the purchase opens the lesson.
                     CPurchaseLogic.Current.SyncPurchaseByInternalCurrencyCreate(mclsSettings.ContentShortID, iLesson.ID.Value, iLesson.InternalCurrencyPrice.Value,
-                        out lblnResult, out lstrErrorMessage, out llstExceptions);
+                        mclsSettings.ApplicationData.ContentLessons[mclsSettings.ContentShortID].ContentMainData.InternalCurrencyVersion.GetValueOrDefault(), PurchaseFunctionalityTypesEnum.LessonDataOpen,
+                        out lblnResult, out lstrErrorMessage, out llngNotEnoughInternalCurrency, out llstExceptions);
                     CPurchaseLogic.Current.SyncPurchasesSync();
 
                     CThreadingManager.AsyncMainThreadCodeExecute(this, true, () =>
