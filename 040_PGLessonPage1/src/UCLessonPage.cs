@@ -6,6 +6,7 @@ using GalroRio;
 using AIPortableApplicationService1;
 using AIPortableService2;
 using PGAuthenticationPage1;
+using PGAuthenticationPageDecl1;
 using PGCabinetPage1;
 using PGContentDataDecl1;
 using PGDictionaryPage3;

@@ -9,6 +9,7 @@ using AIThreadingManager1;
 using PGContentDataDecl1;
 using PGCabinetPage1;
 using PGAuthenticationPage1;
+using PGAuthenticationPageDecl1;
 using PGMainPageDecl1;
 using GarviViaCommonLogic1;
 using GarviViaCommonLogicDecl1;
