@@ -8,6 +8,7 @@ namespace PGAuthenticationPageDecl1
   {
     public GarviViaCommonLogicDecl1.SApplicationData ApplicationData;
     public AuthenticationPageWorkingModesEnum WorkingMode;
+    public AIPortableService2.SDynamicReference SkinManager;
   }
 
   public enum AuthenticationPageWorkingModesEnum

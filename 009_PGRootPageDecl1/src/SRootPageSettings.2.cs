@@ -3,12 +3,9 @@ using AIPortableApplicationService1;
 namespace PGRootPageDecl1
 {
     /// <summary>
-    /// Declares no settings of its own; all members come from AComponentSettings.
+    /// Declares no settings of its own; the fields are in SRootPageSettings.cs, the rest come from AComponentSettings.
     /// </summary>
-    public class SRootPageSettings : AComponentSettings
+    public partial class SRootPageSettings : AComponentSettings
     {
-        public SRootPageSettings()
-        {
-        }
     }
 }

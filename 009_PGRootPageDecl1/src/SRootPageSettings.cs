@@ -5,11 +5,12 @@ using PGStartupLogicDecl1;
 
 namespace PGRootPageDecl1
     {
-    public class SRootPageSettings
+    public partial class SRootPageSettings
         {
         public SDynamicReference    SkinManager;
         public CSettingsLogic SettingsLogic;
         public SStartupLogicData StartupLogicData;
+        public GarviViaCommonLogicDecl1.SApplicationData ApplicationData => StartupLogicData?.ApplicationData;
 
         public SBackgroundImage Background;
 

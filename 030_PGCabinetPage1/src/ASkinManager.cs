@@ -17,6 +17,18 @@ namespace PGCabinetPage1 {
 
 		public abstract AUserInfoSkin UserInfoSkinGet();
 
+		public abstract ASeparatorSkin SeparatorSkinGet();
+
+		public abstract ABackgroundSkin BackgroundSkinGet();
+
+		public abstract APageCaptionSkin PageCaptionSkinGet();
+
+		public abstract AToolbarSkin ToolbarSkinGet();
+
+		public abstract AActivityIndicatorSkin ActivityIndicatorSkinGet();
+
+		public abstract SDynamicReference MessageBoxSkinGet();
+
 		public abstract ANavigatorSkin2 NavigatorSkinGet();
 
 		public abstract SOffsets OffsetsGet();

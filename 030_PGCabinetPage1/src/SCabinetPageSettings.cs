@@ -9,5 +9,6 @@ namespace PGCabinetPage1 {
 	public class SCabinetPageSettings : AComponentSettings
 	{
 		public SApplicationData ApplicationData;
+		public AIPortableService2.SDynamicReference SkinManager;
 	}
 }

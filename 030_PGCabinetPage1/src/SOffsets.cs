@@ -24,6 +24,8 @@ namespace PGCabinetPage1 {
 
 		public SControlOffsets NavigatorOffsets;
 
+		public SControlOffsets SeparatorOffsets;
+
 		public SControlOffsets UserNameOffsets;
 	}
 }

@@ -575,7 +575,7 @@ namespace PGRootPage1
                 if (iButton == PageCaptionToolbarButtonTypesEnum.Back)
                 {
                     //---
-                    Callbacks.Back();
+                    Callbacks.Back(null);
                     //---
                 }
                 //---

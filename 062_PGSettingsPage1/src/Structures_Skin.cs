@@ -16,6 +16,12 @@ namespace PGSettingsPage1
         public abstract AReviewSkin ReviewSkinGet();
         public abstract ABuyControlSkin BuyControlSkinGet();
         public abstract object ActivityIndicatorSkinSettingsGet();
+        public abstract ABackgroundSkin BackgroundSkinGet();
+        public abstract APageCaptionSkin PageCaptionSkinGet();
+        public abstract AToolbarSkin ToolbarSkinGet();
+        public abstract AActivityIndicatorSkin ActivityIndicatorSkinGet();
+        public abstract SDynamicReference MessageBoxSkinGet();
+        public abstract SDynamicReference PurchasePageSkinGet(long iPurchasesCount);
 
         /// <summary>
         /// Lets the page show or hide the purchase button at run time.
@@ -77,6 +83,7 @@ namespace PGSettingsPage1
         public SApplicationData ApplicationData;
         public SClientStoreProductsListData StoreProductList;
         public String ContentShortID;
+        public SDynamicReference SkinManager;
     }
 
     internal class STTSInstallMessageBoxInfo

@@ -1187,21 +1187,15 @@ namespace PGSettingsPage1
 				// Получаем менеджера скинов
 				//
 				clsPurchasePageSettings.SkinManagerSettings			= clsPurchasePageSettings.ProductsToPurchase.Count;
-				if( mclsSkinManager == null )
+				if( clsPurchasePageSettings.SkinManager == null )
 				{
-					mclsSkinManager		= CSkinService.SkinManagerGet< ASkinManager >(
-						ComponentSkinEnum.PurchasePage,
-						mclsSettings.SkinManagerSettings );
-					if( mclsSkinManager == null )
+					clsPurchasePageSettings.SkinManager		= mclsSkinManager.PurchasePageSkinGet(
+						clsPurchasePageSettings.ProductsToPurchase.Count );
+					if( clsPurchasePageSettings.SkinManager == null )
 					{
 						CExceptionService.SystemExceptionThrow( "Менеджер скинов не задан." );
 					}
 				}
-
-				//
-				// Обрабатываем событие об ошибке
-				//
-				mclsSkinManager.OnErrorOccurred		+= Handler_OnErrorOccurred;
 
 				//
 				// Открываем страницу из параметров

@@ -504,7 +504,7 @@ namespace PGXamarinAuthenticationPageSkin1
 
                 // The animation is driven by the row's Control, cast to IAnimatable. Its frames
                 // arrive in Animation_OnAnimationProcess.
-                mclsAnimation.Start((Xamarin.Forms.IAnimatable)Control, CConst.HIGHLIGHT_FADE_ANIMATION_DURATION);
+                mclsAnimation.Start((Xamarin.Forms.IAnimatable)Control, CConst.HIGHLIGHT_FADE_ANIMATION_DURATION, 0, 1, false, 1);
             }
             catch (System.Exception clsException)
             {

@@ -144,7 +144,7 @@ namespace PGXamarinAuthenticationPageSkin1
             }
             catch (Exception ex)
             {
-                base.ExceptionCatch(ex, MethodBase.GetCurrentMethod(), true, new object[,] { { "iData", iData } });
+                CExceptionService.FatalExceptionProcess(ex, MethodBase.GetCurrentMethod(), true, new object[,] { { "iData", iData } });
                 return;
             }
         }
@@ -167,7 +167,7 @@ namespace PGXamarinAuthenticationPageSkin1
             }
             catch (Exception ex)
             {
-                base.ExceptionCatch(ex, MethodBase.GetCurrentMethod(), true, new object[,] { { "iWidth", iWidth }, { "iHeight", iHeight } });
+                CExceptionService.FatalExceptionProcess(ex, MethodBase.GetCurrentMethod(), true, new object[,] { { "iWidth", iWidth }, { "iHeight", iHeight } });
                 return;
             }
         }
@@ -247,7 +247,7 @@ namespace PGXamarinAuthenticationPageSkin1
             }
             catch (Exception ex)
             {
-                base.ExceptionCatch(ex, MethodBase.GetCurrentMethod(), true, null);
+                CExceptionService.FatalExceptionProcess(ex, MethodBase.GetCurrentMethod(), true, null);
                 return false;
             }
         }
@@ -260,7 +260,7 @@ namespace PGXamarinAuthenticationPageSkin1
             }
             catch (Exception ex)
             {
-                base.ExceptionCatch(ex, MethodBase.GetCurrentMethod(), true, null);
+                CExceptionService.FatalExceptionProcess(ex, MethodBase.GetCurrentMethod(), true, null);
                 return false;
             }
         }
@@ -273,7 +273,7 @@ namespace PGXamarinAuthenticationPageSkin1
             }
             catch (Exception ex)
             {
-                base.ExceptionCatch(ex, MethodBase.GetCurrentMethod(), true, new object[,] { { "iWidth", iWidth } });
+                CExceptionService.FatalExceptionProcess(ex, MethodBase.GetCurrentMethod(), true, new object[,] { { "iWidth", iWidth } });
                 return 0;
             }
         }
@@ -286,7 +286,7 @@ namespace PGXamarinAuthenticationPageSkin1
             }
             catch (Exception ex)
             {
-                base.ExceptionCatch(ex, MethodBase.GetCurrentMethod(), true, new object[,] { { "iWidth", iWidth } });
+                CExceptionService.FatalExceptionProcess(ex, MethodBase.GetCurrentMethod(), true, new object[,] { { "iWidth", iWidth } });
                 return 0;
             }
         }
@@ -299,7 +299,7 @@ namespace PGXamarinAuthenticationPageSkin1
             }
             catch (Exception ex)
             {
-                base.ExceptionCatch(ex, MethodBase.GetCurrentMethod(), true, null);
+                CExceptionService.FatalExceptionProcess(ex, MethodBase.GetCurrentMethod(), true, null);
                 return 0;
             }
         }
@@ -312,7 +312,7 @@ namespace PGXamarinAuthenticationPageSkin1
             }
             catch (Exception ex)
             {
-                base.ExceptionCatch(ex, MethodBase.GetCurrentMethod(), true, null);
+                CExceptionService.FatalExceptionProcess(ex, MethodBase.GetCurrentMethod(), true, null);
                 return 0;
             }
         }

@@ -450,7 +450,7 @@ namespace PGXamarinCabinetPageSkin2
       }
       return Result;
     }
-    public override ANavigatorSkin
+    public override ANavigatorSkin2
       NavigatorSkinGet()
     {
       // INTERFACES.
@@ -460,7 +460,7 @@ namespace PGXamarinCabinetPageSkin2
       Object[,]
         Arguments = null;
 
-      ANavigatorSkin
+      ANavigatorSkin2
         Result = null;
 
       Exception
@@ -477,7 +477,7 @@ namespace PGXamarinCabinetPageSkin2
         CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.Base, CurrentObject, typeof(CSkinManager), "NavigatorSkinGet()", ref UnprocessedException);
         // The navigator skin is created first so that the settings below can be applied to this
         // instance.
-        Result = new UCNavigatorSkin();
+        Result = new CNavigatorSkin2Adapter(new UCNavigatorSkin());
         // The navigator's scroll container is passed as a dynamic reference, so this assembly does
         // not construct the scroll viewer skin itself.
         SNavigatorSkinSettings
@@ -636,6 +636,49 @@ namespace PGXamarinCabinetPageSkin2
         }
         CExceptionService.AfterFinalizerProcess(MethodErrorHandleTypesEnum.Base, CurrentObject, MethodException, UnprocessedException, BodyException, Arguments);
       }
+      return Result;
+    }
+    public override Object
+      ActivityIndicatorSkinSettingsGet()
+    {
+      // INTERFACES.
+      IExceptionHandle
+        CurrentObject = this;
+
+      Object[,]
+        Arguments = null;
+
+      Object
+        Result = null;
+
+      Exception
+        BodyException = null;
+
+      CException
+        MethodException = null;
+
+      CException
+        UnprocessedException = null;
+
+      try
+      {
+        CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.Base, CurrentObject, typeof(CSkinManager), "ActivityIndicatorSkinSettingsGet()", ref UnprocessedException);
+        // The same reference ActivityIndicatorSkinGet hands its indicator, for a page that takes the
+        // indicator from the skin service.
+        SAuthenticationPageColors
+          AuthenticationPageColors = CColorProvider.AuthenticationPageColorsGet();
+        SActivityIndicatorSkinSettings
+          SkinSettings = new SActivityIndicatorSkinSettings
+          {
+            Color = AuthenticationPageColors.ProgressRing
+          };
+        Result = new SDynamicReference("PGXamarinActivityIndicatorSkin1", "PGXamarinActivityIndicatorSkin1.CSkinManager", SkinSettings);
+      }
+      catch(Exception Exception)
+      {
+        BodyException = Exception;
+      }
+      CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.Base, CurrentObject, BodyException, UnprocessedException, Arguments, MethodException);
       return Result;
     }
   }

@@ -70,6 +70,28 @@ return rResult;
 });
 }
 
+// Gets the activity indicator skin settings.
+public override object ActivityIndicatorSkinSettingsGet()
+{
+const string MethodName =
+#region
+"ActivityIndicatorSkinSettingsGet()";
+#endregion
+// The same reference ActivityIndicatorSkinGet hands its indicator, for a page that takes the indicator from
+// the skin service.
+return this.ProcessPublicMethodWithResult<object>(MethodName,() =>
+{
+SActivityIndicatorSkinSettings aSettings =
+new SActivityIndicatorSkinSettings();
+
+aSettings.Color = CColorProvider.AuthenticationPageColorsGet().ProgressRing;
+
+return new SDynamicReference(
+"PGXamarinActivityIndicatorSkin1",
+"PGXamarinActivityIndicatorSkin1.CSkinManager",aSettings);
+});
+}
+
 // Gets the page caption skin.
 public override APageCaptionSkin PageCaptionSkinGet()
 {
@@ -123,8 +145,25 @@ this.ProcessPublicMethod(MethodName,aArguments,() =>
 });
 }
 
+// Shows or hides the purchase button.
+public override void PurchaseButtonVisibilitySet(bool iIsVisible)
+{
+#region
+const string MethodName = "PurchaseButtonVisibilitySet(System.Boolean)";
+
+object[,] aArguments =
+{
+{"iIsVisible",iIsVisible}
+};
+#endregion
+// Nothing in this skin is laid out around the purchase button, so the buy control alone shows or hides it.
+this.ProcessPublicMethod(MethodName,aArguments,() =>
+{
+});
+}
+
 // Gets the navigator skin.
-public override ANavigatorSkin NavigatorSkinGet()
+public override ANavigatorSkin2 NavigatorSkinGet()
 {
 const string MethodName =
 #region
@@ -132,7 +171,7 @@ const string MethodName =
 #endregion
 return this.ProcessPublicMethodWithResult(MethodName,() =>
 {
-UCNavigatorSkin rResult = new UCNavigatorSkin();
+ANavigatorSkin2 rResult = new CNavigatorSkin2Adapter(new UCNavigatorSkin());
 
 SNavigatorSkinSettings aSettings =
 new SNavigatorSkinSettings();
