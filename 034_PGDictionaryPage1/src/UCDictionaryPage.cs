@@ -68,7 +68,7 @@ namespace PGDictionaryPage1
 		private long mlngInARowErrorsCount;
 		private System.Random mclsRandom;
 		/// <summary>
-		/// Passed by ref to CPageCommonLogic.AdShowCheck together with the next two fields, so the
+		/// Passed by ref to CPageCommonLogic.ContentLessonsLessonAdShowCheck together with the next two fields, so the
 		/// ad frequency state lives on this page between tasks.
 		/// </summary>
 		private long mlngFromLastAdTasksCount;
@@ -1487,7 +1487,7 @@ namespace PGDictionaryPage1
 					(
 						mclsSkinManager.MessageBoxSkinGet(),
 						CConstManager.Common.MESSAGEBOX_CAPTION_CONGRATULATION,
-						CConstManager.DictionaryPage.MESSAGEBOX_DESCRIPTION_DICTIONARYFINISH,
+						CConstManager.DictionaryPage.MESSAGEBOX_DESCRIPTION_DICTIONARY_LEARN_FINISH,
 						MessageBoxTypesEnum.Confirmation,
 						MessageBoxCloseReactionsEnum.CloseAndExitFromPage
 					);
@@ -1506,18 +1506,18 @@ namespace PGDictionaryPage1
 						mlngFromLastAdTasksCount++;
 					}
 
-					_result = PGQuestionPage1.CPageCommonLogic.AdShowCheck
+					_result = PGQuestionPage1.CPageCommonLogic.ContentLessonsLessonAdShowCheck
 					(
-						mclsSkinManager.MessageBoxSkinGet(),
-
 						mclsSettings.LessonData,
 
 						mclsSettings.ContentShortID,
 
 						CPolyglotConst.AD_FREQUENCY_DICTIONARY_PAGE,
 
-						CPolyglotConst.DICTIONARY_WITH_WIFI_FULLSCREEN_ADUNITID,
-						CPolyglotConst.DICTIONARY_WITHOUT_WIFI_FULLSCREEN_ADUNITID,
+						mclsSettings.ApplicationData.ApplicationVersionData.AdSettings.FullScreenBannerTimeInterval,
+						mclsSettings.ApplicationData.ApplicationVersionData.AdSettings.BuyMessageShowAfterAdsShowCount,
+
+						CPurchaseLogic.Current.FunctionalityTypeCheck(PurchaseFunctionalityTypesEnum.LessonContentAccess, mclsSettings.ContentShortID, mclsSettings.LessonData.MainData.ID.Value, false),
 
 						ref mlngFromLastAdTasksCount,
 
@@ -1695,7 +1695,7 @@ namespace PGDictionaryPage1
 
 				// The purchase page returns its result as navigation data. Other data is ignored
 				// here.
-				SPurchasePageResult objResult = iUserData as SPurchasePageResult;
+				PGPurchasePageDecl1.SPurchasePageResult objResult = iUserData as PGPurchasePageDecl1.SPurchasePageResult;
 				if (objResult != null)
 				{
 					if (objResult.Purchase)
@@ -1712,14 +1712,14 @@ namespace PGDictionaryPage1
 			GalroRio.CExceptionService.AfterBodyProcess(GalroRio.MethodErrorHandleTypesEnum.OverrideMethod, _exceptionHandle, _exception, _exceptionPreviousCalls, _arrMethodParameters, _exceptionCallInfo);
 		}
 
-		private void PurchaseLogic_OnPurchasesChange(CPurchaseLogic iSender)
+		private void PurchaseLogic_OnPurchasesChange(CPurchaseLogic iSender, PurchaseStatesEnum? iPurchaseState)
 		{
 			GalroRio.IExceptionHandle _exceptionHandle = this;
 
-			object[,] _arrMethodParameters = { { "iSender", iSender } };
+			object[,] _arrMethodParameters = { { "iSender", iSender }, { "iPurchaseState", iPurchaseState } };
 
 			Type _owner = typeof(UCDictionaryPage);
-			string _methodName = "PurchaseLogic_OnPurchasesChange(PGSettingsLogic1.CPurchaseLogic)";
+			string _methodName = "PurchaseLogic_OnPurchasesChange(PGSettingsLogic1.CPurchaseLogic, System.Nullable<AIPortableApplicationService1.PurchaseStatesEnum>)";
 			System.Exception _exception = null;
 			GalroRio.CException _exceptionCallInfo = null;
 			GalroRio.CException _exceptionPreviousCalls = null;
@@ -2056,7 +2056,7 @@ namespace PGDictionaryPage1
 
 
 				double dblPrVal = CPolyglotCommonLogic.DictionaryPage1ProgressValueCalculate(mclsUserLesson);
-				mclsProgress.ProgressValueSet(dblPrVal);
+				mclsProgress.ProgressValueSet(new SProgressSkinData { ProgressValue = dblPrVal });
 			}
 			catch (System.Exception exc)
 			{

@@ -577,6 +577,47 @@ namespace PGQuestionPage1
     }
 
     /// <summary>
+    /// Opens the purchase page for the old-generation pages, which hand over the purchase page's
+    /// skin manager. Settings are saved before leaving the page.
+    /// </summary>
+    public static void PurchasePageShow(SApplicationData iApplicationData, SClientStoreProductsListData iStoreProductList,
+      SDynamicReference iSkinManager, IContentManagerCallbacks iContentManagerCallbacks)
+    {
+      IExceptionHandle lExceptionHandle = default;
+      object[,] lInputExceptionInformation = {{nameof(iApplicationData), iApplicationData}, {nameof(iStoreProductList), iStoreProductList},
+        {nameof(iSkinManager), iSkinManager}, {nameof(iContentManagerCallbacks), iContentManagerCallbacks}};
+      Type lCurrentMethodClassType = typeof(CPageCommonLogic);
+      string lCurrentMethodName = "PurchasePageShow(GarviViaCommonLogicDecl1.SApplicationData, PGContentDataDecl1.SClientStoreProductsListData, " +
+        "AIPortableService2.SDynamicReference, AIPortableApplicationService1.IContentManagerCallbacks)";
+      Exception lExceptionForHandle = default;
+      CException lOriginalException = default;
+      CException lNewException = default;
+
+      try
+      {
+        CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.Simple, lExceptionHandle, lCurrentMethodClassType, 
+          lCurrentMethodName, out lNewException);
+
+        CSettingsLogic.Current.SettingsUpdate(iApplicationData);
+
+        // The old pages name no content, so no content's special offer replaces the products.
+        PGPurchasePageDecl1.SPurchasePageSettings lPurchasePageSettings = CPolyglotCommonLogic.PurchasePageSettingsGet(iApplicationData, null, iStoreProductList);
+
+        lPurchasePageSettings.SkinManager = iSkinManager;
+        iContentManagerCallbacks.Navigate(new SDynamicReference("PGPurchasePage1", "PGPurchasePage1.UCPurchasePage", lPurchasePageSettings), true);
+      }
+      catch (Exception e)
+      {
+        lExceptionForHandle = e;
+      }
+      finally
+      {
+        CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.Simple, lExceptionHandle, lExceptionForHandle, lNewException,
+          lInputExceptionInformation, lOriginalException);
+      }
+    }
+
+    /// <summary>
     /// Returns true only if an ad unit is set and its ad is already loaded. Nothing is loaded here.
     /// </summary>
     private static bool InsterstitialAdShow()

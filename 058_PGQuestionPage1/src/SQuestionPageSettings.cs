@@ -1,6 +1,7 @@
 using PGContentDataDecl1;
 using AIPortableApplicationService1;
 using GarviViaCommonLogicDecl1;
+using AIPortableService2;
 
 namespace PGQuestionPage1
 {
@@ -15,5 +16,6 @@ namespace PGQuestionPage1
     public SClientStoreProductsListData MainStoreProductList;
     public bool IsExam;
     public bool RepeatTaskAfterError;
+    public SDynamicReference SkinManager; // set by the old-generation callers (040, 042, 036); the page takes its skin manager from CSkinService
   }
 }

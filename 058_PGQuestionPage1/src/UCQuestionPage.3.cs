@@ -18,37 +18,6 @@ namespace PGQuestionPage1
 {
     public partial class UCQuestionPage : APageContent, IChildObjectsDisposeMethod, IExceptionParametersProvider
     {
-        #region Declaration
-
-        private SQuestionPageSettings mclsSettings;
-        private AQuestionsLogic mclsQuestionsLogic;
-        private Int64 mlngFullScreenAdShowCount;
-        private Int64 mlngFromLastAdTasksCount;
-        private DateTime? mdtmLastAdShowDate;
-        private ATaskTypeSkin mclsTaskType;
-        private AAnswerButtonsSkin mclsAnswerButtons;
-        private AAnswerResultSkin mclsAnswerResult;
-        private Boolean mblnAnswerCheckResultShow;
-        private STask mclsTaskData;
-        private Guid? muidLastSelectedIncorrectWordFormID;
-        private SUserAnswerData mclsAnswerData;
-        private SSize? mclsSize;
-        private CPortableTimer mclsAutoGoToNextTaskTimer;
-        private Boolean mblnChildPageShow;
-        private Boolean mblnCurrentTaskHasError;
-        private GradeTypesEnum? menmCurrentTaskGradeType;
-        private Dictionary<SGuid, ATranslationLogic> mdicTranslationLogics;
-        private Boolean mblnPurchaseInfoChange;
-        private List<SUserAnswerData> mlstLongTasks;
-        private Boolean mblnTextToSpeechUnavailableMessabeShow;
-        private Int64 mlngErrorsCount;
-        private Int64 mlngQuestionsCount;
-        private Boolean mblnNeedAdShow;
-        private Boolean mblnCheckRewardVideoNMinus1Case;
-        private CPortableTimer mclsEvveVoMessageBoxTimer;
-        private List<STaskPartInfo> mlstTaskParts;
-
-        #endregion
         #region Event subscription
 
         private void AnswerResult_OnGotoNextQuestionClick()
@@ -245,7 +214,7 @@ namespace PGQuestionPage1
                         List<SUserAnswerData> llstVariants = new List<SUserAnswerData>();
                         SUserAnswerData lclsAnswerData = new SUserAnswerData();
 
-                        lclsAnswerData.TaskID = (Guid)lclsTask.ID;
+                        lclsAnswerData.TaskID = lclsTask.ID.Value;
                         llstVariants.Add(lclsAnswerData);
                         lclsTask.TaskElements.Sort(delegate (STaskElement iA, STaskElement iB) { return iA.Position.CompareTo(iB.Position); });
                         foreach (STaskElement lclsTaskElement in lclsTask.TaskElements)
@@ -256,12 +225,12 @@ namespace PGQuestionPage1
                             {
                                 foreach (SWordIns lclsWordIns in mclsSettings.ContentData.WordSets[lclsTaskElement.WordSetID].Items.Values)
                                 {
-                                    llstWordFormIDs.Add((Guid)lclsWordIns.WordFormID);
+                                    llstWordFormIDs.Add(lclsWordIns.WordFormID.Value);
                                 }
                             }
                             else
                             {
-                                llstWordFormIDs.Add((Guid)lclsTaskElement.WordFormID);
+                                llstWordFormIDs.Add(lclsTaskElement.WordFormID.Value);
                             }
                             List<SUserAnswerData> llstElementsAdd = new List<SUserAnswerData>();
 
@@ -300,9 +269,9 @@ namespace PGQuestionPage1
                                     {
                                         SUserAnswerTaskElementData lclsAnswerTaskElementData = new SUserAnswerTaskElementData();
 
-                                        lclsAnswerTaskElementData.TaskElementID = (Guid)lclsTaskElement.ID;
+                                        lclsAnswerTaskElementData.TaskElementID = lclsTaskElement.ID.Value;
                                         lclsAnswerTaskElementData.WordFormID = (Guid)llstWordFormIDs[i];
-                                        lclsAnswerDataVariantF.TaskElements.Add((SGuid)lclsAnswerTaskElementData.TaskElementID, lclsAnswerTaskElementData);
+                                        lclsAnswerDataVariantF.TaskElements.Add(new SGuid(lclsAnswerTaskElementData.TaskElementID), lclsAnswerTaskElementData);
                                     }
                                 }
                             }
@@ -323,7 +292,7 @@ namespace PGQuestionPage1
                 oAnswerData.SaveToStorage = false;
                 oAnswerData.BeginDate = DateTime.UtcNow;
                 oAnswerData.AnswerElements.Clear();
-                oTaskData = mclsSettings.ContentData.Tasks[oAnswerData.TaskID];
+                oTaskData = mclsSettings.ContentData.Tasks[new SGuid(oAnswerData.TaskID)];
                 if (mclsSettings.IsExam)
                 {
                     // In exams the lesson ID comes from the task's ExamLectionID tag. A task
@@ -342,6 +311,19 @@ namespace PGQuestionPage1
         }
 
         /// <summary>
+        /// Sort comparer that shuffles the long-task pool. Each answer draws one random key from the
+        /// page's generator the first time it is compared, so the order is random but consistent,
+        /// as List.Sort requires.
+        /// </summary>
+        private Int32 ModelRandomize(SUserAnswerData iA, SUserAnswerData iB)
+        {
+            Int32 lintA = (Int32)mclsLongTaskRandomKeys.GetValue(iA, iKey => mclsRandomGenerator.Next());
+            Int32 lintB = (Int32)mclsLongTaskRandomKeys.GetValue(iB, iKey => mclsRandomGenerator.Next());
+
+            return lintA.CompareTo(lintB);
+        }
+
+        /// <summary>
         /// Length is the longer of question and answer text in characters. It is 0 if building
         /// either text throws, since the exception is published and swallowed.
         /// </summary>
@@ -351,7 +333,7 @@ namespace PGQuestionPage1
 
             try
             {
-                STask lclsTask = mclsSettings.ContentData.Tasks[iAnswer.TaskID];
+                STask lclsTask = mclsSettings.ContentData.Tasks[new SGuid(iAnswer.TaskID)];
                 String lstrQuestion = CPolyglotCommonLogic.QuestionTextGet(mclsSettings.IsExam, mclsSettings.ContentData.MainData.ID, mdicTranslationLogics, lclsTask, iAnswer, mclsSettings.ApplicationData, mclsSettings.ApplicationData.ContentLessons[mclsSettings.ContentShortID]);
                 SAnswerSkinData lclsUserAnswerData = CPolyglotCommonLogic.UserAnswerDataGet(mclsSettings.ApplicationData, mclsSettings.ApplicationData.ContentLessons[mclsSettings.ContentShortID], mclsSettings.IsExam,
                     mclsSettings.ContentData.HasLongTasks, mblnAnswerCheckResultShow, lclsTask, iAnswer);
@@ -404,7 +386,7 @@ namespace PGQuestionPage1
                 }
                 else
                 {
-                    CSettingsLogic.Current.ContentLessonsLessonDataSave(mclsSettings.ApplicationData, mclsSettings.ContentShortID, (Guid)mclsSettings.ContentData.MainData.ID);
+                    CSettingsLogic.Current.ContentLessonsLessonDataSave(mclsSettings.ApplicationData, mclsSettings.ContentShortID, mclsSettings.ContentData.MainData.ID.Value);
                 }
                 // When leaving for a child page the task controls are kept, because OnNavigatedTo
                 // restores the current task instead of loading a new one.

@@ -255,15 +255,15 @@ namespace PGQuestionPage1
                     mclsProgress.Visible = true;
 
                     STaskPartInfo clsCurrentTaskPartInfo = null;
-                    // The loop records the task part of every element up to and including the
-                    // element where the user stopped, then breaks there. The last value found is
-                    // therefore that element's part. If the next element is never matched, the
-                    // part of the last element in the list is used. clsNextTaskElement must not be
-                    // null, or the ID comparison throws.
+                    // A task part applies from the element its tense tag names onward, so the loop
+                    // keeps the last part found up to and including the element where the user
+                    // stopped, then breaks there. If the next element is never matched, the last
+                    // part in the list is used. clsNextTaskElement must not be null, or the ID
+                    // comparison throws.
                     foreach (var clsTaskElement in mclsTaskData.TaskElements)
                     {
                         // Поиск соответствующей части задания
-                        clsCurrentTaskPartInfo = mlstTaskParts.Find(item => item.TaskElementPosition == clsTaskElement.Position);
+                        clsCurrentTaskPartInfo = mlstTaskParts.Find(item => item.TaskElementID == clsTaskElement.ID.Value) ?? clsCurrentTaskPartInfo;
 
                         // Это элемент задания, на котором в данный момент остановился пользователь?
                         if (clsTaskElement.ID == clsNextTaskElement.ID)

@@ -353,7 +353,7 @@ namespace PGQuestionPage1
         List<PGContentDataDecl1.STaskElement> lstTaskElement = new List<PGContentDataDecl1.STaskElement>(
           iTaskData.TaskElements);
         // Elements are joined in position order so the suffix reads as the sentence does.
-        lstTaskElement.Sort((x, y) => { return x.Position - y.Position; });
+        lstTaskElement.Sort((x, y) => { return x.Position.CompareTo(y.Position); });
         foreach (PGContentDataDecl1.STaskElement taskElement in lstTaskElement)
         {
           if (taskElement.Position >= iCurrectTaskElement.Position)

@@ -140,6 +140,7 @@ namespace PGQuestionPage1
 		#region Кэширование длинных вопросов
 
 		private List<SUserAnswerData> mlstLongTasks; //Коллекция ID заданий, у которых время выполнения превысило допустимое
+		private System.Runtime.CompilerServices.ConditionalWeakTable<SUserAnswerData, Object> mclsLongTaskRandomKeys = new System.Runtime.CompilerServices.ConditionalWeakTable<SUserAnswerData, Object>(); //Random sort key of each pooled long task, see ModelRandomize
 
 		#endregion
 
@@ -624,42 +625,4 @@ namespace PGQuestionPage1
 
 		#endregion
 	}
-
-	#region Настройки
-
-	/// <summary>
-	/// Настройки страницы вопросов.
-	/// </summary>
-	public class SQuestionPageSettings
-	{
-		/// <summary>
-		/// ID контента (урока или экзамена) - с этим ID будут созданы пользовательские данные. Может быть null, если такие данные создавать не нужно.
-		/// </summary>
-		public String ContentShortID = null;
-		/// <summary>
-		/// Сохраняемые книги. В них тоже могут быть данные ответов пользователя.
-		/// </summary>
-		public CApplicationData ApplicationData = null;
-
-		/// <summary>
-		/// Логическое значение, указывающее, что страница запущена в режиме урока
-		/// </summary>
-		public Boolean IsLesson = false;
-
-		/// <summary>
-		/// Логическое значение, указывающее, что страница запущена в режиме экзамена
-		/// Когда этот параметр равен True, параметр IsLesson также должен равняться True
-		/// </summary>
-		public Boolean IsExam = false;
-		/// <summary>
-		/// Данные урока или экзамена
-		/// </summary>
-		public SLesson ContentData = null;
-		/// <summary>
-		/// Описание темы
-		/// </summary>
-		public ASkinManagerSettings SkinManagerSettings = null;
-	}
-
-	#endregion
 }

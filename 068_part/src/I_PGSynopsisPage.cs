@@ -52,6 +52,12 @@ Dictionary<string, byte[]>
 
 	RelatedFiles;
 
+// The whole content, as the newer callers hand it over (they leave StartPage and RelatedFiles unset)
+	public
+	AIPortableApplicationService1.SWebContent
+
+	Content;
+
 
 	// создатель класса
 	public
@@ -74,6 +80,11 @@ Dictionary<string, byte[]>
 
 		byte
 		[]>();
+		// Created empty as well, so callers can fill its members directly.
+		Content
+		=
+		new
+		AIPortableApplicationService1.SWebContent();
 	}
 }
 }

@@ -4452,7 +4452,7 @@ SSynopsisPageSettings
 
 
 		// The settings' start page and file table are handed on directly, with the scroll position
-		// to restore.
+		// to restore. Newer callers leave them unset and hand over the whole content instead.
 		lclsWebContent
 
 
@@ -4473,7 +4473,7 @@ SSynopsisPageSettings
 
 
 
-		new
+		mclsSettings.StartPage == null ? mclsSettings.Content : new
 
 
 
@@ -4488,6 +4488,7 @@ SSynopsisPageSettings
 
 
 
+		if (mclsSettings.StartPage != null) {
 		lclsWebContent
 
 			.
@@ -4546,6 +4547,7 @@ SSynopsisPageSettings
 
 
 		;
+		}
 
 
 

@@ -278,7 +278,7 @@ namespace PGXamarinQuestionPageSkin2
                 }
                 // Fades opacity from 0 to 1 over the same duration constant that is used for the
                 // answer buttons change.
-                this.mclsShowAnimation.Start(this.Control, CConst.ANSWER_BUTTONS_CHANGE_ANIMATION_DURATION,0,1);
+                this.mclsShowAnimation.Start((IAnimatable)this.Control, CConst.ANSWER_BUTTONS_CHANGE_ANIMATION_DURATION,0,1,false);
 
             }
             catch (Exception vobjException)

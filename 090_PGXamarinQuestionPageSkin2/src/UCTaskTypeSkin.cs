@@ -91,104 +91,18 @@ namespace PGXamarinQuestionPageSkin2
             mclsImage.SizeAndPositionSet(qdblImageLeft, Math.Ceiling((iHeight - qclsSizes.TaskTypeImageSize.Height) / 2), qclsSizes.TaskTypeImageSize.Width, qclsSizes.TaskTypeImageSize.Height);
             mclsImage.IsVisible = menmTense == TensesEnum.Past || menmTense == TensesEnum.Future;
         }
-        public override void TaskElementSet(STask iTaskData, STaskElement iTaskElement)
+        public override void TaskElementSet(STaskPartInfo iTaskPart)
         {
-            STag qclsTagTense;
-            // This is the default tense, taken from the Tense tag. It stays null when there is no
-            // task data or no tag, and per-element tags further down may replace it.
-            menmTense = iTaskData != null && iTaskData.Tags.TryGetValue(TagTypesEnum.Tense, out qclsTagTense) ? CConverter.StringValueConvert<TensesEnum>(qclsTagTense.Value) : (TensesEnum?)null;
+            // The tense, task type and construction type come from the task part the page found
+            // for the current element. Without a part they stay null, which leaves no icon and an
+            // empty caption.
+            menmTense = iTaskPart != null ? iTaskPart.Tense : null;
 
-            STag qclsTagTaskType;
-            var qmnmType = iTaskData != null && iTaskData.Tags.TryGetValue(TagTypesEnum.TaskType, out qclsTagTaskType) ? CConverter.StringValueConvert<TaskTypesEnum>(qclsTagTaskType.Value) : (TaskTypesEnum?)null;
+            var qmnmType = iTaskPart != null ? iTaskPart.TaskType : null;
 
-            STag qclsTagGrammaticConstructionType;
-            // The construction type is later refined the same way as the tense. Whenever it has a
-            // value, it decides the caption ahead of the task type.
-            var qmnmGrammaticConstructionType = iTaskData != null && iTaskData.Tags.TryGetValue(TagTypesEnum.GrammaticConstructionType, out qclsTagGrammaticConstructionType) ? CConverter.StringValueConvert<GrammaticConstructionTypesEnum>(qclsTagGrammaticConstructionType.Value) : (GrammaticConstructionTypesEnum?)null;
-
-            STag qclsTag = null;
-            string qstrTense1 = null;
-            var qbolIsTense1 = iTaskData != null && iTaskData.Tags.TryGetValue(TagTypesEnum.Tense1, out qclsTag);
-            if (qbolIsTense1) qstrTense1 = qclsTag.Value;
-            STag qclsTag2 = null;
-            string qstrTense2 = null;
-            var qbolIsTense2 = iTaskData != null && iTaskData.Tags.TryGetValue(TagTypesEnum.Tense2, out qclsTag2);
-            if (qbolIsTense2) qstrTense2 = qclsTag2.Value;
-            STag qclsTag3 = null;
-            string qstrTense3 = null;
-            var qbolIsTense3 = iTaskData != null && iTaskData.Tags.TryGetValue(TagTypesEnum.Tense3, out qclsTag3);
-            if (qbolIsTense3) qstrTense3 = qclsTag3.Value;
-
-            // Per-element tense tags are only used when Tense1 is present. Tense2 or Tense3 alone
-            // are ignored.
-            if (qbolIsTense1)
-            {
-                // A Tense1/2/3 tag value must be "id tense construction", split on single spaces.
-                // The id must parse as a Guid, and fewer than three parts throws. Double spaces
-                // leave empty parts and shift the fields.
-                var qstrParams = qstrTense1.Split(new string[] { " " }, StringSplitOptions.None);
-                var qstrParamID = Guid.Parse(qstrParams[0]);
-                var qstrParamTense = CConverter.StringValueConvert<TensesEnum>(qstrParams[1]);
-                var qmnmParamGrammaticConstructionType = CConverter.StringValueConvert<GrammaticConstructionTypesEnum>(qstrParams[2]);
-                Guid? qstrParamIDTense2 = null;
-                TensesEnum? qstrParamTenseTense2 = null;
-                GrammaticConstructionTypesEnum? qstrParamGrammaticConstructionTypeTense2 = null;
-                if (qbolIsTense2)
-                {
-                    var qstrParams2 = qstrTense2.Split(new string[] { " " }, StringSplitOptions.None);
-                    qstrParamIDTense2 = Guid.Parse(qstrParams2[0]);
-                    qstrParamTenseTense2 = CConverter.StringValueConvert<TensesEnum>(qstrParams2[1]);
-                    qstrParamGrammaticConstructionTypeTense2 = CConverter.StringValueConvert<GrammaticConstructionTypesEnum>(qstrParams2[2]);
-
-                }
-                Guid? qstrParamIDTense3 = null;
-                TensesEnum? qstrParamTenseTense3 = null;
-                GrammaticConstructionTypesEnum? qstrParamGrammaticConstructionTypeTense3 = null;
-                if (qbolIsTense3)
-                {
-                    var qstrParams3 = qstrTense3.Split(new string[] { " " }, StringSplitOptions.None);
-                    qstrParamIDTense3 = Guid.Parse(qstrParams3[0]);
-                    qstrParamTenseTense3 = CConverter.StringValueConvert<TensesEnum>(qstrParams3[1]);
-                    qstrParamGrammaticConstructionTypeTense3 = CConverter.StringValueConvert<GrammaticConstructionTypesEnum>(qstrParams3[2]);
-                }
-
-                // Elements are walked in Position order, so a later Tense1/Tense2/Tense3 match
-                // overrides an earlier one, and the tense in effect is the last one set at or
-                // before the current element.
-                iTaskData.TaskElements.Sort(delegate (STaskElement iFirstValue, STaskElement iSecondValue)
-                {
-                    return iFirstValue.Position.CompareTo(iSecondValue.Position);
-                });
-
-                foreach (var qclsTaskElement in iTaskData.TaskElements)
-                {
-                    // Tense1 is checked first, so if the same element id appears in several tags,
-                    // Tense1 wins.
-                    if (qclsTaskElement.ID.Value == qstrParamID)
-                    {
-                        menmTense = qstrParamTense;
-                        qmnmGrammaticConstructionType = qmnmParamGrammaticConstructionType;
-                    }
-                    else
-                    {
-                        if (qstrParamIDTense2.HasValue && qclsTaskElement.ID.Value == qstrParamIDTense2)
-                        {
-                            menmTense = qstrParamTenseTense2;
-                            qmnmGrammaticConstructionType = qstrParamGrammaticConstructionTypeTense2;
-                        }
-                        else if (qstrParamIDTense3.HasValue && qclsTaskElement.ID.Value == qstrParamIDTense3)
-                        {
-                            menmTense = qstrParamTenseTense3;
-                            qmnmGrammaticConstructionType = qstrParamGrammaticConstructionTypeTense3;
-                        }
-                    }
-
-                    // The walk stops at the current element, after its own match has been applied.
-                    // A tag on this element therefore counts, and tags on later elements never do.
-                    // If no element before it matches, the value from the plain Tense tag stays.
-                    if (qclsTaskElement.ID == iTaskElement.ID) break;
-                }
-            }
+            // Whenever the construction type has a value, it decides the caption ahead of the task
+            // type.
+            var qmnmGrammaticConstructionType = iTaskPart != null ? iTaskPart.GrammaticConstructionType : null;
 
             var qsctItemSettings = mclsImage.SettingsGet();
             // Only Past and Future get an icon name. Every other tense, or no tense, clears it, so

@@ -33,6 +33,20 @@ namespace PGXamarinQuestionPageSkin3
         private Random mclsRandom;
         private CAnimation mclsHideAnimation;
 
+        /// <summary>
+        /// One answer button of a container: the button, its border frame, its highlight
+        /// animation (null until the button gets an answer), the answer it shows and its grid slot
+        /// (null while not placed).
+        /// </summary>
+        private class SButtonInfo
+        {
+            public UCButton Button;
+            public UCRoundedRect Border;
+            public CAnimation Animation;
+            public SAnswerButtonData Metadata;
+            public int? Position;
+        }
+
         public UCAnswerButtonsSkin()
         {
             try
@@ -598,7 +612,7 @@ namespace PGXamarinQuestionPageSkin3
                 }
                 // The value goes from 0 to 1 and crossfades the two containers in
                 // Animation_OnAnimationProcess.
-                mclsAnimation.Start(Control, CConst.ANSWER_BUTTONS_CHANGE_ANIMATION_DURATION, 0, 1, false, 1);
+                mclsAnimation.Start((IAnimatable)Control, CConst.ANSWER_BUTTONS_CHANGE_ANIMATION_DURATION, 0, 1, false, 1);
             }
             catch (Exception exc)
             {
@@ -1001,7 +1015,7 @@ namespace PGXamarinQuestionPageSkin3
                 {
                     mclsHideAnimation.Stop();
                 }
-                mclsHideAnimation.Start(Control, CConst.ANSWER_BUTTONS_CHANGE_ANIMATION_DURATION, 0, 1, false, 1);
+                mclsHideAnimation.Start((IAnimatable)Control, CConst.ANSWER_BUTTONS_CHANGE_ANIMATION_DURATION, 0, 1, false, 1);
             }
             catch (Exception exc)
             {

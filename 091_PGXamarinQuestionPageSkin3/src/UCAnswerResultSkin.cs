@@ -536,7 +536,7 @@ public class UCAnswerResultSkin : AAnswerResultSkin, IChildObjectsDisposeMethod
                 };
             // Fades the Control from 0 to 1 once, with no reverse, over the shared 200 ms
             // duration.
-            mclsShowAnimation.Start(Control, CConst.ANSWER_BUTTONS_CHANGE_ANIMATION_DURATION, 0, 1, false, 1);
+            mclsShowAnimation.Start((IAnimatable)Control, CConst.ANSWER_BUTTONS_CHANGE_ANIMATION_DURATION, 0, 1, false, 1);
             #region Methods body
             #endregion
             }

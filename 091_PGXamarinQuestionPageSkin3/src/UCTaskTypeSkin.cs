@@ -205,22 +205,21 @@ namespace PGXamarinQuestionPageSkin3 {
     }
 
     /// <summary>
-    /// Sets the arrow colours and hint text for the given element from the task's tags; iTaskData
-    /// may be null, which leaves no tense and an empty hint.
+    /// Sets the arrow colours and hint text from the task part the page found for the current
+    /// element; iTaskPart may be null, which leaves no tense and an empty hint.
     /// </summary>
-    public override void TaskElementSet(STask iTaskData, STaskElement iTaskElement) {
+    public override void TaskElementSet(STaskPartInfo iTaskPart) {
 
       IExceptionHandle lintThis = this;
 
         #region Параметры-константы метода
         Type lType = typeof(UCTaskTypeSkin);
 
-        string lstrMethodName = "TaskElementSet(PGContentDataDecl1.STask, PGContentDataDecl1.STaskElement)";
+        string lstrMethodName = "TaskElementSet(PGQuestionPage1.STaskPartInfo)";
 
         #region Параметры-константы метода
 
-        object[,] larrMethodParameters = new object[,] { { "iTaskData", iTaskData }, 
-                                                         { "iTaskElement", iTaskElement }
+        object[,] larrMethodParameters = new object[,] { { "iTaskPart", iTaskPart }
                                                        };
 
         #endregion
@@ -237,119 +236,12 @@ namespace PGXamarinQuestionPageSkin3 {
 
         SQuestionPageColors lstrColors = CColorProvider.QuestionPageColors2Get();
 
-        STag lstrTenseTag;
-        // Without a Time tag the tense is cleared, so a tense from the previous element is not
-        // kept.
-        if ((iTaskData != null) && iTaskData.Tags.TryGetValue(TagTypesEnum.Time, out lstrTenseTag)) {
-          this.menmTense = CConverter.StringValueConvert<TensesEnum>(lstrTenseTag.Value);
-        }
-        else {
-          this.menmTense = null;
-        }
+        // Without a part the tense is cleared, so a tense from the previous element is not kept.
+        this.menmTense = (iTaskPart != null) ? iTaskPart.Tense : null;
 
-        STag lstrTaskTypeTag;
+        TaskTypesEnum? lenmTaskType = (iTaskPart != null) ? iTaskPart.TaskType : null;
 
-        TaskTypesEnum? lenmTaskType = null;
-        if ((iTaskData != null) && iTaskData.Tags.TryGetValue(TagTypesEnum.TaskType, out lstrTaskTypeTag)) {
-          lenmTaskType = CConverter.StringValueConvert<TaskTypesEnum>(lstrTaskTypeTag.Value);
-        }
-        else {
-          lenmTaskType = null;
-        }
-
-        STag lstrGrammaticConstructionTag;
-
-        GrammaticConstructionTypesEnum? lenmGrammaticConstruction = null;
-        if ((iTaskData != null) && iTaskData.Tags.TryGetValue(TagTypesEnum.GrammaticConstruction, out lstrGrammaticConstructionTag)) {
-          lenmGrammaticConstruction = CConverter.StringValueConvert<GrammaticConstructionTypesEnum>(lstrGrammaticConstructionTag.Value);
-        }
-
-        STag lstrImageTag = null;
-        string lstrImage = null;
-        if ((iTaskData != null) && iTaskData.Tags.TryGetValue(TagTypesEnum.Image, out lstrImageTag)) {
-          lstrImage = lstrImageTag.Value;
-        }
-
-        STag lstrNextImageTag = null;
-        string lstrNextImage = null;
-        if ((iTaskData != null) && iTaskData.Tags.TryGetValue(TagTypesEnum.NextImage, out lstrNextImageTag)) {
-          lstrNextImage = lstrNextImageTag.Value;
-        }
-
-        STag lstrCombinationTag = null;
-        string lstrCombination = null;
-        if ((iTaskData != null) && iTaskData.Tags.TryGetValue(TagTypesEnum.Combination, out lstrCombinationTag)) {
-          lstrCombination = lstrCombinationTag.Value;
-        }
-
-        // Checking the tag rather than the string is enough because the string is set whenever the
-        // tag is found. When there is no Image tag, the tense and construction stay as read from
-        // the Time and GrammaticConstruction tags.
-        if (lstrImageTag != null) {
-          string[] larrImageParameters = lstrImage.Split(new string[] { " " }, StringSplitOptions.None);
-
-          Guid lguidTaskElementID = Guid.Parse(larrImageParameters[0]);
-          TensesEnum lenmTense = CConverter.StringValueConvert<TensesEnum>(larrImageParameters[1]);
-          GrammaticConstructionTypesEnum lenmImageGrammaticConstruction = CConverter.StringValueConvert<GrammaticConstructionTypesEnum>(larrImageParameters[2]);
-
-          Guid? lguidNextTaskElementID = null;
-          TensesEnum? lenmNextTense = null;
-          GrammaticConstructionTypesEnum? lenmNextGrammaticConstruction = null;
-
-          if (lstrNextImageTag != null) {
-            string[] larrNextImageParameters = lstrNextImage.Split(new string[] { " " }, StringSplitOptions.None);
-
-            lguidNextTaskElementID = Guid.Parse(larrNextImageParameters[0]);
-            lenmNextTense = CConverter.StringValueConvert<TensesEnum>(larrNextImageParameters[1]);
-            lenmNextGrammaticConstruction = CConverter.StringValueConvert<GrammaticConstructionTypesEnum>(larrNextImageParameters[2]);
-          }
-
-          Guid? lguidCombinationTaskElementID = null;
-          TensesEnum? lenmCombinationTense = null;
-          GrammaticConstructionTypesEnum? lenmCombinationGrammaticConstruction = null;
-
-          if (lstrCombinationTag != null) {
-            string[] larrCombinationParameters = lstrCombination.Split(new string[] { " " }, StringSplitOptions.None);
-            lguidCombinationTaskElementID = Guid.Parse(larrCombinationParameters[0]);
-            lenmCombinationTense = CConverter.StringValueConvert<TensesEnum>(larrCombinationParameters[1]);
-            lenmCombinationGrammaticConstruction = CConverter.StringValueConvert<GrammaticConstructionTypesEnum>(larrCombinationParameters[2]);
-          }
-
-          // Sorts the caller's own list in place by Position, so the walk below sees elements in
-          // page order; the caller's order is changed too.
-          iTaskData.TaskElements.Sort(delegate(STaskElement iFirstValue, STaskElement iSecondValue) {
-                                        return iFirstValue.Position.CompareTo(iSecondValue.Position);
-                                      });
-
-          //Проходим по элементам задания в порядке их позиций до текущего элемента.
-          foreach (STaskElement lclsTaskElement in iTaskData.TaskElements) {
-
-            // The Image tag is "<element id> <tense> <construction>" separated by single spaces;
-            // Guid.Parse throws on a malformed id and a missing field throws on the index, and
-            // either lands in the catch below and leaves the hint unchanged. Tense and
-            // construction from the tag apply from the element with that id onward.
-            if (lclsTaskElement.ID.Value == lguidTaskElementID) {
-              this.menmTense = lenmTense;
-              lenmGrammaticConstruction = lenmImageGrammaticConstruction;
-            }
-            else if (lguidNextTaskElementID.HasValue && (lclsTaskElement.ID.Value == lguidNextTaskElementID)) {
-              this.menmTense = lenmNextTense;
-              lenmGrammaticConstruction = lenmNextGrammaticConstruction;
-            }
-            else if (lguidCombinationTaskElementID.HasValue && (lclsTaskElement.ID.Value == lguidCombinationTaskElementID)) {
-                this.menmTense = lenmCombinationTense;
-                lenmGrammaticConstruction = lenmCombinationGrammaticConstruction;
-            }
-
-            // The walk stops after the current element, so only Image, NextImage or Combination
-            // ids at or before it take effect, and the last one met wins. Example: Image on
-            // position 1 and NextImage on position 3 give the Image values for an element at
-            // position 2 and the NextImage values from position 3 on.
-            if (lclsTaskElement.ID == iTaskElement.ID) {
-              break;
-            }
-          }
-        }
+        GrammaticConstructionTypesEnum? lenmGrammaticConstruction = (iTaskPart != null) ? iTaskPart.GrammaticConstructionType : null;
 
         SSvgViewSettings lstrLeftArrowSettings = this.mclsLeftArrow.SettingsGet();
         SSvgViewSettings lstrRightArrowSettings = this.mclsRightArrow.SettingsGet();
