@@ -68,8 +68,8 @@ namespace PGDictionaryPage1
 		private long mlngInARowErrorsCount;
 		private System.Random mclsRandom;
 		/// <summary>
-		/// Passed by ref to CPageCommonLogic.ContentLessonsLessonAdShowCheck together with the next two fields, so the
-		/// ad frequency state lives on this page between tasks.
+		/// Passed by ref to CPageCommonLogic.ContentLessonsLessonAdShowCheck together with the next
+		/// two fields, so the ad frequency state lives on this page between tasks.
 		/// </summary>
 		private long mlngFromLastAdTasksCount;
 		private DateTime? mdtmLastAdShowDate;
@@ -2056,7 +2056,7 @@ namespace PGDictionaryPage1
 
 
 				double dblPrVal = CPolyglotCommonLogic.DictionaryPage1ProgressValueCalculate(mclsUserLesson);
-				mclsProgress.ProgressValueSet(new SProgressSkinData { ProgressValue = dblPrVal });
+				mclsProgress.ProgressValueSet(dblPrVal);
 			}
 			catch (System.Exception exc)
 			{

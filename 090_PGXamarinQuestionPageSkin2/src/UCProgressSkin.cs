@@ -3,7 +3,6 @@ using GalroRio;
 using AIPortableService2;
 using SolneDex;
 using GarviViaCommonLogic1;
-using GarviViaCommonLogicDecl1;
 using PGPortableUISettingsProvider2;
 using Xamarin.Forms;
 using XALabel1;
@@ -100,18 +99,18 @@ namespace PGXamarinQuestionPageSkin2
             }
         }
 
-        public override void ProgressValueSet(SProgressSkinData iProgressData)
+        public override void ProgressValueSet(double iProgressValue)
         {
-            const string METHOD_NAME = "ProgressValueSet(GarviViaCommonLogicDecl1.SProgressSkinData)";
+            const string METHOD_NAME = "ProgressValueSet(System.Double)";
 
-            this.DebugBeforeMethodExecute(METHOD_NAME, "iProgressData.ProgressValue=" + iProgressData.ProgressValue);
+            this.DebugBeforeMethodExecute(METHOD_NAME, "iProgressValue=" + iProgressValue);
 
             try
             {
-                this.mdblProgressValue = iProgressData.ProgressValue;
+                this.mdblProgressValue = iProgressValue;
                 // The percent is truncated, not rounded. Example: 0.999 gives "99%", and only
                 // exactly 1 shows "100%". Values near the int limits overflow the cast.
-                string vstrProgress = ((int)Math.Floor(iProgressData.ProgressValue * 100)) + "%";
+                string vstrProgress = ((int)Math.Floor(iProgressValue * 100)) + "%";
                 if (vstrProgress != this.mclsPercent.Text)
                 {
                     this.mclsPercent.Text = vstrProgress;
