@@ -706,7 +706,7 @@ namespace SolneDex
                 #endregion
             }
             catch (Exception lclsException) { CExceptionLogic.ExceptionDataSend(lclsException); throw; }
-            CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.MethodOfExistingObject, this, lclsErrorException, null);
+            CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.MethodOfExistingObject, this, null, lclsErrorException);
 
         }
         #endregion

@@ -171,13 +171,17 @@ namespace PGAndroidApplication1
 		}
 
 		/// <summary>
-		/// Back on the error page: a new application service, launched again.
+		/// Back on the error page: a new application service, launched again once the back press
+		/// that asks for it has returned.
 		/// </summary>
 		void IApplication.Restart()
 		{
-			CXamarinApplicationService.ApplicationInstanceDispose();
-			ServicesInit();
-			CXamarinApplicationService.ApplicationServiceIsolationLevel.OnLaunched();
+			Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
+			{
+				CXamarinApplicationService.ApplicationInstanceDispose();
+				ServicesInit();
+				CXamarinApplicationService.ApplicationServiceIsolationLevel?.OnLaunched();
+			});
 		}
 
 		string IApplication.StoreAppIDGet()
