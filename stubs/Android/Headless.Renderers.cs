@@ -62,7 +62,7 @@ namespace HeadlessAndroid
             if (mclsApplication != null && mclsApplication != app) Detach(null);
             mclsApplication = app;
             mclsContext = context;
-            app.DescendantAdded += Application_DescendantChanged;
+            app.DescendantAdded += Application_DescendantAdded;
             app.DescendantRemoved += Application_DescendantChanged;
             app.ModalPushed += Application_ModalChanged;
             app.ModalPopped += Application_ModalChanged;
@@ -74,7 +74,7 @@ namespace HeadlessAndroid
             if (context != null && context != mclsContext) return;
             if (mclsApplication != null)
             {
-                mclsApplication.DescendantAdded -= Application_DescendantChanged;
+                mclsApplication.DescendantAdded -= Application_DescendantAdded;
                 mclsApplication.DescendantRemoved -= Application_DescendantChanged;
                 mclsApplication.ModalPushed -= Application_ModalChanged;
                 mclsApplication.ModalPopped -= Application_ModalChanged;
@@ -87,6 +87,14 @@ namespace HeadlessAndroid
         }
 
         void Application_DescendantChanged(object sender, ElementEventArgs e) => WalkSchedule();
+
+        /// <summary>As Android's packagers do, a child added under a rendered parent gets its renderer at
+        /// once (on the main thread), so it is platform-enabled and can be measured before the next pass.</summary>
+        void Application_DescendantAdded(object sender, ElementEventArgs e)
+        {
+            if (!Host.Loop.IsInvokeRequired && e.Element.Parent is VisualElement { IsPlatformEnabled: true }) Realize(e.Element, new HashSet<Element>());
+            WalkSchedule();
+        }
 
         void Application_ModalChanged(object sender, EventArgs e) => WalkSchedule();
 
