@@ -5,7 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using Device;
+using HeadlessDevice;
 using Server;
 using Xunit;
 

@@ -112,8 +112,8 @@ namespace PGAndroidApplication1
 		}
 
 		/// <summary>
-		/// The skin managers and components that exist, for the pages that ask CSkinService (the key's
-		/// name as the pages use it, the value "Assembly.Class").
+		/// The skin managers and components that exist, for the pages that ask CSkinService (the names
+		/// the pages use are aliases of these keys; the value is "Assembly.Class").
 		/// </summary>
 		private static Dictionary<SComponent, string> SkinsGet()
 		{

@@ -15,7 +15,7 @@ using System.Xml.Linq;
 using HeadlessAndroid;
 using Xamarin.Forms;
 
-namespace Device
+namespace HeadlessDevice
 {
 	/// <summary>One line of the screen: a page or message box, or a label, button, entry or dialog in it.</summary>
 	public sealed class CScreenItem

@@ -6,7 +6,7 @@
 using System;
 using System.IO;
 
-namespace Device
+namespace HeadlessDevice
 {
 	public static class Program
 	{
