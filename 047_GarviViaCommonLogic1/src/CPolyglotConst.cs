@@ -371,9 +371,21 @@ namespace GarviViaCommonLogic1
               }
             break;
 
-          // No ad ids are assigned for this variant, so AD_APPLICATION_ID and both ad unit ids
-          // stay null unless the Debug block below sets them.
           case ApplicationTypesEnum.EN1632:
+            switch (CExceptionService.RuntimeType)
+              {
+              case RuntimeTypesEnum.Android:
+                AD_APPLICATION_ID = "<AD_APPLICATION_ID_EN1632_ANDROID>";
+                REWARD_VIDEO_ADUNITID = "<REWARD_VIDEO_ADUNITID_EN1632_ANDROID>";
+                INTERSTITIAL_ADUNITID = "<INTERSTITIAL_ADUNITID_EN1632_ANDROID>";
+                break;
+
+              case RuntimeTypesEnum.iOS:
+                AD_APPLICATION_ID = "<AD_APPLICATION_ID_EN1632_IOS>";
+                REWARD_VIDEO_ADUNITID = "<REWARD_VIDEO_ADUNITID_EN1632_IOS>";
+                INTERSTITIAL_ADUNITID = "<INTERSTITIAL_ADUNITID_EN1632_IOS>";
+                break;
+              }
             break;
 
           case ApplicationTypesEnum.Polyglot32Russian:
@@ -410,7 +422,7 @@ namespace GarviViaCommonLogic1
               }
             break;
 
-          // Same as EN1632: no ad ids here, and RussianAsForeign has no case at all, so release
+          // No ad ids here, and RussianAsForeign has no case at all, so release
           // builds of these variants leave the ad fields null.
           case ApplicationTypesEnum.Polyglot16Italian: 
             break;

@@ -119,6 +119,19 @@ namespace PGPortableUISettingsProvider2
                 _Result [ ButtonStatesEnum.Normal ] [ NavigatorItemStatesEnum.Crumbs ] . Color . Border = 0xFFB2B2B2;
                 _Result [ ButtonStatesEnum.Normal ] [ NavigatorItemStatesEnum.Crumbs ] . Color . Foreground = 0xFF000000;
                 _Result [ ButtonStatesEnum.Normal ] [ NavigatorItemStatesEnum.Crumbs ] . Arc = 0xFFEC5A26;
+                // The course app's own item states (courses, lessons, exam) in every button state:
+                // open ones as the faculty kinds, finished ones green, locked ones grey.
+                foreach ( ButtonStatesEnum _ItemStatesEnum in Enum . GetValues ( typeof ( ButtonStatesEnum ) ) )
+                    {
+                    foreach ( NavigatorItemStatesEnum _NavigatorItemStatesEnum in new [ ] { NavigatorItemStatesEnum.Enable, NavigatorItemStatesEnum.Available, NavigatorItemStatesEnum.InProcess, NavigatorItemStatesEnum.Finish, NavigatorItemStatesEnum.Unavailable, NavigatorItemStatesEnum.LockedForInternalCurrency } )
+                        {
+                        SNavigatorIndicatorColors _Colors = _Result [ _ItemStatesEnum ] [ _NavigatorItemStatesEnum ];
+                        _Colors . Color . Background = _NavigatorItemStatesEnum == NavigatorItemStatesEnum.Finish ? 0xFF5BB14Bu : ( _NavigatorItemStatesEnum == NavigatorItemStatesEnum.Unavailable || _NavigatorItemStatesEnum == NavigatorItemStatesEnum.LockedForInternalCurrency ) ? 0xFF969696u : 0xFF0078D3u;
+                        _Colors . Color . Border = 0xFFB2B2B2;
+                        _Colors . Color . Foreground = 0xFFFFFFFF;
+                        _Colors . Arc = _NavigatorItemStatesEnum == NavigatorItemStatesEnum.Finish ? 0xFF3C8A2Eu : 0xFF0054AFu;
+                        }
+                    }
 
                 // The flag affects only Specialty and Food. In either branch the two kinds share
                 // one palette, and border and foreground match the other kinds. Only background

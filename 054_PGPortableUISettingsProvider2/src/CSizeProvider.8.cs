@@ -364,6 +364,13 @@ namespace PGPortableUISettingsProvider2
 
 				sToolbarSkinSizes2.TextButtonSeparatorWidth = 1;
 
+				// Margins: none around any button.
+
+				foreach (IconTypesEnum iconType in sToolbarSkinSizes2.ButtonSizes.Keys)
+				{
+					sToolbarSkinSizes2.Margins[iconType] = new SOffset(0, 0, 0, 0);
+				}
+
 				#endregion
 			}
 			catch (Exception ex)

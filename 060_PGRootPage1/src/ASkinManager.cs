@@ -13,5 +13,13 @@ namespace PGRootPage1
         public abstract AIPortableService2.SDynamicReference ExamPageSkinGet();
 
         public abstract SRootPageOffsets OffsetsGet();
+
+        /// <summary>
+        /// The lesson list and the purchase page take their skin manager from their settings, so
+        /// the root page hands them these.
+        /// </summary>
+        public abstract AIPortableService2.SDynamicReference MainPageSkinGet();
+
+        public abstract AIPortableService2.SDynamicReference PurchasePageSkinGet(long iPurchasesCount);
     }
 }

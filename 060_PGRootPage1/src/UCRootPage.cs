@@ -1022,6 +1022,8 @@ namespace PGRootPage1
                 //---
                 clsPurchasePagesettings.SkinManagerSettings = clsPurchasePagesettings.ProductsToPurchase.Count;
                 //---
+                clsPurchasePagesettings.SkinManager = mclsSkinManager.PurchasePageSkinGet(clsPurchasePagesettings.ProductsToPurchase.Count);
+                //---
                 SDynamicReference clsReference = new SDynamicReference(
                     "PGPurchasePage1",
                     "PGPurchasePage1.UCPurchasePage",
@@ -1199,7 +1201,7 @@ namespace PGRootPage1
 
         /// <summary>
         /// ApplicationPrepare is false because the application is already prepared from the root
-        /// page.
+        /// page. As for a dictionary, the user's record for the course is created on first use.
         /// </summary>
         private SMainPageSettings MainPageSettingsGet(String iContentShortID,
             String iContentCaption,
@@ -1208,13 +1210,22 @@ namespace PGRootPage1
             try
             {
                 //---
+                if (mclsSettings.ApplicationData.CurrentUser.ContentLessons.ContainsKey(iContentShortID) == false)
+                {
+                    //---
+                    mclsSettings.ApplicationData.CurrentUser.ContentLessons.Add(
+                        iContentShortID, new SAppUserContentLessonsData { ContentShortID = iContentShortID });
+                    //---
+                }
+                //---
                 SMainPageSettings clsSettings = new SMainPageSettings
                 {
                     ApplicationData = mclsSettings.ApplicationData,
                     ContentShortID = iContentShortID,
                     ContentCaption = iContentCaption,
                     MainStoreProductList = iMainStoreProductList,
-                    ApplicationPrepare = false
+                    ApplicationPrepare = false,
+                    SkinManager = mclsSkinManager.MainPageSkinGet()
                 };
                 //---
                 return clsSettings;

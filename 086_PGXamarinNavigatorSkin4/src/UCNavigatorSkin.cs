@@ -792,6 +792,25 @@ namespace PGXamarinNavigatorSkin4
                         break;
                     }
                 
+                    case NavigatorItemTypesEnum.FirstLevelNavigatorItem:
+                    {
+                        // A course of the root page: its own caption, and its progress (learning
+                        // or download) as the arc.
+                        clsResult.Caption = clsItemButtonData.Caption;
+
+                        clsResult.IndicatorSettings = new SNavigatorIndicatorSkinSettings();
+
+                        clsResult.IndicatorSettings.HasArc = true;
+
+                        clsResult.IndicatorSettings.HasBorder = true;
+
+                        clsResult.IndicatorSettings.Sector = clsItemButtonData.Percent;
+
+                        clsResult.IndicatorSettings.IndicatorState = clsItemButtonData.State.GetValueOrDefault(NavigatorItemStatesEnum.Wait);
+
+                        break;
+                    }
+                
                     case NavigatorItemTypesEnum.TASK:
                     {
                         clsResult.Caption = CConstManager.NavigatorSkin.NAVIGATOR_ITEM_TASKS_2;

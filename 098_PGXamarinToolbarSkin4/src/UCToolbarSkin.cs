@@ -398,6 +398,88 @@ namespace PGXamarinToolbarSkin4
                             lstrMethodResult = IconTypesEnum.PROFILE_TOOLBAR_ICON;
                             break;
                         }
+                    // The course app's own buttons (their icons have sizes and colours in the
+                    // provider tables).
+                    case PageCaptionToolbarButtonTypesEnum.Settings:
+                        {
+                            lstrMethodResult = IconTypesEnum.Settings_2;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.LessonList:
+                        {
+                            lstrMethodResult = IconTypesEnum.LessonList_2;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.CabinetNotAuthorized:
+                        {
+                            lstrMethodResult = IconTypesEnum.CabinetNotAuthorized_2;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.CabinetNoMessages:
+                        {
+                            lstrMethodResult = IconTypesEnum.CabinetAuthorized_2;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.CabinetHasMessages:
+                        {
+                            lstrMethodResult = IconTypesEnum.CabinetHasMessages_2;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.Backspace:
+                        {
+                            lstrMethodResult = IconTypesEnum.Backspace_2;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.Synopsis:
+                        {
+                            lstrMethodResult = IconTypesEnum.Synopsis_3;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.Points:
+                        {
+                            lstrMethodResult = IconTypesEnum.Points;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.RewardedVideo:
+                        {
+                            lstrMethodResult = IconTypesEnum.RewardedVideo;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.LockOpened:
+                        {
+                            lstrMethodResult = IconTypesEnum.LockOpened;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.Manual:
+                        {
+                            lstrMethodResult = IconTypesEnum.Manual;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.Exit:
+                        {
+                            lstrMethodResult = IconTypesEnum.Exit;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.SignOut:
+                        {
+                            lstrMethodResult = IconTypesEnum.SignOut;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.WithServerSync:
+                        {
+                            lstrMethodResult = IconTypesEnum.WithServerSync;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.WithServerSyncProcess:
+                        {
+                            lstrMethodResult = IconTypesEnum.WithServerSyncProcess;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.WithServerSyncError:
+                        {
+                            lstrMethodResult = IconTypesEnum.WithServerSyncError;
+                            break;
+                        }
                     // A button type with no case here raises an exception, and the method returns
                     // default(IconTypesEnum). Adding a new button type requires a new case here
                     // and matching entries in the size and colour provider tables.

@@ -119,6 +119,7 @@ namespace PGAndroidApplication1
 		{
 			return new Dictionary<SComponent, string>
 			{
+				{ new SComponent(ComponentSkinEnum.RootPageSkin), "PGXamarinRootPageSkin1.CSkinManager" },
 				{ new SComponent(ComponentSkinEnum.SettingsPageSKin), "PGXamarinSettingsPageSkin3.CSkinManager" },
 				{ new SComponent(ComponentSkinEnum.CabinetPageSkin), "PGXamarinCabinetPageSkin2.CSkinManager" },
 				{ new SComponent(ComponentSkinEnum.DictionaryPageSkin), "PGXamarinDictionaryPageSkin4.CSkinManager" },
