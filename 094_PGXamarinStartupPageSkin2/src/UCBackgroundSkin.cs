@@ -6,6 +6,7 @@ using PGPortableUISettingsProvider2;
 using Xamarin.Forms;
 using AIPortableService2;
 using SolneDex;
+using PGLocalizationConstManager1;
 
 namespace PGXamarinStartupPageSkin2
 {
@@ -67,6 +68,11 @@ namespace PGXamarinStartupPageSkin2
 				mclsPPView.OnAccept += MclsPPView_OnAccept;
 				mclsPPView.OnDecline += MclsPPView_OnDecline;
 				ChildAppend(mclsPPView);
+				// The policy page is an installed file, served to the view by its own name.
+				SPPViewSettings local_9 = new SPPViewSettings();
+				local_9.Content.StartPage = CConstManager.Messagebox.PRIVACY_POLICY_MAIN_PAGE;
+				local_9.Content.StaticRelatedFiles.Add(local_9.Content.StartPage, CFileSystem.FileDataRead(StorageTypesEnum.Installed, local_9.Content.StartPage));
+				mclsPPView.SettingsApply(local_9);
 				// The view is laid out immediately only if Resize has already run. Otherwise the
 				// next Resize sizes it.
 				if (mclsSize is SSize local_7)

@@ -11,6 +11,8 @@ namespace XAWebView1
 	/// </summary>
 	public abstract class AWebViewSkin : CContainer
 	{
+		private UCWebViewWrapper mclsWebControl;
+
 		protected AWebViewSkin() : base()
 		{
 		}
@@ -25,7 +27,13 @@ namespace XAWebView1
 				this,
 				new Object[,] { { "iWebControl", iWebControl } });
 
-			this.ChildAppend(iWebControl);
+			if (mclsWebControl != null)
+				this.ChildRemove(mclsWebControl);
+
+			mclsWebControl = iWebControl;
+
+			if (iWebControl != null)
+				this.ChildAppend(iWebControl);
 
 			CExceptionService.AfterBodyProcess();
 		}

@@ -363,7 +363,7 @@ namespace XAWebView1
                 // Input must be a JSON object with exactly two properties named "0" and "1", in
                 // that order; "0" holds the method name and "1" holds one child whose object
                 // supplies the values by position. Example:
-                // {"0":"OnEventMethod","1":{"a":{"c":"x","v":"y"}}} raises OnJSEvent with caller
+                // {"0":"OnEventMethod","1":{"c":"x","v":"y"}} raises OnJSEvent with caller
                 // "x" and value "y". Any other shape is ignored.
                 JObject lclsJObj = JsonConvert.DeserializeObject(iJSONParameters) as JObject;
                 List<JProperty> lclsProperties = lclsJObj.Properties().ToList();

@@ -195,12 +195,15 @@ namespace HeadlessDevice
 					}
 					else if (clsItem.Element is WebView)
 					{
-						// A page in a web view: its address (nothing renders the page itself).
-						object objRenderer = Host.Renderers.GetRenderer(clsItem.Element);
-						string strURL = (objRenderer?.GetType().GetProperty("Control")?.GetValue(objRenderer) as Android.Webkit.WebView)?.Url;
+						// A page in a web view: its address and its buttons (nothing renders the page itself).
+						Android.Webkit.WebView clsWebView = WebViewGet(clsItem.Element);
 						if (blnOnScreen)
 						{
-							lstItems.Add((new CScreenItem { Kind = "web", Text = strURL ?? "(blank)", Element = clsItem.Element }, clsItem.Bounds));
+							lstItems.Add((new CScreenItem { Kind = "web", Text = clsWebView?.Url ?? "(blank)", Element = clsItem.Element }, clsItem.Bounds));
+							foreach (string strButton in clsWebView?.ButtonsGet() ?? new List<string>())
+							{
+								lstItems.Add((new CScreenItem { Kind = "button", Text = Quote(strButton), Element = clsItem.Element }, clsItem.Bounds));
+							}
 						}
 						i = intEnd - 1;
 					}
@@ -256,6 +259,13 @@ namespace HeadlessDevice
 				lstResult.Add(new CScreenItem { Kind = "crashed", Text = Crash.GetType().Name + ": " + Crash.Message });
 			}
 			return lstResult;
+		}
+
+		/// <summary>The Android view under a Forms web view (its renderer's control).</summary>
+		private static Android.Webkit.WebView WebViewGet(Element iElement)
+		{
+			object objRenderer = Host.Renderers.GetRenderer(iElement);
+			return objRenderer?.GetType().GetProperty("Control")?.GetValue(objRenderer) as Android.Webkit.WebView;
 		}
 
 		private static string LabelTextGet(Element iElement)
@@ -325,7 +335,8 @@ namespace HeadlessDevice
 				return "nothing on the screen reads \"" + strText + "\"";
 			}
 			bool blnTaken = false;
-			if (!Invoke(() => blnTaken = Host.Renderers.Tap((VisualElement)clsTarget.Element)))
+			// A button of a web page: the page's own handler runs (the renderer stand-in plays it).
+			if (!Invoke(() => blnTaken = clsTarget.Element is WebView ? WebViewGet(clsTarget.Element).Click(Unquote(clsTarget.Text)) : Host.Renderers.Tap((VisualElement)clsTarget.Element)))
 			{
 				return "the app is not running";
 			}
