@@ -53,12 +53,12 @@ namespace PGUserDataDecl1
 
         /// <summary>
         /// A deserialized instance skips this constructor. Check the lists and the dictionary for
-        /// null before use.
+        /// null before use. ContentItemsReward, the older form of AnswersReward, stays null in a new
+        /// session: its reader takes any dictionary as older rewards.
         /// </summary>
         public SUserSession()
         {
             RewardVideos = new List<SUserSessionRewardVideo>();
-            ContentItemsReward = new Dictionary<SGuid, long>();
             AnswersReward = new List<SUserSessionAnswersReward>();
         }
     }
