@@ -2445,6 +2445,7 @@ namespace PGLessonPage1
 				__ExceptionHandleResult = new SAuthenticationPageSettings();
 				__ExceptionHandleResult.ApplicationData = mclsSettings.ApplicationData;
 				__ExceptionHandleResult.SkinManager = mclsSkinManager.AuthenticationPageSkinGet();
+				__ExceptionHandleResult.WorkingMode = AuthenticationPageWorkingModesEnum.Authenticate;
 #if !NON_COMMON_EXCEPTION_HANDLE
 			}
 			catch (Exception __ExceptionHandleFirstChanceException)

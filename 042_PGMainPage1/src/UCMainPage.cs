@@ -609,6 +609,7 @@ namespace PGMainPage1
                 lclsResult = new SAuthenticationPageSettings();
                 lclsResult.ApplicationData = mclsSettings.ApplicationData;
                 lclsResult.SkinManager = mclsSkinManager.AuthenticationPageSkinGet();
+                lclsResult.WorkingMode = AuthenticationPageWorkingModesEnum.Authenticate;
             }
             catch (Exception e)
             {

@@ -82,6 +82,15 @@ namespace PGXamarinAuthenticationPageSkin1
                             break;
 
                         case NavigatorItemTypesEnum.OAuthProvider:
+                        // The authentication page gives each provider as its own item type.
+                        case NavigatorItemTypesEnum.GoogleAccount:
+                        case NavigatorItemTypesEnum.FacebookAccount:
+                        case NavigatorItemTypesEnum.AppleAccount:
+                        case NavigatorItemTypesEnum.MicrosoftAccount:
+                        case NavigatorItemTypesEnum.VKontakteAccount:
+                        case NavigatorItemTypesEnum.MaulRuAccount:
+                        case NavigatorItemTypesEnum.YandexAccount:
+                        case NavigatorItemTypesEnum.OdnoklassnikiAccount:
                             // The service icon is chosen by comparing the caption with the known
                             // provider constants. A caption that matches none leaves Service at
                             // its default value, so an unknown provider still appears but without
