@@ -54,7 +54,9 @@ namespace PGPortableUISettingsProvider2
         returnValue.NavigatorOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Center;
         returnValue.BuyControlOffsets = new SControlOffsets();
         returnValue.BuyControlOffsets.HorizontalAlignment = HorizontalAlignmentTypesEnum.Center;
-        returnValue.BuyControlOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Stretch;
+        // The buy control is pinned to the bottom (the lesson list takes its height off the
+        // bottom of the navigator's area), as in LessonListPageSkinSizesGet2.
+        returnValue.BuyControlOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Bottom;
 
         var device = CDeviceInformation.DeviceInformation;
         // A page counts as portrait when the device reports either portrait orientation or the

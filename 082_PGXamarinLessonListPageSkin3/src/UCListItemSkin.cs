@@ -202,6 +202,50 @@ namespace PGXamarinLessonListPageSkin3
       return ldblResult;
     }
     
+    public override void Resize(double iWidth, double iHeight)
+    {
+      IExceptionHandle lclsException    = (IExceptionHandle) this;
+      object[,]        larrParameters   = new object[,] { { "iWidth", iWidth }, { "iHeight", iHeight } };
+      Type             lclsType         = typeof(UCListItemSkin);
+      string           lstrMethodName   = "Resize(System.Double, System.Double)";
+      Exception        lclsError        = null;
+      CException       lclsResult       = null;
+      CException       lclsBeforeResult = null;
+
+      try
+      { 
+        CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.ServiceMethod, lclsException, lclsType, lstrMethodName, ref lclsBeforeResult);
+
+				SLessonListPageSkinSizes lclsLessonListPageSkinSizes = CSizeProvider.LessonListPageSkinSizes2Get();
+
+        // The row in the columns MinWidthGet counts: the common offset, the number field, the caption
+        // after its left text margin, the state field (the indicator) within its margins, the
+        // common offset; the divider along the bottom.
+        mclsContainer.SizeAndPositionSet(0, 0, iWidth, iHeight);
+
+        mclsCaption.FontSettingsApply(CFontProvider.LessonListPageFonts2Get().ItemCaption);
+
+        double ldblStateLeft = iWidth - lclsLessonListPageSkinSizes.CommonOffset - lclsLessonListPageSkinSizes.StateFieldMargins.Right.Value - lclsLessonListPageSkinSizes.StateFieldWidth;
+        double ldblCaptionLeft = lclsLessonListPageSkinSizes.CommonOffset + lclsLessonListPageSkinSizes.NumberFieldWidth + lclsLessonListPageSkinSizes.ItemTextMargins.Left.GetValueOrDefault();
+        double ldblCaptionWidth = Math.Max(0.0d, ldblStateLeft - lclsLessonListPageSkinSizes.StateFieldMargins.Left.Value - ldblCaptionLeft);
+        double ldblCaptionHeight = mclsCaption.TextHeightGet(ldblCaptionWidth);
+
+        mclsCaption.SizeAndPositionSet(ldblCaptionLeft, Math.Floor((iHeight - ldblCaptionHeight) / 2.0d), ldblCaptionWidth, ldblCaptionHeight);
+
+        mclsIndicator.SizeAndPositionSet(ldblStateLeft + Math.Floor((lclsLessonListPageSkinSizes.StateFieldWidth - lclsLessonListPageSkinSizes.StateImageSize.Width) / 2.0d),
+                                         Math.Floor((iHeight - lclsLessonListPageSkinSizes.StateImageSize.Height) / 2.0d),
+                                         lclsLessonListPageSkinSizes.StateImageSize.Width, lclsLessonListPageSkinSizes.StateImageSize.Height);
+        mclsIndicator.Resize(lclsLessonListPageSkinSizes.StateImageSize.Width, lclsLessonListPageSkinSizes.StateImageSize.Height);
+
+        mclsBottomBorder.SizeAndPositionSet(0, iHeight - lclsLessonListPageSkinSizes.BorderHeight, iWidth, lclsLessonListPageSkinSizes.BorderHeight);
+      }
+      catch(Exception lclsThrown)
+      { 
+        lclsError = lclsThrown;
+      }
+      CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.ServiceMethod, lclsException, lclsError, lclsBeforeResult, larrParameters, lclsResult);
+    }
+    
     public override void SettingsApply(SItemData iSettings)
     {
       IExceptionHandle lclsException    = (IExceptionHandle) this;

@@ -693,6 +693,15 @@ namespace PGXamarinNavigatorSkin4
                             break;
                         }
 
+                        // An item not yet started (the lesson and exam pages' NONE) shows the
+                        // normal icon, as in the v3 navigator.
+                        case NavigatorItemStatesEnum.Enabled:
+                        {
+                            enmIconState = IconStatesEnum.Normal;
+
+                            break;
+                        }
+
                         default:
                         {
                             CExceptionService.SystemExceptionThrow("Нераспознанное состояние элемента.", "Состояние элемента", clsItemButtonData.State.Value);

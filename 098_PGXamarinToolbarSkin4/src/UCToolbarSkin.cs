@@ -480,6 +480,13 @@ namespace PGXamarinToolbarSkin4
                             lstrMethodResult = IconTypesEnum.WithServerSyncError;
                             break;
                         }
+                    // The lesson page's disabled last button of the currency bar, where the
+                    // lesson list has its disabled Manual button.
+                    case PageCaptionToolbarButtonTypesEnum.GOOGLE_PLAY:
+                        {
+                            lstrMethodResult = IconTypesEnum.Manual;
+                            break;
+                        }
                     // A button type with no case here raises an exception, and the method returns
                     // default(IconTypesEnum). Adding a new button type requires a new case here
                     // and matching entries in the size and colour provider tables.

@@ -25,7 +25,14 @@ namespace XAWebView1
 				this,
 				new Object[,] { { "iWebControl", iWebControl } });
 
-			this.ChildAppend(iWebControl);
+			if (iWebControl == null)
+			{
+				this.Clear();
+			}
+			else
+			{
+				this.ChildAppend(iWebControl);
+			}
 
 			CExceptionService.AfterBodyProcess();
 		}
