@@ -34,6 +34,13 @@ namespace XAWebView1
 
 			if (iWebControl != null)
 				this.ChildAppend(iWebControl);
+			if (iWebControl == null)
+			{
+				this.Clear();
+			}
+			else
+			{
+			}
 
 			CExceptionService.AfterBodyProcess();
 		}
