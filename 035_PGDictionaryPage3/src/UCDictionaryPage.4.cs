@@ -799,6 +799,8 @@ namespace PGDictionaryPage3
                 clsResult.MainStoreProductList = mclsSettings.MainStoreProductList;
                 // The lesson list opened from here shows only the lessons that are available.
                 clsResult.OnlyAvailableLessons = true;
+                // The lesson list takes its skin manager from its settings; this page's skin set (CSkinService) is the v3/4 one.
+                clsResult.SkinManager = new SDynamicReference("PGXamarinLessonListPageSkin3", "PGXamarinLessonListPageSkin3.CSkinManager", null);
 
             }
             catch(Exception e)

@@ -348,6 +348,8 @@ namespace PGDictionaryPage3
         lResult = new SSynopsisPageSettings();
         lResult.PageCaption = CConstManager.ManualPageConst.PAGE_CAPTION;
         lResult.Content = CPolyglotCommonLogic.ManualPageSettingsGet(iTagID);
+        // The synopsis page takes its skin manager from its settings.
+        lResult.SkinManager = new SDynamicReference("PGXamarinSynopsisPageSkin3", "PGXamarinSynopsisPageSkin3.CSkinManager", null);
       }
       catch (Exception ex)
       {
@@ -379,6 +381,8 @@ namespace PGDictionaryPage3
         CSettingsLogic.Current.SettingsUpdate(iApplicationData);
 
         SPurchasePageSettings lclsPageSettings = CPolyglotCommonLogic.PurchasePageSettingsGet(iApplicationData, iContentShortID, iStoreProductList);
+        // The purchase page takes its skin manager from its settings.
+        lclsPageSettings.SkinManager = new SDynamicReference("PGXamarinPurchasePageSkin4", "PGXamarinPurchasePageSkin4.CSkinManager", null);
         SDynamicReference lclsNextPageReference = new SDynamicReference("PGPurchasePage1", "PGPurchasePage1.UCPurchasePage", lclsPageSettings);
         iContentManagerCallbacks.Navigate(lclsNextPageReference, true);
       }

@@ -137,6 +137,11 @@ namespace PGPortableUISettingsProvider2
                     // that gap moves to AnswerButtonsOffsets (92) and the result offset becomes 0.
                     result.AnswerResultOffsets.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert ( new SOffset ( 0, 93, 0, 0 ) );
 
+                    result.ProgressOffsets = new SControlOffsets (  );
+                    result.ProgressOffsets.HorizontalAlignment = HorizontalAlignmentTypesEnum.Center;
+                    result.ProgressOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Top;
+                    result.ProgressOffsets.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert ( new SOffset ( 12, 0, 12, 0 ) );
+
                     result.RewardOffsets = new SControlOffsets (  );
                     result.RewardOffsets.HorizontalAlignment = HorizontalAlignmentTypesEnum.Center;
                     result.RewardOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Top;
@@ -229,6 +234,11 @@ namespace PGPortableUISettingsProvider2
                     result.AnswerResultOffsets.HorizontalAlignment = HorizontalAlignmentTypesEnum.Center;
                     result.AnswerResultOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Top;
                     result.AnswerResultOffsets.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert ( new SOffset ( 0, 0, 0, 0 ) );
+
+                    result.ProgressOffsets = new SControlOffsets (  );
+                    result.ProgressOffsets.HorizontalAlignment = HorizontalAlignmentTypesEnum.Center;
+                    result.ProgressOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Top;
+                    result.ProgressOffsets.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert ( new SOffset ( 0, 0, 0, 0 ) );
 
                     result.RewardOffsets = new SControlOffsets (  );
                     result.RewardOffsets.HorizontalAlignment = HorizontalAlignmentTypesEnum.Center;

@@ -480,6 +480,8 @@ namespace PGQuestionPage1
                 result.ContentShortID = mclsSettings.ContentShortID;
                 result.MainStoreProductList = mclsSettings.MainStoreProductList;
                 result.OnlyAvailableLessons = iOnlyAvailableLessons;
+                // The lesson list takes its skin manager from its settings; this page's skin set (CSkinService) is the v3/4 one.
+                result.SkinManager = new SDynamicReference("PGXamarinLessonListPageSkin3", "PGXamarinLessonListPageSkin3.CSkinManager", null);
             }
             catch (Exception exp)
             {
@@ -509,6 +511,8 @@ namespace PGQuestionPage1
                 result.PageCaption = CPolyglotCommonLogic.LessonPageCaptionGet(mclsSettings.ContentData.MainData.Number.Value);
                 result.Content.StaticRelatedFiles = 
                     mclsSettings.ApplicationData.ContentBinaries;
+                // The synopsis page takes its skin manager from its settings.
+                result.SkinManager = new SDynamicReference("PGXamarinSynopsisPageSkin3", "PGXamarinSynopsisPageSkin3.CSkinManager", null);
 
             }
             catch (Exception exp)
@@ -589,6 +593,8 @@ namespace PGQuestionPage1
                 // same title.
                 result.PageCaption = CPolyglotCommonLogic.LessonPageCaptionGet(
                     result.Lesson.MainData.Number.Value);
+                // The help page takes its skin manager from its settings.
+                result.SkinManager = new SDynamicReference("PGXamarinHelpPageSkin2", "PGXamarinHelpPageSkin2.CSkinManager", null);
             }
             catch (Exception exp)
             {

@@ -439,6 +439,8 @@ namespace PGQuestionPage1
                 // The purchase page receives settings built for the given content and store
                 // product list.
                 SPurchasePageSettings clsPurchasePageSettings = CPolyglotCommonLogic.PurchasePageSettingsGet(iApplicationData, iContentShortID, iStoreProductList);
+                // The purchase page takes its skin manager from its settings.
+                clsPurchasePageSettings.SkinManager = new SDynamicReference("PGXamarinPurchasePageSkin4", "PGXamarinPurchasePageSkin4.CSkinManager", null);
                 SDynamicReference clsDynamicReference = new SDynamicReference("PGPurchasePage1", "PGPurchasePage1.UCPurchasePage", clsPurchasePageSettings);
                 iContentManagerCallbacks.Navigate(clsDynamicReference, true);
             });

@@ -52,6 +52,7 @@ namespace PGQuestionPage1
                 __returnValue = new SSynopsisPageSettings();
                 __returnValue.PageCaption = CConstManager.ManualPageConst.PAGE_CAPTION;
                 __returnValue.Content = CPolyglotCommonLogic.ManualPageSettingsGet(iTagID);
+                __returnValue.SkinManager = new SDynamicReference("PGXamarinSynopsisPageSkin3", "PGXamarinSynopsisPageSkin3.CSkinManager", null);
             }
             catch (Exception exception)
             {

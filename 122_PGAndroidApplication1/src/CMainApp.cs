@@ -122,6 +122,7 @@ namespace PGAndroidApplication1
 				{ new SComponent(ComponentSkinEnum.SettingsPageSKin), "PGXamarinSettingsPageSkin3.CSkinManager" },
 				{ new SComponent(ComponentSkinEnum.CabinetPageSkin), "PGXamarinCabinetPageSkin2.CSkinManager" },
 				{ new SComponent(ComponentSkinEnum.DictionaryPageSkin), "PGXamarinDictionaryPageSkin4.CSkinManager" },
+				{ new SComponent(ComponentSkinEnum.QuestionPageSkin), "PGXamarinQuestionPageSkin3.CSkinManager" },
 				{ new SComponent(ComponentSkinEnum.WebViewSkin), "PGXamarinWebViewSkin1.CSkinManager" },
 				{ new SComponent(ComponentSkinEnum.Background), "PGXamarinCommonSkin1.UCBackgroundSkin" },
 				{ new SComponent(ComponentSkinEnum.PageCaption), "PGXamarinCommonSkin1.UCPageCaptionSkin2" },
