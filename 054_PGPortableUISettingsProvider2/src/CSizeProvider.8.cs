@@ -353,6 +353,13 @@ namespace PGPortableUISettingsProvider2
 				sToolbarSkinSizes2.ButtonActiveZones[IconTypesEnum.Backspace_2] = CUnitConverter.BaseToPhysicalPixelsConvert(new SSize(iconFieldWidth, buttonActiveZoneWidth));
 				sToolbarSkinSizes2.ButtonOffsets[IconTypesEnum.Backspace_2] = CUnitConverter.BaseToPhysicalPixelsConvert(new SPoint(settingsX, iconY));
 
+				// Margins: every button is laid out from the left, with no gap.
+
+				foreach (IconTypesEnum enmIconType in sToolbarSkinSizes2.ButtonSizes.Keys)
+				{
+					sToolbarSkinSizes2.Margins[enmIconType] = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(0, 0, 0, 0));
+				}
+
 				// Overlay.
 
 				sToolbarSkinSizes2.OverlaySize = CUnitConverter.BaseToPhysicalPixelsUniformConvert(new SSize(30, 30));

@@ -1,5 +1,7 @@
 namespace PGXamarinAuthenticationPageSkin1
 {
+    using SolneDex;
+
     //============================================================================================================================
     //
     //
@@ -258,6 +260,60 @@ namespace PGXamarinAuthenticationPageSkin1
             return Return;
 
         } // public override double FixedHeightGet()
+
+
+        //========================================================================================================================
+        //
+        //
+        //========================================================================================================================
+        public override void Resize(double iWidth, double iHeight)
+        {
+            GalroRio.IExceptionHandle clsThis = this;
+            GalroRio.CException ioException = null;
+            System.Exception exception = null;
+            GalroRio.CException pushedException = null;
+            System.Type clsType = typeof(UCListItemSkin);
+            string strId = "Resize(System.Double, System.Double)";
+            object[,] arrParameters = new object[,]
+            {
+                { nameof(iWidth), iWidth },
+                { nameof(iHeight), iHeight }
+            };
+
+            try
+            {
+                GalroRio.CExceptionService.BeforeBodyProcess(GalroRio.MethodErrorHandleTypesEnum.Rethrow, clsThis, clsType, strId, ref pushedException);
+
+                var clsSizes = PGPortableUISettingsProvider2.CSizeProvider.NavigatorSkinSizesGet();
+
+                // The container fills the row above the bottom border; the logo, when shown, takes
+                // the icon field at the left and the caption is centred vertically in the rest.
+                mclsContainer.SizeAndPositionSet(0, 0, iWidth, iHeight - clsSizes.BorderHeight);
+                mclsBottomBorder.SizeAndPositionSet(0, iHeight - clsSizes.BorderHeight, iWidth, clsSizes.BorderHeight);
+
+                double dblCaptionLeft = clsSizes.ItemTextMargins.Left ?? 0;
+
+                if (mclsIcon.IsVisible)
+                {
+                    AIPortableService2.SSize clsLogoSize = PGPortableUISettingsProvider2.CSizeProvider.AuthenticationPageSkinSizesGet().LogoSize;
+
+                    mclsIcon.SizeAndPositionSet(dblCaptionLeft, System.Math.Floor(0.5 * (iHeight - clsLogoSize.Height)), clsLogoSize.Width, clsLogoSize.Height);
+                    dblCaptionLeft += clsSizes.IconFieldWidth;
+                }
+
+                double dblCaptionWidth = iWidth - dblCaptionLeft - (clsSizes.ItemTextMargins.Right ?? 0);
+                double dblCaptionHeight = mclsCaption.TextHeightGet(dblCaptionWidth);
+
+                mclsCaption.SizeAndPositionSet(dblCaptionLeft, System.Math.Ceiling(0.5 * (iHeight - dblCaptionHeight)), dblCaptionWidth, dblCaptionHeight);
+            }
+            catch (System.Exception clsException)
+            {
+                exception = clsException;
+            }
+
+            GalroRio.CExceptionService.AfterBodyProcess(GalroRio.MethodErrorHandleTypesEnum.Rethrow, clsThis, exception, pushedException, arrParameters, ioException);
+
+        } // public override void Resize(double iWidth, double iHeight)
 
 
         //========================================================================================================================

@@ -110,6 +110,19 @@ namespace PGXamarinCommonSkin1
 
 
         /// <summary>
+        /// The skin service hands the skin manager reference over as an object.
+        /// </summary>
+        public override void SettingsApply(Object iSettings)
+
+        {
+
+            SettingsApply((SDynamicReference)iSettings);
+
+        }
+
+
+
+        /// <summary>
         /// Places the indicator at its configured fixed size, centred inside the given area.
         /// Assumes SettingsApply has already created the indicator.
         /// </summary>

@@ -398,6 +398,27 @@ namespace PGXamarinToolbarSkin4
                             lstrMethodResult = IconTypesEnum.PROFILE_TOOLBAR_ICON;
                             break;
                         }
+                    // The buttons of the cabinet and the authentication page.
+                    case PageCaptionToolbarButtonTypesEnum.Cancel:
+                        {
+                            lstrMethodResult = IconTypesEnum.Home_2;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.Refresh:
+                        {
+                            lstrMethodResult = IconTypesEnum.WithServerSync;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.En32LinkedUserAdd:
+                        {
+                            lstrMethodResult = IconTypesEnum.PersonalArea;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.SignOut:
+                        {
+                            lstrMethodResult = IconTypesEnum.SignOut;
+                            break;
+                        }
                     // A button type with no case here raises an exception, and the method returns
                     // default(IconTypesEnum). Adding a new button type requires a new case here
                     // and matching entries in the size and colour provider tables.

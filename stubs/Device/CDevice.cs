@@ -189,7 +189,9 @@ namespace HeadlessDevice
 							.Where(c => c.Shown && c.Bounds.Width > 0 && c.Bounds.Height > 0).Select(c => LabelTextGet(c.Element)).Where(t => !string.IsNullOrWhiteSpace(t)));
 						if (blnOnScreen)
 						{
-							lstItems.Add((new CScreenItem { Kind = "button", Text = string.IsNullOrWhiteSpace(strText) ? "[" + objOwner?.GetType().Name + "]" : Quote(strText), Element = clsItem.Element }, clsItem.Bounds));
+							// A button with no text: its kind and the picture it shows (an icon's name).
+							string strIcon = lstTree.Skip(i + 1).Take(intEnd - i - 1).Where(c => c.Shown).Select(c => (c.Element as XASvgView1.UCSvgView)?.SettingsGet()?.Name).FirstOrDefault(n => !string.IsNullOrEmpty(n))?.Replace(".svg", "").Split('.').Last();
+							lstItems.Add((new CScreenItem { Kind = "button", Text = string.IsNullOrWhiteSpace(strText) ? "[" + objOwner?.GetType().Name + (strIcon == null ? "" : " " + strIcon) + "]" : Quote(strText), Element = clsItem.Element }, clsItem.Bounds));
 						}
 						i = intEnd - 1;
 					}
