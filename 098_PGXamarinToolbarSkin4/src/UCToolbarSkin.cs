@@ -485,6 +485,17 @@ namespace PGXamarinToolbarSkin4
                     case PageCaptionToolbarButtonTypesEnum.GOOGLE_PLAY:
                         {
                             lstrMethodResult = IconTypesEnum.Manual;
+                    // The buttons of the cabinet and the authentication page.
+                    case PageCaptionToolbarButtonTypesEnum.Cancel:
+                            lstrMethodResult = IconTypesEnum.Home_2;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.Refresh:
+                            lstrMethodResult = IconTypesEnum.WithServerSync;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.En32LinkedUserAdd:
+                            lstrMethodResult = IconTypesEnum.PersonalArea;
                             break;
                         }
                     // A button type with no case here raises an exception, and the method returns
