@@ -28,7 +28,8 @@ namespace Tests
         public CDevice Device { get; private set; }
 
         /// <param name="iPrivacyAccepted">The privacy prompt was answered on an earlier start.</param>
-        public CAppRun(bool iPrivacyAccepted = true)
+        /// <param name="iBeforeStart">Prepares the device's data folder (given) before the app starts.</param>
+        public CAppRun(bool iPrivacyAccepted = true, Action<string> iBeforeStart = null)
         {
             string strContent = Path.Combine(Folder, "server", "content");
             Directory.CreateDirectory(strContent);
@@ -49,6 +50,7 @@ namespace Tests
                 Directory.CreateDirectory(strLocal);
                 File.WriteAllText(Path.Combine(strLocal, "pp_accepted"), DateTime.UtcNow.ToString());
             }
+            iBeforeStart?.Invoke(Path.Combine(Folder, "device"));
             Environment.SetEnvironmentVariable(PGAndroidApplication1.CMainApp.SERVER_LOGIC_URL_VARIABLE, Server.BaseURL + "Polyglot/");
             Device = CDevice.Start(Path.Combine(Folder, "device"), null);
         }

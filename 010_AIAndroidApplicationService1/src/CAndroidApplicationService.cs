@@ -186,7 +186,8 @@ namespace AIAndroidApplicationService1
                                                                              iTextToSpeechSettings,
                                                                              authenticatorManager);
 
-                CAndroidReferrerReceiver.AdvertisingIDGetAsync(AIAndroidGeneralService1.CAndroidApplication.MainActivity);
+                // The install track a referrer broadcast left goes to the server once the advertising ID is known.
+                CAndroidReferrerReceiver.AdvertisingIDGetAsync(AIAndroidGeneralService1.CAndroidApplication.MainActivity).ContinueWith(t => CAndroidReferrerReceiver.DataSendAsync(iApplicationServerURL));
                 result = true;
 
             }

@@ -313,7 +313,8 @@ namespace AIAndroidApplicationService1
                 }
 
                 objResult = new Bundle();
-                var parametersData = CSerializer.ObjectSerialize(iParameters, false);
+                // The settings' own type goes with them as a known type, as BareParametersGet reads them.
+                var parametersData = CSerializer.ObjectSerialize(iParameters, false, new Type[] { iParameters.ServiceSettings.ApplicationReference.Settings.GetType() });
                 // The serialized bytes are assumed to be valid UTF-8 so that they can travel as a
                 // string in the bundle and come back out through GetBytes in BareParametersGet.
                 var strParametersValue = System.Text.Encoding.UTF8.GetString(parametersData, 0, parametersData.Length);

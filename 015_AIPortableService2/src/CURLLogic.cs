@@ -81,6 +81,8 @@ namespace AIPortableService2
                     LParameters.AddRange(iParameters);
                 }
                 Result = InternalURLBuild(LURL.Scheme, LURL.Host, LURL.Path, LParameters);
+                // The address keeps its port (a server on another than the scheme's port).
+                Result = LURL.URL.IsDefaultPort ? Result : new UriBuilder(Result) { Port = LURL.URL.Port }.Uri;
             }
             catch (Exception LBodyException)
             {
@@ -118,6 +120,8 @@ namespace AIPortableService2
                     LParameters.AddRange(iParameters);
                 }
                 Result = InternalURLBuild(LURL.Scheme, LURL.Host, LURL.Path, LParameters);
+                // The address keeps its port (a server on another than the scheme's port).
+                Result = LURL.URL.IsDefaultPort ? Result : new UriBuilder(Result) { Port = LURL.URL.Port }.Uri;
             }
             catch (Exception LBodyException)
             {

@@ -36,6 +36,12 @@ namespace PGAndroidApplication1
 		private const int SUSPENDING_DURATION_SECONDS = 10;
 
 		/// <summary>
+		/// How often the background job looks for notifications due (CNotificationLogic shows each
+		/// at most once a day, within its hours).
+		/// </summary>
+		private const int NOTIFICATION_INTERVAL_HOURS = 1;
+
+		/// <summary>
 		/// Момент запуска (UTC).
 		/// </summary>
 		private readonly DateTime mdtmLaunchTimestamp;
@@ -87,6 +93,7 @@ namespace PGAndroidApplication1
 						}),
 					HandlerReference = new SDynamicReference("PGNotificationCommonLogic1", "CNotificationLogic")
 				});
+			CUserNotificationService.NotificationServiceStart(TimeSpan.FromHours(NOTIFICATION_INTERVAL_HOURS), true, typeof(CNotificationLogic));
 		}
 
 		/// <summary>

@@ -89,6 +89,9 @@ namespace HeadlessAndroid
             Directory.CreateDirectory(DataDir);
             _ = FirstInstallTimeUtc;
             mclsApplication = null;
+            // A start after Quit: the killed process's activities are gone.
+            mlstActivities.Clear();
+            mlstExternal.Clear();
         }
 
         internal static Android.App.Application ApplicationContext => mclsApplication ??= new Android.App.Application();
@@ -484,7 +487,7 @@ namespace HeadlessAndroid
     /// callback is offered to AndroidEnvironment.UnhandledExceptionRaiser; unhandled, it ends Run (the app crashes).</summary>
     public sealed class UiLoop : SynchronizationContext
     {
-        readonly BlockingCollection<(SendOrPostCallback Callback, object State)> mclsQueue = new BlockingCollection<(SendOrPostCallback, object)>();
+        BlockingCollection<(SendOrPostCallback Callback, object State)> mclsQueue = new BlockingCollection<(SendOrPostCallback, object)>();
         Thread mclsThread;
         Exception mclsCrash;
 
@@ -555,6 +558,12 @@ namespace HeadlessAndroid
         /// <summary>Makes the calling thread the main thread, runs iStart on it, then pumps until Quit.</summary>
         public void Run(Action iStart)
         {
+            // The app starts again in this process after Quit (the process was killed): a new queue.
+            if (mclsQueue.IsAddingCompleted)
+            {
+                mclsQueue = new BlockingCollection<(SendOrPostCallback, object)>();
+                mclsCrash = null;
+            }
             mclsThread = Thread.CurrentThread;
             SetSynchronizationContext(this);
             Post(iStart);

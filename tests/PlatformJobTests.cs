@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using AIPortableService2;
+using HeadlessAndroid;
+using HeadlessDevice;
+using Newtonsoft.Json;
+using PGNotificationDecl1;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The server, store and platform jobs from the app's start: the error page and its report (4), the
+	/// sync round (20), local notifications and their background job (23), the install referrer (24) and
+	/// network events (25).
+	/// </summary>
+	[Collection("App")]
+	public sealed class PlatformJobTests
+	{
+		private static string LocalFolderGet(string iDeviceFolder) => Path.Combine(iDeviceFolder, "app_UserDataLocal");
+
+		/// <summary>Waits (60 s at most) until the condition holds.</summary>
+		private static void WaitUntil(Func<bool> iCondition, string iWhat)
+		{
+			for (DateTime dtmEnd = DateTime.UtcNow.AddSeconds(60); !iCondition() && DateTime.UtcNow < dtmEnd;)
+			{
+				Thread.Sleep(200);
+			}
+			Assert.True(iCondition(), iWhat);
+		}
+
+		/// <summary>Job 4: an app version file the app can no longer read (a newer one than the installed)
+		/// stops the start on the program's error page; its send action reaches the server's error log.</summary>
+		[Fact]
+		public void AnUnreadableLocalFileShowsTheErrorPageWhoseReportReachesTheServer()
+		{
+			using (CAppRun clsRun = new CAppRun(true, d => File.WriteAllBytes(Path.Combine(LocalFolderGet(d), "ApplicationVersion_V_5.pbf2"), Enumerable.Repeat((byte)0xFF, 64).ToArray())))
+			{
+				clsRun.WaitForText("В приложении произошла ошибка.");
+				clsRun.Tap("Отправить разработчику");
+				clsRun.WaitForText("Отправка завершена");
+				string strLog = File.ReadAllText(Path.Combine(clsRun.Folder, "server", "logs", "errors.log"));
+				Assert.Contains("ApplicationVersionDataLoad", strLog);
+			}
+		}
+
+		/// <summary>Job 25: the device's network changes reach the app's network monitor as its events.</summary>
+		[Fact]
+		public void NetworkChangesReachTheAppsNetworkMonitor()
+		{
+			using (CAppRun clsRun = new CAppRun())
+			{
+				clsRun.WaitFor(s => s.Any(x => x.Kind == "page"));
+				List<NetworkStatusEnum> lstStatuses = new List<NetworkStatusEnum>();
+				OnConnectionStatusChangedDelegate dlgHandler = (iSender, iStatus) => { lock (lstStatuses) lstStatuses.Add(iStatus); };
+				CNetworkStatusMonitor.OnConnectionStatusChanged += dlgHandler;
+				try
+				{
+					Network.Set(false);
+					WaitUntil(() => { lock (lstStatuses) return lstStatuses.Count == 1; }, "no event for the lost network");
+					Network.Set(true, Android.Net.ConnectivityType.Mobile);
+					WaitUntil(() => { lock (lstStatuses) return lstStatuses.Count == 2; }, "no event for the mobile network");
+					Assert.Equal(new[] { NetworkStatusEnum.Disconnected, NetworkStatusEnum.ConnectedMobile }, lstStatuses);
+					Assert.Equal(NetworkStatusEnum.ConnectedMobile, CNetworkStatusMonitor.NetworkStatusGet());
+				}
+				finally
+				{
+					CNetworkStatusMonitor.OnConnectionStatusChanged -= dlgHandler;
+					Network.Set(true);
+				}
+			}
+		}
+
+		/// <summary>Job 23: the app schedules its background notification job at start; the sync brings
+		/// the notifications the server holds, and the job, when it runs, shows them.</summary>
+		[Fact]
+		public void TheBackgroundJobShowsTheNotificationsTheServerHolds()
+		{
+			SNotificationsGet1Result clsNotifications = new SNotificationsGet1Result();
+			SNotificationsGet1SimpleNotificationItem clsItem = new SNotificationsGet1SimpleNotificationItem { ID = 7, Caption = "Reminder" };
+			clsItem.Messages.AddRange(new[] { "Time for a lesson", "five minutes a day", "EnStart" }.Select((s, i) => new SNotificationsGet1NotificationItemMessage { Position = i, Text = s }));
+			SNotificationsGet1SimpleNotification clsNotification = new SNotificationsGet1SimpleNotification { ID = 1, LastShowUniqueItemsCount = 1 };
+			clsNotification.Items.Add(clsItem);
+			clsNotifications.SimpleNotifications.Add(clsNotification);
+			int intPosted = Notifications.Posted.Count;
+			using (CAppRun clsRun = new CAppRun(true, d => File.WriteAllText(Path.Combine(d, "..", "server", "notifications.json"), JsonConvert.SerializeObject(clsNotifications))))
+			{
+				clsRun.WaitFor(s => s.Any(x => x.Kind == "page"));
+				Jobs.ScheduledJob clsJob = Jobs.Scheduled.Single(j => j.Job.ServiceType == typeof(AIAndroidApplicationService1.CAndroidFirebaseUserNotificationService));
+				Assert.True(clsJob.Job.Recurring);
+				WaitUntil(() =>
+				{
+					Jobs.RunDueAsync(TimeSpan.FromHours(1)).Wait();
+					lock (Notifications.Posted) return Notifications.Posted.Skip(intPosted).Any(n => n.Id == 7);
+				}, "the notification was not shown");
+				Android.App.Notification clsShown = Notifications.Active[7];
+				Assert.Equal("EnStart", clsShown.Title);
+				Assert.Contains("Time for a lesson", clsShown.Text);
+			}
+		}
+
+		/// <summary>Job 24: an install referrer broadcast is kept on the device; the next start sends it
+		/// with the advertising ID to the server.</summary>
+		[Fact]
+		public void TheInstallReferrerReachesTheServerWithTheAdvertisingID()
+		{
+			using (CAppRun clsRun = new CAppRun())
+			{
+				clsRun.WaitFor(s => s.Any(x => x.Kind == "page"));
+				Android.Content.Intent clsIntent = new Android.Content.Intent("com.android.vending.INSTALL_REFERRER");
+				clsIntent.PutExtra("referrer", "utm_source=ads&utm_campaign=spring");
+				Host.SendBroadcast(clsIntent);
+				string strLocal = LocalFolderGet(Path.Combine(clsRun.Folder, "device"));
+				WaitUntil(() => Directory.GetFiles(strLocal, "ReferrerTrack_*").Any(), "the referrer was not kept");
+				clsRun.Device.Quit();
+				CDevice clsDevice = CDevice.Start(Path.Combine(clsRun.Folder, "device"), null);
+				try
+				{
+					string strTracks = Path.Combine(clsRun.Folder, "server", "installs", "referrers.json");
+					WaitUntil(() => File.Exists(strTracks), "no install track reached the server");
+					Server.SReferrerTrackRecord clsTrack = JsonConvert.DeserializeObject<List<Server.SReferrerTrackRecord>>(File.ReadAllText(strTracks)).Single();
+					Assert.Equal("spring", clsTrack.Params["utm_campaign"]);
+					Assert.Equal(AdNetwork.AdvertisingId, clsTrack.AdvertisingID);
+				}
+				finally
+				{
+					clsDevice.Quit();
+				}
+			}
+		}
+	}
+}
