@@ -230,6 +230,37 @@ namespace AIAndroidApplicationService1
 				lclsBodyException, lclsExceprtion, larrParameters, null);
 		}
 
+		/// <summary>
+		/// Восстановить покупки.
+		/// </summary>
+		public override void PurchasesRecover()
+		{
+			IExceptionHandle lclsSource = this;
+			Object[,] larrParameters = null;
+
+			Exception lclsBodyException = null;
+			CException lclsExceprtion = null;
+
+			try
+			{
+				#region Функция тела метода обработки исключения.
+
+				CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.ClassMethod, lclsSource,
+					typeof(CGooglePlayStore2), "PurchasesRecover()", ref lclsExceprtion);
+
+				InternalLicenseInfoGetRetry(mdicProducts);
+
+				#endregion
+			}
+			catch (Exception exp)
+			{
+				lclsBodyException = exp;
+			}
+
+			CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.ClassMethod, lclsSource,
+				lclsBodyException, lclsExceprtion, larrParameters, null);
+		}
+
 		private static PurchaseStatesEnum PurchaseStateConvert(Plugin.InAppBilling.Abstractions.PurchaseState iState)
 		{
 			IExceptionHandle lclsSource = null;

@@ -476,5 +476,14 @@ void Android.Gms.Ads.Reward.IRewardedVideoAdListener.OnRewardedVideoStarted()
             // Raised at video playback start, which comes before any reward.
             OnAdVideoStartedEvent(this);}) ;
 }
+/// <summary>
+/// An interstitial reports through AdListener's callbacks: each raises the same event as its
+/// rewarded-video counterpart above.
+/// </summary>
+public override void OnAdClosed() { ((Android.Gms.Ads.Reward.IRewardedVideoAdListener)this).OnRewardedVideoAdClosed() ; }
+public override void OnAdFailedToLoad(int iErrorCode) { ((Android.Gms.Ads.Reward.IRewardedVideoAdListener)this).OnRewardedVideoAdFailedToLoad(iErrorCode) ; }
+public override void OnAdLeftApplication() { ((Android.Gms.Ads.Reward.IRewardedVideoAdListener)this).OnRewardedVideoAdLeftApplication() ; }
+public override void OnAdLoaded() { ((Android.Gms.Ads.Reward.IRewardedVideoAdListener)this).OnRewardedVideoAdLoaded() ; }
+public override void OnAdOpened() { ((Android.Gms.Ads.Reward.IRewardedVideoAdListener)this).OnRewardedVideoAdOpened() ; }
 }
 }

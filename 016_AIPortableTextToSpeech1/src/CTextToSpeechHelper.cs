@@ -8,7 +8,8 @@ namespace AIPortableTextToSpeech1
 {
   /// <summary>
   /// Static converters between the language enum, BCP 47 tags and three-letter ISO forms, plus a
-  /// builder for SSML from ordered text pieces. All converters cover the same fifteen languages.
+  /// builder for SSML from ordered text pieces. The BCP 47 converters cover the first fifteen
+  /// languages; the ISO ones, which the Android voices use, all twenty.
   /// </summary>
   public static class CTextToSpeechHelper
   {
@@ -246,6 +247,21 @@ namespace AIPortableTextToSpeech1
         case "zho-TWN":
           _Result = LanguageTypesEnum.zh_TW;
           break;
+        case "kor-KOR":
+          _Result = LanguageTypesEnum.Korean;
+          break;
+        case "nld-NLD":
+          _Result = LanguageTypesEnum.Dutch;
+          break;
+        case "tur-TUR":
+          _Result = LanguageTypesEnum.Turkish;
+          break;
+        case "ara-SAU":
+          _Result = LanguageTypesEnum.Arabic;
+          break;
+        case "hin-IND":
+          _Result = LanguageTypesEnum.Hindi;
+          break;
       }
       return (_Result);
     }
@@ -300,6 +316,21 @@ namespace AIPortableTextToSpeech1
         case LanguageTypesEnum.zh_TW:
           _Result = "TWN";
           break;
+        case LanguageTypesEnum.Korean:
+          _Result = "KOR";
+          break;
+        case LanguageTypesEnum.Dutch:
+          _Result = "NLD";
+          break;
+        case LanguageTypesEnum.Turkish:
+          _Result = "TUR";
+          break;
+        case LanguageTypesEnum.Arabic:
+          _Result = "SAU";
+          break;
+        case LanguageTypesEnum.Hindi:
+          _Result = "IND";
+          break;
         default:
           CExceptionService.SystemExceptionThrow("Нераспознанное значение нумератора.", new SExceptionParameter[0]);
           break;
@@ -346,6 +377,21 @@ namespace AIPortableTextToSpeech1
         case LanguageTypesEnum.zh_HK:
         case LanguageTypesEnum.zh_TW:
           _Result = "zho";
+          break;
+        case LanguageTypesEnum.Korean:
+          _Result = "kor";
+          break;
+        case LanguageTypesEnum.Dutch:
+          _Result = "nld";
+          break;
+        case LanguageTypesEnum.Turkish:
+          _Result = "tur";
+          break;
+        case LanguageTypesEnum.Arabic:
+          _Result = "ara";
+          break;
+        case LanguageTypesEnum.Hindi:
+          _Result = "hin";
           break;
         default:
           CExceptionService.SystemExceptionThrow("Нераспознанное значение нумератора.", new SExceptionParameter[0]);

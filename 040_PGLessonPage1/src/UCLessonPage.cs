@@ -1110,12 +1110,8 @@ namespace PGLessonPage1
 			{
 				CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.HANDLE_EVENT, __ExceptionHandle, __ExceptionHandleMethodClass, __ExceptionHandleMethodSignature, ref __ExceptionHandleCompositeException);
 #endif
-				var session = mclsSettings.ApplicationData.CurrentUser.Sessions[new SGuid(CSettingsLogic.Current.CurrentSessionIDGet())];
-				var lclsSessionEntry = new SUserSessionRewardVideoData();
-				lclsSessionEntry.Date = DateTime.UtcNow;
-				lclsSessionEntry.Reward = CPolyglotCommonLogic.RewardVideoPriceGet(mclsSettings.ApplicationData);
-				session.RewardVideos.Add(lclsSessionEntry);
-				session.RewardVideoInternalCurrency += lclsSessionEntry.Reward;
+				// The reward is already in the current session: 023 CAdManagerCommonLogic credits it
+				// when the video opens, for every page; the closed ad refreshes the page.
 #if !NON_COMMON_EXCEPTION_HANDLE
 			}
 			catch (Exception __ExceptionHandleFirstChanceException)

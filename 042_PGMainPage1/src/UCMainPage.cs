@@ -663,17 +663,8 @@ namespace PGMainPage1
         {
             try
             {
-                // The reward goes to the session whose id the settings logic reports as current.
-                SUserSessionData lclsSession = mclsSettings.ApplicationData.CurrentUser.Sessions[new SGuid(CSettingsLogic.Current.CurrentSessionIDGet())];
-                SUserSessionRewardVideoData lclsVideoData = new SUserSessionRewardVideoData
-                {
-                    Date = DateTime.UtcNow,
-                    Reward = CPolyglotCommonLogic.RewardVideoPriceGet(mclsSettings.ApplicationData)
-                };
-                lclsSession.RewardVideos.Add(lclsVideoData);
-                // The reward is recorded both as a dated entry and in the session's running total.
-                // The currency total used for lesson states includes it.
-                lclsSession.RewardVideoInternalCurrency += lclsVideoData.Reward;
+                // The reward is already in the current session: 023 CAdManagerCommonLogic credits it
+                // when the video opens, for every page; the closed ad refreshes the lesson states.
             }
             catch (Exception e)
             {

@@ -270,7 +270,8 @@ namespace GarviViaCommonLogic1
           case ApplicationTypesEnum.EN1632:
           case ApplicationTypesEnum.Polyglot16Spanish: 
           case ApplicationTypesEnum.Polyglot16Italian: 
-            TEXTTOSPEECH_LANGUAGE = TextToSpeechLanguageTypesEnum.Russian;
+            // These apps say English answers: their "voice not found" message asks for English (United States).
+            TEXTTOSPEECH_LANGUAGE = TextToSpeechLanguageTypesEnum.English;
             break;
 
           case ApplicationTypesEnum.RuGramma: 

@@ -44,6 +44,8 @@ namespace PGPurchaseDecl1
         [EnumMemberAttribute]TourMapInApp= 27,
         [EnumMemberAttribute]TourDatabaseInApp= 28,
         [EnumMemberAttribute]TourResultsInApp= 29,
-        [EnumMemberAttribute]TourFullInApp= 30
+        [EnumMemberAttribute]TourFullInApp= 30,
+        // A dictionary course bought whole (the store product's ContentDictionary_All).
+        [EnumMemberAttribute]ContentDictionary_all= 31
     }
 }

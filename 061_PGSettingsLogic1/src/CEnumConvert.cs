@@ -323,6 +323,10 @@ namespace PGSettingsLogic1
                         {
                             return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.ContentDictionaries_dictionary;
                         }
+                    case PurchaseFunctionalityTypesEnum.ContentDictionary_All:
+                        {
+                            return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.ContentDictionary_all;
+                        }
                     case PurchaseFunctionalityTypesEnum.InApp:
                         {
                             return PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.InApp;
@@ -613,6 +617,10 @@ namespace PGSettingsLogic1
                     case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.ContentDictionaries_dictionary:
                         {
                             return PurchaseFunctionalityTypesEnum.ContentDictionaries_Dictionary;
+                        }
+                    case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.ContentDictionary_all:
+                        {
+                            return PurchaseFunctionalityTypesEnum.ContentDictionary_All;
                         }
                     case PGPurchaseDecl1.PurchaseSync8FunctionalityTypesEnum.FeatureInApp:
                         {
@@ -1140,8 +1148,8 @@ namespace PGSettingsLogic1
         
         /// <summary>
         /// Client authentication type to the settings sync contract. It handles Facebook, Twitter,
-        /// Google, Microsoft, Instagram, PolyglotUser, Anonymous and Yandex. Apple is not among
-        /// them, so it reaches the error here, although AuthenticationTypeConvert accepts it.
+        /// Google, Microsoft, Instagram, PolyglotUser, Anonymous, Yandex, VKontakte, Odnoklassniki,
+        /// MailRu and Apple.
         /// </summary>
         public static ElvaNix.SettingsSync9AuthenticationTypesEnum SettingsSyncAuthenticationTypeConvert(PGUserDataDecl1.AuthenticationTypesEnum iAuthenticationType)
         {
@@ -1201,6 +1209,22 @@ namespace PGSettingsLogic1
                             }
                         }
                     }
+                }
+                if ((iAuthenticationType == PGUserDataDecl1.AuthenticationTypesEnum.VKontakte))
+                {
+                    return SettingsSync9AuthenticationTypesEnum.VKontakte;
+                }
+                if ((iAuthenticationType == PGUserDataDecl1.AuthenticationTypesEnum.Odnoklassniki))
+                {
+                    return SettingsSync9AuthenticationTypesEnum.Odnoklassniki;
+                }
+                if ((iAuthenticationType == PGUserDataDecl1.AuthenticationTypesEnum.MailRu))
+                {
+                    return SettingsSync9AuthenticationTypesEnum.MailRu;
+                }
+                if ((iAuthenticationType == PGUserDataDecl1.AuthenticationTypesEnum.Apple))
+                {
+                    return SettingsSync9AuthenticationTypesEnum.Apple;
                 }
                 CExceptionService.SystemExceptionThrow("Тип аутентификации не поддерживается", "Тип аутентификации", iAuthenticationType);
                 return default(ElvaNix.SettingsSync9AuthenticationTypesEnum);
@@ -1310,7 +1334,7 @@ namespace PGSettingsLogic1
         }
 
         /// <summary>
-        /// Settings sync authentication type back to the client model. It handles the same eight
+        /// Settings sync authentication type back to the client model. It handles the same
         /// members as the forward conversion, so those values round-trip.
         /// </summary>
         public static PGUserDataDecl1.AuthenticationTypesEnum SettingsSyncAuthenticationTypeConvert(SettingsSync9AuthenticationTypesEnum iAuthenticationType)
@@ -1372,14 +1396,29 @@ namespace PGSettingsLogic1
                         }
                     }
                 }
+                if ((iAuthenticationType == SettingsSync9AuthenticationTypesEnum.VKontakte))
+                {
+                    return PGUserDataDecl1.AuthenticationTypesEnum.VKontakte;
+                }
+                if ((iAuthenticationType == SettingsSync9AuthenticationTypesEnum.Odnoklassniki))
+                {
+                    return PGUserDataDecl1.AuthenticationTypesEnum.Odnoklassniki;
+                }
+                if ((iAuthenticationType == SettingsSync9AuthenticationTypesEnum.MailRu))
+                {
+                    return PGUserDataDecl1.AuthenticationTypesEnum.MailRu;
+                }
+                if ((iAuthenticationType == SettingsSync9AuthenticationTypesEnum.Apple))
+                {
+                    return PGUserDataDecl1.AuthenticationTypesEnum.Apple;
+                }
                 CExceptionService.SystemExceptionThrow("Тип аутентификации не поддерживается", "Тип аутентификации", iAuthenticationType);
                 return default(PGUserDataDecl1.AuthenticationTypesEnum);
             })));
         }
 
         /// <summary>
-        /// Authentication type for the Authenticate3 contract. This is the only authentication
-        /// converter here that also maps Apple.
+        /// Authentication type for the Authenticate3 contract.
         /// </summary>
         public static PGUserDecl1.Authenticate3AuthenticationTypesEnum AuthenticationTypeConvert(PGUserDataDecl1.AuthenticationTypesEnum 
             iAuthenticationType)
@@ -1448,13 +1487,25 @@ namespace PGSettingsLogic1
                         }
                     }
                 }
+                if ((iAuthenticationType == PGUserDataDecl1.AuthenticationTypesEnum.VKontakte))
+                {
+                    return PGUserDecl1.Authenticate3AuthenticationTypesEnum.VKontakte;
+                }
+                if ((iAuthenticationType == PGUserDataDecl1.AuthenticationTypesEnum.Odnoklassniki))
+                {
+                    return PGUserDecl1.Authenticate3AuthenticationTypesEnum.Odnoklassniki;
+                }
+                if ((iAuthenticationType == PGUserDataDecl1.AuthenticationTypesEnum.MailRu))
+                {
+                    return PGUserDecl1.Authenticate3AuthenticationTypesEnum.MailRu;
+                }
                 CExceptionService.SystemExceptionThrow("Тип аутентификации не поддерживается", "Тип аутентификации", iAuthenticationType);
                 return default(PGUserDecl1.Authenticate3AuthenticationTypesEnum);
             })));
         }
 
         /// <summary>
-        /// Authentication type for adding a linked user. It handles eight members, without Apple.
+        /// Authentication type for adding a linked user. It handles the same members as the settings sync one.
         /// </summary>
         public static PGUserDecl1.LinkedUserAdd1AuthenticationTypesEnum LinkedUserAddAuthenticationTypeConvert(
             PGUserDataDecl1.AuthenticationTypesEnum iAuthenticationType)
@@ -1516,13 +1567,29 @@ namespace PGSettingsLogic1
                         }
                     }
                 }
+                if ((iAuthenticationType == PGUserDataDecl1.AuthenticationTypesEnum.VKontakte))
+                {
+                    return PGUserDecl1.LinkedUserAdd1AuthenticationTypesEnum.VKontakte;
+                }
+                if ((iAuthenticationType == PGUserDataDecl1.AuthenticationTypesEnum.Odnoklassniki))
+                {
+                    return PGUserDecl1.LinkedUserAdd1AuthenticationTypesEnum.Odnoklassniki;
+                }
+                if ((iAuthenticationType == PGUserDataDecl1.AuthenticationTypesEnum.MailRu))
+                {
+                    return PGUserDecl1.LinkedUserAdd1AuthenticationTypesEnum.MailRu;
+                }
+                if ((iAuthenticationType == PGUserDataDecl1.AuthenticationTypesEnum.Apple))
+                {
+                    return PGUserDecl1.LinkedUserAdd1AuthenticationTypesEnum.Apple;
+                }
                 CExceptionService.SystemExceptionThrow("Тип аутентификации не поддерживается", "Тип аутентификации", iAuthenticationType);
                 return default(PGUserDecl1.LinkedUserAdd1AuthenticationTypesEnum);
             })));
         }
 
         /// <summary>
-        /// Authentication type for linking a user. It has the same eight members as
+        /// Authentication type for linking a user. It has the same members as
         /// LinkedUserAddAuthenticationTypeConvert, so the two stay in step when a provider is
         /// added.
         /// </summary>
@@ -1585,6 +1652,22 @@ namespace PGSettingsLogic1
                             }
                         }
                     }
+                }
+                if ((iAuthenticationType == PGUserDataDecl1.AuthenticationTypesEnum.VKontakte))
+                {
+                    return PGUserDecl1.LinkUserTo1AuthenticationTypesEnum.VKontakte;
+                }
+                if ((iAuthenticationType == PGUserDataDecl1.AuthenticationTypesEnum.Odnoklassniki))
+                {
+                    return PGUserDecl1.LinkUserTo1AuthenticationTypesEnum.Odnoklassniki;
+                }
+                if ((iAuthenticationType == PGUserDataDecl1.AuthenticationTypesEnum.MailRu))
+                {
+                    return PGUserDecl1.LinkUserTo1AuthenticationTypesEnum.MailRu;
+                }
+                if ((iAuthenticationType == PGUserDataDecl1.AuthenticationTypesEnum.Apple))
+                {
+                    return PGUserDecl1.LinkUserTo1AuthenticationTypesEnum.Apple;
                 }
                 CExceptionService.SystemExceptionThrow("Тип аутентификации не поддерживается", "Тип аутентификации", iAuthenticationType);
                 return default(PGUserDecl1.LinkUserTo1AuthenticationTypesEnum);

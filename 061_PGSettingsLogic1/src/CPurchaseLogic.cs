@@ -658,6 +658,14 @@ namespace PGSettingsLogic1
 						mclsResult = true;
 					}
 				}
+				else if (iFunctionalityType == PurchaseFunctionalityTypesEnum.ContentDictionary_All)
+				{
+					if (iPurchaseData.FunctionalityType == PurchaseFunctionalityTypesEnum.ContentDictionary_All &&
+						iPurchaseData.ContentShortID == iContentShortID)
+					{
+						mclsResult = true;
+					}
+				}
 			});
 
 			return mclsResult;

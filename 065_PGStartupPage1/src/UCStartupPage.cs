@@ -14,6 +14,7 @@ using GarviViaCommonLogic1;
 using GarviViaCommonLogicDecl1;
 using PGRootPageDecl1;
 using PGSettingsLogic1;
+using PGAdManagerCommonLogic1;
 
 namespace PGStartupPage1
 {
@@ -152,6 +153,8 @@ namespace PGStartupPage1
                     // are requested, so the request sees the current data.
                     CPurchaseLogic.Current.ApplicationDataSet(this.mclsSettings.StartupLogicData.ApplicationData);
                     CPolyglotAdManager.Current.ApplicationDataSet(this.mclsSettings.StartupLogicData.ApplicationData);
+                    // The pages' ad events (interstitial closed, rewarded video credited) come through it.
+                    CAdManagerCommonLogic.Init(this.mclsSettings.StartupLogicData.ApplicationData);
                     CPurchaseLogic.Current.StoreProductsInfoRetry();
 
                     this.Continue();

@@ -147,13 +147,14 @@ namespace Java.Util
             }
         }
 
-        public string ISO3Language => Language.Length == 0 ? "" : Culture.ThreeLetterISOLanguageName;
+        /// <summary>A three-letter code is its own ISO3 form, as Java's Locale has it.</summary>
+        public string ISO3Language => Language.Length == 0 ? "" : Language.Length == 3 ? Language : Culture.ThreeLetterISOLanguageName;
 
         public string ISO3Country
         {
             get
             {
-                if (Country.Length == 0) return "";
+                if (Country.Length == 0 || Country.Length == 3) return Country;
                 try
                 {
                     return new RegionInfo(Country).ThreeLetterISORegionName;
