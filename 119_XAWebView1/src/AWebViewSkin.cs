@@ -34,13 +34,6 @@ namespace XAWebView1
 
 			if (iWebControl != null)
 				this.ChildAppend(iWebControl);
-			if (iWebControl == null)
-			{
-				this.Clear();
-			}
-			else
-			{
-			}
 
 			CExceptionService.AfterBodyProcess();
 		}
