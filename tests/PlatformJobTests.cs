@@ -34,7 +34,7 @@ namespace Tests
 
 		/// <summary>Job 4: an app version file the app can no longer read (a newer one than the installed)
 		/// stops the start on the program's error page; its send action reaches the server's error log.</summary>
-		[Fact]
+		[AppFact]
 		public void AnUnreadableLocalFileShowsTheErrorPageWhoseReportReachesTheServer()
 		{
 			using (CAppRun clsRun = new CAppRun(true, d => File.WriteAllBytes(Path.Combine(LocalFolderGet(d), "ApplicationVersion_V_5.pbf2"), Enumerable.Repeat((byte)0xFF, 64).ToArray())))
@@ -48,7 +48,7 @@ namespace Tests
 		}
 
 		/// <summary>Job 25: the device's network changes reach the app's network monitor as its events.</summary>
-		[Fact]
+		[AppFact]
 		public void NetworkChangesReachTheAppsNetworkMonitor()
 		{
 			using (CAppRun clsRun = new CAppRun())
@@ -76,7 +76,7 @@ namespace Tests
 
 		/// <summary>Job 23: the app schedules its background notification job at start; the sync brings
 		/// the notifications the server holds, and the job, when it runs, shows them.</summary>
-		[Fact]
+		[AppFact]
 		public void TheBackgroundJobShowsTheNotificationsTheServerHolds()
 		{
 			SNotificationsGet1Result clsNotifications = new SNotificationsGet1Result();
@@ -104,7 +104,7 @@ namespace Tests
 
 		/// <summary>Job 24: an install referrer broadcast is kept on the device; the next start sends it
 		/// with the advertising ID to the server.</summary>
-		[Fact]
+		[AppFact]
 		public void TheInstallReferrerReachesTheServerWithTheAdvertisingID()
 		{
 			using (CAppRun clsRun = new CAppRun())

@@ -7,7 +7,7 @@ namespace Tests
     [Collection("App")]
     public sealed class StartTests
     {
-        [Fact]
+        [AppFact]
         public void TheAppOpensOnTheStartupPage()
         {
             using (CAppRun clsRun = new CAppRun(false))
