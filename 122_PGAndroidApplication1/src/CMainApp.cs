@@ -198,8 +198,12 @@ namespace PGAndroidApplication1
 			return Android.App.Application.Context.PackageName;
 		}
 
+		/// <summary>
+		/// Suspension has saved the session: its statistics go to the server (a sync round).
+		/// </summary>
 		void IApplication.SuspendingComplete(BackgroudTaskCompletedReasonsEnum iReason, TimeSpan iDuration)
 		{
+			CApplicationService.Current.StatisticsToServerSend();
 		}
 
 		#endregion
