@@ -498,10 +498,16 @@ namespace Android.Graphics
 
         public static Typeface DefaultFromStyle(TypefaceStyle style) => new Typeface(null, style);
 
-        /// <summary>A font file from the app's assets; a missing file fails as on Android.</summary>
+        /// <summary>A font file from the app's assets. The app's fonts, like its art, are not in the repo:
+        /// a font file (.ttf, .otf) that is missing gives the default family; any other missing file
+        /// fails as on Android.</summary>
         public static Typeface CreateFromAsset(AssetManager mgr, string path)
         {
-            if (!System.IO.File.Exists(AssetManager.PathGet(path))) throw new Java.Lang.Exception("Font asset not found " + path);
+            if (!System.IO.File.Exists(AssetManager.PathGet(path)))
+            {
+                if (path != null && (path.EndsWith(".ttf", StringComparison.OrdinalIgnoreCase) || path.EndsWith(".otf", StringComparison.OrdinalIgnoreCase))) return Default;
+                throw new Java.Lang.Exception("Font asset not found " + path);
+            }
             return new Typeface(path, TypefaceStyle.Normal);
         }
     }

@@ -1,0 +1,91 @@
+using System.IO;
+using System.Linq;
+using System.Threading;
+using HeadlessAndroid;
+using Plugin.InAppBilling.Abstractions;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Owner R's jobs: 1 (start and the privacy prompt), 2 (navigation and back), 17 (the courses of the root page).</summary>
+    [Collection("App")]
+    public sealed class RootJobTests
+    {
+        private const string ROOT_PAGE = "PGRootPage1.UCRootPage";
+
+        /// <summary>Job 1: on the first start the startup page shows the privacy policy; declining asks to
+        /// leave the app (cancel that), accepting opens the course tree and is remembered on the device.</summary>
+        [Fact]
+        public void FirstStartPrivacyPromptDeclineAsksToLeaveAcceptOpensTheCourses()
+        {
+            using (CAppRun clsRun = new CAppRun(false))
+            {
+                clsRun.WaitForText("Отказаться");
+                Assert.Null(clsRun.Tap("Отказаться"));
+                clsRun.WaitFor(s => s.Any(x => x.Kind == "message box"));
+                Assert.Null(clsRun.Tap("отмена"));
+                clsRun.WaitFor(s => !s.Any(x => x.Kind == "message box") && s.Any(x => x.Text == "\"Принять\""));
+                Assert.False(File.Exists(Path.Combine(clsRun.Folder, "device", "app_UserDataLocal", "pp_accepted")));
+
+                Assert.Null(clsRun.Tap("Принять"));
+                clsRun.WaitForPage(ROOT_PAGE);
+                Assert.True(File.Exists(Path.Combine(clsRun.Folder, "device", "app_UserDataLocal", "pp_accepted")));
+            }
+        }
+
+        /// <summary>Job 2: a course opens its lesson list, back returns to the course tree, back there asks
+        /// to leave, and back once more leaves the app.</summary>
+        [Fact]
+        public void BackReturnsFromTheLessonListAndAsksToLeaveOnTheFirstPage()
+        {
+            using (CAppRun clsRun = new CAppRun())
+            {
+                clsRun.WaitForText("Английский: первые шаги");
+                Assert.Null(clsRun.Tap("Английский: первые шаги"));
+                clsRun.WaitForPage("PGMainPage1.UCMainPage");
+
+                clsRun.Device.Back();
+                clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == ROOT_PAGE) && !s.Any(x => x.Text == "PGMainPage1.UCMainPage"));
+                clsRun.Device.Back();
+                clsRun.WaitForText("Уже уходите?");
+                clsRun.Device.Back();
+                clsRun.WaitFor(s => s.Any(x => x.Kind == "finished"));
+            }
+        }
+
+        /// <summary>Job 17: the root page shows the course tree; the dictionary course only the server holds
+        /// is downloaded after the user agrees, and then, as the user has not bought it and the store offers
+        /// it, the licence gate sends the user to the purchase page.</summary>
+        [Fact]
+        public void DictionaryCourseDownloadsFromTheServerThenTheGateOffersIt()
+        {
+            Billing.Reset();
+            Billing.Products.Add(new InAppBillingProduct { ProductId = "enstart_all_lessons", Name = "Все уроки", LocalizedPrice = "100 ₽" });
+            Billing.Products.Add(new InAppBillingProduct { ProductId = "enwords_all_words", Name = "Все слова", LocalizedPrice = "100 ₽" });
+            try
+            {
+                using (CAppRun clsRun = new CAppRun())
+                {
+                    var lstScreen = clsRun.WaitForText("Слова на каждый день");
+                    Assert.Contains(lstScreen, x => x.Text == "\"Английский: первые шаги\"");
+                    Assert.Contains(lstScreen, x => x.Text == "\"Настройки\"");
+
+                    Assert.Null(clsRun.Tap("Слова на каждый день"));
+                    clsRun.WaitForText("не загружен");
+                    Assert.Null(clsRun.Tap("ок"));
+
+                    string strMainFile = Path.Combine(clsRun.Folder, "device", "app_UserDataLocal", "CDsid_EnWords_Main_V_1.xml");
+                    clsRun.WaitFor(s => File.Exists(strMainFile) && !s.Any(x => x.Kind == "message box"));
+                    // The tree finishes its refresh of the download once the course is on the device.
+                    Thread.Sleep(1500);
+                    Assert.Null(clsRun.Tap("Слова на каждый день"));
+                    clsRun.WaitForPage("PGPurchasePage1.UCPurchasePage");
+                }
+            }
+            finally
+            {
+                Billing.Reset();
+            }
+        }
+    }
+}
