@@ -11,8 +11,6 @@ namespace XAWebView1
 	/// </summary>
 	public abstract class AWebViewSkin : CContainer
 	{
-		private UCWebViewWrapper mclsWebControl;
-
 		protected AWebViewSkin() : base()
 		{
 		}
@@ -27,19 +25,13 @@ namespace XAWebView1
 				this,
 				new Object[,] { { "iWebControl", iWebControl } });
 
-			if (mclsWebControl != null)
-				this.ChildRemove(mclsWebControl);
-
-			mclsWebControl = iWebControl;
-
-			if (iWebControl != null)
-				this.ChildAppend(iWebControl);
 			if (iWebControl == null)
 			{
 				this.Clear();
 			}
 			else
 			{
+				this.ChildAppend(iWebControl);
 			}
 
 			CExceptionService.AfterBodyProcess();
