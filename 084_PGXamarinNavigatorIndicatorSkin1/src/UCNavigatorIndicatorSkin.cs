@@ -327,7 +327,8 @@ namespace PGXamarinNavigatorIndicatorSkin1
         /// <summary>
         /// Blends each colour from the value stored by ColorsSet towards the Normal-state colour
         /// for the current IndicatorState, with iValue as the blend fraction. ColorsSet must have
-        /// run first, because otherwise mclsCircleColors is null.
+        /// run first, because otherwise mclsCircleColors is null. Status None leaves every colour
+        /// unchanged, as in ColorsSet.
         /// </summary>
         public void Animate(double iValue)
         {
@@ -347,6 +348,11 @@ namespace PGXamarinNavigatorIndicatorSkin1
                 #region Body
 
                 Dictionary<ButtonStatesEnum, Dictionary<NavigatorItemStatesEnum, SNavigatorIndicatorColors>> tdicColors = CColorProvider.NavigatorIndicatorColorsGet(mclsSettings.UseAlternativeAppearance);
+
+                if (mclsSettings.IndicatorState == NavigatorItemStatesEnum.None)
+                {
+                    return;
+                }
 
                 SRoundedRectSettings tclsCircleSettings = mclsCircle.SettingsGet();
                 tclsCircleSettings.FillColor = CColorManager.IntermediateColorGet(iValue, mclsCircleColors.Background.Value, tdicColors[ButtonStatesEnum.Normal][mclsSettings.IndicatorState].Color.Background.Value);
