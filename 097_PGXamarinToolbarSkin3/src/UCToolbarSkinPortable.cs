@@ -111,6 +111,21 @@ namespace PGXamarinToolbarSkin3
 					case GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum.Send: lenmResult = IconTypesEnum.Send;  break;
 					case GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum.ContentCopy: lenmResult = IconTypesEnum.ContentCopy;  break;
 
+					// The course app's buttons, drawn with the icons ToolbarSkinSizesGet sizes.
+					case GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum.Back: lenmResult = IconTypesEnum.Home;  break;
+					case GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum.LessonList: lenmResult = IconTypesEnum.LessonList;  break;
+					case GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum.CabinetNotAuthorized: lenmResult = IconTypesEnum.CabinetNotAuthorized;  break;
+					case GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum.CabinetNoMessages: lenmResult = IconTypesEnum.CabinetAuthorized;  break;
+					case GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum.CabinetHasMessages: lenmResult = IconTypesEnum.CabinetHasMessages;  break;
+					case GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum.Settings: lenmResult = IconTypesEnum.Settings;  break;
+					case GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum.SignOut: lenmResult = IconTypesEnum.SignOut;  break;
+					case GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum.Backspace: lenmResult = IconTypesEnum.Backspace;  break;
+					case GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum.Synopsis: lenmResult = IconTypesEnum.Synopsis;  break;
+					case GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum.Help: lenmResult = IconTypesEnum.Help;  break;
+					case GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum.WithServerSync: lenmResult = IconTypesEnum.WithServerSync;  break;
+					case GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum.WithServerSyncProcess: lenmResult = IconTypesEnum.WithServerSyncProcess;  break;
+					case GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum.WithServerSyncError: lenmResult = IconTypesEnum.WithServerSyncError;  break;
+
 					// Unmapped button types are reported here. A new enum member needs a case, or
 					// both SettingsApply and Resize fail for it.
 					default: CExceptionService.SystemExceptionThrow
