@@ -220,25 +220,27 @@ namespace PGPortableUISettingsProvider2
                 skinSizes.BackgroundOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Center;
                 skinSizes.BackgroundOffsets.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(0.0, 0.0, 0.0, 0.0));
 
+                // The caption and the toolbars are the header row at the top of the page (the pages
+                // place them in the whole page's height).
                 skinSizes.PageCaptionOffsets = new SControlOffsets();
                 skinSizes.PageCaptionOffsets.HorizontalAlignment = HorizontalAlignmentTypesEnum.Center;
-                skinSizes.PageCaptionOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Center;
+                skinSizes.PageCaptionOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Top;
                 skinSizes.PageCaptionOffsets.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(0.0, 0.0, 0.0, 0.0));
 
                 skinSizes.LeftToolbarOffsets = new SControlOffsets();
                 skinSizes.LeftToolbarOffsets.HorizontalAlignment = HorizontalAlignmentTypesEnum.Center;
-                skinSizes.LeftToolbarOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Center;
+                skinSizes.LeftToolbarOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Top;
                 // A negative left offset moves the left toolbar outward past the page edge.
                 skinSizes.LeftToolbarOffsets.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(-12.0, 0.0, 0.0, 0.0));
 
                 skinSizes.CenterToolbarOffsets = new SControlOffsets();
                 skinSizes.CenterToolbarOffsets.HorizontalAlignment = HorizontalAlignmentTypesEnum.Stretch;
-                skinSizes.CenterToolbarOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Center;
+                skinSizes.CenterToolbarOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Top;
                 skinSizes.CenterToolbarOffsets.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(0.0, 0.0, 0.0, 0.0));
 
                 skinSizes.RightToolbarOffsets = new SControlOffsets();
                 skinSizes.RightToolbarOffsets.HorizontalAlignment = HorizontalAlignmentTypesEnum.Right;
-                skinSizes.RightToolbarOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Center;
+                skinSizes.RightToolbarOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Top;
                 // A negative right offset moves the right toolbar outward on the right side.
                 skinSizes.RightToolbarOffsets.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(0.0, 0.0, -12.0, 0.0));
             }

@@ -239,6 +239,7 @@ namespace PGXamarinDictionaryPageSkin4
 					// On failure, only the element created last in the loop is disposed.
 					CExceptionService.ObjectDispose(lstruNewWordFormElement, true);
 				}
+				CExceptionService.CompositeExceptionClose(ref lExceptionContainer);
 			}
 		}
 
@@ -418,6 +419,7 @@ namespace PGXamarinDictionaryPageSkin4
 				{
 					CExceptionService.CompositeExceptionElementAdd(lExceptionContainer, lException);
 				}
+				CExceptionService.CompositeExceptionClose(ref lExceptionContainer);
 			}
 		}
 	}

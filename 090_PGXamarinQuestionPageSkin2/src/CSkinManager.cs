@@ -578,7 +578,7 @@ namespace PGXamarinQuestionPageSkin2
         }
 
         /// <summary>
-        /// The offsets of every part come from the question page sizes this folder's skins use; the task type and progress keep the SOffsets defaults.
+        /// The offsets of every part come from the question page sizes this folder's skins use; the progress sits at the top under the header, as its sizes align it.
         /// </summary>
         public override PGQuestionPage1.SOffsets OffsetsGet()
         {
@@ -617,7 +617,7 @@ namespace PGXamarinQuestionPageSkin2
                 result.AnswerResultOffsets = sizes.AnswerResultOffsets;
                 result.ProgressOffsets = sizes.ProgressOffsets;
                 result.AdBannerOffsets = sizes.AdBannerOffsets;
-                result.ProgressLocation = QuestionPageProgressLocationsEnum.Bottom;
+                result.ProgressLocation = QuestionPageProgressLocationsEnum.Top;
                 #endregion
 
                 #region Завершение

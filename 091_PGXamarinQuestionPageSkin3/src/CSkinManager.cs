@@ -523,7 +523,7 @@ namespace PGXamarinQuestionPageSkin3
         }
 
         /// <summary>
-        /// The offsets of every part come from the question page sizes of this skin set; the task type stays under the caption and the progress shows with the answer result (the SOffsets defaults).
+        /// The offsets of every part come from the question page sizes of this skin set; the progress sits at the top under the header, as its sizes align it; the task type stays under the caption (the SOffsets default).
         /// </summary>
         public override PGQuestionPage1.SOffsets OffsetsGet()
         {
@@ -564,7 +564,7 @@ namespace PGXamarinQuestionPageSkin3
                 result.AnswerResultOffsets = sizes.AnswerResultOffsets;
                 result.ProgressOffsets = sizes.ProgressOffsets;
                 result.AdBannerOffsets = sizes.AdBannerOffsets;
-                result.ProgressLocation = QuestionPageProgressLocationsEnum.Bottom;
+                result.ProgressLocation = QuestionPageProgressLocationsEnum.Top;
                 #endregion
 
                 #region Завершение

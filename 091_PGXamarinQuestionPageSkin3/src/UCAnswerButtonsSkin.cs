@@ -231,6 +231,7 @@ namespace PGXamarinQuestionPageSkin3
                     {
                         CExceptionService.CompositeExceptionElementAdd(vclsFinalizerCompositeException, exc);
                     }
+                    CExceptionService.CompositeExceptionClose(ref vclsFinalizerCompositeException);
                 }
                 catch (Exception exc)
                 {
@@ -531,6 +532,7 @@ namespace PGXamarinQuestionPageSkin3
                     {
                         CExceptionService.CompositeExceptionElementAdd(vclsFinalizerCompositeException, exc);
                     }
+                    CExceptionService.CompositeExceptionClose(ref vclsFinalizerCompositeException);
                 }
                 catch (Exception exc)
                 {

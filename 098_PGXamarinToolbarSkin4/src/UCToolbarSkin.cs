@@ -480,6 +480,15 @@ namespace PGXamarinToolbarSkin4
                             lstrMethodResult = IconTypesEnum.WithServerSyncError;
                             break;
                         }
+                    // The last button of the centre toolbar on the question and word pages (it names the
+                    // page's kind and has no action): the lesson list icon.
+                    case PageCaptionToolbarButtonTypesEnum.ShowStatisticsTasks:
+                    case PageCaptionToolbarButtonTypesEnum.ShowStatisticsExam:
+                    case PageCaptionToolbarButtonTypesEnum.DictionaryPuzzle:
+                        {
+                            lstrMethodResult = IconTypesEnum.LessonList_2;
+                            break;
+                        }
                     // A button type with no case here raises an exception, and the method returns
                     // default(IconTypesEnum). Adding a new button type requires a new case here
                     // and matching entries in the size and colour provider tables.
