@@ -480,6 +480,29 @@ namespace PGXamarinToolbarSkin4
                             lstrMethodResult = IconTypesEnum.WithServerSyncError;
                             break;
                         }
+                    // The lesson page's disabled last button of the currency bar, where the
+                    // lesson list has its disabled Manual button.
+                    case PageCaptionToolbarButtonTypesEnum.GOOGLE_PLAY:
+                        {
+                            lstrMethodResult = IconTypesEnum.Manual;
+                            break;
+                        }
+                    // The buttons of the cabinet and the authentication page.
+                    case PageCaptionToolbarButtonTypesEnum.Cancel:
+                        {
+                            lstrMethodResult = IconTypesEnum.Home_2;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.Refresh:
+                        {
+                            lstrMethodResult = IconTypesEnum.WithServerSync;
+                            break;
+                        }
+                    case PageCaptionToolbarButtonTypesEnum.En32LinkedUserAdd:
+                        {
+                            lstrMethodResult = IconTypesEnum.PersonalArea;
+                            break;
+                        }
                     // The last button of the centre toolbar on the question and word pages (it names the
                     // page's kind and has no action): the lesson list icon.
                     case PageCaptionToolbarButtonTypesEnum.ShowStatisticsTasks:

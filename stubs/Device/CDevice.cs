@@ -189,18 +189,23 @@ namespace HeadlessDevice
 							.Where(c => c.Shown && c.Bounds.Width > 0 && c.Bounds.Height > 0).Select(c => LabelTextGet(c.Element)).Where(t => !string.IsNullOrWhiteSpace(t)));
 						if (blnOnScreen)
 						{
-							lstItems.Add((new CScreenItem { Kind = "button", Text = string.IsNullOrWhiteSpace(strText) ? "[" + objOwner?.GetType().Name + "]" : Quote(strText), Element = clsItem.Element }, clsItem.Bounds));
+							// A button with no text: its kind and the picture it shows (an icon's name).
+							string strIcon = lstTree.Skip(i + 1).Take(intEnd - i - 1).Where(c => c.Shown).Select(c => (c.Element as XASvgView1.UCSvgView)?.SettingsGet()?.Name).FirstOrDefault(n => !string.IsNullOrEmpty(n))?.Replace(".svg", "").Split('.').Last();
+							lstItems.Add((new CScreenItem { Kind = "button", Text = string.IsNullOrWhiteSpace(strText) ? "[" + objOwner?.GetType().Name + (strIcon == null ? "" : " " + strIcon) + "]" : Quote(strText), Element = clsItem.Element }, clsItem.Bounds));
 						}
 						i = intEnd - 1;
 					}
 					else if (clsItem.Element is WebView)
 					{
-						// A page in a web view: its address (nothing renders the page itself).
-						object objRenderer = Host.Renderers.GetRenderer(clsItem.Element);
-						string strURL = (objRenderer?.GetType().GetProperty("Control")?.GetValue(objRenderer) as Android.Webkit.WebView)?.Url;
+						// A page in a web view: its address and its buttons (nothing renders the page itself).
+						Android.Webkit.WebView clsWebView = WebViewGet(clsItem.Element);
 						if (blnOnScreen)
 						{
-							lstItems.Add((new CScreenItem { Kind = "web", Text = strURL ?? "(blank)", Element = clsItem.Element }, clsItem.Bounds));
+							lstItems.Add((new CScreenItem { Kind = "web", Text = clsWebView?.Url ?? "(blank)", Element = clsItem.Element }, clsItem.Bounds));
+							foreach (string strButton in clsWebView?.ButtonsGet() ?? new List<string>())
+							{
+								lstItems.Add((new CScreenItem { Kind = "button", Text = Quote(strButton), Element = clsItem.Element }, clsItem.Bounds));
+							}
 						}
 						i = intEnd - 1;
 					}
@@ -256,6 +261,13 @@ namespace HeadlessDevice
 				lstResult.Add(new CScreenItem { Kind = "crashed", Text = Crash.GetType().Name + ": " + Crash.Message });
 			}
 			return lstResult;
+		}
+
+		/// <summary>The Android view under a Forms web view (its renderer's control).</summary>
+		private static Android.Webkit.WebView WebViewGet(Element iElement)
+		{
+			object objRenderer = Host.Renderers.GetRenderer(iElement);
+			return objRenderer?.GetType().GetProperty("Control")?.GetValue(objRenderer) as Android.Webkit.WebView;
 		}
 
 		private static string LabelTextGet(Element iElement)
@@ -325,7 +337,8 @@ namespace HeadlessDevice
 				return "nothing on the screen reads \"" + strText + "\"";
 			}
 			bool blnTaken = false;
-			if (!Invoke(() => blnTaken = Host.Renderers.Tap((VisualElement)clsTarget.Element)))
+			// A button of a web page: the page's own handler runs (the renderer stand-in plays it).
+			if (!Invoke(() => blnTaken = clsTarget.Element is WebView ? WebViewGet(clsTarget.Element).Click(Unquote(clsTarget.Text)) : Host.Renderers.Tap((VisualElement)clsTarget.Element)))
 			{
 				return "the app is not running";
 			}
