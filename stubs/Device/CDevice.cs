@@ -157,6 +157,8 @@ namespace HeadlessDevice
 				List<(CScreenItem Header, List<(CScreenItem Item, Rectangle Bounds)> Items)> lstGroups = new List<(CScreenItem, List<(CScreenItem, Rectangle)>)>();
 				lstGroups.Add((null, new List<(CScreenItem, Rectangle)>()));
 				List<(int Depth, int Group)> lstOpen = new List<(int, int)>();
+				// Scroll views show their content only inside their own bounds.
+				List<(int Depth, Rectangle Bounds)> lstClips = new List<(int, Rectangle)>();
 				List<VisibleElement> lstTree = Host.Renderers.VisibleTree();
 				Rectangle clsScreen = new Rectangle(0, 0, Host.ScreenWidthPixels / Host.Density, Host.ScreenHeightPixels / Host.Density);
 				for (int i = 0; i < lstTree.Count; i++)
@@ -181,7 +183,12 @@ namespace HeadlessDevice
 						lstGroups.Add((new CScreenItem { Kind = strKind, Text = strKind == "page" ? objOwner.GetType().FullName : null, Element = clsItem.Element }, new List<(CScreenItem, Rectangle)>()));
 						lstOpen.Add((clsItem.Depth, lstGroups.Count - 1));
 					}
-					bool blnOnScreen = clsItem.Bounds.Width > 0 && clsItem.Bounds.Height > 0 && clsItem.Bounds.IntersectsWith(clsScreen);
+					lstClips.RemoveAll(c => c.Depth >= clsItem.Depth);
+					bool blnOnScreen = clsItem.Bounds.Width > 0 && clsItem.Bounds.Height > 0 && clsItem.Bounds.IntersectsWith(lstClips.Aggregate(clsScreen, (r, c) => Rectangle.Intersect(r, c.Bounds)));
+					if (clsItem.Element is ScrollView)
+					{
+						lstClips.Add((clsItem.Depth, clsItem.Bounds));
+					}
 					if (clsItem.Element is SolneDex.CPointerEventsConsumerContentView || clsItem.Element is Button)
 					{
 						// A control that takes touches: its text is the labels in it, else its kind.
@@ -358,6 +365,22 @@ namespace HeadlessDevice
 			return null;
 		}
 
+		/// <summary>A swipe over the lists on the screen: each scrolls by most of its height (down: on to
+		/// the later items; up: back).</summary>
+		public void Scroll(bool iDown)
+		{
+			Invoke(() =>
+			{
+				Rectangle clsScreen = new Rectangle(0, 0, Host.ScreenWidthPixels / Host.Density, Host.ScreenHeightPixels / Host.Density);
+				foreach (VisibleElement clsItem in Host.Renderers.VisibleTree().Where(x => x.Shown && x.Element is ScrollView && x.Bounds.IntersectsWith(clsScreen)))
+				{
+					ScrollView clsScroll = (ScrollView)clsItem.Element;
+					double dblMax = Math.Max(0, Math.Max(clsScroll.ContentSize.Height, clsScroll.Content?.Height ?? 0) - clsScroll.Height);
+					((IScrollViewController)clsScroll).SetScrolledPosition(clsScroll.ScrollX, Math.Min(dblMax, Math.Max(0, clsScroll.ScrollY + (iDown ? 0.8 : -0.8) * clsScroll.Height)));
+				}
+			});
+		}
+
 		/// <summary>The back key.</summary>
 		public void Back()
 		{
@@ -414,6 +437,9 @@ namespace HeadlessDevice
 				case "back":
 					Back();
 					break;
+				case "scroll":
+					Scroll(strArgument.Trim().ToLowerInvariant() != "up");
+					break;
 				case "pause":
 					Pause();
 					break;
@@ -427,7 +453,7 @@ namespace HeadlessDevice
 					lstScreen = ScreenGet();
 					break;
 				default:
-					strError = "commands: tap <text>, type <text>, back, pause, resume, screen, wait <ms>, quit";
+					strError = "commands: tap <text>, type <text>, back, scroll [up], pause, resume, screen, wait <ms>, quit";
 					break;
 			}
 			if (strError != null)

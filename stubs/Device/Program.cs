@@ -1,8 +1,9 @@
 // Stand-in for the Android device: the command line. `Device [<data folder>] [--logcat]` installs
 // and starts the app (see CDevice), prints the screen, then reads commands from standard input and
-// prints the screen after each: tap <text>, type <text>, back, pause (the user leaves the app),
-// resume, screen, wait <ms>, quit. The app's server address comes from its environment
-// (SERVER_LOGIC_URL, as an Android app's environment file sets it).
+// prints the screen after each: tap <text>, type <text>, back, scroll [up] (a swipe over the
+// lists on the screen), pause (the user leaves the app), resume, screen, wait <ms>, quit. The app's
+// server address comes from its environment (SERVER_LOGIC_URL, as an Android app's environment file
+// sets it).
 using System;
 using System.IO;
 
