@@ -485,16 +485,21 @@ namespace PGXamarinToolbarSkin4
                     case PageCaptionToolbarButtonTypesEnum.GOOGLE_PLAY:
                         {
                             lstrMethodResult = IconTypesEnum.Manual;
+                            break;
+                        }
                     // The buttons of the cabinet and the authentication page.
                     case PageCaptionToolbarButtonTypesEnum.Cancel:
+                        {
                             lstrMethodResult = IconTypesEnum.Home_2;
                             break;
                         }
                     case PageCaptionToolbarButtonTypesEnum.Refresh:
+                        {
                             lstrMethodResult = IconTypesEnum.WithServerSync;
                             break;
                         }
                     case PageCaptionToolbarButtonTypesEnum.En32LinkedUserAdd:
+                        {
                             lstrMethodResult = IconTypesEnum.PersonalArea;
                             break;
                         }
