@@ -15,7 +15,7 @@ namespace Tests
 
         /// <summary>Job 1: on the first start the startup page shows the privacy policy; declining asks to
         /// leave the app (cancel that), accepting opens the course tree and is remembered on the device.</summary>
-        [Fact]
+        [AppFact]
         public void FirstStartPrivacyPromptDeclineAsksToLeaveAcceptOpensTheCourses()
         {
             using (CAppRun clsRun = new CAppRun(false))
@@ -35,7 +35,7 @@ namespace Tests
 
         /// <summary>Job 2: a course opens its lesson list, back returns to the course tree, back there asks
         /// to leave, and back once more leaves the app.</summary>
-        [Fact]
+        [AppFact]
         public void BackReturnsFromTheLessonListAndAsksToLeaveOnTheFirstPage()
         {
             using (CAppRun clsRun = new CAppRun())
@@ -56,7 +56,7 @@ namespace Tests
         /// <summary>Job 17: the root page shows the course tree; the dictionary course only the server holds
         /// is downloaded after the user agrees, and then, as the user has not bought it and the store offers
         /// it, the licence gate sends the user to the purchase page.</summary>
-        [Fact]
+        [AppFact]
         public void DictionaryCourseDownloadsFromTheServerThenTheGateOffersIt()
         {
             Billing.Reset();
