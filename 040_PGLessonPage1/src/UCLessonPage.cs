@@ -966,6 +966,11 @@ namespace PGLessonPage1
 					.Dictionaries[mclsSettings.LessonData.DictionaryID];
 				__ExceptionHandleResult.WorkMode = iDictionaryWorkMode;
 				__ExceptionHandleResult.DictionaryWordMeaningIns = null;
+				__ExceptionHandleResult.UserDictionaryData = mclsSettings.ApplicationData.CurrentUser.ContentLessons[mclsSettings.ContentShortID]
+					.Dictionaries[mclsSettings.LessonData.DictionaryID.Value];
+				__ExceptionHandleResult.DictionaryWordForms = mclsSettings.ApplicationData.ContentLessons[mclsSettings.ContentShortID].DictionaryWordForms;
+				__ExceptionHandleResult.DictionaryWordMeanings = mclsSettings.ApplicationData.ContentLessons[mclsSettings.ContentShortID].DictionaryWordMeanings;
+				__ExceptionHandleResult.DictionaryWordMeaningByWordFormID = mclsSettings.ApplicationData.ContentLessons[mclsSettings.ContentShortID].DictionaryWordMeaningByWordFormID;
 #if !NON_COMMON_EXCEPTION_HANDLE
 			}
 			catch (Exception __ExceptionHandleFirstChanceException)

@@ -444,6 +444,8 @@ namespace PGXamarinDictionaryPageSkin4
                 result.ProgressLocation = QuestionPageProgressLocationsEnum.Bottom;
                 result.PageCaptionOffsets = sizes.PageCaptionOffsets;
                 result.LeftToolbarOffsets = sizes.LeftToolbarOffsets;
+                result.CenterToolbarOffsets = sizes.CenterToolbarOffsets;
+                result.RightToolbarOffsets = sizes.RightToolbarOffsets;
                 result.AdBannerOffsets = sizes.AdBannerOffsets;
                 result.WordCardOffsets = sizes.WordCardOffset;
                 result.TestOffsets = sizes.TestOffset;
