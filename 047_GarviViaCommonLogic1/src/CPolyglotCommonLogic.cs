@@ -2058,6 +2058,7 @@ namespace GarviViaCommonLogic1
         CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.BL, exceptionHandle, typeof(CPolyglotCommonLogic), THIS_METHOD_NAME, ref integralException);
         
         retValue = LessonStatesEnum.NotStarted;
+        bool notStartedFound = false;
         foreach (SDictionaryWordMeaningIns LWordMeaningStatistic in iDictionary.WordMeanings.Values)
         {
           SDictionaryWordMeaningStatistics wordWMStatistic = null;
@@ -2066,6 +2067,7 @@ namespace GarviViaCommonLogic1
 
           if (wordWMStatistic == null || wordWMStatistic.State == LessonStatesEnum.NotStarted)
           {
+            notStartedFound = true;
             if (retValue != LessonStatesEnum.Completed)
               continue;
 
@@ -2079,7 +2081,8 @@ namespace GarviViaCommonLogic1
           }
           else if (wordWMStatistic.State == LessonStatesEnum.Completed)
           {
-            retValue = LessonStatesEnum.Completed;
+            // A learned word after words not yet started leaves the dictionary in process.
+            retValue = notStartedFound ? LessonStatesEnum.InProcess : LessonStatesEnum.Completed;
           }
         }
       }

@@ -156,7 +156,8 @@ if(mclsSkin == null)
 mclsSkin = mclsSkinManager.MesageBoxSkinGet();
 ChildAppend(mclsSkin);
 }//if
-mclsSkin.SettingsApply(mclsSettings.Caption, mclsSettings.Message, mdicButtons.Keys, mclsSettings.MessageBoxType, mclsSettings.Parameters);
+// The parameters of a rich (HTML) message fill that content, which this box does not show; they are not for Message.
+mclsSkin.SettingsApply(mclsSettings.Caption, mclsSettings.Message, mdicButtons.Keys, mclsSettings.MessageBoxType, mclsSettings.RichMessage == null ? mclsSettings.Parameters : null);
 }//try
 catch(Exception Exception)
 {
