@@ -117,7 +117,8 @@ namespace Tests
                 Assert.Equal(lclsLessonData.ID, lclsLesson.MainData.ID);
                 Assert.NotNull(lclsLesson.MainData.Number);
                 Assert.Contains(lclsLesson.SynopsisMetadata.RootDocumentName, lclsCommon.ContentBinaries.Keys);
-                Assert.True(CContentDataLogic.DictionaryDataLoad(mclsStatistics, lclsMain, SID, lclsLesson.DictionaryID.Value, ldicLocal, ldicInstalled, ldicCache).WordMeanings.Count >= LEARN_WORDS_COUNT);
+                // A lesson without a dictionary has the older word quiz's tasks instead.
+                Assert.True(lclsLesson.DictionaryID == null ? lclsLesson.DictionaryTasks.Count > 0 : CContentDataLogic.DictionaryDataLoad(mclsStatistics, lclsMain, SID, lclsLesson.DictionaryID.Value, ldicLocal, ldicInstalled, ldicCache).WordMeanings.Count >= LEARN_WORDS_COUNT);
                 SLessonTranslations lclsTranslations = CContentDataLogic.LessonTranslationsDataLoad(mclsStatistics, lclsMain, lclsLessonData.ID.Value, ldicLocal, ldicInstalled, ldicCache);
                 Assert.Equal(lclsLessonData.ID, lclsTranslations.LessonID);
                 TasksCheck(lclsCommon, lclsLesson, lclsTranslations);

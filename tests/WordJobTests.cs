@@ -44,5 +44,37 @@ namespace Tests
                 Assert.NotEmpty(Directory.GetFiles(Path.Combine(clsRun.Folder, "device", "app_UserDataLocal"), "*_Dsid_L1words_DLRid_*"));
             }
         }
+            /// <summary>Job 12: the second lesson has no dictionary, so its words item opens the word quiz; each
+        /// question is a word's translation, the user picks the word among the buttons and continues, and
+        /// once every word is answered right often enough the quiz says the dictionary is passed, and the
+        /// lesson's words item shows the grade.</summary>
+        [AppFact]
+        public void LessonWithoutDictionaryQuizzesItsWordsUntilPassed()
+        {
+            Dictionary<string, string> dicWords = new Dictionary<string, string> { { "\"говорить\"", "speak" }, { "\"любить\"", "like" }, { "\"читать\"", "read" } };
+            using (CAppRun clsRun = new CAppRun())
+            {
+                clsRun.WaitForText("Английский: первые шаги");
+                Assert.Null(clsRun.Tap("Английский: первые шаги"));
+                clsRun.WaitForText("02. Вопросы");
+                Assert.Null(clsRun.Tap("02. Вопросы"));
+                clsRun.WaitForText("Словарь");
+                Assert.Null(clsRun.Tap("Словарь"));
+                clsRun.WaitForPage("PGDictionaryPage1.UCDictionaryPage");
+
+                List<HeadlessDevice.CScreenItem> lstScreen = clsRun.Device.Settle();
+                for (int intStep = 0; intStep < 60 && !MessageBoxOpen(lstScreen); intStep++)
+                {
+                    string strWord = lstScreen.Where(x => x.Kind == "label" && dicWords.ContainsKey(x.Text)).Select(x => dicWords[x.Text]).FirstOrDefault();
+                    Assert.Null(clsRun.Tap(lstScreen.Any(x => x.Text == "\"ПРОДОЛЖИТЬ\"") ? "ПРОДОЛЖИТЬ" : strWord));
+                    lstScreen = clsRun.Device.Settle();
+                }
+                Assert.Contains(lstScreen, x => x.Text == "\"Вы прошли словарь.\"");
+                Assert.Contains(lstScreen, x => x.Text == "\"100%\"");
+                Assert.Null(clsRun.Tap("ок"));
+                lstScreen = clsRun.WaitForPage("PGLessonPage1.UCLessonPage");
+                Assert.Contains(lstScreen, x => x.Text == "\"Словарь 5.0\"");
+            }
+        }
     }
 }
