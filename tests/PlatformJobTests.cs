@@ -56,8 +56,8 @@ namespace Tests
 		}
 
 		/// <summary>Job 3: leaving the app saves the session and sends its statistics: the server's
-		/// session of this device shows the longer activity.</summary>
-		[AppFact(Skip = "open: the sync round the pause asks for (SuspendingComplete -> StatisticsToServerSend) leaves the server's session as the start sent it")]
+		/// session of this device shows the activity since the start's sync.</summary>
+		[AppFact]
 		public void PausingTheAppSendsTheSessionToTheServer()
 		{
 			using (CAppRun clsRun = new CAppRun())
@@ -66,7 +66,13 @@ namespace Tests
 				Func<TimeSpan?> dlgActivity = () => ((Newtonsoft.Json.Linq.JObject)UserGet(clsRun)?["Sessions"])?.Properties().Select(x => (TimeSpan?)TimeSpan.Parse((string)x.Value["ActivityDuration"])).SingleOrDefault();
 				WaitUntil(() => dlgActivity() != null, "the start sent no session");
 				TimeSpan tsStart = dlgActivity().Value;
+				// The activity grows with the user's interactions: a look at the settings and back.
 				Thread.Sleep(1500);
+				clsRun.Tap("Настройки");
+				clsRun.WaitForPage("PGSettingsPage1.UCSettingsPage");
+				clsRun.Device.Back();
+				clsRun.WaitForPage("PGRootPage1.UCRootPage");
+				Assert.Equal(tsStart, dlgActivity());
 				clsRun.Device.Pause();
 				WaitUntil(() => dlgActivity() > tsStart + TimeSpan.FromSeconds(1), "the pause sent no session");
 				clsRun.Device.Resume();
