@@ -127,8 +127,9 @@ namespace Tests
 		}
 
 		/// <summary>Job 23: the app schedules its background notification job at start; the sync brings
-		/// the notifications the server holds, and the job, when it runs, shows them.</summary>
-		[AppFact(Skip = "open: the job runs after the start's sync, but shows nothing yet")]
+		/// the notifications the server holds, and the job, when it runs after the user has left the app,
+		/// shows them.</summary>
+		[AppFact]
 		public void TheBackgroundJobShowsTheNotificationsTheServerHolds()
 		{
 			SNotificationsGet1Result clsNotifications = new SNotificationsGet1Result();
@@ -143,9 +144,16 @@ namespace Tests
 				clsRun.WaitFor(s => s.Any(x => x.Kind == "page"));
 				Jobs.ScheduledJob clsJob = Jobs.Scheduled.Single(j => j.Job.ServiceType == typeof(AIAndroidApplicationService1.CAndroidFirebaseUserNotificationService));
 				Assert.True(clsJob.Job.Recurring);
+				// The start's sync round has applied its results (the version data comes with the
+				// notifications); the job reads what the app saved when the user left it (again, should
+				// the round not have finished).
+				string strLocal = LocalFolderGet(Path.Combine(clsRun.Folder, "device"));
+				WaitUntil(() => Directory.GetFiles(strLocal, "ApplicationVersion_V_*.pbf2").Any(), "no version data was saved");
 				WaitUntil(() =>
 				{
+					clsRun.Device.Pause();
 					Jobs.RunDueAsync(TimeSpan.FromHours(1)).Wait();
+					clsRun.Device.Resume();
 					lock (Notifications.Posted) return Notifications.Posted.Skip(intPosted).Any(n => n.Id == 7);
 				}, "the notification was not shown");
 				Android.App.Notification clsShown = Notifications.Active[7];
