@@ -12,6 +12,8 @@ namespace Tests
     public sealed class RootJobTests
     {
         private const string ROOT_PAGE = "PGRootPage1.UCRootPage";
+        /// <summary>The last file the dictionary course's download fetches (its words).</summary>
+        private const string WORDS_FILE = "CDsid_EnWords_Did_00000002-0000-0000-0000-000000000010_V_1.xml";
 
         /// <summary>Job 1: on the first start the startup page shows the privacy policy; declining asks to
         /// leave the app (cancel that), accepting opens the course tree and is remembered on the device.</summary>
@@ -74,8 +76,8 @@ namespace Tests
                     clsRun.WaitForText("не загружен");
                     Assert.Null(clsRun.Tap("ок"));
 
-                    string strMainFile = Path.Combine(clsRun.Folder, "device", "app_UserDataLocal", "CDsid_EnWords_Main_V_1.xml");
-                    clsRun.WaitFor(s => File.Exists(strMainFile) && !s.Any(x => x.Kind == "message box"));
+                    string strWordsFile = Path.Combine(clsRun.Folder, "device", "app_UserDataLocal", WORDS_FILE);
+                    clsRun.WaitFor(s => File.Exists(strWordsFile) && !s.Any(x => x.Kind == "message box"));
                     // The tree finishes its refresh of the download once the course is on the device.
                     Thread.Sleep(1500);
                     Assert.Null(clsRun.Tap("Слова на каждый день"));
@@ -85,6 +87,22 @@ namespace Tests
             finally
             {
                 Billing.Reset();
+            }
+        }
+
+        /// <summary>Job 17: a download cut off after the course's main file (the app stopped while the
+        /// files came) leaves the course not downloaded: it is offered again, and the download fetches
+        /// the files still missing.</summary>
+        [AppFact]
+        public void CourseWhoseDownloadWasCutOffIsOfferedAgainAndCompleted()
+        {
+            using (CAppRun clsRun = new CAppRun(true, d => File.Copy(Path.Combine(System.AppContext.BaseDirectory, "ServerContent", "CDsid_EnWords_Main_V_1.xml"), Path.Combine(d, "app_UserDataLocal", "CDsid_EnWords_Main_V_1.xml"))))
+            {
+                clsRun.WaitForText("Слова на каждый день");
+                Assert.Null(clsRun.Tap("Слова на каждый день"));
+                clsRun.WaitForText("не загружен");
+                Assert.Null(clsRun.Tap("ок"));
+                clsRun.WaitFor(s => File.Exists(Path.Combine(clsRun.Folder, "device", "app_UserDataLocal", WORDS_FILE)));
             }
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using GalroRio;
 using AIPortableService2;
 using PGContentDataDecl1;
@@ -80,7 +81,8 @@ namespace PGSettingsLogic1
 
         /// <summary>
         /// The last version of the content's main file (lessons or dictionary), or null when neither
-        /// storage has one. The group read is kept in the file info's FileData.
+        /// storage has one or a file the group names is not stored yet (a download saves the group
+        /// before its files). The group read is kept in the file info's FileData.
         /// </summary>
         public static SFilesGroupData ContentMainDataLoad(SApplicationStatistics iStatistics, string iContentShortID, Dictionary<string, SFileInfo> iLocalFiles, Dictionary<string, SFileInfo> iInstalledFiles)
         {
@@ -98,6 +100,23 @@ namespace PGSettingsLogic1
                     {
                         lclsResult = StorageFileLoad<SFilesGroupData>(iStatistics, lclsFileInfo.Name, lclsFileInfo.SerializationMode, iLocalFiles, iInstalledFiles);
                         lclsFileInfo.FileData = lclsResult;
+                    }
+                    foreach (SFileData lclsFileData in lclsResult == null ? Enumerable.Empty<SFileData>() : lclsResult.Files.Values)
+                    {
+                        bool lblnStored;
+                        lock (iLocalFiles)
+                        {
+                            lblnStored = iLocalFiles.ContainsKey(lclsFileData.Name);
+                        }
+                        lock (iInstalledFiles)
+                        {
+                            lblnStored = lblnStored || iInstalledFiles.ContainsKey(lclsFileData.Name);
+                        }
+                        if (!lblnStored)
+                        {
+                            lclsResult = null;
+                            break;
+                        }
                     }
                 }
             }
