@@ -119,11 +119,11 @@ namespace PGPortableUISettingsProvider2
                 _Result [ ButtonStatesEnum.Normal ] [ NavigatorItemStatesEnum.Crumbs ] . Color . Border = 0xFFB2B2B2;
                 _Result [ ButtonStatesEnum.Normal ] [ NavigatorItemStatesEnum.Crumbs ] . Color . Foreground = 0xFF000000;
                 _Result [ ButtonStatesEnum.Normal ] [ NavigatorItemStatesEnum.Crumbs ] . Arc = 0xFFEC5A26;
-                // The course app's own item states (courses, lessons, exam) in every button state:
+                // The course app's own item states (courses, lessons, exam, cabinet messages) in every button state:
                 // open ones as the faculty kinds, finished ones green, locked ones grey.
                 foreach ( ButtonStatesEnum _ItemStatesEnum in Enum . GetValues ( typeof ( ButtonStatesEnum ) ) )
                     {
-                    foreach ( NavigatorItemStatesEnum _NavigatorItemStatesEnum in new [ ] { NavigatorItemStatesEnum.Enable, NavigatorItemStatesEnum.Available, NavigatorItemStatesEnum.InProcess, NavigatorItemStatesEnum.Finish, NavigatorItemStatesEnum.Unavailable, NavigatorItemStatesEnum.LockedForInternalCurrency } )
+                    foreach ( NavigatorItemStatesEnum _NavigatorItemStatesEnum in new [ ] { NavigatorItemStatesEnum.Enable, NavigatorItemStatesEnum.Available, NavigatorItemStatesEnum.InProcess, NavigatorItemStatesEnum.Finish, NavigatorItemStatesEnum.Unavailable, NavigatorItemStatesEnum.LockedForInternalCurrency, NavigatorItemStatesEnum.IsNew, NavigatorItemStatesEnum.UnavailableButExpandableNow } )
                         {
                         SNavigatorIndicatorColors _Colors = _Result [ _ItemStatesEnum ] [ _NavigatorItemStatesEnum ];
                         _Colors . Color . Background = _NavigatorItemStatesEnum == NavigatorItemStatesEnum.Finish ? 0xFF5BB14Bu : ( _NavigatorItemStatesEnum == NavigatorItemStatesEnum.Unavailable || _NavigatorItemStatesEnum == NavigatorItemStatesEnum.LockedForInternalCurrency ) ? 0xFF969696u : 0xFF0078D3u;

@@ -702,6 +702,16 @@ namespace PGXamarinNavigatorSkin4
                             break;
                         }
 
+                        // The cabinet's message not read yet and its update item not answered yet
+                        // show the normal icon too.
+                        case NavigatorItemStatesEnum.IsNew:
+                        case NavigatorItemStatesEnum.UnavailableButExpandableNow:
+                        {
+                            enmIconState = IconStatesEnum.Normal;
+
+                            break;
+                        }
+
                         default:
                         {
                             CExceptionService.SystemExceptionThrow("Нераспознанное состояние элемента.", "Состояние элемента", clsItemButtonData.State.Value);

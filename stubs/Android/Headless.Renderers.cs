@@ -388,7 +388,23 @@ namespace HeadlessAndroid
             else element.SetValueFromRenderer(element is Entry ? Entry.TextProperty : Editor.TextProperty, text);
         }
 
-        /// <summary>A tap on the element: a touch down and up at its centre. When no view takes the
+        /// <summary>True when the top-most shown view at the point (in pixels) is the element's or one in it.</summary>
+        bool TopElementIs(VisualElement element, float x, float y)
+        {
+            var rect = new Rect();
+            for (int i = mlstOrder.Count - 1; i >= 0; i--)
+            {
+                if (!mlstOrder[i].Shown || !mlstOrder[i].Renderer.View.GetGlobalVisibleRect(rect) || !rect.Contains((int)x, (int)y)) continue;
+                for (Element e = mlstOrder[i].Renderer.Element; e != null; e = e.Parent)
+                {
+                    if (e == element) return true;
+                }
+                return false;
+            }
+            return false;
+        }
+
+        /// <summary>A tap on the element: a touch down and up where it shows (its centre unless another view covers that). When no view takes the
         /// touch, the element's own tap is performed as Forms' default renderers would (a button's
         /// Clicked, tap gesture recognizers). Returns false when nothing took the tap.</summary>
         public bool Tap(VisualElement element)
@@ -396,6 +412,12 @@ namespace HeadlessAndroid
             var item = VisibleTree().FirstOrDefault(i => i.Element == element)
                 ?? throw new InvalidOperationException("The element is not on the page shown: " + element);
             float cx = Px(item.Bounds.X + item.Bounds.Width / 2), cy = Px(item.Bounds.Y + item.Bounds.Height / 2);
+            // A finger goes where the element shows: its centre, else the first point of a grid over it
+            // that no other view drawn over it covers.
+            float[] fractions = { 0.5f, 0.25f, 0.75f, 0.1f, 0.9f };
+            var found = fractions.SelectMany(fy => fractions.Select(fx => (X: Px(item.Bounds.X + item.Bounds.Width * fx), Y: Px(item.Bounds.Y + item.Bounds.Height * fy))))
+                .FirstOrDefault(p => TopElementIs(element, p.X, p.Y));
+            if (found != default) (cx, cy) = found;
             long down = Android.OS.SystemClock.ElapsedRealtime();
             if (Touch(MotionEventActions.Down, cx, cy, down))
             {
