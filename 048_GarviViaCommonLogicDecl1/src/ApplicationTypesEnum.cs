@@ -34,6 +34,8 @@ namespace GarviViaCommonLogicDecl1
         Russian = PolyglotRussian,
         Extended = Polyglot32Russian,
         SecondFullApplicationVariant = En1632,
+        // The lesson page offers the lesson's words on the app platforms; this app is the Android one.
+        ANDROID_APP = En1632,
 
         // Application types, variants and platforms of other versions and product lines; they have
         // no application ID here.
@@ -49,7 +51,6 @@ namespace GarviViaCommonLogicDecl1
         KazakhApplicationVariant = 18,
         FirstTrialApplicationVariant = 19,
         FirstFullApplicationVariant = 20,
-        ANDROID_APP = 21,
         IOS_APP = 22,
         WINDOWS_8_1_APP = 23,
         WINDOWS_8_APP = 24,

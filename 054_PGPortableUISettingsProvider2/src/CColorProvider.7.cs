@@ -117,6 +117,10 @@ namespace PGPortableUISettingsProvider2
                     Result = 0xFFD2D2D2;
                     break;
 
+                case IconStatesEnum.Enlable:
+                    Result = 0xFFD2D2D2;
+                    break;
+
                 default:
                     CExceptionService.SystemExceptionThrow("Указано нераспознанное значение состояния элемента иконки.",
                         "Состояние", iState);

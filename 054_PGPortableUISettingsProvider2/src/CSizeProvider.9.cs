@@ -228,13 +228,15 @@ namespace PGPortableUISettingsProvider2
                 skinSizes.PageCaptionOffsets.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(0.0, 0.0, 0.0, 0.0));
 
                 skinSizes.LeftToolbarOffsets = new SControlOffsets();
-                skinSizes.LeftToolbarOffsets.HorizontalAlignment = HorizontalAlignmentTypesEnum.Center;
+                skinSizes.LeftToolbarOffsets.HorizontalAlignment = HorizontalAlignmentTypesEnum.Left;
                 skinSizes.LeftToolbarOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Top;
                 // A negative left offset moves the left toolbar outward past the page edge.
                 skinSizes.LeftToolbarOffsets.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(-12.0, 0.0, 0.0, 0.0));
 
                 skinSizes.CenterToolbarOffsets = new SControlOffsets();
-                skinSizes.CenterToolbarOffsets.HorizontalAlignment = HorizontalAlignmentTypesEnum.Stretch;
+                // The centre toolbar lays its buttons out from its left edge, so it takes its own width
+                // in the middle of the row (stretched, its buttons lay over the left toolbar's).
+                skinSizes.CenterToolbarOffsets.HorizontalAlignment = HorizontalAlignmentTypesEnum.Center;
                 skinSizes.CenterToolbarOffsets.VerticalAlignment = VerticalAlignmentTypesEnum.Top;
                 skinSizes.CenterToolbarOffsets.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(0.0, 0.0, 0.0, 0.0));
 

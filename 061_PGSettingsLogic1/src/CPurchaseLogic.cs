@@ -973,6 +973,8 @@ namespace PGSettingsLogic1
 						{
 							mclsCreated = false;
 							mclsNotEnoughInternalCurrency = mclsResult.NotEnoughInternalCurrency;
+							// The pages tell this answer by the message (they offer the purchase then).
+							mclsErrorMessage = CConstManager.Common.MESSAGEBOX_DESCRIPTION_INTERNAL_CURRENCY_NOT_ENOUGH;
 						}
 
 						else if (mclsResult.Result == PurchaseCreate3Result.LESSON_TRIAL_NOT_AVAILABLE ||
