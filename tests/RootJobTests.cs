@@ -55,6 +55,23 @@ namespace Tests
             }
         }
 
+        /// <summary>Job 2: the two buttons of the course tree's caption open their own pages (the account's
+        /// sign-in, the settings); back returns to the courses.</summary>
+        [AppFact]
+        public void CaptionButtonsOpenSignInAndSettings()
+        {
+            using (CAppRun clsRun = new CAppRun())
+            {
+                clsRun.WaitForText("Personal_area");
+                Assert.Null(clsRun.Tap("Personal_area"));
+                clsRun.WaitForPage("PGAuthenticationPage1.UCAuthenticationPage");
+                clsRun.Device.Back();
+                clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == ROOT_PAGE) && !s.Any(x => x.Text == "PGAuthenticationPage1.UCAuthenticationPage"));
+                Assert.Null(clsRun.Tap("Settings_2"));
+                clsRun.WaitForPage("PGSettingsPage1.UCSettingsPage");
+            }
+        }
+
         /// <summary>Job 17: the root page shows the course tree; the dictionary course only the server holds
         /// is downloaded after the user agrees, and then, as the user has not bought it and the store offers
         /// it, the licence gate sends the user to the purchase page.</summary>

@@ -227,9 +227,11 @@ Right,
 // Names the parts use for a control that fills the width between its offsets; the position
 // logic places such a control like Left (its width already fills the container).
 Fill = Left,
-LeftAndRight = Left,
 Stretch = Left,
 Strech = Left,
+// Anchored to both sides: a control that fills the width sits as with Left, and one of fixed width
+// (a toolbar, a button) keeps its right offset (the callers give it one).
+LeftAndRight = Right,
 }
 
 [DataContract]
