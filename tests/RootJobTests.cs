@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using HeadlessAndroid;
 using Plugin.InAppBilling.Abstractions;
+using Server;
 using Xunit;
 
 namespace Tests
@@ -120,6 +121,31 @@ namespace Tests
                 clsRun.WaitForText("не загружен");
                 Assert.Null(clsRun.Tap("ок"));
                 clsRun.WaitFor(s => File.Exists(Path.Combine(clsRun.Folder, "device", "app_UserDataLocal", WORDS_FILE)));
+            }
+        }
+
+        /// <summary>Job 17: with the server out of reach the download fails without leaving a download
+        /// under way: the course stays offered, and once the server is back the download goes through.</summary>
+        [AppFact]
+        public void CourseStaysOfferedWhenTheServerIsOutOfReach()
+        {
+            using (CAppRun clsRun = new CAppRun())
+            {
+                clsRun.WaitForText("Слова на каждый день");
+                clsRun.Server.Dispose();
+                Assert.Null(clsRun.Tap("Слова на каждый день"));
+                clsRun.WaitForText("не загружен");
+                Assert.Null(clsRun.Tap("ок"));
+                clsRun.WaitFor(s => !s.Any(x => x.Kind == "message box"));
+                Thread.Sleep(1500);
+                Assert.Null(clsRun.Tap("Слова на каждый день"));
+                clsRun.WaitForText("не загружен");
+                using (CServer clsServer = new CServer(new System.Uri(clsRun.Server.BaseURL).Port, Path.Combine(clsRun.Folder, "server")))
+                {
+                    clsServer.Start();
+                    Assert.Null(clsRun.Tap("ок"));
+                    clsRun.WaitFor(s => File.Exists(Path.Combine(clsRun.Folder, "device", "app_UserDataLocal", WORDS_FILE)));
+                }
             }
         }
     }
