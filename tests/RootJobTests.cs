@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using HeadlessAndroid;
 using Plugin.InAppBilling.Abstractions;
+using Server;
 using Xunit;
 
 namespace Tests
@@ -55,6 +56,23 @@ namespace Tests
             }
         }
 
+        /// <summary>Job 2: the two buttons of the course tree's caption open their own pages (the account's
+        /// sign-in, the settings); back returns to the courses.</summary>
+        [AppFact]
+        public void CaptionButtonsOpenSignInAndSettings()
+        {
+            using (CAppRun clsRun = new CAppRun())
+            {
+                clsRun.WaitForText("Personal_area");
+                Assert.Null(clsRun.Tap("Personal_area"));
+                clsRun.WaitForPage("PGAuthenticationPage1.UCAuthenticationPage");
+                clsRun.Device.Back();
+                clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == ROOT_PAGE) && !s.Any(x => x.Text == "PGAuthenticationPage1.UCAuthenticationPage"));
+                Assert.Null(clsRun.Tap("Settings_2"));
+                clsRun.WaitForPage("PGSettingsPage1.UCSettingsPage");
+            }
+        }
+
         /// <summary>Job 17: the root page shows the course tree; the dictionary course only the server holds
         /// is downloaded after the user agrees, and then, as the user has not bought it and the store offers
         /// it, the licence gate sends the user to the purchase page.</summary>
@@ -103,6 +121,31 @@ namespace Tests
                 clsRun.WaitForText("не загружен");
                 Assert.Null(clsRun.Tap("ок"));
                 clsRun.WaitFor(s => File.Exists(Path.Combine(clsRun.Folder, "device", "app_UserDataLocal", WORDS_FILE)));
+            }
+        }
+
+        /// <summary>Job 17: with the server out of reach the download fails without leaving a download
+        /// under way: the course stays offered, and once the server is back the download goes through.</summary>
+        [AppFact]
+        public void CourseStaysOfferedWhenTheServerIsOutOfReach()
+        {
+            using (CAppRun clsRun = new CAppRun())
+            {
+                clsRun.WaitForText("Слова на каждый день");
+                clsRun.Server.Dispose();
+                Assert.Null(clsRun.Tap("Слова на каждый день"));
+                clsRun.WaitForText("не загружен");
+                Assert.Null(clsRun.Tap("ок"));
+                clsRun.WaitFor(s => !s.Any(x => x.Kind == "message box"));
+                Thread.Sleep(1500);
+                Assert.Null(clsRun.Tap("Слова на каждый день"));
+                clsRun.WaitForText("не загружен");
+                using (CServer clsServer = new CServer(new System.Uri(clsRun.Server.BaseURL).Port, Path.Combine(clsRun.Folder, "server")))
+                {
+                    clsServer.Start();
+                    Assert.Null(clsRun.Tap("ок"));
+                    clsRun.WaitFor(s => File.Exists(Path.Combine(clsRun.Folder, "device", "app_UserDataLocal", WORDS_FILE)));
+                }
             }
         }
     }
