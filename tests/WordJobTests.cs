@@ -11,6 +11,15 @@ namespace Tests
     {
         private static bool MessageBoxOpen(List<HeadlessDevice.CScreenItem> iScreen) => iScreen.Any(x => x.Kind == "message box");
 
+        /// <summary>The screen once a tap has changed it and it has settled (a tap before the page has
+        /// moved on would be a second tap on the same step).</summary>
+        private static List<HeadlessDevice.CScreenItem> NextScreen(CAppRun iRun, List<HeadlessDevice.CScreenItem> iBefore)
+        {
+            string strBefore = string.Join("\n", iBefore);
+            iRun.WaitFor(s => string.Join("\n", s) != strBefore);
+            return iRun.Device.Settle();
+        }
+
         /// <summary>Job 13, learn mode: the words item of the trial lesson opens the trainer, which shows a
         /// card for every word of the lesson's dictionary; after the last card the round finishes with a
         /// box, OK goes back to the lesson, whose words item is no longer at its start, and the round is
@@ -27,15 +36,18 @@ namespace Tests
                 clsRun.WaitForText("Словарь START");
                 Assert.Null(clsRun.Tap("Словарь"));
 
-                List<HeadlessDevice.CScreenItem> lstScreen = clsRun.WaitForText("ПРОДОЛЖИТЬ");
+                clsRun.WaitForText("ПРОДОЛЖИТЬ");
+                List<HeadlessDevice.CScreenItem> lstScreen = clsRun.Device.Settle();
                 HashSet<string> setSeen = new HashSet<string>();
                 for (int intStep = 0; intStep < 40 && !MessageBoxOpen(lstScreen); intStep++)
                 {
                     setSeen.UnionWith(lstScreen.Where(x => x.Kind == "label").Select(x => x.Text));
                     Assert.Null(clsRun.Tap("ПРОДОЛЖИТЬ"));
-                    lstScreen = clsRun.Device.Settle();
+                    lstScreen = NextScreen(clsRun, lstScreen);
                 }
-                Assert.Subset(setSeen, new HashSet<string> { "\"speak\"", "\"like\"", "\"read\"", "\"tea\"", "\"book\"", "\"English\"" });
+                // A card shows one of its word's forms: each word of the dictionary in one of them.
+                Assert.All(new[] { "speak spoke spoken", "like liked", "read", "tea", "book books", "English" },
+                    strForms => Assert.Contains(strForms.Split(' '), strForm => setSeen.Contains("\"" + strForm + "\"")));
                 Assert.Contains(lstScreen, x => x.Text == "\"Урок 01\"");
 
                 Assert.Null(clsRun.Tap("ок"));
@@ -67,7 +79,7 @@ namespace Tests
                 {
                     string strWord = lstScreen.Where(x => x.Kind == "label" && dicWords.ContainsKey(x.Text)).Select(x => dicWords[x.Text]).FirstOrDefault();
                     Assert.Null(clsRun.Tap(lstScreen.Any(x => x.Text == "\"ПРОДОЛЖИТЬ\"") ? "ПРОДОЛЖИТЬ" : strWord));
-                    lstScreen = clsRun.Device.Settle();
+                    lstScreen = NextScreen(clsRun, lstScreen);
                 }
                 Assert.Contains(lstScreen, x => x.Text == "\"Вы прошли словарь.\"");
                 Assert.Contains(lstScreen, x => x.Text == "\"100%\"");
