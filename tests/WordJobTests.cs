@@ -56,7 +56,8 @@ namespace Tests
                 Assert.NotEmpty(Directory.GetFiles(Path.Combine(clsRun.Folder, "device", "app_UserDataLocal"), "*_Dsid_L1words_DLRid_*"));
             }
         }
-            /// <summary>Job 12: the second lesson has no dictionary, so its words item opens the word quiz; each
+
+        /// <summary>Job 12: the second lesson has no dictionary, so its words item opens the word quiz; each
         /// question is a word's translation, the user picks the word among the buttons and continues, and
         /// once every word is answered right often enough the quiz says the dictionary is passed, and the
         /// lesson's words item shows the grade.</summary>
