@@ -5,6 +5,9 @@ using System.Linq;
 using System.Threading;
 using AIPortableService2;
 using PGUserDataDecl1;
+using HeadlessAndroid;
+using HeadlessDevice;
+using Plugin.InAppBilling.Abstractions;
 using Server;
 using Xunit;
 
@@ -31,7 +34,7 @@ namespace Tests
 		/// <summary>The server's record of the run's user, once the start's sync has brought it.</summary>
 		private static SUserRecord UserGet(CAppRun iRun)
 		{
-			WaitUntil(() => { lock (iRun.Server.Store.Lock) return iRun.Server.Store.Users.Count() == 1 && iRun.Server.Store.Files.Any(); }, "the start did not sync");
+			WaitUntil(() => { lock (iRun.Server.Store.Lock) return iRun.Server.Store.Users.Count() == 1 && iRun.Server.Store.Files.Any(); }, "the start did not sync: " + iRun.Server.Store.Users.Count() + " users, " + iRun.Server.Store.Files.Count() + " files");
 			lock (iRun.Server.Store.Lock)
 			{
 				return iRun.Server.Store.Users.Single();
@@ -43,7 +46,7 @@ namespace Tests
 		/// with reward videos: the session as its settings sync reports it (unless <paramref name="iSessionSent"/>
 		/// is false) and its progress file (as the server keeps the files devices upload).
 		/// </summary>
-		private static string OtherDeviceCoinsPut(CAppRun iRun, long iCoins, bool iSessionSent = true)
+		private static string OtherDeviceCoinsPut(CAppRun iRun, long iCoins, bool iSessionSent = true, params int[] iFinishedLessons)
 		{
 			SUserRecord clsUser = UserGet(iRun);
 			Guid uidDevice = Guid.NewGuid();
@@ -53,6 +56,13 @@ namespace Tests
 			SUserSession clsSession = new SUserSession { ID = Guid.NewGuid(), BeginDate = dtmNow.AddHours(-2), LastUpdateDate = dtmNow.AddHours(-1), ActivityDuration = TimeSpan.FromMinutes(10), InternalCurrencyVersion = 1 };
 			clsSession.RewardVideos.Add(new SUserSessionRewardVideo { Date = dtmNow.AddHours(-1), Reward = iCoins });
 			clsData.Sessions.Add(new SGuid(clsSession.ID), clsSession);
+			SUserContentLessonsData clsLessons = new SUserContentLessonsData { ContentShortID = "EnStart", Lessons = new Dictionary<SGuid, SUserLesson>() };
+			foreach (int intLesson in iFinishedLessons)
+			{
+				Guid uidLesson = new Guid("00000001-0000-0000-0000-00000000000" + intLesson);
+				clsLessons.Lessons.Add(new SGuid(uidLesson), new SUserLesson { LessonID = uidLesson, ConspectRead = true, LessonState = LessonStatesEnum.Finish });
+			}
+			clsData.ContentLessons.Add(clsLessons.ContentShortID, clsLessons);
 			string strName = "D_" + uidDevice + "_U_" + clsUser.ID + "_UserRoamingData";
 			byte[] arrBody = CSerializer.ObjectSerialize(clsData, SerializationModesEnum.ProtoBufBinary2);
 			lock (iRun.Server.Store.Lock)
@@ -85,6 +95,62 @@ namespace Tests
 			iRun.WaitForPage(LESSON_LIST_PAGE);
 		}
 
+		/// <summary>The English sentence of each question text of the course (the Translations files the app ships).</summary>
+		private static Dictionary<string, string> SentencesGet()
+		{
+			Dictionary<string, string> dicResult = new Dictionary<string, string>();
+			System.Xml.Linq.XNamespace xnsArrays = "http://schemas.microsoft.com/2003/10/Serialization/Arrays";
+			foreach (string strFile in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Assets"), "*Translations*.xml"))
+			{
+				foreach (System.Xml.Linq.XElement xelItem in System.Xml.Linq.XDocument.Load(strFile).Descendants(xnsArrays + "Key"))
+				{
+					foreach (System.Xml.Linq.XElement xelText in xelItem.Parent.Descendants(xnsArrays + "string"))
+					{
+						dicResult[xelText.Value] = xelItem.Value;
+					}
+				}
+			}
+			return dicResult;
+		}
+
+		/// <summary>Answers the question page's tasks right, as a user who knows them (the right-answer box is
+		/// closed, then the next task asked for), until another box shows; returns that screen.</summary>
+		private static List<CScreenItem> TasksAnswer(CAppRun iRun)
+		{
+			Dictionary<string, string> dicSentences = SentencesGet();
+			List<CScreenItem> lstScreen = iRun.Device.Settle();
+			for (int intStep = 0; intStep < 400; intStep++)
+			{
+				Assert.True(iRun.Device.Crash == null && !lstScreen.Any(x => x.Text == "\"В приложении произошла ошибка.\""), string.Join("\n", lstScreen));
+				if (lstScreen.Any(x => x.Kind == "message box"))
+				{
+					if (!lstScreen.Any(x => x.Text == "\"Правильный ответ!\""))
+					{
+						return lstScreen;
+					}
+					Assert.Null(iRun.Tap("отмена"));
+				}
+				else if (lstScreen.Any(x => x.Text == "[UCButton Angle_arrow_forward_2]"))
+				{
+					Assert.Null(iRun.Tap("[UCButton Angle_arrow_forward_2]"));
+				}
+				else
+				{
+					CScreenItem clsQuestion = lstScreen.FirstOrDefault(x => x.Kind == "label" && x.Text.Length > 2 && dicSentences.ContainsKey(x.Text.Trim('"')));
+					Assert.True(clsQuestion != null, "no task:\n" + string.Join("\n", lstScreen));
+					foreach (string strWord in dicSentences[clsQuestion.Text.Trim('"')].Split(' '))
+					{
+						Assert.True(iRun.Tap(strWord) == null, strWord + " in\n" + string.Join("\n", iRun.Device.ScreenGet()));
+						// The page offers the buttons for the next word once it has taken this one.
+						iRun.Device.Settle();
+					}
+				}
+				lstScreen = iRun.Device.Settle();
+			}
+			Assert.Fail("the tasks did not end:\n" + string.Join("\n", lstScreen));
+			return null;
+		}
+
 		/// <summary>Job 5: the lesson list shows the trial lessons open and the third locked at its price; once
 		/// the user's coins (earned on another device) have come with the sync, the locked lesson is bought
 		/// with them: the server holds the purchase and the lesson opens.</summary>
@@ -96,7 +162,7 @@ namespace Tests
 				clsRun.WaitForText(COURSE);
 				string strFile = OtherDeviceCoinsPut(clsRun, 30);
 				Assert.Null(clsRun.Tap(COURSE));
-				List<HeadlessDevice.CScreenItem> lstScreen = clsRun.WaitForPage(LESSON_LIST_PAGE);
+				List<CScreenItem> lstScreen = clsRun.WaitForPage(LESSON_LIST_PAGE);
 				Assert.Contains(lstScreen, x => x.Text == "\"01. Я говорю по-английски START\"");
 				Assert.Contains(lstScreen, x => x.Text == "\"03. Отрицание 30\"");
 
@@ -111,6 +177,144 @@ namespace Tests
 				Thread.Sleep(1000);
 				Assert.Null(clsRun.Tap("03. Отрицание"));
 				clsRun.WaitForPage(LESSON_PAGE);
+			}
+		}
+			/// <summary>Rules of the unlock with coins: coins the device counts but the server does not hold
+		/// (the other device never sent its session) buy nothing: the server refuses, the list tells the user
+		/// the coins are missing and offers the purchase, which goes to the purchase page.</summary>
+		[AppFact]
+		public void CoinsTheServerDoesNotHoldBuyNothingAndTheListOffersThePurchase()
+		{
+			Billing.Reset();
+			Billing.Products.Add(new InAppBillingProduct { ProductId = "enstart_all_lessons", Name = "Все уроки", LocalizedPrice = "100 ₽" });
+			Billing.Products.Add(new InAppBillingProduct { ProductId = "enwords_all_words", Name = "Все слова", LocalizedPrice = "100 ₽" });
+			try
+			{
+				using (CAppRun clsRun = new CAppRun())
+				{
+					clsRun.WaitForText(COURSE);
+					string strFile = OtherDeviceCoinsPut(clsRun, 30, false);
+					Assert.Null(clsRun.Tap(COURSE));
+					clsRun.WaitForPage(LESSON_LIST_PAGE);
+					LessonPageSync(clsRun, strFile);
+					clsRun.WaitForText("\"30\"");
+					Assert.Null(clsRun.Tap("03. Отрицание"));
+					clsRun.WaitForText("за 30 баллов?");
+					Assert.Null(clsRun.Tap("купить"));
+					clsRun.WaitForText("не хватает");
+					lock (clsRun.Server.Store.Lock)
+					{
+						Assert.Empty(clsRun.Server.Store.Users.Single().Purchases);
+					}
+					Assert.Null(clsRun.Tap("купить"));
+					clsRun.WaitForPage("PGPurchasePage1.UCPurchasePage");
+				}
+			}
+			finally
+			{
+				Billing.Reset();
+			}
+		}
+
+		/// <summary>Job 6: the lesson page shows the lesson's description and its navigator (notes, words,
+		/// exercises); the exercises open the question page, and the toolbar's Back goes back, to the lesson
+		/// page and from there to the list.</summary>
+		[AppFact]
+		public void LessonPageShowsTheLessonAndItsNavigatorAndItsToolbarGoesBack()
+		{
+			using (CAppRun clsRun = new CAppRun())
+			{
+				clsRun.WaitForText(COURSE);
+				Assert.Null(clsRun.Tap(COURSE));
+				clsRun.WaitForPage(LESSON_LIST_PAGE);
+				Assert.Null(clsRun.Tap("01. Я говорю по-английски"));
+				List<CScreenItem> lstScreen = clsRun.WaitForPage(LESSON_PAGE);
+				Assert.Contains(lstScreen, x => x.Kind == "label" && x.Text == "\"Я говорю по-английски\"");
+				Assert.Contains(lstScreen, x => x.Text == "\"Теория\"");
+				Assert.Contains(lstScreen, x => x.Text == "\"Словарь START\"");
+				Assert.Contains(lstScreen, x => x.Text == "\"Практика START\"");
+
+				Assert.Null(clsRun.Tap("Практика"));
+				clsRun.WaitForPage("PGQuestionPage1.UCQuestionPage");
+				Assert.Null(clsRun.Tap("[UCButton Angle_arrow_back_2]"));
+				clsRun.WaitForPage(LESSON_PAGE);
+				Assert.Null(clsRun.Tap("[UCButton Angle_arrow_back_2]"));
+				clsRun.WaitForPage(LESSON_LIST_PAGE);
+			}
+		}
+
+		/// <summary>Job 10: the lesson's notes open on the synopsis page (the lesson's caption and its notes
+		/// page from the content); back returns to the lesson page.</summary>
+		[AppFact]
+		public void LessonNotesOpenOnTheSynopsisPage()
+		{
+			using (CAppRun clsRun = new CAppRun())
+			{
+				clsRun.WaitForText(COURSE);
+				Assert.Null(clsRun.Tap(COURSE));
+				clsRun.WaitForPage(LESSON_LIST_PAGE);
+				Assert.Null(clsRun.Tap("01. Я говорю по-английски"));
+				clsRun.WaitForPage(LESSON_PAGE);
+				Assert.Null(clsRun.Tap("Теория"));
+				List<CScreenItem> lstScreen = clsRun.WaitForPage("PGSynopsisPage1.UCSynopsisPage");
+				Assert.Contains(lstScreen, x => x.Text == "\"УРОК 01\"");
+				Assert.Contains(lstScreen, x => x.Kind == "web" && x.Text.EndsWith("/lesson1.html"));
+				Assert.Null(clsRun.Tap("[UCButton Angle_arrow_back_2]"));
+				clsRun.WaitForPage(LESSON_PAGE);
+			}
+		}
+
+		/// <summary>Job 11: with the course bought (the test's own purchase), the lesson page offers the
+		/// lesson's statistics, which open on the statistics page.</summary>
+		[AppFact]
+		public void BoughtCourseLessonPageOpensTheStatistics()
+		{
+			Billing.Reset();
+			Billing.Products.Add(new InAppBillingProduct { ProductId = "enstart_all_lessons", Name = "Все уроки", LocalizedPrice = "100 ₽" });
+			Billing.SetPurchased("enstart_all_lessons");
+			try
+			{
+				using (CAppRun clsRun = new CAppRun())
+				{
+					clsRun.WaitForText(COURSE);
+					Assert.Null(clsRun.Tap(COURSE));
+					clsRun.WaitForPage(LESSON_LIST_PAGE);
+					Assert.Null(clsRun.Tap("01. Я говорю по-английски"));
+					List<CScreenItem> lstScreen = clsRun.WaitForPage(LESSON_PAGE);
+					Assert.Null(clsRun.Tap("Статистика"));
+					lstScreen = clsRun.WaitForPage("PGStatisticsPage1.UCStatisticsPage");
+					Assert.Contains(lstScreen, x => x.Text == "\"СТАТИСТИКА\"");
+					Assert.Null(clsRun.Tap("[UCButton Angle_arrow_back]"));
+					clsRun.WaitForPage(LESSON_PAGE);
+				}
+			}
+			finally
+			{
+				Billing.Reset();
+			}
+		}
+
+		/// <summary>Job 8: once the lessons the exam needs are done (on another device of the user, brought by
+		/// the sync), the exam opens from the list; its tasks run on the question page and end with the
+		/// exam's grade.</summary>
+		[AppFact(Skip = "open: after the exam's last task (80 answers, about 7 minutes) the question page's next-task handler fails (ArgumentNullException 'format' under UCQuestionPage.AnswerResult_OnGotoNextQuestionClick), so no grade shows yet")]
+		public void ExamRunsOnTheQuestionPageAndEndsWithAGrade()
+		{
+			using (CAppRun clsRun = new CAppRun())
+			{
+				clsRun.WaitForText(COURSE);
+				string strFile = OtherDeviceCoinsPut(clsRun, 0, true, 1, 2);
+				Assert.Null(clsRun.Tap(COURSE));
+				clsRun.WaitForPage(LESSON_LIST_PAGE);
+				LessonPageSync(clsRun, strFile);
+				clsRun.WaitForText("\"Экзамен START\"");
+				Thread.Sleep(1000);
+				Assert.Null(clsRun.Tap("Экзамен"));
+				clsRun.WaitForPage("PGExamPage1.UCExamPage");
+				Assert.Null(clsRun.Tap("Начать экзамен"));
+				clsRun.WaitForPage("PGQuestionPage1.UCQuestionPage");
+				List<CScreenItem> lstScreen = TasksAnswer(clsRun);
+				Assert.Contains(lstScreen, x => x.Kind == "label" && x.Text.Contains("Экзамен"));
 			}
 		}
 	}
