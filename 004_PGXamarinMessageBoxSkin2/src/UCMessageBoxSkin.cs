@@ -106,8 +106,9 @@ namespace PGXamarinMessageBoxSkin2
 
 				string lstrResultMessage = null;
 				// With no parameters the message is shown as given, so braces in it are not
-				// treated as placeholders.
-				if ((iParameters == null) || (iParameters.Count == 0))
+				// treated as placeholders. A box whose text is a rich (HTML) message has no plain
+				// message: its parameters are the rich message's, so nothing is formatted here.
+				if ((iMessage == null) || (iParameters == null) || (iParameters.Count == 0))
 				{
 					lstrResultMessage = iMessage;
 				}
@@ -123,8 +124,20 @@ namespace PGXamarinMessageBoxSkin2
 					lstrResultMessage = string.Format(iMessage, iParameters.Select((iItem) => (object)iItem.Value).ToArray());
 				}
 
-				// The buttons are copied into a new list; each call appends them and fresh
-				// separators to the box without removing those of an earlier call.
+				// The message box reuses its skin, so the buttons and separators of an earlier call
+				// leave the box before the new ones are appended.
+				if (this.mlstButtons != null)
+				{
+					foreach (UCButton lclsOldButton in this.mlstButtons)
+					{
+						this.mclsBox.ChildRemove(lclsOldButton);
+					}
+					foreach (BoxView lclsOldButtonSeparator in this.mlstButtonSeparators)
+					{
+						this.mclsBox.ChildRemove(lclsOldButtonSeparator);
+					}
+				}
+				// The buttons are copied into a new list.
 				this.mlstButtons = new List<UCButton>(iButtons);
 
 				this.mlstButtonSeparators = new List<BoxView>();

@@ -889,6 +889,9 @@ namespace XAButton1
                 mclsSkinManager = null;
                 CExceptionService.ObjectDispose(mclsButtonSkin, true);
                 mclsButtonSkin = null;
+                // The button's own view goes too: this method replaces AUIElement's, which
+                // disposes it (left alone, its finalizer reports it as not disposed).
+                CPlatformSpecificUILogic.UI.Dispose(this.UIElement);
                 // The unsubscribe step has its own try, so a failure there is added to the
                 // composite error and does not hide errors from the dispose steps above it.
                 try

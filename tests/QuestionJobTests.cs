@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using HeadlessAndroid;
+using HeadlessDevice;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Owner Q's jobs: 7 (the exercises of a lesson in the question page) and 9 (the hint page of a task).</summary>
+    [Collection("App")]
+    public sealed class QuestionJobTests
+    {
+        private const string QUESTION_PAGE = "PGQuestionPage1.UCQuestionPage";
+        private const string NEXT = "[UCButton Angle_arrow_forward_2]";
+        private const string SAY = "[UCButton Big_speaker_2]";
+
+        /// <summary>The question texts of lesson 1 (its Translations file) and the word buttons of their answers.</summary>
+        private static readonly Dictionary<string, string[]> ANSWERS = new Dictionary<string, string[]>
+        {
+            { "Я говорю по-английски.", new[] { "I", "speak", "English" } },
+            { "Ты говоришь по-русски.", new[] { "you", "speak", "Russian" } },
+            { "Вы говорите по-русски.", new[] { "you", "speak", "Russian" } },
+            { "Мы любим чай.", new[] { "we", "like", "tea" } },
+            { "Они читают книги.", new[] { "they", "read", "books" } },
+        };
+
+        /// <summary>Opens the exercises of lesson 1 from the course tree.</summary>
+        private static void ExercisesOpen(CAppRun iRun)
+        {
+            iRun.WaitForText("Английский: первые шаги");
+            Assert.Null(iRun.Tap("Английский: первые шаги"));
+            iRun.WaitForText("01. Я говорю по-английски");
+            Assert.Null(iRun.Tap("01. Я говорю по-английски"));
+            iRun.WaitForText("Практика");
+            Assert.Null(iRun.Tap("Практика"));
+            iRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == QUESTION_PAGE) && QuestionGet(s) != null);
+        }
+
+        /// <summary>The question text on the screen (null while none of lesson 1 is shown).</summary>
+        private static string QuestionGet(List<CScreenItem> iScreen) =>
+            ANSWERS.Keys.FirstOrDefault(k => iScreen.Any(x => x.Kind == "label" && x.Text == "\"" + k + "\""));
+
+        private static bool IsButton(List<CScreenItem> iScreen, string iText) =>
+            iScreen.Any(x => x.Kind == "button" && (x.Text == "\"" + iText + "\"" || x.Text == iText));
+
+        /// <summary>Taps until the screen shows that the tap was taken (the buttons take no tap while they move).</summary>
+        private static void TapUntil(CAppRun iRun, string iText, Func<List<CScreenItem>, bool> iTaken)
+        {
+            for (DateTime dtmEnd = DateTime.UtcNow.AddSeconds(30); !iTaken(iRun.Device.ScreenGet()); Thread.Sleep(100))
+            {
+                Assert.True(DateTime.UtcNow < dtmEnd, iText + ":\n" + string.Join("\n", iRun.Device.ScreenGet()));
+                iRun.Tap(iText);
+            }
+        }
+
+        /// <summary>Taps the word buttons of the answer one by one; the answer grows by each.</summary>
+        private static void AnswerBuild(CAppRun iRun, string[] iWords)
+        {
+            for (int intWord = 1; intWord <= iWords.Length; intWord++)
+            {
+                string strBuilt = "\"" + char.ToUpper(iWords[0][0]) + string.Join(" ", iWords.Take(intWord)).Substring(1);
+                TapUntil(iRun, iWords[intWord - 1], s => s.Any(x => x.Kind == "label" && x.Text.StartsWith(strBuilt)));
+            }
+        }
+
+        /// <summary>Job 7: lesson 1's exercises: the answer is built from word buttons and checked as it
+        /// grows; a right answer shows the sentence, its transcription and the coin it earns, can be
+        /// heard, and Next brings the next task; fifty right answers finish the round, whose grade box
+        /// leads back to the lesson page with the grade.</summary>
+        [AppFact]
+        public void ExercisesBuildCheckHearNextUntilTheFinishGrade()
+        {
+            using (CAppRun clsRun = new CAppRun())
+            {
+                ExercisesOpen(clsRun);
+                for (int intRight = 0; ; intRight++)
+                {
+                    Assert.True(intRight < 60, "the round did not finish");
+                    List<CScreenItem> lstScreen = clsRun.WaitFor(s => s.Any(x => x.Kind == "message box") || (QuestionGet(s) != null && !IsButton(s, NEXT)));
+                    if (lstScreen.Any(x => x.Kind == "message box"))
+                    {
+                        // The lesson's grade box: its caption is the lesson's name.
+                        if (lstScreen.Any(x => x.Text == "\"Урок 01\""))
+                        {
+                            break;
+                        }
+                        Assert.Null(clsRun.Tap("отмена"));
+                        intRight--;
+                        continue;
+                    }
+                    string[] arrAnswer = ANSWERS[QuestionGet(lstScreen)];
+                    AnswerBuild(clsRun, arrAnswer);
+                    lstScreen = clsRun.WaitFor(s => IsButton(s, NEXT));
+                    if (intRight < 3)
+                    {
+                        // One, two and three right answers in a row are cheered once.
+                        clsRun.WaitForText("Правильный ответ!");
+                        Assert.Null(clsRun.Tap("отмена"));
+                        lstScreen = clsRun.WaitFor(s => !s.Any(x => x.Kind == "message box"));
+                    }
+                    if (intRight == 0)
+                    {
+                        // The result: the sentence, its coin; the answer is heard.
+                        string strSentence = char.ToUpper(arrAnswer[0][0]) + string.Join(" ", arrAnswer).Substring(1) + ".";
+                        Assert.Contains(lstScreen, x => x.Text == "\"" + strSentence + "\"");
+                        Assert.Contains(lstScreen, x => x.Text == "\"+1\"");
+                        int intSpoken = Speech.Spoken.Count;
+                        Assert.Null(clsRun.Tap(SAY));
+                        clsRun.WaitFor(s => Speech.Spoken.Count > intSpoken);
+                        Assert.Equal(strSentence, Speech.Spoken.Last());
+                    }
+                    TapUntil(clsRun, NEXT, s => !IsButton(s, NEXT) || s.Any(x => x.Kind == "message box"));
+                }
+                Assert.Null(clsRun.Tap("ок"));
+                clsRun.WaitForText("Практика 5.0");
+            }
+        }
+    }
+}
