@@ -66,6 +66,21 @@ namespace Tests
             }
         }
 
+        /// <summary>Answers the question on the screen right and returns the result; the first three
+        /// right answers in a row are each cheered by a box, which is closed.</summary>
+        private static List<CScreenItem> AnswerRight(CAppRun iRun, string[] iAnswer, int iRightBefore)
+        {
+            AnswerBuild(iRun, iAnswer);
+            List<CScreenItem> lstScreen = iRun.WaitFor(s => IsButton(s, NEXT));
+            if (iRightBefore < 3)
+            {
+                iRun.WaitForText("Правильный ответ!");
+                Assert.Null(iRun.Tap("отмена"));
+                lstScreen = iRun.WaitFor(s => !s.Any(x => x.Kind == "message box"));
+            }
+            return lstScreen;
+        }
+
         /// <summary>Job 7: lesson 1's exercises: the answer is built from word buttons and checked as it
         /// grows; a right answer shows the sentence, its transcription and the coin it earns, can be
         /// heard, and Next brings the next task; fifty right answers finish the round, whose grade box
@@ -92,15 +107,7 @@ namespace Tests
                         continue;
                     }
                     string[] arrAnswer = ANSWERS[QuestionGet(lstScreen)];
-                    AnswerBuild(clsRun, arrAnswer);
-                    lstScreen = clsRun.WaitFor(s => IsButton(s, NEXT));
-                    if (intRight < 3)
-                    {
-                        // One, two and three right answers in a row are cheered once.
-                        clsRun.WaitForText("Правильный ответ!");
-                        Assert.Null(clsRun.Tap("отмена"));
-                        lstScreen = clsRun.WaitFor(s => !s.Any(x => x.Kind == "message box"));
-                    }
+                    lstScreen = AnswerRight(clsRun, arrAnswer, intRight);
                     if (intRight == 0)
                     {
                         // The result: the sentence, its coin; the answer is heard.
@@ -116,6 +123,49 @@ namespace Tests
                 }
                 Assert.Null(clsRun.Tap("ок"));
                 clsRun.WaitForText("Практика 5.0");
+            }
+        }
+
+        /// <summary>Job 9: the task "I speak English" names the who/what hint: its help button opens the
+        /// hint page, whose page the hint logic fills in with the forms of the task's verb; back returns
+        /// to the task.</summary>
+        [AppFact]
+        public void HintPageOfTheTaskShowsTheFormsOfItsVerb()
+        {
+            using (CAppRun clsRun = new CAppRun())
+            {
+                ExercisesOpen(clsRun);
+                const string QUESTION = "Я говорю по-английски.";
+                for (int intRight = 0; ; intRight++)
+                {
+                    List<CScreenItem> lstTask = clsRun.WaitFor(s => s.Any(x => x.Kind == "message box") || (QuestionGet(s) != null && !IsButton(s, NEXT)));
+                    if (lstTask.Any(x => x.Kind == "message box"))
+                    {
+                        // An offer between tasks (a reward video): not now.
+                        Assert.Null(clsRun.Tap("отмена"));
+                        intRight--;
+                        continue;
+                    }
+                    if (QuestionGet(lstTask) == QUESTION)
+                    {
+                        break;
+                    }
+                    AnswerRight(clsRun, ANSWERS[QuestionGet(lstTask)], intRight);
+                    TapUntil(clsRun, NEXT, s => !IsButton(s, NEXT) || s.Any(x => x.Kind == "message box"));
+                }
+                // The help button of the right toolbar (its icon has no picture).
+                Assert.Null(clsRun.Tap("[UCButton]"));
+                List<CScreenItem> lstScreen = clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == "PGHelpPage1.UCHelpPage") && s.Any(x => x.Kind == "web"));
+                CScreenItem clsWeb = lstScreen.First(x => x.Kind == "web");
+                Assert.EndsWith("/hint-present-simple.html", clsWeb.Text);
+                object objRenderer = Host.Renderers.GetRenderer(clsWeb.Element);
+                string strHtml = ((Android.Webkit.WebView)objRenderer.GetType().GetProperty("Control").GetValue(objRenderer)).Html;
+                Assert.Contains("<td class=\"en\">I speak.</td>", strHtml);
+                Assert.Contains("he speaks", strHtml);
+                Assert.Contains("spoke", strHtml);
+
+                clsRun.Device.Back();
+                clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == QUESTION_PAGE) && QuestionGet(s) == QUESTION);
             }
         }
     }

@@ -157,6 +157,8 @@ namespace PGXamarinCommonSkin1
                 {
                     AIPortableApplicationService1.SWebContent lstrContent = new AIPortableApplicationService1.SWebContent();
                     lstrContent.RelatedFiles = iContent.RelatedFiles;
+                    // A hint logic serves the pages it fills in as dynamic files.
+                    lstrContent.DynamicRelatedFiles = iContent.DynamicRelatedFiles;
                     lstrContent.ScrollPosition = iContent.ScrollPosition;
                     lstrContent.StartPage = iContent.StartPage;
 
