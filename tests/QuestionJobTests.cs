@@ -100,6 +100,8 @@ namespace Tests
                         // The lesson's grade box: its caption is the lesson's name.
                         if (lstScreen.Any(x => x.Text == "\"Урок 01\""))
                         {
+                            // One button: the box, reused, keeps none of an earlier box's.
+                            Assert.DoesNotContain(lstScreen, x => x.Text == "\"отмена\"");
                             break;
                         }
                         Assert.Null(clsRun.Tap("отмена"));
@@ -166,6 +168,30 @@ namespace Tests
 
                 clsRun.Device.Back();
                 clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == QUESTION_PAGE) && QuestionGet(s) == QUESTION);
+            }
+        }
+
+        /// <summary>The wrong answer path: a wrong word is not taken into the answer, the task then earns
+        /// no coin, and Next brings the same task again (the lesson repeats a task after an error).</summary>
+        [AppFact]
+        public void WrongWordEarnsNoCoinAndTheTaskComesAgain()
+        {
+            using (CAppRun clsRun = new CAppRun())
+            {
+                ExercisesOpen(clsRun);
+                List<CScreenItem> lstScreen = clsRun.Device.Settle();
+                string[] arrAnswer = ANSWERS[QuestionGet(lstScreen)];
+                string strWrong = lstScreen.Where(x => x.Kind == "button" && x.Text.StartsWith("\"")).Select(x => x.Text.Trim('"'))
+                    .First(t => !char.IsDigit(t[0]) && !arrAnswer.Contains(t, StringComparer.OrdinalIgnoreCase));
+                Assert.Null(clsRun.Tap(strWrong));
+                lstScreen = clsRun.Device.Settle();
+                Assert.DoesNotContain(lstScreen, x => x.Kind == "label" && x.Text.IndexOf(strWrong, StringComparison.OrdinalIgnoreCase) >= 0);
+
+                lstScreen = AnswerRight(clsRun, arrAnswer, 3);
+                Assert.DoesNotContain(lstScreen, x => x.Text == "\"+1\"");
+                TapUntil(clsRun, NEXT, s => !IsButton(s, NEXT));
+                // The same task (its question may read in another of its translations).
+                clsRun.WaitFor(s => QuestionGet(s) != null && ANSWERS[QuestionGet(s)].SequenceEqual(arrAnswer) && !IsButton(s, NEXT));
             }
         }
     }
