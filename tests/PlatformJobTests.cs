@@ -56,8 +56,8 @@ namespace Tests
 		}
 
 		/// <summary>Job 3: leaving the app saves the session and sends its statistics: the server's
-		/// session of this device shows the longer activity.</summary>
-		[AppFact(Skip = "open: the sync round the pause asks for (SuspendingComplete -> StatisticsToServerSend) leaves the server's session as the start sent it")]
+		/// session of this device shows the activity since the start's sync.</summary>
+		[AppFact]
 		public void PausingTheAppSendsTheSessionToTheServer()
 		{
 			using (CAppRun clsRun = new CAppRun())
@@ -66,7 +66,13 @@ namespace Tests
 				Func<TimeSpan?> dlgActivity = () => ((Newtonsoft.Json.Linq.JObject)UserGet(clsRun)?["Sessions"])?.Properties().Select(x => (TimeSpan?)TimeSpan.Parse((string)x.Value["ActivityDuration"])).SingleOrDefault();
 				WaitUntil(() => dlgActivity() != null, "the start sent no session");
 				TimeSpan tsStart = dlgActivity().Value;
+				// The activity grows with the user's interactions: a look at the settings and back.
 				Thread.Sleep(1500);
+				clsRun.Tap("Настройки");
+				clsRun.WaitForPage("PGSettingsPage1.UCSettingsPage");
+				clsRun.Device.Back();
+				clsRun.WaitForPage("PGRootPage1.UCRootPage");
+				Assert.Equal(tsStart, dlgActivity());
 				clsRun.Device.Pause();
 				WaitUntil(() => dlgActivity() > tsStart + TimeSpan.FromSeconds(1), "the pause sent no session");
 				clsRun.Device.Resume();
@@ -121,8 +127,9 @@ namespace Tests
 		}
 
 		/// <summary>Job 23: the app schedules its background notification job at start; the sync brings
-		/// the notifications the server holds, and the job, when it runs, shows them.</summary>
-		[AppFact(Skip = "open: the job runs after the start's sync, but shows nothing yet")]
+		/// the notifications the server holds, and the job, when it runs after the user has left the app,
+		/// shows them.</summary>
+		[AppFact]
 		public void TheBackgroundJobShowsTheNotificationsTheServerHolds()
 		{
 			SNotificationsGet1Result clsNotifications = new SNotificationsGet1Result();
@@ -137,9 +144,16 @@ namespace Tests
 				clsRun.WaitFor(s => s.Any(x => x.Kind == "page"));
 				Jobs.ScheduledJob clsJob = Jobs.Scheduled.Single(j => j.Job.ServiceType == typeof(AIAndroidApplicationService1.CAndroidFirebaseUserNotificationService));
 				Assert.True(clsJob.Job.Recurring);
+				// The start's sync round has applied its results (the version data comes with the
+				// notifications); the job reads what the app saved when the user left it (again, should
+				// the round not have finished).
+				string strLocal = LocalFolderGet(Path.Combine(clsRun.Folder, "device"));
+				WaitUntil(() => Directory.GetFiles(strLocal, "ApplicationVersion_V_*.pbf2").Any(), "no version data was saved");
 				WaitUntil(() =>
 				{
+					clsRun.Device.Pause();
 					Jobs.RunDueAsync(TimeSpan.FromHours(1)).Wait();
+					clsRun.Device.Resume();
 					lock (Notifications.Posted) return Notifications.Posted.Skip(intPosted).Any(n => n.Id == 7);
 				}, "the notification was not shown");
 				Android.App.Notification clsShown = Notifications.Active[7];
