@@ -32,6 +32,14 @@ namespace Tests
 			SignIn.HttpHandler = new CProviderInfo();
 		}
 
+		/// <summary>The root page once no other page shows (a page leaving shows with it a moment) and
+		/// its course list, refreshed on the way back, takes taps again.</summary>
+		private static void RootPageWait(CAppRun iRun)
+		{
+			iRun.WaitFor(s => s.Count(x => x.Kind == "page") == 1 && s.Any(x => x.Kind == "page" && x.Text == ROOT_PAGE));
+			Thread.Sleep(1500);
+		}
+
 		/// <summary>The server's user records.</summary>
 		private static List<Newtonsoft.Json.Linq.JObject> UsersGet(CAppRun iRun)
 		{
@@ -84,7 +92,7 @@ namespace Tests
 				Assert.Null(clsRun.Tap("Personal_area"));
 				clsRun.WaitForPage("PGAuthenticationPage1.UCAuthenticationPage");
 				Assert.Null(clsRun.Tap("ВКонтакте"));
-				clsRun.WaitForPage(ROOT_PAGE);
+				RootPageWait(clsRun);
 				var clsOwner = UsersGet(clsRun).Single(x => x["Authentications"].Any(a => (string)a["OtherSystemUserID"] == "71"));
 				var clsLinked = UsersGet(clsRun).Single(x => x["Authentications"].Any(a => (string)a["OtherSystemUserID"] == "72"));
 				Assert.Equal((string)clsLinked["ID"], (string)clsOwner["LinkedUsers"].Single()["UserID"]);
@@ -93,9 +101,122 @@ namespace Tests
 				Assert.DoesNotContain(lstScreen, x => x.Text != null && x.Text.Contains("Personal_area"));
 
 				Assert.Null(clsRun.Tap("Exit"));
+				RootPageWait(clsRun);
+				Assert.Null(clsRun.Tap("Personal_area"));
+				clsRun.WaitForPage("PGAuthenticationPage1.UCAuthenticationPage");
+			}
+		}
+
+		/// <summary>Job 14: a switch the user turns on stays on when the settings page opens again; About
+		/// shows the app's version; the review line opens the app's page in the store.</summary>
+		[AppFact]
+		public void SettingsSwitchStaysOnAboutShowsTheVersionReviewOpensTheStorePage()
+		{
+			using (CAppRun clsRun = new CAppRun())
+			{
+				clsRun.WaitForText("Настройки");
+				Assert.Null(clsRun.Tap("Настройки"));
+				List<HeadlessDevice.CScreenItem> lstScreen = clsRun.WaitForText("Автопереход");
+				Assert.Contains("SwitchOff", lstScreen[lstScreen.FindIndex(x => x.Text == "\"Автопереход\"") + 1].ToString());
+				Assert.Null(clsRun.Tap("SwitchOff"));
+				clsRun.Device.Back();
+				RootPageWait(clsRun);
+				Assert.Null(clsRun.Tap("Настройки"));
+				lstScreen = clsRun.WaitForText("Автопереход");
+				Assert.Contains("SwitchOn", lstScreen[lstScreen.FindIndex(x => x.Text == "\"Автопереход\"") + 1].ToString());
+
+				clsRun.Device.Scroll(true);
+				Assert.Null(clsRun.Tap("О приложении"));
+				clsRun.WaitForText("Версия приложения: 1.0.0.0");
+				Assert.Null(clsRun.Tap("ок"));
+
+				Assert.Null(clsRun.Tap("GradeStar_Gray_2"));
+				clsRun.WaitFor(s => s.Any(x => x.Kind == "other app" && x.Text.Contains("market://details?id=")));
+			}
+		}
+
+		/// <summary>The purchase page from the lesson list, with both store products on offer.</summary>
+		private static void PurchasePageOpen(CAppRun iRun)
+		{
+			iRun.WaitForText("Английский: первые шаги");
+			Assert.Null(iRun.Tap("Английский: первые шаги"));
+			iRun.WaitForText("КУПИТЬ КУРС");
+			// The store answers about its products shortly after the start.
+			Thread.Sleep(1500);
+			Assert.Null(iRun.Tap("КУПИТЬ КУРС"));
+			iRun.WaitForText("ОПЛАТИТЬ КУРС");
+		}
+
+		private static void StoreProductsSet()
+		{
+			Billing.Reset();
+			Billing.Products.Add(new Plugin.InAppBilling.Abstractions.InAppBillingProduct { ProductId = "enstart_all_lessons", Name = "Все уроки", LocalizedPrice = "100 ₽" });
+			Billing.Products.Add(new Plugin.InAppBilling.Abstractions.InAppBillingProduct { ProductId = "enwords_all_words", Name = "Все слова", LocalizedPrice = "100 ₽" });
+		}
+
+		/// <summary>Job 18: on the purchase page the user applies a discount code the server knows
+		/// (PromoCodeCheck3) and pays for the course; the locked third lesson then opens.</summary>
+		[AppFact]
+		public void PurchasePageTakesADiscountCodeAndThePaidCourseOpensTheLockedLesson()
+		{
+			StoreProductsSet();
+			using (CAppRun clsRun = new CAppRun(true, d => File.WriteAllText(Path.Combine(Path.GetDirectoryName(d), "server", "promocodes.json"),
+				Newtonsoft.Json.JsonConvert.SerializeObject(new[] { new Server.SPromoCodeRecord { ID = Guid.NewGuid(), Code = "START30", Type = PGPromoCodeDecl1.PromoCodeCheck3PromoCodeTypesEnum.ByeProductsDiscount,
+					StoreProducts = { new PGPromoCodeDecl1.SPromoCodeCheck3ResultStoreProductData { OldStoreProductID = "enstart_all_lessons", NewStoreProductID = "enstart_all_lessons" } } } }))))
+			{
+				PurchasePageOpen(clsRun);
+				Assert.Null(clsRun.Device.Type("start30"));
+				Assert.Null(clsRun.Tap("ПРИМЕНИТЬ КОД"));
+				Thread.Sleep(1500);
+				Assert.DoesNotContain(clsRun.Device.ScreenGet(), x => x.Kind == "message box");
+
+				Billing.SetPurchased("enstart_all_lessons");
+				Assert.Null(clsRun.Tap("ОПЛАТИТЬ КУРС"));
+				clsRun.WaitForText("03. Отрицание START");
+				Assert.Equal(new[] { "enstart_all_lessons" }, Billing.PurchaseRequests);
+				Assert.Null(clsRun.Tap("Отрицание"));
+				clsRun.WaitForPage("PGLessonPage1.UCLessonPage");
+			}
+		}
+
+		/// <summary>The purchase rules: a code the server does not know is refused, and a purchase the
+		/// store leaves unpaid leaves the lesson locked.</summary>
+		[AppFact]
+		public void AWrongCodeIsRefusedAndAnUnpaidPurchaseLeavesTheLessonLocked()
+		{
+			StoreProductsSet();
+			using (CAppRun clsRun = new CAppRun())
+			{
+				PurchasePageOpen(clsRun);
+				Assert.Null(clsRun.Device.Type("WRONG"));
+				Assert.Null(clsRun.Tap("ПРИМЕНИТЬ КОД"));
+				clsRun.WaitForText("Промо-код не найден.");
+				Assert.Null(clsRun.Tap("ок"));
+
+				Assert.Null(clsRun.Tap("ОПЛАТИТЬ КУРС"));
+				clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == "PGMainPage1.UCMainPage") && Billing.PurchaseRequests.Count == 1);
+				Thread.Sleep(1500);
+				clsRun.WaitForText("03. Отрицание 30");
+			}
+		}
+
+		/// <summary>Job 26: when the server has a newer version of the app, the cabinet offers the update,
+		/// and agreeing opens the app's page in the store.</summary>
+		[AppFact]
+		public void CabinetUpdateItemOpensTheStorePage()
+		{
+			VKAccountGive();
+			using (CAppRun clsRun = new CAppRun(true, d => { string strContent = Path.Combine(Path.GetDirectoryName(d), "server", "content"); File.WriteAllText(Path.Combine(strContent, "ApplicationVersion_V_1.xml"), File.ReadAllText(Path.Combine(strContent, "ApplicationVersion_V_0.xml")).Replace("<Version>1.0.0<", "<Version>1.1.0<")); }))
+			{
 				clsRun.WaitForPage(ROOT_PAGE);
 				Assert.Null(clsRun.Tap("Personal_area"));
 				clsRun.WaitForPage("PGAuthenticationPage1.UCAuthenticationPage");
+				Assert.Null(clsRun.Tap("ВКонтакте"));
+				clsRun.WaitForText("Обновление");
+				Assert.Null(clsRun.Tap("Обновление"));
+				clsRun.WaitForText("Доступно обновление приложения до версии 1.1.0.0");
+				Assert.Null(clsRun.Tap("ок"));
+				clsRun.WaitFor(s => s.Any(x => x.Kind == "other app" && x.Text.Contains("market://details?id=")));
 			}
 		}
 	}

@@ -194,7 +194,7 @@ namespace PGPurchasePage1
                         {
                             try
                             {
-                                clsRequestResult = (SPromoCodeCheck3Result)CRequestManager.UniqueRequestExecute(CPolyglotConst.SERVERLOGIC_URL, CPolyglotConst.SERVERREQUEST_TIMEOUT, "PGPromoCodeManager1", "PGPromoCodeManager1.CPromoCodeCheck3UniqueRequest", null, clsRequestParams, SerializationModesEnum.JSON, true);
+                                clsRequestResult = (SPromoCodeCheck3Result)CRequestManager.UniqueRequestExecute(CPolyglotConst.SERVERLOGIC_URL, CPolyglotConst.SERVERREQUEST_TIMEOUT, "PGPromoCodeManager1", "PGPromoCodeManager1.CPromoCodeCheck3UniqueRequest", null, clsRequestParams, SerializationModesEnum.ProtoBuf2, true);
                             }
                             catch (Exception excError)
                             {
