@@ -57,10 +57,41 @@ namespace Tests
 			{
 				clsRun.WaitForPage(ROOT_PAGE);
 				Assert.Null(clsRun.Tap("Personal_area"));
-				clsRun.WaitForPage("PGAuthenticationPage1.UCAuthenticationPage");
+				clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == "PGAuthenticationPage1.UCAuthenticationPage") && s.Any(x => x.Text == "\"ВКонтакте\""));
 				Assert.Null(clsRun.Tap("ВКонтакте"));
 				clsRun.WaitForPage("PGCabinetPage1.UCCabinetPage");
 				Assert.Contains(UsersGet(clsRun), x => x["Authentications"].Any(a => (string)a["OtherSystemUserID"] == "71"));
+			}
+		}
+
+		/// <summary>The sign-in rule: after signing out, signing in again with the same account brings
+		/// back the server's user of that account (not the new one the sign-out left on the device).</summary>
+		[AppFact]
+		public void SigningInAgainAfterSignOutBringsBackTheSameUser()
+		{
+			VKAccountGive();
+			using (CAppRun clsRun = new CAppRun())
+			{
+				clsRun.WaitForPage(ROOT_PAGE);
+				Assert.Null(clsRun.Tap("Personal_area"));
+				clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == "PGAuthenticationPage1.UCAuthenticationPage") && s.Any(x => x.Text == "\"ВКонтакте\""));
+				Assert.Null(clsRun.Tap("ВКонтакте"));
+				clsRun.WaitForText("Анна Ли");
+				string strUserID = (string)UsersGet(clsRun).Single(x => x["Authentications"].Any(a => (string)a["OtherSystemUserID"] == "71"))["ID"];
+				Assert.Null(clsRun.Tap("Exit"));
+				RootPageWait(clsRun);
+
+				Assert.Null(clsRun.Tap("Personal_area"));
+				clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == "PGAuthenticationPage1.UCAuthenticationPage") && s.Any(x => x.Text == "\"ВКонтакте\""));
+				Assert.Null(clsRun.Tap("ВКонтакте"));
+				clsRun.WaitForText("Анна Ли");
+				clsRun.Device.Back();
+				RootPageWait(clsRun);
+				Assert.Null(clsRun.Tap("Настройки"));
+				clsRun.WaitForText("Автопереход");
+				clsRun.Device.Scroll(true);
+				Assert.Null(clsRun.Tap("О приложении"));
+				clsRun.WaitForText("Идентификатор пользователя: " + strUserID);
 			}
 		}
 
@@ -76,7 +107,7 @@ namespace Tests
 			{
 				clsRun.WaitForPage(ROOT_PAGE);
 				Assert.Null(clsRun.Tap("Personal_area"));
-				clsRun.WaitForPage("PGAuthenticationPage1.UCAuthenticationPage");
+				clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == "PGAuthenticationPage1.UCAuthenticationPage") && s.Any(x => x.Text == "\"ВКонтакте\""));
 				Assert.Null(clsRun.Tap("ВКонтакте"));
 				clsRun.WaitForText("Анна Ли");
 				clsRun.WaitForText("Новый курс");
@@ -90,7 +121,7 @@ namespace Tests
 				// the way back leads to the root page, and the account button opens the cabinet again.
 				SignIn.Account = new Xamarin.Auth.Account("boris", new Dictionary<string, string> { { "access_token", "t72" }, { "user_id", "72" } });
 				Assert.Null(clsRun.Tap("Personal_area"));
-				clsRun.WaitForPage("PGAuthenticationPage1.UCAuthenticationPage");
+				clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == "PGAuthenticationPage1.UCAuthenticationPage") && s.Any(x => x.Text == "\"ВКонтакте\""));
 				Assert.Null(clsRun.Tap("ВКонтакте"));
 				RootPageWait(clsRun);
 				var clsOwner = UsersGet(clsRun).Single(x => x["Authentications"].Any(a => (string)a["OtherSystemUserID"] == "71"));
@@ -210,7 +241,7 @@ namespace Tests
 			{
 				clsRun.WaitForPage(ROOT_PAGE);
 				Assert.Null(clsRun.Tap("Personal_area"));
-				clsRun.WaitForPage("PGAuthenticationPage1.UCAuthenticationPage");
+				clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == "PGAuthenticationPage1.UCAuthenticationPage") && s.Any(x => x.Text == "\"ВКонтакте\""));
 				Assert.Null(clsRun.Tap("ВКонтакте"));
 				clsRun.WaitForText("Обновление");
 				Assert.Null(clsRun.Tap("Обновление"));
