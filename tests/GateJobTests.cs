@@ -49,9 +49,11 @@ namespace Tests
 				iRun.Device.Settle();
 				Assert.Null(iRun.Tap(arrWords[intWord]));
 				string strBuilt = string.Join(" ", arrWords.Take(intWord + 1));
-				iRun.WaitFor(s => s.Any(x => x.Kind == "label" && Unquote(x.Text).TrimEnd('.').Equals(strBuilt, StringComparison.OrdinalIgnoreCase)));
+				iRun.WaitFor(s => intWord == arrWords.Length - 1 || s.Any(x => x.Kind == "label" && Unquote(x.Text).TrimEnd('.').Equals(strBuilt, StringComparison.OrdinalIgnoreCase)));
 			}
-			iRun.WaitFor(s => s.Any(x => x.Text == FORWARD));
+			// The result, with the button to the next task (an answer with an error may go on by itself).
+			iRun.WaitFor(s => s.Any(x => x.Text == FORWARD) || !s.Any(x => x.Kind == "label" && Unquote(x.Text).TrimEnd('.').Equals(strSentence, StringComparison.OrdinalIgnoreCase)));
+			iRun.Device.Settle();
 			return strSentence;
 		}
 
@@ -107,32 +109,78 @@ namespace Tests
 			}
 		}
 
+		/// <summary>Opens the first lesson's exercises (a new round).</summary>
+		private static void ExercisesOpen(CAppRun iRun)
+		{
+			iRun.WaitForText(COURSE);
+			Assert.Null(iRun.Tap(COURSE));
+			Assert.Null(iRun.Tap("01. Я говорю по-английски"));
+			iRun.WaitForPage("PGLessonPage1.UCLessonPage");
+			Assert.Null(iRun.Tap("Практика"));
+		}
+
+		/// <summary>Answers tasks, each with an error if asked, until the exercises offer the rewarded video (at most the given count).</summary>
+		private static bool TasksAnswerUntilVideoOffer(CAppRun iRun, bool iWithError, int iMaxTasks)
+		{
+			for (int intTask = 0; intTask < iMaxTasks; intTask++)
+			{
+				TaskAnswer(iRun, iWithError);
+				if (iRun.Device.ScreenGet().Any(x => x.Text == FORWARD))
+				{
+					Assert.Null(iRun.Tap(FORWARD));
+					iRun.Device.Settle();
+				}
+				if (iRun.Device.ScreenGet().Any(x => x.Text == "\"Бесплатно!\""))
+				{
+					return true;
+				}
+				// The notes on the first right answers ("Правильный ответ!") are closed.
+				if (iRun.Device.ScreenGet().Any(x => x.Kind == "message box"))
+				{
+					Assert.Null(iRun.Tap("отмена"));
+					iRun.Device.Settle();
+				}
+			}
+			return false;
+		}
+
 		/// <summary>
-		/// Job 22: after tasks answered with errors the exercises offer the rewarded video; the lesson
-		/// list's video button then shows it and the user's video coins go up by the video's reward.
+		/// Job 22: the new round of exercises opens with an interstitial; tasks answered with errors earn
+		/// the rewarded video (RewardVideoRules: 3 to 5 errors), whose toolbar button then shows it, and
+		/// the user's video coins go up by the rule's reward.
 		/// </summary>
 		[AppFact]
-		public void ErrorsEarnTheRewardedVideoWhichAddsItsCoins()
+		public void ARoundOpensWithAnInterstitialAndErrorsEarnTheRewardedVideosCoins()
 		{
 			using (CAppRun clsRun = new CAppRun())
 			{
-				clsRun.WaitForText(COURSE);
-				Assert.Null(clsRun.Tap(COURSE));
-				Assert.Null(clsRun.Tap("01. Я говорю по-английски"));
-				clsRun.WaitForPage("PGLessonPage1.UCLessonPage");
-				Assert.Null(clsRun.Tap("Практика"));
-				for (int intTask = 0; intTask < 6; intTask++)
-				{
-					TaskAnswer(clsRun, true);
-					Assert.Null(clsRun.Tap(FORWARD));
-					Thread.Sleep(1500);
-					Console.WriteLine(string.Join("\n", clsRun.Device.ScreenGet()));
-				}
+				ExercisesOpen(clsRun);
+				clsRun.WaitFor(s => { lock (AdNetwork.Shown) return AdNetwork.Shown.Count(x => x.Kind == "interstitial") == 1; });
+
+				Assert.True(TasksAnswerUntilVideoOffer(clsRun, true, 5));
+				Assert.Null(clsRun.Tap("отмена"));
+				clsRun.Device.Settle();
+				// The toolbar's video coins button (then the answer coins).
+				Assert.Null(clsRun.Tap("0"));
+				clsRun.WaitFor(s => s.Any(x => x.Text == "\"10\""));
 				lock (AdNetwork.Shown)
 				{
-					Console.WriteLine(string.Join("\n", AdNetwork.Shown));
+					Assert.Single(AdNetwork.Shown, x => x.Kind == "rewarded");
 				}
-				Assert.True(false);
+			}
+		}
+
+		/// <summary>
+		/// The rewarded-video rule counts right answers as questions, not as errors: five tasks answered
+		/// without a mistake (fewer than MinQuestionsForRewardedVideo, 10) do not offer the video.
+		/// </summary>
+		[AppFact]
+		public void RightAnswersDoNotCountAsErrorsForTheRewardedVideo()
+		{
+			using (CAppRun clsRun = new CAppRun())
+			{
+				ExercisesOpen(clsRun);
+				Assert.False(TasksAnswerUntilVideoOffer(clsRun, false, 5));
 			}
 		}
 	}

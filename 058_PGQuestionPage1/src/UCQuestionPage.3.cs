@@ -94,7 +94,7 @@ namespace PGQuestionPage1
                 mclsAnswerButtons.DataRefresh(null, false);
                 muidLastSelectedIncorrectWordFormID = null;
                 mblnCurrentTaskHasError = false;
-                menmCurrentTaskGradeType = GradeTypesEnum.NoGrade;
+                menmCurrentTaskGradeType = GradeTypesEnum.N1;
                 if (mlstLongTasks == null)
                 {
                     // mlstLongTasks being non-null selects long-task mode. In that mode tasks come
