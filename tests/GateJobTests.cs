@@ -83,6 +83,28 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// The store's licence: a payment still pending is no purchase (as a deferred one); the locked
+		/// lesson stays locked and the user is offered coins or the purchase.
+		/// </summary>
+		[AppFact]
+		public void APendingPaymentDoesNotOpenTheLockedLesson()
+		{
+			StoreProductsSet();
+			Billing.SetPurchased("enstart_all_lessons", PurchaseState.PaymentPending);
+			using (CAppRun clsRun = new CAppRun())
+			{
+				clsRun.WaitForText(COURSE);
+				Assert.Null(clsRun.Tap(COURSE));
+				clsRun.WaitForPage("PGMainPage1.UCMainPage");
+				// The store has answered (its licence is what the gate reads) before the lesson is tapped.
+				Thread.Sleep(3000);
+				Assert.Null(clsRun.Tap("03. Отрицание"));
+				clsRun.WaitForText("не хватает 30 баллов");
+				Assert.DoesNotContain(clsRun.Device.ScreenGet(), x => x.Text == "PGLessonPage1.UCLessonPage");
+			}
+		}
+
+		/// <summary>
 		/// Job 21: once the user has built the task's sentence, the answer is said (the settings' "say the
 		/// answer" is on by default); the speaker button says it again.
 		/// </summary>

@@ -995,7 +995,7 @@ namespace AIAndroidApplicationService1
 							break;
 						case Plugin.InAppBilling.Abstractions.PurchaseState.PaymentPending:
 							clsProductLicenseInfo.PurchaseState = ProductPurchaseStatesEnum.ОжиданиеПлатежа;
-							clsProductLicenseInfo.IsActive = true;
+							clsProductLicenseInfo.IsActive = false;
 							break;
 						case Plugin.InAppBilling.Abstractions.PurchaseState.Unknown:
 							clsProductLicenseInfo.PurchaseState = ProductPurchaseStatesEnum.Неизвестно;
