@@ -106,9 +106,8 @@ namespace PGXamarinMessageBoxSkin2
 
 				string lstrResultMessage = null;
 				// With no parameters the message is shown as given, so braces in it are not
-				// treated as placeholders. A box whose text is a rich (HTML) message has no plain
-				// message: its parameters are the rich message's, so nothing is formatted here.
-				if ((iMessage == null) || (iParameters == null) || (iParameters.Count == 0))
+				// treated as placeholders.
+				if ((iParameters == null) || (iParameters.Count == 0))
 				{
 					lstrResultMessage = iMessage;
 				}
