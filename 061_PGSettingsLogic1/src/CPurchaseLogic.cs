@@ -1298,10 +1298,9 @@ namespace PGSettingsLogic1
 									mclsPurchaseData.ServerLastUpdateDate = iclsPurchaseData.ServerLastUpdateDate;
 									mclsPurchaseData.SourceType = mclsSourceType;
 									mclsPurchaseData.StoreProductID = iclsPurchaseData.StoreProductID;
-									// The local transaction ID is replaced only by null from the
-									// server; a non-null server value leaves the local one
-									// unchanged.
-									if (iclsPurchaseData.StorePurchaseID == null)
+									// A null transaction ID from the server never clears a known
+									// local one.
+									if (iclsPurchaseData.StorePurchaseID != null)
 									{
 										mclsPurchaseData.StorePurchaseID = iclsPurchaseData.StorePurchaseID;
 									}
