@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using HeadlessAndroid;
 using Plugin.InAppBilling.Abstractions;
+using Server;
 using Xunit;
 
 namespace Tests
@@ -12,6 +13,8 @@ namespace Tests
     public sealed class RootJobTests
     {
         private const string ROOT_PAGE = "PGRootPage1.UCRootPage";
+        /// <summary>The last file the dictionary course's download fetches (its words).</summary>
+        private const string WORDS_FILE = "CDsid_EnWords_Did_00000002-0000-0000-0000-000000000010_V_1.xml";
 
         /// <summary>Job 1: on the first start the startup page shows the privacy policy; declining asks to
         /// leave the app (cancel that), accepting opens the course tree and is remembered on the device.</summary>
@@ -53,6 +56,23 @@ namespace Tests
             }
         }
 
+        /// <summary>Job 2: the two buttons of the course tree's caption open their own pages (the account's
+        /// sign-in, the settings); back returns to the courses.</summary>
+        [AppFact]
+        public void CaptionButtonsOpenSignInAndSettings()
+        {
+            using (CAppRun clsRun = new CAppRun())
+            {
+                clsRun.WaitForText("Personal_area");
+                Assert.Null(clsRun.Tap("Personal_area"));
+                clsRun.WaitForPage("PGAuthenticationPage1.UCAuthenticationPage");
+                clsRun.Device.Back();
+                clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == ROOT_PAGE) && !s.Any(x => x.Text == "PGAuthenticationPage1.UCAuthenticationPage"));
+                Assert.Null(clsRun.Tap("Settings_2"));
+                clsRun.WaitForPage("PGSettingsPage1.UCSettingsPage");
+            }
+        }
+
         /// <summary>Job 17: the root page shows the course tree; the dictionary course only the server holds
         /// is downloaded after the user agrees, and then, as the user has not bought it and the store offers
         /// it, the licence gate sends the user to the purchase page.</summary>
@@ -74,8 +94,8 @@ namespace Tests
                     clsRun.WaitForText("не загружен");
                     Assert.Null(clsRun.Tap("ок"));
 
-                    string strMainFile = Path.Combine(clsRun.Folder, "device", "app_UserDataLocal", "CDsid_EnWords_Main_V_1.xml");
-                    clsRun.WaitFor(s => File.Exists(strMainFile) && !s.Any(x => x.Kind == "message box"));
+                    string strWordsFile = Path.Combine(clsRun.Folder, "device", "app_UserDataLocal", WORDS_FILE);
+                    clsRun.WaitFor(s => File.Exists(strWordsFile) && !s.Any(x => x.Kind == "message box"));
                     // The tree finishes its refresh of the download once the course is on the device.
                     Thread.Sleep(1500);
                     Assert.Null(clsRun.Tap("Слова на каждый день"));
@@ -85,6 +105,47 @@ namespace Tests
             finally
             {
                 Billing.Reset();
+            }
+        }
+
+        /// <summary>Job 17: a download cut off after the course's main file (the app stopped while the
+        /// files came) leaves the course not downloaded: it is offered again, and the download fetches
+        /// the files still missing.</summary>
+        [AppFact]
+        public void CourseWhoseDownloadWasCutOffIsOfferedAgainAndCompleted()
+        {
+            using (CAppRun clsRun = new CAppRun(true, d => File.Copy(Path.Combine(System.AppContext.BaseDirectory, "ServerContent", "CDsid_EnWords_Main_V_1.xml"), Path.Combine(d, "app_UserDataLocal", "CDsid_EnWords_Main_V_1.xml"))))
+            {
+                clsRun.WaitForText("Слова на каждый день");
+                Assert.Null(clsRun.Tap("Слова на каждый день"));
+                clsRun.WaitForText("не загружен");
+                Assert.Null(clsRun.Tap("ок"));
+                clsRun.WaitFor(s => File.Exists(Path.Combine(clsRun.Folder, "device", "app_UserDataLocal", WORDS_FILE)));
+            }
+        }
+
+        /// <summary>Job 17: with the server out of reach the download fails without leaving a download
+        /// under way: the course stays offered, and once the server is back the download goes through.</summary>
+        [AppFact]
+        public void CourseStaysOfferedWhenTheServerIsOutOfReach()
+        {
+            using (CAppRun clsRun = new CAppRun())
+            {
+                clsRun.WaitForText("Слова на каждый день");
+                clsRun.Server.Dispose();
+                Assert.Null(clsRun.Tap("Слова на каждый день"));
+                clsRun.WaitForText("не загружен");
+                Assert.Null(clsRun.Tap("ок"));
+                clsRun.WaitFor(s => !s.Any(x => x.Kind == "message box"));
+                Thread.Sleep(1500);
+                Assert.Null(clsRun.Tap("Слова на каждый день"));
+                clsRun.WaitForText("не загружен");
+                using (CServer clsServer = new CServer(new System.Uri(clsRun.Server.BaseURL).Port, Path.Combine(clsRun.Folder, "server")))
+                {
+                    clsServer.Start();
+                    Assert.Null(clsRun.Tap("ок"));
+                    clsRun.WaitFor(s => File.Exists(Path.Combine(clsRun.Folder, "device", "app_UserDataLocal", WORDS_FILE)));
+                }
             }
         }
     }
