@@ -105,23 +105,33 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Job 21: once the user has built the task's sentence, the answer is said (the settings' "say the
-		/// answer" is on by default); the speaker button says it again.
+		/// Job 21: the word trainer's speak button says the card's word; once the user has built a task's
+		/// sentence, the answer is said (the settings' "say the answer" is on by default), and the speaker
+		/// button says it again; all in English.
 		/// </summary>
 		[AppFact]
-		public void TheAnswerIsSpokenAndTheSpeakerSaysItAgain()
+		public void AWordAndTheAnswerAreSpokenInEnglish()
 		{
 			using (CAppRun clsRun = new CAppRun())
 			{
 				clsRun.WaitForText(COURSE);
 				Assert.Null(clsRun.Tap(COURSE));
 				Assert.Null(clsRun.Tap("01. Я говорю по-английски"));
+				clsRun.WaitForText("Словарь START");
+				Assert.Null(clsRun.Tap("Словарь"));
+				clsRun.WaitForText("ОЗВУЧИТЬ");
+				List<HeadlessDevice.CScreenItem> lstCard = clsRun.Device.Settle();
+				// The card: the translation, the word, its transcription ("[ ... ]").
+				string strWord = Unquote(lstCard[lstCard.FindIndex(x => x.Kind == "label" && Unquote(x.Text).StartsWith("[")) - 1].Text);
+				Assert.Null(clsRun.Tap("ОЗВУЧИТЬ"));
+				clsRun.WaitFor(s => { lock (Speech.Spoken) return Speech.Spoken.Contains(strWord); });
+
+				clsRun.Device.Back();
 				clsRun.WaitForPage("PGLessonPage1.UCLessonPage");
 				Assert.Null(clsRun.Tap("Практика"));
 				string strSentence = TaskAnswer(clsRun, false);
 				Func<int> fnSaid = () => { lock (Speech.Spoken) return Speech.Spoken.Count(x => x.TrimEnd('.', '!', '?').Equals(strSentence, StringComparison.OrdinalIgnoreCase)); };
 				clsRun.WaitFor(s => fnSaid() == 1);
-
 				Assert.Null(clsRun.Tap("[UCButton Big_speaker_2]"));
 				clsRun.WaitFor(s => fnSaid() == 2);
 				lock (Speech.Spoken)
