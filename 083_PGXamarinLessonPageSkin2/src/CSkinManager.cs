@@ -36,7 +36,7 @@ namespace PGXamarinLessonPageSkin2
         public override SDynamicReference LessonListPageSkinGet()
         {
             //Создать возвращаемый объект
-            SDynamicReference lessonListPageSkinSettings = new SDynamicReference("PGXamarinLessonListPageSkin1", "PGXamarinLessonListPageSkin1.CSkinManager", null);
+            SDynamicReference lessonListPageSkinSettings = new SDynamicReference("PGXamarinLessonListPageSkin2", "PGXamarinLessonListPageSkin2.CSkinManager", null);
             return lessonListPageSkinSettings;
         }
         //------------------------------------------------------------------------------------------
