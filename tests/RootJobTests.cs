@@ -148,5 +148,38 @@ namespace Tests
                 }
             }
         }
+
+        /// <summary>Job 2 once every store product is bought (ad mode WithoutAd, the v2 skin family):
+        /// the course opens its lesson list and a lesson, whose caption's button returns to the list; the
+        /// exam there keeps its rule (the lessons it needs are not done yet).</summary>
+        [AppFact]
+        public void WithEveryProductBoughtTheLessonListLessonAndExamOpen()
+        {
+            Billing.Reset();
+            Billing.Products.Add(new InAppBillingProduct { ProductId = "enstart_all_lessons", Name = "Все уроки", LocalizedPrice = "100 ₽" });
+            Billing.Products.Add(new InAppBillingProduct { ProductId = "enwords_all_words", Name = "Все слова", LocalizedPrice = "100 ₽" });
+            Billing.SetPurchased("enstart_all_lessons");
+            Billing.SetPurchased("enwords_all_words");
+            try
+            {
+                using (CAppRun clsRun = new CAppRun())
+                {
+                    clsRun.WaitForText("Английский: первые шаги");
+                    Assert.Null(clsRun.Tap("Английский: первые шаги"));
+                    clsRun.WaitForPage("PGMainPage1.UCMainPage");
+                    Assert.Null(clsRun.Tap("01. Я говорю по-английски"));
+                    clsRun.WaitForPage("PGLessonPage1.UCLessonPage");
+                    // The lesson page of this family forbids the back step: its caption's button opens the list.
+                    Assert.Null(clsRun.Tap("LessonList_2"));
+                    clsRun.WaitFor(s => !s.Any(x => x.Text == "PGLessonPage1.UCLessonPage") && s.Any(x => x.Text == "\"Экзамен\""));
+                    Assert.Null(clsRun.Tap("Экзамен"));
+                    clsRun.WaitForText("Для допуска к экзамену");
+                }
+            }
+            finally
+            {
+                Billing.Reset();
+            }
+        }
     }
 }
