@@ -22,14 +22,14 @@ namespace PGXamarinLessonPageSkin2
         public override SDynamicReference AuthenticationPageSkinGet()
         {
             //Создать возвращаемый объект
-            SDynamicReference activityIndicatorSkinSettings = new SDynamicReference("PGXamarinAuthenticationPageSkin1", "PGXamarinAuthenticationPageSkin1.CSkinManager", null);
+            SDynamicReference activityIndicatorSkinSettings = new SDynamicReference("PGXamarinAuthenticationPageSkin2", "PGXamarinAuthenticationPageSkin2.CSkinManager", null);
             return activityIndicatorSkinSettings;
         }
         //------------------------------------------------------------------------------------------
         public override SDynamicReference CabinetPageSkinGet()
         {
             //Создать возвращаемый объект
-            SDynamicReference cabinetPageSkinSettings = new SDynamicReference("PGXamarinCabinetPageSkin1", "PGXamarinCabinetPageSkin1.CSkinManager", null);
+            SDynamicReference cabinetPageSkinSettings = new SDynamicReference("PGXamarinCabinetPageSkin2", "PGXamarinCabinetPageSkin2.CSkinManager", null);
             return cabinetPageSkinSettings;
         }
         //--------------------------------------------------------------------------------------------------
@@ -57,21 +57,21 @@ namespace PGXamarinLessonPageSkin2
         public override SDynamicReference DictionaryPage3SkinGet()
         {
             //Создать возвращаемый объект
-            SDynamicReference lessonPageSkinSettings = new SDynamicReference("PGXamarinDictionaryPageSkin3", "PGXamarinDictionaryPageSkin3.CSkinManager", null);
+            SDynamicReference lessonPageSkinSettings = new SDynamicReference("PGXamarinDictionaryPageSkin4", "PGXamarinDictionaryPageSkin4.CSkinManager", null);
             return lessonPageSkinSettings;
         }
         //------------------------------------------------------------------------------------------
         public override SDynamicReference SynopsisPageSkinGet()
         {
             //Создать возвращаемый объект
-            SDynamicReference lessonPageSkinSettings = new SDynamicReference("PGXamarinSynopsisPageSkin2", "PGXamarinSynopsisPageSkin2.CSkinManager", null);
+            SDynamicReference lessonPageSkinSettings = new SDynamicReference("PGXamarinSynopsisPageSkin3", "PGXamarinSynopsisPageSkin3.CSkinManager", null);
             return lessonPageSkinSettings;
         }
         //------------------------------------------------------------------------------------------
         public override SDynamicReference SettingsPageSkinGet()
         {
             //Создать возвращаемый объект
-            SDynamicReference lessonPageSkinSettings = new SDynamicReference("PGXamarinSettingsPageSkin2", "PGXamarinSettingsPageSkin2.CSkinManager", null);
+            SDynamicReference lessonPageSkinSettings = new SDynamicReference("PGXamarinSettingsPageSkin3", "PGXamarinSettingsPageSkin3.CSkinManager", null);
             return lessonPageSkinSettings;
         }
         //------------------------------------------------------------------------------------------
