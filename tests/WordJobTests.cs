@@ -57,6 +57,37 @@ namespace Tests
             }
         }
 
+        /// <summary>Job 13, dictionary mode: a user who owns the words course downloads the dictionary
+        /// course from the server and opens it: its word trainer shows a card.</summary>
+        [AppFact]
+        public void OwnedDictionaryCourseOpensItsWordTrainer()
+        {
+            HeadlessAndroid.Billing.Reset();
+            HeadlessAndroid.Billing.Products.Add(new Plugin.InAppBilling.Abstractions.InAppBillingProduct { ProductId = "enwords_all_words", Name = "Все слова", LocalizedPrice = "100 ₽" });
+            HeadlessAndroid.Billing.SetPurchased("enwords_all_words");
+            try
+            {
+                using (CAppRun clsRun = new CAppRun())
+                {
+                    clsRun.WaitForText("Слова на каждый день");
+                    Assert.Null(clsRun.Tap("Слова на каждый день"));
+                    clsRun.WaitForText("не загружен");
+                    Assert.Null(clsRun.Tap("ок"));
+                    string strWordsFile = Path.Combine(clsRun.Folder, "device", "app_UserDataLocal", "CDsid_EnWords_Did_00000002-0000-0000-0000-000000000010_V_1.xml");
+                    clsRun.WaitFor(s => File.Exists(strWordsFile) && !MessageBoxOpen(s));
+                    // The tree finishes its refresh of the download once the course is on the device.
+                    System.Threading.Thread.Sleep(1500);
+                    Assert.Null(clsRun.Tap("Слова на каждый день"));
+                    clsRun.WaitForPage("PGDictionaryPage3.UCDictionaryPage");
+                    clsRun.WaitForText("ПРОДОЛЖИТЬ");
+                }
+            }
+            finally
+            {
+                HeadlessAndroid.Billing.Reset();
+            }
+        }
+
         /// <summary>Job 12: the second lesson has no dictionary, so its words item opens the word quiz; each
         /// question is a word's translation, the user picks the word among the buttons and continues, and
         /// once every word is answered right often enough the quiz says the dictionary is passed, and the

@@ -597,8 +597,9 @@ namespace PGDictionaryPage3
             {
                 CPurchaseLogic vclsPurchaseLogic = CPurchaseLogic.Current;
                 // Whether the central toolbar's functionality is purchased for this content
-                // decides the settings it is built with.
-                SFunctionalityTypeCheckResult vclsFunctionalityTypeCheckResult = vclsPurchaseLogic.FunctionalityTypeCheck(PurchaseFunctionalityTypesEnum.CentralToolbar, this.mclsSettings.ContentShortID, null, false);
+                // decides the settings it is built with: without lesson data the content is a
+                // dictionary course, checked as the root page's gate checks it.
+                SFunctionalityTypeCheckResult vclsFunctionalityTypeCheckResult = vclsPurchaseLogic.FunctionalityTypeCheck(this.mclsSettings.DictionaryLessonData == null ? PurchaseFunctionalityTypesEnum.ContentDictionaryPage : PurchaseFunctionalityTypesEnum.CentralToolbar, this.mclsSettings.ContentShortID, null, false);
 
                 SPageCaptionToolbarSkinSettings vclsToolbarSettings = CPolyglotCommonLogic.CentralToolbarSettingsGet(this.mclsSettings.ApplicationData,
                     this.mclsSettings.ContentShortID, vclsFunctionalityTypeCheckResult, PageCaptionToolbarButtonTypesEnum.DictionaryPuzzle);
