@@ -296,8 +296,8 @@ namespace Tests
 
 		/// <summary>Job 8: once the lessons the exam needs are done (on another device of the user, brought by
 		/// the sync), the exam opens from the list; its tasks run on the question page and end with the
-		/// exam's grade.</summary>
-		[AppFact(Skip = "open: after the exam's last task (80 answers, about 7 minutes) the question page's next-task handler fails (ArgumentNullException 'format' under UCQuestionPage.AnswerResult_OnGotoNextQuestionClick), so no grade shows yet")]
+		/// exam's box (all its tasks answered: about 7 minutes).</summary>
+		[AppFact]
 		public void ExamRunsOnTheQuestionPageAndEndsWithAGrade()
 		{
 			using (CAppRun clsRun = new CAppRun())
