@@ -314,7 +314,7 @@ namespace Tests
 				Assert.Null(clsRun.Tap("Начать экзамен"));
 				clsRun.WaitForPage("PGQuestionPage1.UCQuestionPage");
 				List<CScreenItem> lstScreen = TasksAnswer(clsRun);
-				Assert.Contains(lstScreen, x => x.Kind == "label" && x.Text.Contains("Экзамен"));
+				Assert.Contains(lstScreen, x => x.Kind == "label" && x.Text == "\"Экзамен\"");
 			}
 		}
 	}
