@@ -149,10 +149,12 @@ namespace Tests
 				// the round not have finished).
 				string strLocal = LocalFolderGet(Path.Combine(clsRun.Folder, "device"));
 				WaitUntil(() => Directory.GetFiles(strLocal, "ApplicationVersion_V_*.pbf2").Any(), "no version data was saved");
+				// Each try is an hour later: a recurring job's next window opens an hour after its last run.
+				int intHours = 0;
 				WaitUntil(() =>
 				{
 					clsRun.Device.Pause();
-					Jobs.RunDueAsync(TimeSpan.FromHours(1)).Wait();
+					Jobs.RunDueAsync(TimeSpan.FromHours(++intHours)).Wait();
 					clsRun.Device.Resume();
 					lock (Notifications.Posted) return Notifications.Posted.Skip(intPosted).Any(n => n.Id == 7);
 				}, "the notification was not shown");
