@@ -3238,6 +3238,8 @@ namespace GarviViaCommonLogic1
         CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.BL, exceptionHandle, typeof(CPolyglotCommonLogic), THIS_METHOD_NAME, ref integralException);
 
         retValue = CPolyglotCommonLogic.InternalHtmlContentFill(CConstManager.ManualPageConst.MANUAL_FOLDER + "manual.html", iTagID);
+        // The manual is an installed file, served to the view by its own name (as the privacy page).
+        retValue.StaticRelatedFiles[retValue.StartPage] = CFileSystem.FileDataRead(StorageTypesEnum.Installed, retValue.StartPage);
       }
       catch (Exception iException)
       {
