@@ -133,9 +133,8 @@ namespace PGXamarinCommonSkin1
         }
 
         /// <summary>
-        /// Copies only RelatedFiles, ScrollPosition and StartPage into the web view's own content
-        /// type. Any other SWebContent data does not reach the view. A null iContent is passed
-        /// through as a null navigation.
+        /// Copies RelatedFiles, DynamicRelatedFiles, ScrollPosition, StartPage and Anchor into the
+        /// web view's own content type. A null iContent is passed through as a null navigation.
         /// </summary>
         override public void DataRefresh(AIPortableApplicationService1.SWebContent iContent)
         {
@@ -161,6 +160,8 @@ namespace PGXamarinCommonSkin1
                     lstrContent.DynamicRelatedFiles = iContent.DynamicRelatedFiles;
                     lstrContent.ScrollPosition = iContent.ScrollPosition;
                     lstrContent.StartPage = iContent.StartPage;
+                    // The manual is opened at the section its caller names.
+                    lstrContent.Anchor = iContent.Anchor;
 
                     this.mclsWebViewControl.Navigate(lstrContent);
                 }
