@@ -171,6 +171,28 @@ namespace Tests
             }
         }
 
+        /// <summary>Job 7: "ок" on the box of the first right answer opens the manual at its section on
+        /// right answers and the grade (the installed page, at the box's tag); back returns to the task.</summary>
+        [AppFact]
+        public void RightAnswerBoxOkOpensTheManualAndBackReturnsToTheTask()
+        {
+            using (CAppRun clsRun = new CAppRun())
+            {
+                ExercisesOpen(clsRun);
+                string strQuestion = QuestionGet(clsRun.Device.Settle());
+                AnswerBuild(clsRun, ANSWERS[strQuestion]);
+                clsRun.WaitForText("Правильный ответ!");
+                Assert.Null(clsRun.Tap("ок"));
+                List<CScreenItem> lstScreen = clsRun.WaitFor(s => s.Any(x => x.Kind == "web" && x.Text.EndsWith("/russian/common/manual/manual.html#rating")));
+                Assert.Contains(lstScreen, x => x.Kind == "page" && x.Text == "PGSynopsisPage1.UCSynopsisPage");
+                Assert.Contains(lstScreen, x => x.Text == "\"ИНСТРУКЦИЯ\"");
+
+                clsRun.Device.Back();
+                lstScreen = clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == QUESTION_PAGE) && QuestionGet(s) == strQuestion);
+                Assert.True(IsButton(lstScreen, NEXT));
+            }
+        }
+
         /// <summary>The wrong answer path: a wrong word is not taken into the answer, the task then earns
         /// no coin, and Next brings the same task again (the lesson repeats a task after an error).</summary>
         [AppFact]
