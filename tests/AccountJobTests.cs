@@ -178,19 +178,11 @@ namespace Tests
 			iRun.WaitForText("ОПЛАТИТЬ КУРС");
 		}
 
-		private static void StoreProductsSet()
-		{
-			Billing.Reset();
-			Billing.Products.Add(new Plugin.InAppBilling.Abstractions.InAppBillingProduct { ProductId = "enstart_all_lessons", Name = "Все уроки", LocalizedPrice = "100 ₽" });
-			Billing.Products.Add(new Plugin.InAppBilling.Abstractions.InAppBillingProduct { ProductId = "enwords_all_words", Name = "Все слова", LocalizedPrice = "100 ₽" });
-		}
-
 		/// <summary>Job 18: on the purchase page the user applies a discount code the server knows
 		/// (PromoCodeCheck3) and pays for the course; the locked third lesson then opens.</summary>
 		[AppFact]
 		public void PurchasePageTakesADiscountCodeAndThePaidCourseOpensTheLockedLesson()
 		{
-			StoreProductsSet();
 			using (CAppRun clsRun = new CAppRun(true, d => File.WriteAllText(Path.Combine(Path.GetDirectoryName(d), "server", "promocodes.json"),
 				Newtonsoft.Json.JsonConvert.SerializeObject(new[] { new Server.SPromoCodeRecord { ID = Guid.NewGuid(), Code = "START30", Type = PGPromoCodeDecl1.PromoCodeCheck3PromoCodeTypesEnum.ByeProductsDiscount,
 					StoreProducts = { new PGPromoCodeDecl1.SPromoCodeCheck3ResultStoreProductData { OldStoreProductID = "enstart_all_lessons", NewStoreProductID = "enstart_all_lessons" } } } }))))
@@ -215,7 +207,6 @@ namespace Tests
 		[AppFact]
 		public void AWrongCodeIsRefusedAndAnUnpaidPurchaseLeavesTheLessonLocked()
 		{
-			StoreProductsSet();
 			using (CAppRun clsRun = new CAppRun())
 			{
 				PurchasePageOpen(clsRun);

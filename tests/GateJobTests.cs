@@ -17,14 +17,6 @@ namespace Tests
 		private const string COURSE = "Английский: первые шаги";
 		private const string FORWARD = "[UCButton Angle_arrow_forward_2]";
 
-		/// <summary>The store knows the course's products; the user has bought none (a test buys with Billing.SetPurchased).</summary>
-		private static void StoreProductsSet()
-		{
-			Billing.Reset();
-			Billing.Products.Add(new InAppBillingProduct { ProductId = "enstart_all_lessons", Name = "Все уроки", LocalizedPrice = "100 ₽" });
-			Billing.Products.Add(new InAppBillingProduct { ProductId = "enwords_all_words", Name = "Все слова", LocalizedPrice = "100 ₽" });
-		}
-
 		/// <summary>The tasks' sentences by the question text the page shows (the lessons' translation files).</summary>
 		private static readonly Dictionary<string, string> SENTENCES = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Assets"), "*_Translations_V_1.xml")
 			.SelectMany(f => XDocument.Load(f).Descendants().Where(e => e.Name.LocalName.StartsWith("KeyValueOfstringSTranslation")))
@@ -65,7 +57,6 @@ namespace Tests
 		[AppFact]
 		public void AStorePurchaseIsRecoveredOpensTheLockedLessonAndReachesTheServer()
 		{
-			StoreProductsSet();
 			InAppBillingPurchase clsPurchase = Billing.SetPurchased("enstart_all_lessons");
 			using (CAppRun clsRun = new CAppRun())
 			{
@@ -89,7 +80,6 @@ namespace Tests
 		[AppFact]
 		public void APendingPaymentDoesNotOpenTheLockedLesson()
 		{
-			StoreProductsSet();
 			Billing.SetPurchased("enstart_all_lessons", PurchaseState.PaymentPending);
 			using (CAppRun clsRun = new CAppRun())
 			{

@@ -7,7 +7,6 @@ using AIPortableService2;
 using PGUserDataDecl1;
 using HeadlessAndroid;
 using HeadlessDevice;
-using Plugin.InAppBilling.Abstractions;
 using Server;
 using Xunit;
 
@@ -186,8 +185,6 @@ namespace Tests
 		public void CoinsTheServerDoesNotHoldBuyNothingAndTheListOffersThePurchase()
 		{
 			Billing.Reset();
-			Billing.Products.Add(new InAppBillingProduct { ProductId = "enstart_all_lessons", Name = "Все уроки", LocalizedPrice = "100 ₽" });
-			Billing.Products.Add(new InAppBillingProduct { ProductId = "enwords_all_words", Name = "Все слова", LocalizedPrice = "100 ₽" });
 			try
 			{
 				using (CAppRun clsRun = new CAppRun())
@@ -264,14 +261,15 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Job 11: with the course bought (the test's own purchase), the lesson page offers the
-		/// lesson's statistics, which open on the statistics page.</summary>
+		/// <summary>Job 11: with the course bought, and the dictionary (the test's own purchases: every
+		/// store product, so the skin family with statistics), the lesson page offers the lesson's
+		/// statistics, which open on the statistics page.</summary>
 		[AppFact]
 		public void BoughtCourseLessonPageOpensTheStatistics()
 		{
 			Billing.Reset();
-			Billing.Products.Add(new InAppBillingProduct { ProductId = "enstart_all_lessons", Name = "Все уроки", LocalizedPrice = "100 ₽" });
 			Billing.SetPurchased("enstart_all_lessons");
+			Billing.SetPurchased("enwords_all_words");
 			try
 			{
 				using (CAppRun clsRun = new CAppRun())

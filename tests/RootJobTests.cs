@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using HeadlessAndroid;
-using Plugin.InAppBilling.Abstractions;
 using Server;
 using Xunit;
 
@@ -80,8 +79,6 @@ namespace Tests
         public void DictionaryCourseDownloadsFromTheServerThenTheGateOffersIt()
         {
             Billing.Reset();
-            Billing.Products.Add(new InAppBillingProduct { ProductId = "enstart_all_lessons", Name = "Все уроки", LocalizedPrice = "100 ₽" });
-            Billing.Products.Add(new InAppBillingProduct { ProductId = "enwords_all_words", Name = "Все слова", LocalizedPrice = "100 ₽" });
             try
             {
                 using (CAppRun clsRun = new CAppRun())
@@ -156,8 +153,6 @@ namespace Tests
         public void WithEveryProductBoughtTheLessonListLessonAndExamOpen()
         {
             Billing.Reset();
-            Billing.Products.Add(new InAppBillingProduct { ProductId = "enstart_all_lessons", Name = "Все уроки", LocalizedPrice = "100 ₽" });
-            Billing.Products.Add(new InAppBillingProduct { ProductId = "enwords_all_words", Name = "Все слова", LocalizedPrice = "100 ₽" });
             Billing.SetPurchased("enstart_all_lessons");
             Billing.SetPurchased("enwords_all_words");
             try

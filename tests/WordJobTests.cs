@@ -63,7 +63,6 @@ namespace Tests
         public void OwnedDictionaryCourseOpensItsWordTrainer()
         {
             HeadlessAndroid.Billing.Reset();
-            HeadlessAndroid.Billing.Products.Add(new Plugin.InAppBilling.Abstractions.InAppBillingProduct { ProductId = "enwords_all_words", Name = "Все слова", LocalizedPrice = "100 ₽" });
             HeadlessAndroid.Billing.SetPurchased("enwords_all_words");
             try
             {

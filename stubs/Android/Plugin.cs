@@ -1,11 +1,13 @@
 // Stand-in for Plugin.CurrentActivity and Plugin.InAppBilling (v4 API) as far as this app calls them.
-// Billing answers as for a user who has paid nothing: products come only from
-// HeadlessAndroid.Billing.Products (none by default), purchases only from a test's own
-// Billing.SetPurchased call (none by default), and PurchaseAsync of any other product ends as a
-// purchase the user cancelled.
+// Billing answers as for a user who has paid nothing: the products are the store's catalogue
+// (store-products.json, installed next to this assembly: ID, name, description, price), purchases
+// come only from a test's own Billing.SetPurchased call (none by default), and PurchaseAsync of any
+// other product ends as a purchase the user cancelled.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -188,11 +190,12 @@ namespace Plugin.InAppBilling
 
 namespace HeadlessAndroid
 {
-    /// <summary>The store's side of billing, which only a test sets.</summary>
+    /// <summary>The store's side of billing: its catalogue, and the purchases only a test sets.</summary>
     public static class Billing
     {
-        /// <summary>The products the store knows (none by default).</summary>
-        public static List<InAppBillingProduct> Products { get; } = new List<InAppBillingProduct>();
+        /// <summary>The products the store sells (its catalogue).</summary>
+        internal static List<InAppBillingProduct> Products { get; } = JsonSerializer.Deserialize<List<InAppBillingProduct>>(
+            File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Billing).Assembly.Location), "store-products.json")));
 
         /// <summary>The user's purchases: only those a test added with SetPurchased.</summary>
         public static List<InAppBillingPurchase> Purchases { get; } = new List<InAppBillingPurchase>();
@@ -224,7 +227,6 @@ namespace HeadlessAndroid
         {
             lock (Products)
             {
-                Products.Clear();
                 Purchases.Clear();
                 PurchaseRequests.Clear();
             }
