@@ -11,12 +11,13 @@ namespace GalroRio
 		/// <summary>
 		/// Runs the method body in the frame of the object's method; the properties of the
 		/// anonymous object are the method's parameters. Without a kind the body error goes to the
-		/// object's OnErrorOccurred handling.
+		/// object's OnErrorOccurred handling; a constructor's body is of the Constructor kind (it marks
+		/// the object initialized).
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void HandlingBodyOfMethod(object iObject, object iParameters, Action iCode)
 		{
-			CExceptionService.InternalCodeExecute(null, iObject, iCode,
+			CExceptionService.InternalCodeExecute(new System.Diagnostics.StackFrame(1).GetMethod() is System.Reflection.ConstructorInfo ? MethodErrorHandleTypesEnum.Constructor : (MethodErrorHandleTypesEnum?)null, iObject, iCode,
 				CExceptionService.AnonymousParametersTableGet(iParameters), 1);
 		}
 
