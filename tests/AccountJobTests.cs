@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Http;
 using System.Threading;
-using System.Threading.Tasks;
 using HeadlessAndroid;
 using Xunit;
 
@@ -18,18 +15,15 @@ namespace Tests
 	{
 		private const string ROOT_PAGE = "PGRootPage1.UCRootPage";
 
-		/// <summary>The provider's user-info endpoint as the sign-in stand-in's HTTP handler answers it.</summary>
-		private sealed class CProviderInfo : HttpMessageHandler
+		/// <summary>On the sign-in page the user picks the provider and, on its sign-in screen, types the
+		/// account name and signs in (or cancels).</summary>
+		private static void SignInWith(CAppRun iRun, string iProvider, string iName, bool iCancel = false)
 		{
-			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage iRequest, CancellationToken iCancellation)
-				=> Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { RequestMessage = iRequest, Content = new StringContent("{\"response\":[{\"id\":71,\"first_name\":\"Анна\",\"last_name\":\"Ли\"}]}") });
-		}
-
-		/// <summary>The user gives VK the account vk-71 when the app asks.</summary>
-		private static void VKAccountGive()
-		{
-			SignIn.Account = new Xamarin.Auth.Account("anna", new Dictionary<string, string> { { "access_token", "t71" }, { "user_id", "71" }, { "email", "anna@example.com" } });
-			SignIn.HttpHandler = new CProviderInfo();
+			iRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == "PGAuthenticationPage1.UCAuthenticationPage") && s.Any(x => x.Text == "\"" + iProvider + "\""));
+			Assert.Null(iRun.Tap(iProvider));
+			iRun.WaitFor(s => s.Any(x => x.Kind == "sign-in"));
+			Assert.Null(iRun.Device.Type(iName));
+			Assert.Null(iRun.Tap(iCancel ? "cancel" : "sign in"));
 		}
 
 		/// <summary>The root page once no other page shows (a page leaving shows with it a moment) and
@@ -52,15 +46,13 @@ namespace Tests
 		[AppFact]
 		public void SignInWithVKReachesTheServerAndOpensTheCabinet()
 		{
-			VKAccountGive();
 			using (CAppRun clsRun = new CAppRun())
 			{
 				clsRun.WaitForPage(ROOT_PAGE);
 				Assert.Null(clsRun.Tap("Personal_area"));
-				clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == "PGAuthenticationPage1.UCAuthenticationPage") && s.Any(x => x.Text == "\"ВКонтакте\""));
-				Assert.Null(clsRun.Tap("ВКонтакте"));
+				SignInWith(clsRun, "ВКонтакте", "Anna Lee");
 				clsRun.WaitForPage("PGCabinetPage1.UCCabinetPage");
-				Assert.Contains(UsersGet(clsRun), x => x["Authentications"].Any(a => (string)a["OtherSystemUserID"] == "71"));
+				Assert.Contains(UsersGet(clsRun), x => x["Authentications"].Any(a => (string)a["OtherSystemUserID"] == "anna.lee"));
 			}
 		}
 
@@ -69,22 +61,19 @@ namespace Tests
 		[AppFact]
 		public void SigningInAgainAfterSignOutBringsBackTheSameUser()
 		{
-			VKAccountGive();
 			using (CAppRun clsRun = new CAppRun())
 			{
 				clsRun.WaitForPage(ROOT_PAGE);
 				Assert.Null(clsRun.Tap("Personal_area"));
-				clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == "PGAuthenticationPage1.UCAuthenticationPage") && s.Any(x => x.Text == "\"ВКонтакте\""));
-				Assert.Null(clsRun.Tap("ВКонтакте"));
-				clsRun.WaitForText("Анна Ли");
-				string strUserID = (string)UsersGet(clsRun).Single(x => x["Authentications"].Any(a => (string)a["OtherSystemUserID"] == "71"))["ID"];
+				SignInWith(clsRun, "ВКонтакте", "Anna Lee");
+				clsRun.WaitForText("Anna Lee");
+				string strUserID = (string)UsersGet(clsRun).Single(x => x["Authentications"].Any(a => (string)a["OtherSystemUserID"] == "anna.lee"))["ID"];
 				Assert.Null(clsRun.Tap("Exit"));
 				RootPageWait(clsRun);
 
 				Assert.Null(clsRun.Tap("Personal_area"));
-				clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == "PGAuthenticationPage1.UCAuthenticationPage") && s.Any(x => x.Text == "\"ВКонтакте\""));
-				Assert.Null(clsRun.Tap("ВКонтакте"));
-				clsRun.WaitForText("Анна Ли");
+				SignInWith(clsRun, "ВКонтакте", "Anna Lee");
+				clsRun.WaitForText("Anna Lee");
 				clsRun.Device.Back();
 				RootPageWait(clsRun);
 				Assert.Null(clsRun.Tap("Настройки"));
@@ -97,19 +86,18 @@ namespace Tests
 
 		/// <summary>Job 15: the signed-in user's cabinet shows the user and the server's message; the
 		/// message opens; refresh keeps the page; a second provider joins as a linked user on the server;
-		/// sign out returns to the root page and the account button asks for a sign-in again.</summary>
+		/// sign out returns to the root page and the account button asks for a sign-in again, which a
+		/// cancel leaves signed out.</summary>
 		[AppFact]
 		public void CabinetShowsTheUserAndTheServerMessageLinksAUserAndSignsOut()
 		{
-			VKAccountGive();
 			using (CAppRun clsRun = new CAppRun(true, d => File.WriteAllText(Path.Combine(Path.GetDirectoryName(d), "server", "messages.json"),
 				Newtonsoft.Json.JsonConvert.SerializeObject(new[] { new Server.SMessageRecord { ID = Guid.NewGuid(), BeginDate = DateTime.UtcNow.AddDays(-1), EndDate = DateTime.UtcNow.AddDays(1), Caption = "Новый курс", Text = "Уже на сервере", RepeatType = PGMessageDecl1.MessagesSync1MessageRepeatTypesEnum.One } }))))
 			{
 				clsRun.WaitForPage(ROOT_PAGE);
 				Assert.Null(clsRun.Tap("Personal_area"));
-				clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == "PGAuthenticationPage1.UCAuthenticationPage") && s.Any(x => x.Text == "\"ВКонтакте\""));
-				Assert.Null(clsRun.Tap("ВКонтакте"));
-				clsRun.WaitForText("Анна Ли");
+				SignInWith(clsRun, "ВКонтакте", "Anna Lee");
+				clsRun.WaitForText("Anna Lee");
 				clsRun.WaitForText("Новый курс");
 				Assert.Null(clsRun.Tap("Новый курс"));
 				clsRun.WaitForText("Уже на сервере");
@@ -117,24 +105,26 @@ namespace Tests
 				Assert.Null(clsRun.Tap("Синхронизация"));
 				clsRun.WaitForText("Новый курс");
 
-				// A second account joins as a linked user; the page history keeps one sign-in page, so
-				// the way back leads to the root page, and the account button opens the cabinet again.
-				SignIn.Account = new Xamarin.Auth.Account("boris", new Dictionary<string, string> { { "access_token", "t72" }, { "user_id", "72" } });
+				// A second account, of another provider, joins as a linked user; the page history keeps
+				// one sign-in page, so the way back leads to the root page, and the account button opens
+				// the cabinet again.
 				Assert.Null(clsRun.Tap("Personal_area"));
-				clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == "PGAuthenticationPage1.UCAuthenticationPage") && s.Any(x => x.Text == "\"ВКонтакте\""));
-				Assert.Null(clsRun.Tap("ВКонтакте"));
+				SignInWith(clsRun, "Яндекс", "Boris Petrov");
 				RootPageWait(clsRun);
-				var clsOwner = UsersGet(clsRun).Single(x => x["Authentications"].Any(a => (string)a["OtherSystemUserID"] == "71"));
-				var clsLinked = UsersGet(clsRun).Single(x => x["Authentications"].Any(a => (string)a["OtherSystemUserID"] == "72"));
+				var clsOwner = UsersGet(clsRun).Single(x => x["Authentications"].Any(a => (string)a["OtherSystemUserID"] == "anna.lee"));
+				var clsLinked = UsersGet(clsRun).Single(x => x["Authentications"].Any(a => (string)a["OtherSystemUserID"] == "boris.petrov"));
 				Assert.Equal((string)clsLinked["ID"], (string)clsOwner["LinkedUsers"].Single()["UserID"]);
 				Assert.Null(clsRun.Tap("Personal_area"));
-				var lstScreen = clsRun.WaitForText("Анна Ли");
+				var lstScreen = clsRun.WaitForText("Anna Lee");
 				Assert.DoesNotContain(lstScreen, x => x.Text != null && x.Text.Contains("Personal_area"));
 
 				Assert.Null(clsRun.Tap("Exit"));
 				RootPageWait(clsRun);
 				Assert.Null(clsRun.Tap("Personal_area"));
-				clsRun.WaitForPage("PGAuthenticationPage1.UCAuthenticationPage");
+				// A cancelled sign-in leaves the user signed out, on the sign-in page.
+				SignInWith(clsRun, "ВКонтакте", "Anna Lee", true);
+				Thread.Sleep(1500);
+				clsRun.WaitFor(s => s.Any(x => x.Text == "PGAuthenticationPage1.UCAuthenticationPage") && !s.Any(x => x.Kind == "sign-in" || x.Text == "PGCabinetPage1.UCCabinetPage"));
 			}
 		}
 
@@ -227,13 +217,11 @@ namespace Tests
 		[AppFact]
 		public void CabinetUpdateItemOpensTheStorePage()
 		{
-			VKAccountGive();
 			using (CAppRun clsRun = new CAppRun(true, d => { string strContent = Path.Combine(Path.GetDirectoryName(d), "server", "content"); File.WriteAllText(Path.Combine(strContent, "ApplicationVersion_V_1.xml"), File.ReadAllText(Path.Combine(strContent, "ApplicationVersion_V_0.xml")).Replace("<Version>1.0.0<", "<Version>1.1.0<")); }))
 			{
 				clsRun.WaitForPage(ROOT_PAGE);
 				Assert.Null(clsRun.Tap("Personal_area"));
-				clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == "PGAuthenticationPage1.UCAuthenticationPage") && s.Any(x => x.Text == "\"ВКонтакте\""));
-				Assert.Null(clsRun.Tap("ВКонтакте"));
+				SignInWith(clsRun, "ВКонтакте", "Anna Lee");
 				clsRun.WaitForText("Обновление");
 				Assert.Null(clsRun.Tap("Обновление"));
 				clsRun.WaitForText("Доступно обновление приложения до версии 1.1.0.0");

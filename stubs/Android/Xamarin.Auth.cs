@@ -1,14 +1,14 @@
 // Stand-in for Xamarin.Auth (the customised fork this app calls: UIThemeResourceID, a five- and a
 // seven-argument OAuth2Authenticator) and for the sign-in that the custom tabs start. No provider is
-// contacted and no token is made: the sign-in UI completes with the account a run or test gave
-// HeadlessAndroid.SignIn.Account, or reports a cancel when there is none. OAuth2Request sends its
-// request over HTTP (through SignIn.HttpHandler when a test sets one). AccountStore keeps its
-// accounts in a file in the app's data folder.
+// contacted and no real token is made: the provider's sign-in is a screen of the device
+// (HeadlessAndroid.SignIn) where the user types an account name and signs in or cancels; the account
+// (user id and e-mail made from the name) is what the provider returns, and OAuth2Request's
+// user-info request is answered from it, in the fields the app reads for that provider. AccountStore
+// keeps its accounts in a file in the app's data folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Text.Json;
 using System.Threading.Tasks;
 using Android.Content;
@@ -94,11 +94,13 @@ namespace Xamarin.Auth
         public Intent GetUI(Context context)
         {
             var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(AuthorizeUrl?.AbsoluteUri ?? "about:blank"));
-            intent.ExternalHandler = (i, close) => SignIn.AuthenticatorRun(this, close);
+            intent.ExternalHandler = (i, close) => SignIn.ScreenOpen(i, account =>
+            {
+                Completed?.Invoke(this, new AuthenticatorCompletedEventArgs(account));
+                close();
+            });
             return intent;
         }
-
-        internal void OnCompleted(Account account) => Completed?.Invoke(this, new AuthenticatorCompletedEventArgs(account));
     }
 
     public class Response : IDisposable
@@ -125,42 +127,22 @@ namespace Xamarin.Auth
 
     public class OAuth2Request
     {
-        readonly string mstrMethod;
         readonly Uri mclsUrl;
-        readonly IDictionary<string, string> mdicParameters;
 
         public OAuth2Request(string method, Uri url, IDictionary<string, string> parameters, Account account)
         {
-            mstrMethod = method;
             mclsUrl = url;
-            mdicParameters = parameters ?? new Dictionary<string, string>();
             Account = account;
         }
 
         public Account Account { get; }
 
-        /// <summary>Sends the request with the account's access token added, as Xamarin.Auth does.</summary>
-        public async Task<Response> GetResponseAsync()
+        /// <summary>The provider's answer to the request, which the sign-in stand-in gives from the
+        /// account (a provider it does not play answers Not Found).</summary>
+        public Task<Response> GetResponseAsync()
         {
-            var query = new List<KeyValuePair<string, string>>(mdicParameters);
-            if (Account != null && Account.Properties.TryGetValue("access_token", out var token)) query.Add(new KeyValuePair<string, string>("access_token", token));
-            var builder = new UriBuilder(mclsUrl);
-            HttpRequestMessage request;
-            if (string.Equals(mstrMethod, "GET", StringComparison.OrdinalIgnoreCase))
-            {
-                var q = string.Join("&", query.Select(p => Uri.EscapeDataString(p.Key) + "=" + Uri.EscapeDataString(p.Value ?? "")));
-                var existing = builder.Query.TrimStart('?');
-                builder.Query = existing.Length == 0 ? q : q.Length == 0 ? existing : existing + "&" + q;
-                request = new HttpRequestMessage(HttpMethod.Get, builder.Uri);
-            }
-            else
-            {
-                request = new HttpRequestMessage(new HttpMethod(mstrMethod), mclsUrl) { Content = new FormUrlEncodedContent(query) };
-            }
-            using var client = SignIn.HttpHandler != null ? new HttpClient(SignIn.HttpHandler, false) : new HttpClient();
-            using var response = await client.SendAsync(request).ConfigureAwait(false);
-            var text = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-            return new Response(response.RequestMessage?.RequestUri ?? request.RequestUri, response.StatusCode, text);
+            var text = SignIn.UserInfoGet(mclsUrl, Account);
+            return Task.FromResult(new Response(mclsUrl, text == null ? System.Net.HttpStatusCode.NotFound : System.Net.HttpStatusCode.OK, text ?? ""));
         }
     }
 
@@ -221,43 +203,80 @@ namespace Xamarin.Auth
 
 namespace HeadlessAndroid
 {
-    /// <summary>How a sign-in ends on this device.</summary>
+    /// <summary>The provider's sign-in (the Xamarin.Auth UI or a browser tab), which the device shows
+    /// as its own screen while it is on top: the user types an account name, then signs in or cancels.</summary>
     public static class SignIn
     {
-        /// <summary>The account the user signs in with (its Properties are what the provider returns:
-        /// access_token, user_id, email, code ...). Null: the user cancels the sign-in.</summary>
-        public static Xamarin.Auth.Account Account { get; set; }
-
-        /// <summary>Answers OAuth2Request's HTTP requests when set (a test's own handler).</summary>
-        public static HttpMessageHandler HttpHandler { get; set; }
-
-        /// <summary>The sign-in pages that were opened (Xamarin.Auth UI and browser tabs), in order.</summary>
-        public static List<string> OpenedUrls { get; } = new List<string>();
-
-        /// <summary>Xamarin.Auth's sign-in activity: completes with the account (or cancels), then closes.</summary>
-        internal static void AuthenticatorRun(Xamarin.Auth.OAuth2Authenticator authenticator, Action close)
+        sealed class Screen
         {
-            lock (OpenedUrls) OpenedUrls.Add(authenticator.AuthorizeUrl?.AbsoluteUri);
-            var account = Account;
-            Host.Loop.Post(() =>
-            {
-                authenticator.OnCompleted(account == null ? null : new Xamarin.Auth.Account(account.Username, account.Properties));
-                close();
-            });
+            public Intent Intent;
+            public string Name = "";
+            public Action<Xamarin.Auth.Account> Finish;
         }
 
-        /// <summary>A browser tab: with an account, the provider redirects to the redirect_uri of the
-        /// opened URL (or the account's "redirect_uri" property) with the state it was given and the
-        /// account's properties as query parameters, and the tab closes; without one the user closes the tab.</summary>
-        internal static void BrowserHandle(Intent intent, Action close)
+        static Screen mclsScreen;
+
+        /// <summary>The provider of the sign-in screen on top (its page's host), or null when none is.</summary>
+        public static string Provider => mclsScreen != null && Host.ExternalActivity == mclsScreen.Intent ? mclsScreen.Intent.Data?.Host ?? "" : null;
+
+        /// <summary>The account name typed on the sign-in screen.</summary>
+        public static string Name
         {
-            var url = intent.DataString;
-            lock (OpenedUrls) OpenedUrls.Add(url);
-            var account = Account;
+            get => Provider == null ? null : mclsScreen.Name;
+            set { if (Provider != null) mclsScreen.Name = value ?? ""; }
+        }
+
+        internal static void ScreenOpen(Intent intent, Action<Xamarin.Auth.Account> finish) => mclsScreen = new Screen { Intent = intent, Finish = finish };
+
+        /// <summary>The sign-in or cancel button: the provider returns the account of the typed name
+        /// (false while no name is typed), or the user cancels.</summary>
+        public static bool Answer(bool iSignIn)
+        {
+            var screen = mclsScreen;
+            if (Provider == null || (iSignIn && string.IsNullOrWhiteSpace(screen.Name))) return false;
+            mclsScreen = null;
+            var name = screen.Name.Trim();
+            var id = string.Join(".", name.ToLowerInvariant().Split(' ', StringSplitOptions.RemoveEmptyEntries));
+            var account = !iSignIn ? null : new Xamarin.Auth.Account(name, new Dictionary<string, string>
+            {
+                { "access_token", "not-a-token-" + id }, { "session_secret_key", "not-a-secret" },
+                { "user_id", id }, { "x_mailru_vid", id }, { "email", id + "@example.com" },
+            });
+            Host.Loop.Post(() => screen.Finish(account));
+            return true;
+        }
+
+        /// <summary>A provider's user-info answer for the account, with the fields the app reads from
+        /// it for that provider; null for a page no provider here serves.</summary>
+        internal static string UserInfoGet(Uri url, Xamarin.Auth.Account account)
+        {
+            var names = account.Username.Split(' ', 2);
+            var user = new Dictionary<string, object> { { "first_name", names[0] }, { "last_name", names.Length > 1 ? names[1] : "" } };
+            account.Properties.TryGetValue("user_id", out var id);
+            account.Properties.TryGetValue("email", out var email);
+            object answer = user;
+            switch (url.Host)
+            {
+                case "api.vk.com": user["id"] = id; answer = new { response = new[] { user } }; break;
+                case "graph.facebook.com": user["id"] = id; user["email"] = email; break;
+                case "apis.live.net": user["id"] = id; user["emails"] = new { account = email }; break;
+                case "login.yandex.ru": user["id"] = id; user["default_email"] = email; break;
+                case "www.appsmail.ru": user["uid"] = id; user["email"] = email; answer = new[] { user }; break;
+                case "api.ok.ru": user["uid"] = id; user["has_email"] = true; user["email"] = email; break;
+                default: return null;
+            }
+            return JsonSerializer.Serialize(answer);
+        }
+
+        /// <summary>A browser tab: once the user signs in, the provider redirects to the redirect_uri
+        /// of the opened URL with the state it was given and a code (a page without one, or a
+        /// cancel, closes the tab).</summary>
+        internal static void BrowserHandle(Intent intent, Action close) => ScreenOpen(intent, account =>
+        {
             string redirect = null, state = null;
             try
             {
-                var query = new Uri(url).Query.TrimStart('?').Split('&', StringSplitOptions.RemoveEmptyEntries)
+                var query = new Uri(intent.DataString).Query.TrimStart('?').Split('&', StringSplitOptions.RemoveEmptyEntries)
                     .Select(p => p.Split('=', 2)).ToDictionary(p => Uri.UnescapeDataString(p[0]), p => p.Length > 1 ? Uri.UnescapeDataString(p[1]) : "");
                 query.TryGetValue("redirect_uri", out redirect);
                 query.TryGetValue("state", out state);
@@ -265,17 +284,13 @@ namespace HeadlessAndroid
             catch (UriFormatException)
             {
             }
-            if (account != null && account.Properties.TryGetValue("redirect_uri", out var own)) redirect = own;
             if (account == null || string.IsNullOrEmpty(redirect))
             {
-                Host.Loop.Post(close);
+                close();
                 return;
             }
-            var parts = new List<string>();
-            if (state != null) parts.Add("state=" + Uri.EscapeDataString(state));
-            parts.AddRange(account.Properties.Where(p => p.Key != "redirect_uri").Select(p => Uri.EscapeDataString(p.Key) + "=" + Uri.EscapeDataString(p.Value ?? "")));
-            var target = redirect + (redirect.Contains('?') ? "&" : "?") + string.Join("&", parts);
+            var target = redirect + (redirect.Contains('?') ? "&" : "?") + (state == null ? "" : "state=" + Uri.EscapeDataString(state) + "&") + "code=not-a-code-" + Uri.EscapeDataString(account.Properties["user_id"]);
             Host.ExternalRedirect(new Intent(Intent.ActionView, Android.Net.Uri.Parse(target)));
-        }
+        });
     }
 }

@@ -4,7 +4,7 @@
 // (HeadlessAndroid.Host.Loop) as the launcher does, and drives it as a user does: a tap is a finger's
 // touch down and up on the element's renderer, typing goes into the focused field, the back key,
 // leaving the app and coming back. It reads the screen as text: the page, the visible labels,
-// buttons and entries, open message boxes and dialogs.
+// buttons and entries, open message boxes and dialogs, a provider's sign-in (HeadlessAndroid.SignIn).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,6 +32,8 @@ namespace HeadlessDevice
 	{
 		private const int SETTLE_STABLE_MILLISECONDS = 600;
 		private const int SETTLE_MAX_MILLISECONDS = 20000;
+		private const string SIGN_IN = "sign in";
+		private const string SIGN_IN_CANCEL = "cancel";
 
 		private Thread mclsUIThread;
 
@@ -254,7 +256,15 @@ namespace HeadlessDevice
 						lstResult.Add(new CScreenItem { Kind = "button", Text = Quote(strButton), Nested = true });
 					}
 				}
-				if (Host.ExternalActivity != null)
+				if (SignIn.Provider != null)
+				{
+					// A provider's sign-in: its page asks for the account.
+					lstResult.Add(new CScreenItem { Kind = "sign-in", Text = SignIn.Provider });
+					lstResult.Add(new CScreenItem { Kind = "entry", Text = Quote(SignIn.Name) + " (account name)", Nested = true });
+					lstResult.Add(new CScreenItem { Kind = "button", Text = Quote(SIGN_IN), Nested = true });
+					lstResult.Add(new CScreenItem { Kind = "button", Text = Quote(SIGN_IN_CANCEL), Nested = true });
+				}
+				else if (Host.ExternalActivity != null)
 				{
 					lstResult.Add(new CScreenItem { Kind = "other app", Text = Host.ExternalActivity.Action + " " + Host.ExternalActivity.DataString });
 				}
@@ -309,7 +319,7 @@ namespace HeadlessDevice
 
 		/// <summary>A finger on the element with this text (a button before an entry before a label; the
 		/// top-most message box or dialog first): touch down and up on its renderer. An open dialog's
-		/// button answers it.</summary>
+		/// button answers it, a sign-in screen's button the provider.</summary>
 		public string Tap(string iText)
 		{
 			List<CScreenItem> lstScreen = ScreenGet();
@@ -320,6 +330,13 @@ namespace HeadlessDevice
 			{
 				Host.AnswerDialog(strButton);
 				return null;
+			}
+			bool blnSignIn = string.Equals(strText, SIGN_IN, StringComparison.OrdinalIgnoreCase);
+			if (lstScreen.Any(x => x.Kind == "sign-in") && (blnSignIn || string.Equals(strText, SIGN_IN_CANCEL, StringComparison.OrdinalIgnoreCase)))
+			{
+				bool blnAnswered = false;
+				Invoke(() => blnAnswered = SignIn.Answer(blnSignIn));
+				return blnAnswered ? null : "type the account name first";
 			}
 			List<List<CScreenItem>> lstGroups = new List<List<CScreenItem>>();
 			foreach (CScreenItem clsItem in lstScreen.Where(x => x.Element != null))
@@ -352,9 +369,20 @@ namespace HeadlessDevice
 			return blnTaken ? null : "nothing took the tap on " + clsTarget;
 		}
 
-		/// <summary>Typing: the text goes into the focused entry, else the first one on the screen.</summary>
+		/// <summary>Typing: the text goes into the sign-in screen's entry, else the focused entry, else
+		/// the first one on the screen.</summary>
 		public string Type(string iText)
 		{
+			bool blnSignIn = false;
+			Invoke(() =>
+			{
+				blnSignIn = SignIn.Provider != null;
+				SignIn.Name = iText;
+			});
+			if (blnSignIn)
+			{
+				return null;
+			}
 			List<CScreenItem> lstEntries = ScreenGet().Where(x => x.Kind == "entry").ToList();
 			CScreenItem clsTarget = lstEntries.FirstOrDefault(x => ((InputView)x.Element).IsFocused) ?? lstEntries.FirstOrDefault();
 			if (clsTarget == null)
