@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -77,6 +78,32 @@ namespace Tests
 				WaitUntil(() => dlgActivity() > tsStart + TimeSpan.FromSeconds(1), "the pause sent no session");
 				clsRun.Device.Resume();
 				clsRun.WaitForPage("PGRootPage1.UCRootPage");
+			}
+		}
+
+		/// <summary>Job 3: quit ends the app as Android does once the user has left it, so what the app
+		/// keeps is saved: a second start on the same data folder is the same device and user to the server.</summary>
+		[AppFact]
+		public void AStartAfterQuitIsTheSameDeviceAndUser()
+		{
+			using (CAppRun clsRun = new CAppRun())
+			{
+				Func<int> dlgSessions = () => { lock (clsRun.Server.Store.Lock) return clsRun.Server.Store.Users.Sum(x => x.Sessions.Count); };
+				WaitUntil(() => dlgSessions() == 1, "the start sent no session");
+				clsRun.Device.Quit();
+				// The next start is a new process, as on Android: the device program on the same folder.
+				ProcessStartInfo clsStart = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+				clsStart.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Device.dll"));
+				clsStart.ArgumentList.Add(Path.Combine(clsRun.Folder, "device"));
+				using (Process clsDevice = Process.Start(clsStart))
+				{
+					clsDevice.StandardOutput.ReadToEndAsync();
+					WaitUntil(() => dlgSessions() == 2, "the second start sent no session");
+					clsDevice.StandardInput.WriteLine("quit");
+					clsDevice.WaitForExit(30000);
+				}
+				Assert.Single(Directory.GetFiles(Path.Combine(clsRun.Folder, "server", "users")));
+				Assert.Single(Directory.GetFiles(Path.Combine(clsRun.Folder, "server", "devices")));
 			}
 		}
 

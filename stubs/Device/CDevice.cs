@@ -436,9 +436,10 @@ namespace HeadlessDevice
 			}
 		}
 
-		/// <summary>The process ends.</summary>
+		/// <summary>The user leaves the app (OnPause, OnStop), then the process ends.</summary>
 		public void Quit()
 		{
+			Pause();
 			Host.Loop.Quit();
 			mclsUIThread.Join(5000);
 		}

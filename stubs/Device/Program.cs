@@ -1,10 +1,10 @@
 // Stand-in for the Android device: the command line. `Device [<data folder>] [--logcat]` installs
 // and starts the app (see CDevice), prints the screen, then reads commands from standard input and
 // prints the screen after each: tap <text>, type <text>, back, scroll [up] (a swipe over the
-// lists on the screen), pause (the user leaves the app), resume, screen, wait <ms>, quit. A
-// provider's sign-in shows as a screen of its own: type the account name, then tap "sign in" (or
-// "cancel"). The app's server address comes from its environment (SERVER_LOGIC_URL, as an Android
-// app's environment file sets it).
+// lists on the screen), pause (the user leaves the app), resume, screen, wait <ms>, quit (the user
+// leaves the app, then the process ends). A provider's sign-in shows as a screen of its own: type the
+// account name, then tap "sign in" (or "cancel"). The app's server address comes from its
+// environment (SERVER_LOGIC_URL, as an Android app's environment file sets it).
 using System;
 using System.IO;
 
