@@ -161,6 +161,40 @@ namespace PGXamarinStatisticsPageSkin1
 		}
 
 
+		///<summary>Изменить размеры.</summary>
+		///<param name="iWidth">Ширина.</param>
+		///<param name="iHeight">Высота.</param>
+		///<exception cref="Exception">UCStatisticsSkin\Resize Ошибка изменения размеров.</exception>
+		public override void Resize(double iWidth, double iHeight)
+		{
+			object[,] lArguments = { { "iWidth", iWidth }, { "iHeight", iHeight } };
+
+			Exception lExceptionForAction = null;
+			CException lException = null;
+
+			try
+			{
+				CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.PublicMethodHandle, this, typeof(UCStatisticsSkin), "Resize(System.Double, System.Double)", ref lException);
+
+				// The scroll viewer takes the whole skin; the graph is the document, as tall as its
+				// rounds need, so a long history scrolls.
+				Double lGraphHeight = mclsGraph.FixedHeightGet(iWidth);
+				mclsScrollViewer.SizeAndPositionSet(0, 0, iWidth, iHeight);
+				mclsScrollViewer.Resize(iWidth, iHeight);
+				mclsScrollViewer.DocumentSizeSet(iWidth, lGraphHeight);
+				mclsGraph.SizeAndPositionSet(0, 0, iWidth, lGraphHeight);
+				mclsGraph.Resize(iWidth, lGraphHeight);
+			}
+			catch (Exception lBodyException)
+			{
+				lExceptionForAction = lBodyException;
+			}
+
+			// Вызов основной функции и возврат результата.
+			CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.PublicMethodHandle, this, lExceptionForAction, lException, lArguments, null);
+		}
+
+
 		///<summary>Обновить данные для отображения.</summary>
 		///<param name="iData">Данные для отображения.</param>
 		///<exception cref="Exception">UCStatisticsSkin\DataRefresh Ошибка обновдения данных для отображения.</exception>
