@@ -265,7 +265,7 @@ namespace Tests
 		}
 
 		/// <summary>Job 11: with the course bought (the test's own purchase), the lesson page offers the
-		/// lesson's statistics, which open on the statistics page.</summary>
+		/// lesson's statistics, which open on the statistics page with the rounds' graph on screen.</summary>
 		[AppFact]
 		public void BoughtCourseLessonPageOpensTheStatistics()
 		{
@@ -284,6 +284,9 @@ namespace Tests
 					Assert.Null(clsRun.Tap("Статистика"));
 					lstScreen = clsRun.WaitForPage("PGStatisticsPage1.UCStatisticsPage");
 					Assert.Contains(lstScreen, x => x.Text == "\"СТАТИСТИКА\"");
+					// The lesson has no rounds yet: the graph shows one empty round, its number and its three values.
+					lstScreen = clsRun.WaitFor(s => s.Any(x => x.Kind == "label" && x.Text == "\"01\""));
+					Assert.Equal(3, lstScreen.Count(x => x.Kind == "label" && x.Text == "\"0\""));
 					Assert.Null(clsRun.Tap("[UCButton Angle_arrow_back]"));
 					clsRun.WaitForPage(LESSON_PAGE);
 				}
