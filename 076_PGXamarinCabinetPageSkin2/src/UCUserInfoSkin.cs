@@ -153,6 +153,15 @@ namespace PGXamarinCabinetPageSkin2
                         case AuthenticationTypesEnum.YANDEX:
                             lenmProviderIconType = IconTypesEnum.BUTTON_YANDEX_FLAT;
                             break;
+                        case AuthenticationTypesEnum.Microsoft:
+                            lenmProviderIconType = IconTypesEnum.MicrosoftSmallLogo;
+                            break;
+                        case AuthenticationTypesEnum.MailRu:
+                            lenmProviderIconType = IconTypesEnum.MailRuSmallLogo;
+                            break;
+                        case AuthenticationTypesEnum.OK:
+                            lenmProviderIconType = IconTypesEnum.OdnoklassnikiSmallLogo;
+                            break;
                         // UNDEFINED is treated as an e-mail/password sign-in and shows the mail
                         // icon.
                         case AuthenticationTypesEnum.UNDEFINED:
