@@ -56,8 +56,9 @@ namespace Tests
 			}
 		}
 
-		/// <summary>The sign-in rule: after signing out, signing in again with the same account brings
-		/// back the server's user of that account (not the new one the sign-out left on the device).</summary>
+		/// <summary>The sign-in rule: after signing out, signing in again with the same account (Microsoft,
+		/// whose user the account page shows with its icon) brings back the server's user of that account
+		/// (not the new one the sign-out left on the device).</summary>
 		[AppFact]
 		public void SigningInAgainAfterSignOutBringsBackTheSameUser()
 		{
@@ -65,14 +66,14 @@ namespace Tests
 			{
 				clsRun.WaitForPage(ROOT_PAGE);
 				Assert.Null(clsRun.Tap("Personal_area"));
-				SignInWith(clsRun, "ВКонтакте", "Anna Lee");
+				SignInWith(clsRun, "Microsoft", "Anna Lee");
 				clsRun.WaitForText("Anna Lee");
 				string strUserID = (string)UsersGet(clsRun).Single(x => x["Authentications"].Any(a => (string)a["OtherSystemUserID"] == "anna.lee"))["ID"];
 				Assert.Null(clsRun.Tap("Exit"));
 				RootPageWait(clsRun);
 
 				Assert.Null(clsRun.Tap("Personal_area"));
-				SignInWith(clsRun, "ВКонтакте", "Anna Lee");
+				SignInWith(clsRun, "Microsoft", "Anna Lee");
 				clsRun.WaitForText("Anna Lee");
 				clsRun.Device.Back();
 				RootPageWait(clsRun);

@@ -432,6 +432,12 @@ namespace PGCabinetPage1
 						case AuthenticationTypesEnum.Ok:
 							clsAuthenticator = CApplicationService.Current.AuthenticationManager.AuthenticatorGet(AuthenticationServicesEnum.OK);
 							break;
+						case AuthenticationTypesEnum.Microsoft:
+							clsAuthenticator = CApplicationService.Current.AuthenticationManager.AuthenticatorGet(AuthenticationServicesEnum.Microsoft);
+							break;
+						case AuthenticationTypesEnum.MailRu:
+							clsAuthenticator = CApplicationService.Current.AuthenticationManager.AuthenticatorGet(AuthenticationServicesEnum.MailRu);
+							break;
 						default:
 							CExceptionService.SystemExceptionThrow("Указано нераспознанное значение нумератора AuthenticationTypesEnum.",
 																	"mclsSettings.ApplicationData.CurrentUser.LastAuthentication.Type",
