@@ -108,6 +108,26 @@ namespace AIPortableApplicationService1
             CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.IsolationLevelService, this, lclsReturnException, lclsTechnicalInformationException, lclsMethodParam, lclsProcessException);
         }
 
+        public void MessageBoxContentElementPressed(AUIElement iSender, String iElementID)
+        {
+            object[,] lclsMethodParam = new object[,] { { "iSender", iSender }, { "iElementID", iElementID } };
+            Exception lclsReturnException = null;
+            CException lclsProcessException = null, lclsTechnicalInformationException = null;
+
+            try
+            {
+                CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.IsolationLevelService, this, typeof(CApplicationServiceIsolationLevel), "MessageBoxContentElementPressed(AIPortableService2.AUIElement, System.String)", ref lclsTechnicalInformationException);
+
+                CApplicationService.Current.MessageBoxContentElementPressed(iSender, iElementID);
+            }
+            catch (Exception lclsThrownException)
+            {
+                lclsReturnException = lclsThrownException;
+            }
+
+            CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.IsolationLevelService, this, lclsReturnException, lclsTechnicalInformationException, lclsMethodParam, lclsProcessException);
+        }
+
         /// <summary>
         /// Returns false whenever the forwarded call throws, because the flag keeps its initial
         /// value; the host therefore sees an unhandled back press on error, unless AfterBodyProcess

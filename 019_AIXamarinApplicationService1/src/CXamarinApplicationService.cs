@@ -40,6 +40,7 @@ namespace AIXamarinApplicationService1
         private IPlatformSpecificTextToSpeech               mclsTextToSpeechService                    = null;
         private STextToSpeechSettings                       mclsTextToSpeechServiceSettings            = null;
         private UCMessageBox                                mclsMessagebox                             = null;
+        private XAMessageBox2.UCMessageBox                  mclsRichMessagebox                         = null;
         private CAnimation                                  mclsAnimation                              = null;
         private SPageStackItem                              mclsOldPage                                = null;
         private SPageStackItem                              mclsNewPage                                = null;
@@ -71,6 +72,9 @@ namespace AIXamarinApplicationService1
 
             CExceptionService.ObjectDispose(mclsMessagebox, true);
             mclsMessagebox = null;
+
+            CExceptionService.ObjectDispose(mclsRichMessagebox, true);
+            mclsRichMessagebox = null;
 
 
             try
@@ -596,6 +600,12 @@ namespace AIXamarinApplicationService1
         ///<param name="iSettings">Настройки окна отображения</param>
         public override AUIElement MessageBoxPrepare(APageContent iCurrentPageContent, SMessageBoxSettings iSettings)
         {
+            // A rich message (a page) is shown by XAMessageBox2.
+            if (iSettings.RichMessage != null)
+            {
+                return RichMessageBoxPrepare(iCurrentPageContent, iSettings);
+            }
+
             //Создание окна сообщения, если не создано
             if (mclsMessagebox == null)
             {
@@ -622,6 +632,41 @@ namespace AIXamarinApplicationService1
             mclsMessagebox.SettingsApply(iSettings);
             
             return mclsMessagebox;
+        }
+
+        //****************************************************************
+        ///<summary>Метод подготовки окна с расширенным контентом</summary>
+        ///<param name="iCurrentPageContent">Текущее отображенное на экране содержимое</param>
+        ///<param name="iSettings">Настройки окна отображения</param>
+        private AUIElement RichMessageBoxPrepare(APageContent iCurrentPageContent, SMessageBoxSettings iSettings)
+        {
+            //Создание окна сообщения, если не создано
+            if (mclsRichMessagebox == null)
+            {
+                mclsRichMessagebox                              = new XAMessageBox2.UCMessageBox();
+                mclsRichMessagebox.OnErrorOccurred              += Handler_OnErrorOccurred;
+                mclsRichMessagebox.OnButtonPressed              += clsRichMessageBox_OnButtonPressed;
+                mclsRichMessagebox.OnContentElementPressed      += clsRichMessageBox_OnContentElementPressed;
+                mclsRichMessagebox.Visible                      = false;
+                mclsRichMessagebox.Enabled                      = false;
+
+
+                mclsRootContainer.ChildAppend(mclsRichMessagebox);
+
+            }
+            else if (CExceptionService.RuntimeType == RuntimeTypesEnum.Android || CExceptionService.RuntimeType == RuntimeTypesEnum.iOS)
+            {
+                //iOS и Android имеют стек
+                mclsRootContainer.ChildRemove(mclsRichMessagebox);
+                mclsRootContainer.ChildAppend(mclsRichMessagebox);
+            }
+
+            //Блокировка основного приложения
+            iCurrentPageContent.Enabled                         = false;
+
+            mclsRichMessagebox.SettingsApply(iSettings);
+
+            return mclsRichMessagebox;
         }
 
         //****************************************************************
@@ -810,6 +855,29 @@ namespace AIXamarinApplicationService1
             //Передача управления системе
             ApplicationServiceIsolationLevel.MessageBoxButtonPressed(iSender, iButton);
         }
+
+        //****************************************************************
+        ///<summary>Метод - обработчик нажатия оператором кнопки окна с расширенным контентом</summary>
+        ///<param name="iSender">Объект - инициатор события</param>
+        ///<param name="iButton">Данные кнопки, выбранной оператором</param>
+        private void clsRichMessageBox_OnButtonPressed(XAMessageBox2.UCMessageBox iSender, SMessageBoxButtonSettings iButton)
+        {
+            //Блокировка отправителя
+            iSender.Enabled = false;
+
+            //Передача управления системе
+            ApplicationServiceIsolationLevel.MessageBoxButtonPressed(iSender, iButton);
+        }
+
+        //****************************************************************
+        ///<summary>Метод - обработчик нажатия оператором элемента содержимого окна</summary>
+        ///<param name="iSender">Объект - инициатор события</param>
+        ///<param name="iElementID">Идентификатор элемента, выбранного оператором</param>
+        private void clsRichMessageBox_OnContentElementPressed(XAMessageBox2.UCMessageBox iSender, string iElementID)
+        {
+            //Передача управления системе (окно остаётся открытым)
+            ApplicationServiceIsolationLevel.MessageBoxContentElementPressed(iSender, iElementID);
+        }
         #endregion
 
 
@@ -859,7 +927,8 @@ namespace AIXamarinApplicationService1
         }
 
         //****************************************************************
-        // The message box used here (XAMessageBox1) has no content elements to press.
+        // A press in the rich box's page (clsRichMessageBox_OnContentElementPressed) leaves the box
+        // open and the page enabled; the page itself takes the press after this.
         public override void MessageBoxContentElementPressed(string iElementID, object iUserData, APageContent iCurrentPageContent)
         {
 
