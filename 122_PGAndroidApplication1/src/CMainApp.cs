@@ -79,6 +79,13 @@ namespace PGAndroidApplication1
 
 			ServicesInit();
 
+			// The rich message boxes show the pages of 041's message folder, which the app installs; pages
+			// are given the application's resources (CPolyglotCommonLogic.HtmlContentFill), so these are.
+			foreach (string strFile in CFileSystem.FilesGet(StorageTypesEnum.Installed, CConstManager.Messagebox.MESSAGE_FOLDER))
+			{
+				CApplicationInfo.Resources[CConstManager.Messagebox.MESSAGE_FOLDER + strFile] = CFileSystem.FileDataRead(StorageTypesEnum.Installed, CConstManager.Messagebox.MESSAGE_FOLDER + strFile);
+			}
+
 			CAndroidUserNotification.Init(0, 0, 0, MainActivity.APPLICATION_LABEL, new SDynamicReference("PGAndroidApplication1", "MainActivity"),
 				new SNotificationServiceSettings
 				{
@@ -133,6 +140,7 @@ namespace PGAndroidApplication1
 				{ new SComponent(ComponentSkinEnum.DictionaryPageSkin), "PGXamarinDictionaryPageSkin4.CSkinManager" },
 				{ new SComponent(ComponentSkinEnum.QuestionPageSkin), "PGXamarinQuestionPageSkin3.CSkinManager" },
 				{ new SComponent(ComponentSkinEnum.WebViewSkin), "PGXamarinWebViewSkin1.CSkinManager" },
+				{ new SComponent(ComponentSkinEnum.DialogBox), "PGXamarinMessageBoxSkin4.CSkinManager" },
 				{ new SComponent(ComponentSkinEnum.Background), "PGXamarinCommonSkin1.UCBackgroundSkin" },
 				{ new SComponent(ComponentSkinEnum.PageCaption), "PGXamarinCommonSkin1.UCPageCaptionSkin2" },
 				{ new SComponent(ComponentSkinEnum.Toolbar), "PGXamarinToolbarSkin4.UCToolbarSkin" },
