@@ -4,7 +4,8 @@
 // (HeadlessAndroid.Host.Loop) as the launcher does, and drives it as a user does: a tap is a finger's
 // touch down and up on the element's renderer, typing goes into the focused field, the back key,
 // leaving the app and coming back. It reads the screen as text: the page, the visible labels,
-// buttons and entries, open message boxes and dialogs.
+// buttons and entries, web pages (their address and buttons; in a message box, their text), open message
+// boxes and dialogs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -204,11 +205,16 @@ namespace HeadlessDevice
 					}
 					else if (clsItem.Element is WebView)
 					{
-						// A page in a web view: its address and its buttons (nothing renders the page itself).
+						// A page in a web view: its address and its buttons (nothing renders the page itself); in a
+						// message box, the message: the page's text.
 						Android.Webkit.WebView clsWebView = WebViewGet(clsItem.Element);
 						if (blnOnScreen)
 						{
 							lstItems.Add((new CScreenItem { Kind = "web", Text = clsWebView?.Url ?? "(blank)", Element = clsItem.Element }, clsItem.Bounds));
+							if (lstOpen.Count > 0 && lstGroups[lstOpen[lstOpen.Count - 1].Group].Header.Kind == "message box" && clsWebView?.Html != null)
+							{
+								lstItems.Add((new CScreenItem { Kind = "text", Text = Quote(PageTextGet(clsWebView.Html)), Element = clsItem.Element }, clsItem.Bounds));
+							}
 							foreach (string strButton in clsWebView?.ButtonsGet() ?? new List<string>())
 							{
 								lstItems.Add((new CScreenItem { Kind = "button", Text = Quote(strButton), Element = clsItem.Element }, clsItem.Bounds));
@@ -281,6 +287,16 @@ namespace HeadlessDevice
 		{
 			string strText = iElement is Label clsLabel ? (clsLabel.FormattedText != null ? clsLabel.FormattedText.ToString() : clsLabel.Text) : null;
 			return strText?.Replace("\r", "").Replace("\n", " ").Trim();
+		}
+
+		/// <summary>The text a page shows: its body without the buttons (listed apart), tags dropped, entities
+		/// decoded, white space as single spaces.</summary>
+		private static string PageTextGet(string iHtml)
+		{
+			string strBody = System.Text.RegularExpressions.Regex.Replace(iHtml, @"<head\b.*?</head\s*>|<script\b.*?</script\s*>|<style\b.*?</style\s*>|<button\b.*?</button\s*>|<!--.*?-->", " ",
+				System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+			strBody = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(strBody, "<[^>]*>", " "));
+			return System.Text.RegularExpressions.Regex.Replace(strBody, @"\s+", " ").Trim();
 		}
 
 		private static string Quote(string iText) => "\"" + iText + "\"";
