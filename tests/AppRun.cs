@@ -76,6 +76,10 @@ namespace Tests
 
         public string Tap(string iText) => Device.Tap(iText);
 
+        /// <summary>True once a message box shows its buttons (a box with a page shows its parts when the page is in).</summary>
+        public static bool MessageBoxShown(List<CScreenItem> iScreen) =>
+            iScreen.SkipWhile(x => x.Kind != "message box").Skip(1).TakeWhile(x => x.Nested).Any(x => x.Kind == "button");
+
         public void Dispose()
         {
             Device?.Quit();

@@ -190,11 +190,33 @@ namespace Tests
 				clsRun.WaitFor(s => { lock (AdNetwork.Shown) return AdNetwork.Shown.Count(x => x.Kind == "interstitial") == 1; });
 
 				Assert.True(TasksAnswerUntilVideoOffer(clsRun, true, 5));
+				// The offer's page says what the video gives.
+				Assert.Contains(clsRun.Device.ScreenGet(), x => x.Kind == "text" && x.Text.StartsWith("\"Посмотрите короткое видео и получите за него монеты"));
 				Assert.Null(clsRun.Tap("отмена"));
 				clsRun.Device.Settle();
 				// The toolbar's video coins button (then the answer coins).
 				Assert.Null(clsRun.Tap("0"));
 				clsRun.WaitFor(s => s.Any(x => x.Text == "\"10\""));
+				lock (AdNetwork.Shown)
+				{
+					Assert.Single(AdNetwork.Shown, x => x.Kind == "rewarded");
+				}
+			}
+		}
+
+		/// <summary>
+		/// The video offer's page has the video's own button: its press (an element of the box's page) reaches
+		/// the question page, which shows the rewarded video; the coins come and the offer closes.
+		/// </summary>
+		[AppFact]
+		public void TheVideoOffersPageButtonShowsTheVideo()
+		{
+			using (CAppRun clsRun = new CAppRun())
+			{
+				ExercisesOpen(clsRun);
+				Assert.True(TasksAnswerUntilVideoOffer(clsRun, true, 5));
+				Assert.Null(clsRun.Tap("Смотреть видео"));
+				clsRun.WaitFor(s => !s.Any(x => x.Kind == "message box") && s.Any(x => x.Text == "\"10\""));
 				lock (AdNetwork.Shown)
 				{
 					Assert.Single(AdNetwork.Shown, x => x.Kind == "rewarded");

@@ -315,6 +315,7 @@ namespace Tests
 				clsRun.WaitForPage("PGQuestionPage1.UCQuestionPage");
 				List<CScreenItem> lstScreen = TasksAnswer(clsRun);
 				Assert.Contains(lstScreen, x => x.Kind == "label" && x.Text == "\"Экзамен\"");
+				Assert.Contains(lstScreen, x => x.Kind == "text" && x.Text == "\"Экзамен сдан отлично! Ваша оценка: 5.0.\"");
 			}
 		}
 	}

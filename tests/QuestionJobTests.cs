@@ -74,7 +74,8 @@ namespace Tests
             List<CScreenItem> lstScreen = iRun.WaitFor(s => IsButton(s, NEXT));
             if (iRightBefore < 3)
             {
-                iRun.WaitForText("Правильный ответ!");
+                // The box on a right answer in a row says so (its page).
+                Assert.Contains(iRun.WaitForText("Правильный ответ!"), x => x.Kind == "text" && x.Text.EndsWith("что дают правильные ответы.\""));
                 Assert.Null(iRun.Tap("отмена"));
                 lstScreen = iRun.WaitFor(s => !s.Any(x => x.Kind == "message box"));
             }
@@ -94,12 +95,13 @@ namespace Tests
                 for (int intRight = 0; ; intRight++)
                 {
                     Assert.True(intRight < 60, "the round did not finish");
-                    List<CScreenItem> lstScreen = clsRun.WaitFor(s => s.Any(x => x.Kind == "message box") || (QuestionGet(s) != null && !IsButton(s, NEXT)));
+                    List<CScreenItem> lstScreen = clsRun.WaitFor(s => CAppRun.MessageBoxShown(s) || (!s.Any(x => x.Kind == "message box") && QuestionGet(s) != null && !IsButton(s, NEXT)));
                     if (lstScreen.Any(x => x.Kind == "message box"))
                     {
-                        // The lesson's grade box: its caption is the lesson's name.
+                        // The lesson's grade box: its caption is the lesson's name, its page says the grade.
                         if (lstScreen.Any(x => x.Text == "\"Урок 01\""))
                         {
+                            Assert.Contains(lstScreen, x => x.Kind == "text" && x.Text == "\"Упражнения урока пройдены отлично! Ваша оценка: 5.0.\"");
                             // One button: the box, reused, keeps none of an earlier box's.
                             Assert.DoesNotContain(lstScreen, x => x.Text == "\"отмена\"");
                             break;
@@ -140,7 +142,7 @@ namespace Tests
                 const string QUESTION = "Я говорю по-английски.";
                 for (int intRight = 0; ; intRight++)
                 {
-                    List<CScreenItem> lstTask = clsRun.WaitFor(s => s.Any(x => x.Kind == "message box") || (QuestionGet(s) != null && !IsButton(s, NEXT)));
+                    List<CScreenItem> lstTask = clsRun.WaitFor(s => CAppRun.MessageBoxShown(s) || (!s.Any(x => x.Kind == "message box") && QuestionGet(s) != null && !IsButton(s, NEXT)));
                     if (lstTask.Any(x => x.Kind == "message box"))
                     {
                         // An offer between tasks (a reward video): not now.
