@@ -183,7 +183,7 @@ namespace Tests
                 ExercisesOpen(clsRun);
                 string strQuestion = QuestionGet(clsRun.Device.Settle());
                 AnswerBuild(clsRun, ANSWERS[strQuestion]);
-                clsRun.WaitForText("Правильный ответ!");
+                clsRun.WaitFor(s => CAppRun.MessageBoxShown(s) && s.Any(x => x.Text == "\"Правильный ответ!\""));
                 Assert.Null(clsRun.Tap("ок"));
                 List<CScreenItem> lstScreen = clsRun.WaitFor(s => s.Any(x => x.Kind == "web" && x.Text.EndsWith("/russian/common/manual/manual.html#rating")));
                 Assert.Contains(lstScreen, x => x.Kind == "page" && x.Text == "PGSynopsisPage1.UCSynopsisPage");
