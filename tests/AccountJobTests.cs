@@ -58,7 +58,8 @@ namespace Tests
 
 		/// <summary>The sign-in rule: after signing out, signing in again with the same account (Microsoft,
 		/// whose user the account page shows with its icon) brings back the server's user of that account
-		/// (not the new one the sign-out left on the device).</summary>
+		/// (not the new one the sign-out left on the device). Between them an Apple account (the server's
+		/// sign-in page, submitted by the device) signs in to its account page and out again.</summary>
 		[AppFact]
 		public void SigningInAgainAfterSignOutBringsBackTheSameUser()
 		{
@@ -69,6 +70,13 @@ namespace Tests
 				SignInWith(clsRun, "Microsoft", "Anna Lee");
 				clsRun.WaitForText("Anna Lee");
 				string strUserID = (string)UsersGet(clsRun).Single(x => x["Authentications"].Any(a => (string)a["OtherSystemUserID"] == "anna.lee"))["ID"];
+				Assert.Null(clsRun.Tap("Exit"));
+				RootPageWait(clsRun);
+
+				Assert.Null(clsRun.Tap("Personal_area"));
+				SignInWith(clsRun, "Apple", "Dana Fox");
+				clsRun.WaitForText("dana.fox@example.com");
+				Assert.Contains(UsersGet(clsRun), x => x["Authentications"].Any(a => (string)a["Type"] == "Apple" && (string)a["Email"] == "dana.fox@example.com"));
 				Assert.Null(clsRun.Tap("Exit"));
 				RootPageWait(clsRun);
 

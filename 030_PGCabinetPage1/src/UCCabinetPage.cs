@@ -438,6 +438,9 @@ namespace PGCabinetPage1
 						case AuthenticationTypesEnum.MailRu:
 							clsAuthenticator = CApplicationService.Current.AuthenticationManager.AuthenticatorGet(AuthenticationServicesEnum.MailRu);
 							break;
+						case AuthenticationTypesEnum.Apple:
+							clsAuthenticator = CApplicationService.Current.AuthenticationManager.AuthenticatorGet(AuthenticationServicesEnum.Apple);
+							break;
 						default:
 							CExceptionService.SystemExceptionThrow("Указано нераспознанное значение нумератора AuthenticationTypesEnum.",
 																	"mclsSettings.ApplicationData.CurrentUser.LastAuthentication.Type",

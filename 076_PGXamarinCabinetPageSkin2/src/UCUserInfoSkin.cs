@@ -162,6 +162,9 @@ namespace PGXamarinCabinetPageSkin2
                         case AuthenticationTypesEnum.OK:
                             lenmProviderIconType = IconTypesEnum.OdnoklassnikiSmallLogo;
                             break;
+                        case AuthenticationTypesEnum.Apple:
+                            lenmProviderIconType = IconTypesEnum.AppleSmallLogo;
+                            break;
                         // UNDEFINED is treated as an e-mail/password sign-in and shows the mail
                         // icon.
                         case AuthenticationTypesEnum.UNDEFINED:

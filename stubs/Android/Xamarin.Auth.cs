@@ -3,13 +3,18 @@
 // contacted and no real token is made: the provider's sign-in is a screen of the device
 // (HeadlessAndroid.SignIn) where the user types an account name and signs in or cancels; the account
 // (user id and e-mail made from the name) is what the provider returns, and OAuth2Request's
-// user-info request is answered from it, in the fields the app reads for that provider. AccountStore
+// user-info request is answered from it, in the fields the app reads for that provider; a sign-in page
+// that asks for the account in a form (the app server's Apple page) is submitted with it. AccountStore
 // keeps its accounts in a file in the app's data folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Android.Content;
 using HeadlessAndroid;
@@ -269,8 +274,9 @@ namespace HeadlessAndroid
         }
 
         /// <summary>A browser tab: once the user signs in, the provider redirects to the redirect_uri
-        /// of the opened URL with the state it was given and a code (a page without one, or a
-        /// cancel, closes the tab).</summary>
+        /// of the opened URL with the state it was given and a code; a page without one (the app
+        /// server's Apple sign-in) has its form submitted with the account, and where the answer
+        /// sends the browser goes back to the app. A cancel, or a page that sends nowhere, closes the tab.</summary>
         internal static void BrowserHandle(Intent intent, Action close) => ScreenOpen(intent, account =>
         {
             string redirect = null, state = null;
@@ -284,7 +290,16 @@ namespace HeadlessAndroid
             catch (UriFormatException)
             {
             }
-            if (account == null || string.IsNullOrEmpty(redirect))
+            if (account != null && string.IsNullOrEmpty(redirect))
+            {
+                Task.Run(() => FormSubmit(intent.DataString, account)).ContinueWith(t => Host.Loop.Post(() =>
+                {
+                    if (t.Status == TaskStatus.RanToCompletion && t.Result != null) Host.ExternalRedirect(new Intent(Intent.ActionView, Android.Net.Uri.Parse(t.Result)));
+                    else close();
+                }));
+                return;
+            }
+            if (account == null)
             {
                 close();
                 return;
@@ -292,5 +307,39 @@ namespace HeadlessAndroid
             var target = redirect + (redirect.Contains('?') ? "&" : "?") + (state == null ? "" : "state=" + Uri.EscapeDataString(state) + "&") + "code=not-a-code-" + Uri.EscapeDataString(account.Properties["user_id"]);
             Host.ExternalRedirect(new Intent(Intent.ActionView, Android.Net.Uri.Parse(target)));
         });
+
+        /// <summary>Fills the page's form (hidden fields as given, the e-mail field with the account's
+        /// e-mail, the text field with its name), submits it by the form's method and returns where
+        /// the answer redirects, or null.</summary>
+        static async Task<string> FormSubmit(string url, Xamarin.Auth.Account account)
+        {
+            static string Attribute(string tag, string name)
+            {
+                var m = Regex.Match(tag, "\\b" + name + "\\s*=\\s*\"([^\"]*)\"", RegexOptions.IgnoreCase);
+                return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+            }
+            using var http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
+            var form = Regex.Match(await http.GetStringAsync(url), "(<form\\b[^>]*>)(.*?)</form>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            if (!form.Success) return null;
+            var fields = new List<string>();
+            foreach (Match input in Regex.Matches(form.Groups[2].Value, "<input\\b[^>]*>", RegexOptions.IgnoreCase))
+            {
+                var name = Attribute(input.Value, "name");
+                if (name == null) continue;
+                var value = (Attribute(input.Value, "type") ?? "text").ToLowerInvariant() switch
+                {
+                    "email" => account.Properties["email"],
+                    "text" => account.Username,
+                    _ => Attribute(input.Value, "value") ?? "",
+                };
+                fields.Add(Uri.EscapeDataString(name) + "=" + Uri.EscapeDataString(value));
+            }
+            var action = new Uri(new Uri(url), Attribute(form.Groups[1].Value, "action") ?? "");
+            var query = string.Join("&", fields);
+            using var answer = string.Equals(Attribute(form.Groups[1].Value, "method"), "post", StringComparison.OrdinalIgnoreCase)
+                ? await http.PostAsync(action, new StringContent(query, Encoding.UTF8, "application/x-www-form-urlencoded"))
+                : await http.GetAsync(new UriBuilder(action) { Query = query }.Uri);
+            return answer.Headers.Location?.IsAbsoluteUri == true ? answer.Headers.Location.OriginalString : null;
+        }
     }
 }
