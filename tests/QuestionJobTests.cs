@@ -190,7 +190,8 @@ namespace Tests
                 Assert.Contains(lstScreen, x => x.Text == "\"ИНСТРУКЦИЯ\"");
 
                 clsRun.Device.Back();
-                lstScreen = clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == QUESTION_PAGE) && QuestionGet(s) == strQuestion);
+                // The same task (its question may read in another of its translations).
+                lstScreen = clsRun.WaitFor(s => s.Any(x => x.Kind == "page" && x.Text == QUESTION_PAGE) && QuestionGet(s) != null && ANSWERS[QuestionGet(s)].SequenceEqual(ANSWERS[strQuestion]));
                 Assert.True(IsButton(lstScreen, NEXT));
             }
         }
