@@ -12,7 +12,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Text;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -292,7 +291,7 @@ namespace HeadlessAndroid
             }
             if (account != null && string.IsNullOrEmpty(redirect))
             {
-                Task.Run(() => FormSubmit(intent.DataString, account)).ContinueWith(t => Host.Loop.Post(() =>
+                FormSubmit(intent.DataString, account).ContinueWith(t => Host.Loop.Post(() =>
                 {
                     if (t.Status == TaskStatus.RanToCompletion && t.Result != null) Host.ExternalRedirect(new Intent(Intent.ActionView, Android.Net.Uri.Parse(t.Result)));
                     else close();
@@ -309,8 +308,8 @@ namespace HeadlessAndroid
         });
 
         /// <summary>Fills the page's form (hidden fields as given, the e-mail field with the account's
-        /// e-mail, the text field with its name), submits it by the form's method and returns where
-        /// the answer redirects, or null.</summary>
+        /// e-mail, the text field with its name), submits it (the server's page asks by GET) and
+        /// returns where the answer redirects, or null.</summary>
         static async Task<string> FormSubmit(string url, Xamarin.Auth.Account account)
         {
             static string Attribute(string tag, string name)
@@ -335,10 +334,7 @@ namespace HeadlessAndroid
                 fields.Add(Uri.EscapeDataString(name) + "=" + Uri.EscapeDataString(value));
             }
             var action = new Uri(new Uri(url), Attribute(form.Groups[1].Value, "action") ?? "");
-            var query = string.Join("&", fields);
-            using var answer = string.Equals(Attribute(form.Groups[1].Value, "method"), "post", StringComparison.OrdinalIgnoreCase)
-                ? await http.PostAsync(action, new StringContent(query, Encoding.UTF8, "application/x-www-form-urlencoded"))
-                : await http.GetAsync(new UriBuilder(action) { Query = query }.Uri);
+            using var answer = await http.GetAsync(new UriBuilder(action) { Query = string.Join("&", fields) }.Uri);
             return answer.Headers.Location?.IsAbsoluteUri == true ? answer.Headers.Location.OriginalString : null;
         }
     }
