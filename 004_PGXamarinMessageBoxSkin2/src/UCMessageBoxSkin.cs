@@ -259,7 +259,7 @@ namespace PGXamarinMessageBoxSkin2
 
 				// MaxWidth caps the box width; with no MaxWidth the box spans the full screen
 				// width and lintBoxLeft is 0.
-				double lintMessage2Width = lclsMessageBoxSkinSizes.MaxWidth ?? iWidth;
+				double lintMessage2Width = Math.Min(lclsMessageBoxSkinSizes.MaxWidth ?? iWidth, iWidth);
 
 				// The caption is sized to its own text width and centred horizontally and
 				// vertically inside the fixed CaptionHeight band.
