@@ -26,6 +26,7 @@ namespace AIAndroidApplicationService1
     public override int OnRunJob(IJobParameters iJobParameters)
       {
       bool blnResult = true;
+      mclsApplication = null;
       INotificationHandler clsHandlerClass = null;
       try
         {
