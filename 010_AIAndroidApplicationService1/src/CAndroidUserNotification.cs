@@ -408,8 +408,8 @@ namespace AIAndroidApplicationService1
                 {
                     clsDispatcher = FirebaseJobDispatcherHelpers.CreateJobDispatcher(Android.App.Application.Context);
                     // The job tag is the notification id as a decimal string, so it only cancels
-                    // jobs scheduled under that same tag. Jobs built by InternalShowDelayed use
-                    // the tag "PartnerServiceTag", so this call does not match them.
+                    // jobs scheduled under that same tag. InternalShowDelayed schedules delayed
+                    // notifications under that tag.
                     clsDispatcher.Cancel(iNotificationId.ToString());
                 }
                 #region Обработка ошибок
@@ -534,7 +534,7 @@ namespace AIAndroidApplicationService1
                 // regardless of the targeted receiver, set the service we implemented earlier, we can use tags
                 // to identify the task. Also take note that this is called before setting extras since it creates
                 // a new JobParameters object
-                clsParams.SetService<CAndroidFirebaseUserNotificationService>("PartnerServiceTag");
+                clsParams.SetService<CAndroidFirebaseUserNotificationService>(iSettings != null ? iSettings.NotificationId.ToString() : "PartnerServiceTag");
                 // pass the parameters we created earlier
                 clsParams.SetExtras(objNotificationBundle);
 
@@ -545,8 +545,9 @@ namespace AIAndroidApplicationService1
 
                 // Forever keeps the job scheduled across device reboots.
                 clsParams.SetLifetime(Lifetime.Forever);
-                // Replace-current uses the fixed tag, so a new schedule overwrites any previously
-                // scheduled job rather than adding a second one.
+                // Replace-current uses the job tag (the notification id, or a fixed tag for the
+                // background service), so a new schedule under the same tag overwrites the
+                // previously scheduled job rather than adding a second one.
                 clsParams.SetReplaceCurrent(true);
                 clsParams.SetRetryStrategy(RetryStrategy.DefaultLinear);
                 // When repeatable, the same execution window is used again for each repeat.
