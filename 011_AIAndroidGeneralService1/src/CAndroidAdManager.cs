@@ -607,6 +607,9 @@ namespace AIAndroidGeneralService1
 					{
 					if (clsAdInfo.IsRewardVideoBanner)
 						{
+						// The rewarded video instance is shared, so its listener is pointed at the
+						// unit being loaded right before the load.
+						clsAdInfo.AdRewardedVideoObject.RewardedVideoAdListener = clsAdInfo.AdListener;
 						clsAdInfo.AdRewardedVideoObject.LoadAd(clsAdInfo.AdUnitID, clsAdInfo.AdRequestBuilder.Build());
 						}
 					else
