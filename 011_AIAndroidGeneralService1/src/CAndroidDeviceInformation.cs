@@ -188,6 +188,7 @@ public class CAndroidDeviceInformation : IPlatformSpecificDeviceInfoLogic, IExce
         switch (Device.Idiom)
         {
             case TargetIdiom.Desktop:
+            case TargetIdiom.TV:
                 mclsDeviceInformation.DeviceType = DeviceTypeEnum.Television;
                 break;
 
