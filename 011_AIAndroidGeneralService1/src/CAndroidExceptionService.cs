@@ -461,9 +461,9 @@ namespace AIAndroidGeneralService1
         // Если хранится во внутренней памяти, заполнение из папки
         else
           {
-          // For file storage iPath is ignored and only the storage root is listed; subfolders are
-          // not included.
-          foreach (var lPath in Directory.GetFiles (StorageFolderPathGet (iStorageType)))
+          // For file storage the folder iPath under the storage root is listed (a null path lists
+          // the root); nested subfolders are not included.
+          foreach (var lPath in Directory.GetFiles (Path.Combine (StorageFolderPathGet (iStorageType), iPath ?? "")))
             {
             var lItem = Path.GetFileName (lPath);
             // The empty-name filter guards both branches, so the list holds only non-empty bare
