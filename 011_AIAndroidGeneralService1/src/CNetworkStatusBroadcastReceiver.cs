@@ -126,7 +126,7 @@ namespace AIAndroidGeneralService1
       }
 
     // Конструктор
-    public CNetworkStatusBroadcastReceiver (IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : this ()
+    public CNetworkStatusBroadcastReceiver (IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base (javaReference, transfer)
       {
       var lParameters = new object[,] { { "javaReference", javaReference }, { "transfer", transfer } };
       Exception lException = null;
