@@ -322,8 +322,7 @@ namespace AIAndroidGeneralService1
 						if (!mblnDisposeProcess)
 						{
 							// Marks an event as in progress unless disposal has already begun; the
-							// flag is never cleared here, so a later dispose request is always
-							// deferred.
+							// flag is cleared when PointerEventHandle finishes.
 							mblnEventProcess = true;
 						}
 					}
@@ -333,8 +332,7 @@ namespace AIAndroidGeneralService1
 				// ещё раз...
 				if (mblnEventProcess)
 				{
-					// Reads the flag outside the lock; an earlier event may have left it true, so
-					// this is not a strict gate.
+					// Reads the flag outside the lock, so this is not a strict gate.
 					InternalPointerHandlerTouch(iSender, iArgs);
 				}
 			}
@@ -461,7 +459,22 @@ namespace AIAndroidGeneralService1
 					clsCompositeException = CExceptionService.CompositeExceptionOpen();
 					try
 					{
-						if (mblnNeedDispose)
+						bool blnDispose = false;
+						if (mobjLockObject != null)
+						{
+							lock (mobjLockObject)
+							{
+								mblnEventProcess = false;
+								if (mblnNeedDispose)
+								{
+									mblnNeedDispose = false;
+									mblnDisposeProcess = true;
+									blnDispose = true;
+								}
+							}
+						}
+
+						if (blnDispose)
 						{
 							// Runs the disposal that InternalDisposeInitiate deferred because an
 							// event was in progress.
