@@ -40,6 +40,14 @@ namespace AIAndroidGeneralService1
         } catch (Exception __ex) { exBodyException = __ex; }CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.StaticConstructor, clsException, exBodyException, clsBeforeException, null, clsFinalizerException);
     }
 
+    /// <summary>
+    /// Поиск описателя ресурса в Dictionary под объектом синхронизации.
+    /// </summary>
+    private static bool ResourceInfoGet(string iID, out SResourceSynchronizationInfo oResInfo)
+    {
+      lock (mclsLock) { return mdicResourceInfo.TryGetValue(iID, out oResInfo); }
+    }
+
 
     /// <summary>
     /// Инициализирует новый ресурс. До него доступ к ресурсу по этому методу невозможен. Пока не перенесено в инициализатор, можно добавлять новые объекты. Если ресурс с указанным именем уже есть, то установка не приводит ни к каким изменениям в описателе уже существующего ресурса.
@@ -49,10 +57,11 @@ namespace AIAndroidGeneralService1
     {
       var clsException = CExceptionService.MethodExceptionIntercept(); string strMethodName = "ResourceSynchronizationInitialize(System.String)"; object[,] strPair = new object[,] { { "iID", iID } }; Exception exBodyException = null; CException clsBeforeException = null; CException clsFinalizerException = null; try { CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.StaticProcedure, clsException, typeof(CReaderWriterLock), strMethodName, ref clsBeforeException);
 
-        // Double-checked insert: the unlocked ContainsKey skips the lock when the ID is already
+        // Double-checked insert: the first lookup skips the insert when the ID is already
         // known, and the check under the lock stops two threads from both adding it, which would
-        // make Add throw. Lookups in other methods read the dictionary without taking mclsLock.
-        if(!mdicResourceInfo.ContainsKey(iID))
+        // make Add throw. Lookups in other methods read the dictionary under mclsLock.
+        SResourceSynchronizationInfo clsExisting;
+        if(!ResourceInfoGet(iID, out clsExisting))
         {
           { lock (mclsLock) {if(!mdicResourceInfo.ContainsKey(iID))
           {
@@ -84,7 +93,7 @@ namespace AIAndroidGeneralService1
     {
       var clsException = CExceptionService.MethodExceptionIntercept(); string strMethodName = "ReadModeEnter(System.String, System.Nullable<System.TimeSpan>)"; object[,] strPair = new object[,] { { "iID", iID }, { "iWriterFinishTimeout", iWriterFinishTimeout } }; Exception exBodyException = null; Exception exFinalizerException = null; CException clsBeforeException = null; CException clsFinalizerException = null; ReadModeEnterResultsEnum enmOperationResult = ReadModeEnterResultsEnum.None; bool blnCurrentWriterLockSetByMe = false; SResourceSynchronizationInfo clsResInfo = null; try { CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.StaticProcedure, clsException, typeof(CReaderWriterLock), strMethodName, ref clsBeforeException);
 
-        if(!mdicResourceInfo.TryGetValue(iID, out clsResInfo))
+        if(!ResourceInfoGet(iID, out clsResInfo))
         {
           CExceptionService.SystemExceptionThrow("Не найдена структура с данными об указанном ресурсе. Возможно, не вызван метод CReaderWriterLock.ResourceSynchronizationInitialize.", "iID", iID);
         }
@@ -126,7 +135,7 @@ namespace AIAndroidGeneralService1
     {
       var clsException = CExceptionService.MethodExceptionIntercept(); string strMethodName = "ReadModeExit(System.String)"; object[,] strPair = new object[,] { { "iID", iID } }; Exception exBodyException = null; CException clsBeforeException = null; CException clsFinalizerException = null; SResourceSynchronizationInfo clsResInfo = null; try { CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.StaticProcedure, clsException, typeof(CReaderWriterLock), strMethodName, ref clsBeforeException);
 
-        if(!mdicResourceInfo.TryGetValue(iID, out clsResInfo))
+        if(!ResourceInfoGet(iID, out clsResInfo))
         {
           CExceptionService.SystemExceptionThrow("Не найдена структура с данными об указанном ресурсе. Возможно, не вызван метод CReaderWriterLock.ResourceSynchronizationInitialize.", "iID", iID);
         }
@@ -147,7 +156,7 @@ namespace AIAndroidGeneralService1
     {
       var clsException = CExceptionService.MethodExceptionIntercept(); string strMethodName = "WriteModeExit(System.String)"; object[,] strPair = new object[,] { { "iID", iID } }; Exception exBodyException = null; CException clsBeforeException = null; CException clsFinalizerException = null; SResourceSynchronizationInfo clsResInfo = null; try { CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.StaticProcedure, clsException, typeof(CReaderWriterLock), strMethodName, ref clsBeforeException);
 
-        if(!mdicResourceInfo.TryGetValue(iID, out clsResInfo))
+        if(!ResourceInfoGet(iID, out clsResInfo))
         {
           CExceptionService.SystemExceptionThrow("Не найдена структура с данными об указанном ресурсе. Возможно, не вызван метод CReaderWriterLock.ResourceSynchronizationInitialize.", "iID", iID);
         }
@@ -171,7 +180,7 @@ namespace AIAndroidGeneralService1
     {
       var clsException = CExceptionService.MethodExceptionIntercept(); string strMethodName = "WriteModeEnter(System.String, System.Nullable<System.TimeSpan>, System.Nullable<System.TimeSpan>)"; object[,] strPair = new object[,] { { "iID", iID }, { "iWriteLockTimeout", iWriteLockTimeout }, { "iReadersFinishTimeout", iReadersFinishTimeout } }; Exception exBodyException = null; Exception exFinalizerException = null; CException clsBeforeException = null; CException clsFinalizerException = null; WriteModeEnterResultsEnum enmOperationResult = WriteModeEnterResultsEnum.None; bool blnCurrentWriterLockSetByMe = false; SResourceSynchronizationInfo clsResInfo = null; try { CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.StaticProcedure, clsException, typeof(CReaderWriterLock), strMethodName, ref clsBeforeException);
 
-        if(!mdicResourceInfo.TryGetValue(iID, out clsResInfo))
+        if(!ResourceInfoGet(iID, out clsResInfo))
         {
           CExceptionService.SystemExceptionThrow("Не найдена структура с данными об указанном ресурсе. Возможно, не вызван метод CReaderWriterLock.ResourceSynchronizationInitialize.", "iID", iID);
         }
