@@ -52,7 +52,7 @@ namespace AIAndroidGeneralService1
                     Android.App.Application.Context,
                     1,
                     lclsRestartServiceIntent,
-                    Android.App.PendingIntentFlags.OneShot);
+                    Android.App.PendingIntentFlags.OneShot | Android.App.PendingIntentFlags.Immutable);
 
                 (Android.App.Application.Context.GetSystemService(
                     Android.Content.Context.AlarmService)

@@ -282,6 +282,7 @@ namespace Android.App
     {
         OneShot = 0x40000000,
         UpdateCurrent = 0x8000000,
+        Immutable = 0x4000000,
     }
 
     public sealed class PendingIntent : Java.Lang.Object
