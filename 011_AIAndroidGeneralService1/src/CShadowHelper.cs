@@ -201,18 +201,40 @@ namespace AIAndroidGeneralService1
                         // ScriptIntrinsicBlur accepts a radius only in (0, 25], so a larger width
                         // throws, and the exception is captured and reported.
                         RenderScript lRs = RenderScript.Create(Application.Context);
-                        Allocation lInAllocation = Allocation.CreateFromBitmap(lRs,
-                                                                               lSBmp,
-                                                                               Allocation.MipmapControl.MipmapFull,
-                                                                               1);
-                        Allocation lOutAllocation = Allocation.CreateTyped(lRs,
-                                                                           lInAllocation.Type);
-                        ScriptIntrinsicBlur lScriptIB = ScriptIntrinsicBlur.Create(lRs,
-                                                                                   Element.U8_4(lRs));
-                        lScriptIB.SetInput(lInAllocation);
-                        lScriptIB.SetRadius((Single)iShadowWidth);
-                        lScriptIB.ForEach(lOutAllocation);
-                        lOutAllocation.CopyTo(lSBmp);
+                        Allocation lInAllocation = null;
+                        Allocation lOutAllocation = null;
+                        ScriptIntrinsicBlur lScriptIB = null;
+                        try
+                        {
+                            lInAllocation = Allocation.CreateFromBitmap(lRs,
+                                                                        lSBmp,
+                                                                        Allocation.MipmapControl.MipmapFull,
+                                                                        1);
+                            lOutAllocation = Allocation.CreateTyped(lRs,
+                                                                    lInAllocation.Type);
+                            lScriptIB = ScriptIntrinsicBlur.Create(lRs,
+                                                                   Element.U8_4(lRs));
+                            lScriptIB.SetInput(lInAllocation);
+                            lScriptIB.SetRadius((Single)iShadowWidth);
+                            lScriptIB.ForEach(lOutAllocation);
+                            lOutAllocation.CopyTo(lSBmp);
+                        }
+                        finally
+                        {
+                            if (lScriptIB != null)
+                            {
+                                lScriptIB.Destroy();
+                            }
+                            if (lOutAllocation != null)
+                            {
+                                lOutAllocation.Destroy();
+                            }
+                            if (lInAllocation != null)
+                            {
+                                lInAllocation.Destroy();
+                            }
+                            lRs.Destroy();
+                        }
                     }
 
 

@@ -174,6 +174,10 @@ namespace Android.Support.V8.Renderscript
         }
 
         public static RenderScript Create(Context ctx) => new RenderScript();
+
+        public void Destroy()
+        {
+        }
     }
 
     public class Element : Java.Lang.Object
@@ -213,6 +217,10 @@ namespace Android.Support.V8.Renderscript
 
         public static Allocation CreateTyped(RenderScript rs, Type type) => new Allocation(type);
 
+        public void Destroy()
+        {
+        }
+
         public void CopyTo(Bitmap b)
         {
             if (b.Width != Type.X || b.Height != Type.Y) throw new RSIllegalArgumentException("Cannot update allocation from bitmap, sizes mismatch");
@@ -251,6 +259,10 @@ namespace Android.Support.V8.Renderscript
         }
 
         public void ForEach(Allocation aout)
+        {
+        }
+
+        public void Destroy()
         {
         }
     }
