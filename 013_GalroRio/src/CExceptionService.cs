@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
 
 namespace GalroRio
 {
@@ -2289,7 +2290,10 @@ namespace GalroRio
                     {
                         methodProfile = new SMethodExecutionProfile();
                         methodProfile.ID = smiMehodInfo.Method;
-                        mclsThreadProfile.MethodProfiles.Add(smiMehodInfo.Method, methodProfile);
+                        lock (mclsExecutionProfile)
+                        {
+                            mclsThreadProfile.MethodProfiles.Add(smiMehodInfo.Method, methodProfile);
+                        }
                     }
                     if(!methodProfile.FirstEnter.HasValue)
                     {
@@ -3326,8 +3330,9 @@ namespace GalroRio
                                     {
                                         // Each entry is thrown and caught so that it reaches the
                                         // composite as a caught exception, the same way elements
-                                        // inside a composite region arrive.
-                                        throw exception;
+                                        // inside a composite region arrive. The original stack
+                                        // trace is kept.
+                                        ExceptionDispatchInfo.Capture(exception).Throw();
                                     }
                                     catch (Exception exc)
                                     {
