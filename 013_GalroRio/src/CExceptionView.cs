@@ -83,6 +83,8 @@ namespace GalroRio
                             // is removed at the end of this branch, so siblings that share a
                             // reference are still printed in full.
                             ParentChain.Add(iParameter);
+                            try
+                            {
 
                             switch (iParameter.Type)
                             {
@@ -329,9 +331,13 @@ namespace GalroRio
                                 Result = "Ошибка сериализации: " + iParameter.SerializationException + Environment.NewLine + Result;
                             }
 
-                            // This removes the entry added above, which is always the last one,
-                            // because nested calls remove their own entries before returning.
-                            ParentChain.RemoveAt(ParentChain.Count - 1);
+                            }
+                            finally
+                            {
+                                // This removes the entry added above, which is always the last one,
+                                // because nested calls remove their own entries before returning.
+                                ParentChain.RemoveAt(ParentChain.Count - 1);
+                            }
                         }
                     }
                    
