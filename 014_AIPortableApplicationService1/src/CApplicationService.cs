@@ -223,7 +223,7 @@ namespace AIPortableApplicationService1
                 }
             }
 
-            if (mclsCurrentNavigationStep != null)
+            if (mclsCurrentNavigationStep != null && mclsCurrentNavigationStep.PageContent != null)
             {
                 // While the error screen is shown, the page is not told about mode changes.
                 if (!mclsPlatformSpecificApplicationService.IsExceptionShown)
@@ -636,16 +636,19 @@ namespace AIPortableApplicationService1
                             }
                             else
                             {
+                                blnBackgroundTaskHasStarted = true;
                                 BackgroundTaskCompleted(BACKGROUND_COMPLETION_TASK_ID, BackgroudTaskCompletedReasonsEnum.CompleteByTask, DateTime.UtcNow.Subtract(utcSuspendingStartedTime));
                             }
                         }
                         else
                         {
+                            blnBackgroundTaskHasStarted = true;
                             BackgroundTaskCompleted(BACKGROUND_COMPLETION_TASK_ID, BackgroudTaskCompletedReasonsEnum.NotExecutedByTimeout, DateTime.UtcNow.Subtract(utcSuspendingStartedTime));
                         }
                     }
                     else
                     {
+                        blnBackgroundTaskHasStarted = true;
                         BackgroundTaskCompleted(BACKGROUND_COMPLETION_TASK_ID, BackgroudTaskCompletedReasonsEnum.NotExecutedByTimeout, DateTime.UtcNow.Subtract(utcSuspendingStartedTime));
                     }
                 }
@@ -654,8 +657,8 @@ namespace AIPortableApplicationService1
             {
                 // Unless the background task took over, this reports completion even when the
                 // exception screen is shown or an earlier step threw. The platform and the
-                // application are told about suspension completing on every path. On some paths
-                // this is a second report after one made inside the try block.
+                // application are told about suspension completing on every path. Paths that
+                // already reported inside the try block are not reported again.
                 if (!blnBackgroundTaskHasStarted)
                 {
                     BackgroundTaskCompleted(BACKGROUND_COMPLETION_TASK_ID, BackgroudTaskCompletedReasonsEnum.CompleteByTask, DateTime.UtcNow.Subtract(utcSuspendingStartedTime));
@@ -690,7 +693,10 @@ namespace AIPortableApplicationService1
             {
                 if (mclsPlatformSpecificApplicationService != null)
                 {
-                    mclsLogic.CustomStatisticsSubmit("Suspending + background", iDuration.ToString());
+                    if (mclsLogic != null)
+                    {
+                        mclsLogic.CustomStatisticsSubmit("Suspending + background", iDuration.ToString());
+                    }
 
                     mclsPlatformSpecificApplicationService.SuspendingComplete(iReason, iDuration);
                     mclsApplication.SuspendingComplete(iReason, iDuration);
@@ -1018,7 +1024,7 @@ namespace AIPortableApplicationService1
                     
                     mclsPageRect = iPageRect;
 
-                    if (mclsCurrentNavigationStep != null)
+                    if (mclsCurrentNavigationStep != null && mclsCurrentNavigationStep.PageContent != null)
                     {
                         mclsCurrentNavigationStep.PageContent.Resize(iPageRect.Width, iPageRect.Height);
 
