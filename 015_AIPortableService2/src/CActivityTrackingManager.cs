@@ -156,10 +156,14 @@ namespace AIPortableService2
 						clsResult.TotalActiveDuration   = mclsTimeTrackingData.TotalActiveDuration;
 						clsResult.TotalDuration         = mclsTimeTrackingData.TotalDuration;
 						clsResult.InteractionCounts     = new Dictionary<InteractionTypesEnum, long>(mclsTimeTrackingData.InteractionCounts);
-						// This copies only the dictionary. The List<DateTime> values are still the
-						// live lists that InteractionRegister goes on changing after the lock is
+						// This copies the dictionary and each List<DateTime>, so the caller never
+						// holds the lists that InteractionRegister goes on changing after the lock is
 						// released.
-						clsResult.LastInteractionDates  = new Dictionary<InteractionTypesEnum, List<DateTime>>(mclsTimeTrackingData.LastInteractionDates);
+						clsResult.LastInteractionDates  = new Dictionary<InteractionTypesEnum, List<DateTime>>();
+						foreach (KeyValuePair<InteractionTypesEnum, List<DateTime>> kvpDates in mclsTimeTrackingData.LastInteractionDates)
+						{
+							clsResult.LastInteractionDates.Add(kvpDates.Key, new List<DateTime>(kvpDates.Value));
+						}
 					}
 				}
 
