@@ -118,13 +118,17 @@ namespace AIPortableService2
 
 					if (result)
 					{
-						// Keys and values are compared position by position in each dictionary's
-						// enumeration order, not looked up by key.
-						result = Equals<T1>(iDicX.Keys.ToList(), iDicY.Keys.ToList());
-
-						if (result)
+						// Each key of the first dictionary is looked up in the second one and
+						// the values stored under it are compared.
+						foreach (var pair in iDicX)
 						{
-							result = Equals<T2>(iDicX.Values.ToList(), iDicY.Values.ToList());
+							T2 valueY;
+							result = iDicY.TryGetValue(pair.Key, out valueY) && Equals<T2>(pair.Value, valueY);
+
+							if (result == false)
+							{
+								break;
+							}
 						}
 					}
 				}
