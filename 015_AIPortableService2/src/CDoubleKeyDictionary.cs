@@ -99,10 +99,18 @@ namespace AIPortableService2
 
 	  lock (mclsLock)
 	  {
-	   // A duplicate Key2 throws after Key1 is already stored, leaving that Key1 entry in place; a
+	   // A duplicate Key2 throws after Key1 is already stored, so that Key1 entry is taken out again; a
 	   // duplicate Key1 throws before anything is stored.
 	   mdicKey1Storage.Add(iKey1, lclsCell);
-	   mdicKey2Storage.Add(iKey2, lclsCell);
+	   try
+	   {
+	    mdicKey2Storage.Add(iKey2, lclsCell);
+	   }
+	   catch
+	   {
+	    mdicKey1Storage.Remove(iKey1);
+	    throw;
+	   }
 	   mdicValues.Add(lclsCell, iValue);
 	  }
 	 }
