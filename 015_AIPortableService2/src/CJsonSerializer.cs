@@ -43,6 +43,7 @@ namespace AIPortableService2 {
                 vclsStreamWriter = new StreamWriter(vclsMemoryStream, Encoding.UTF8, STREAM_BUFFER_SIZE_BYTES);
                 vclsJsonTextWriter = new JsonTextWriter(vclsStreamWriter);
                 vclsSerializer.Serialize(vclsJsonTextWriter, iObject);
+                vclsJsonTextWriter.Flush();
                 vclsMemoryStream.Seek(0, SeekOrigin.Begin);
                 CStream.StreamCopy(vclsMemoryStream, iStream, STREAM_BUFFER_SIZE_BYTES, (Int32)vclsMemoryStream.Length, true, null, null);
             }
