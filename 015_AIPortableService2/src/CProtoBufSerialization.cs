@@ -365,11 +365,11 @@ namespace AIPortableService2
 					strCurrentMethodName, out objLocalException);
 
 
-				// The lookup is repeated inside the lock, so two threads that both miss still
+				// The lookup is made inside the lock, so two threads that both miss still
 				// build only one model per type.
-				if (!mdicConfiguredTypes.TryGetValue(iType, out objReturnValue))
+				lock (mdicConfiguredTypes)
 				{
-					lock (mdicConfiguredTypes)
+					if (!mdicConfiguredTypes.TryGetValue(iType, out objReturnValue))
 					{
 						if (!mdicConfiguredTypes.TryGetValue(iType, out objReturnValue))
 						{
@@ -490,7 +490,7 @@ namespace AIPortableService2
 					{
 						bool blnPreserveReference = iPreserveReferences;
 
-						Object[] arrCustomAttributes = iType.GetField(clsField.Name).
+						Object[] arrCustomAttributes = clsField.Member.
 							GetCustomAttributes(typeof(CProtobufDataMemberAttribute), false);
 
 						foreach (Object objCustomAttribute in arrCustomAttributes)
