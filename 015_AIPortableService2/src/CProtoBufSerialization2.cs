@@ -375,7 +375,11 @@ namespace AIPortableService2 {
                 CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.ClassPrivateMethod, vclsExceptionHandle, vcltThisType, vstrMethodName, ref vclsFinallyException);
 
                 Tuple<Type, SerializationOptionsEnum?> vclsKey = Tuple.Create(iType, iOptions);
-                if (!mdicConfiguredTypes.TryGetValue(vclsKey, out vclsResult)) {
+                Boolean vbooFound = false;
+                CThreadingManager.LockedCodeExecute(mdicConfiguredTypes, () => {
+                    vbooFound = mdicConfiguredTypes.TryGetValue(vclsKey, out vclsResult);
+                });
+                if (!vbooFound) {
                     vclsResult = new SSerializationTypeMetadata();
                     vclsResult.RootSerializedType = iType;
                     vclsResult.Options = iOptions;
