@@ -332,6 +332,14 @@ namespace AIPortableService2
             {
                 clsException = clsResult.Exception;
             }
+            if (clsException == null && iThrowException && clsResult.Faulty.Count > 0 && clsResult.Successful.Count == 0)
+            {
+                clsException = CExceptionService.SystemExceptionCreate("При выполнении отдельных запросов пакета произошли ошибки.");
+                foreach (GalroRio.CException itmFaultyException in clsResult.Faulty.Values)
+                {
+                    clsException.ChildExceptionAdd(itmFaultyException);
+                }
+            }
 
             if (clsException != null)
             {
