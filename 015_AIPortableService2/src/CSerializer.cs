@@ -1265,9 +1265,9 @@ namespace AIPortableService2
                 CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.ProcedureNoWatch, tIEM, typeof(CSerializer), "ISerializer.SerializedObjectGet(System.Byte[], System.Boolean, System.Collections.Generic.IEnumerable<System.Type>)", ref tING);
 
                 SerializationModesEnum tSM = SerializationModesEnum.DataContractXML;
-                // Through the interface, a non-readable payload is read as ProtoBufBinary, and a
+                // Through the interface, a non-readable payload is read as ProtoBufBinary2, and a
                 // readable one as DataContract XML.
-                if (iReadable == false) tSM = SerializationModesEnum.ProtoBufBinary;
+                if (iReadable == false) tSM = SerializationModesEnum.ProtoBufBinary2;
 
                 // The byte-array overload wraps iObjectData in its own MemoryStream and disposes
                 // it. The caller keeps ownership of the array.
