@@ -497,6 +497,16 @@ namespace AIPortableService2
 					else
 					{
 						intReadRequestLength = READ_LENGTH;
+						if (iBuffer != null)
+						{
+							// A caller's buffer is never grown, so the request is limited to the
+							// space left in it after iBufferOffset.
+							int intBufferSpace = iBuffer.Length - intTotalReadLength - (iBufferOffset ?? 0);
+							if (intBufferSpace < intReadRequestLength)
+							{
+								intReadRequestLength = intBufferSpace;
+							}
+						}
 					}
 					// When the request length is 0, the next pass still reports progress and then
 					// ends without calling Read.
@@ -547,7 +557,7 @@ namespace AIPortableService2
 				// unknown-length reads always go through trimming.
 				if (intTotalReadLength != iLength)
 				{
-					if (iThrowExceptionOnUnexpectedLength == true)
+					if (iThrowExceptionOnUnexpectedLength == true && iLength != null)
 					{
 						Exception hContainer = new Exception("Не удалось прочитать указанное количество данных.");
 						hContainer.Data.Add("iLength", iLength);
