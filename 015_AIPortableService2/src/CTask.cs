@@ -292,8 +292,8 @@ namespace AIPortableService2
     
     /// <summary>
     /// Schedules iSuccessAction or iFailureAction after iTask and returns right away. The returned
-    /// SCodeInfo records the calling thread id, and its FinishEvent is set only on failure paths,
-    /// through TaskFailureHandle.
+    /// SCodeInfo records the calling thread id, and its FinishEvent is set after a successful
+    /// continuation, or on failure paths through TaskFailureHandle.
     /// </summary>
     public static SCodeInfo TaskContinue<T>(object iOwner, TaskThreadingTypesEnum iThreadingModel, System.Threading.Tasks.Task<T> iTask, System.Action<object, T> iSuccessAction, System.Action<object, System.Threading.Tasks.Task<T>, GalroRio.CException> iFailureAction)
     {
@@ -368,6 +368,7 @@ namespace AIPortableService2
                                                                                                   iSuccessAction(iOwner, clsTaskResult);
                                                                                               }
                                                                                   );
+                                                                                  clsResult.FinishEvent.Set();
                                                                               }
                                                                               catch (Exception exception)
                                                                               {
@@ -381,6 +382,10 @@ namespace AIPortableService2
                                                                               }
                                                                           })
                                                           );
+                                                      }
+                                                      else
+                                                      {
+                                                          clsResult.FinishEvent.Set();
                                                       }
                                                   }
                                                   else
