@@ -61,6 +61,7 @@ namespace AIPortableService2
             {
                 CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.FunctionNormal, "iSerializedTypeName", iSerializedTypeName);
 
+                lock (mdicNamesForDeserialization)
                 if (!mdicNamesForDeserialization.TryGetValue(iSerializedTypeName, out lstrResult))
                 {
                     lock (mdicNamesForDeserialization)
@@ -121,6 +122,7 @@ namespace AIPortableService2
                         lstrGenericTypeParameterAssemblyQualifiedNames += lstrGenericTypeParameterAssemblyQualifiedName;
                     }
                     lstrGenericTypeParameterAssemblyQualifiedNames = "[" + lstrGenericTypeParameterAssemblyQualifiedNames + "]";
+                    if (lilstGenericTypeParameters.Count == 0) lstrGenericTypeParameterAssemblyQualifiedNames = iSerializedTypeName.Substring(iSerializedTypeName.IndexOf("["), iSerializedTypeName.LastIndexOf("]") - iSerializedTypeName.IndexOf("[") + 1);
 
                     int lintCommaIndex = lstrGenericTypeDefinitionName.IndexOf(",");
                     if (lintCommaIndex > 0)
@@ -245,6 +247,7 @@ namespace AIPortableService2
                 CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.FunctionNormal, "iType", iType);
 
                 SRuntimeTypeSerializationName structNameForSerialization;
+                lock (mdicNamesForSerialization)
                 if (!mdicNamesForSerialization.TryGetValue(iType.AssemblyQualifiedName, out structNameForSerialization))
                 {
                     lock (mdicNamesForSerialization)
