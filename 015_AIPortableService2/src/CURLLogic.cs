@@ -162,9 +162,9 @@ namespace AIPortableService2
                     List<SURLParameter> LParameters = new List<SURLParameter>(iParameters);
                     List<SURLParameter> LBaseURLParameters = InternalURLParametersGet(URLInfoGet(iBaseURL));
                     LParameters.AddRange(LBaseURLParameters);
-                    // Rebuilding from Scheme, Host and AbsolutePath drops any port that the
-                    // combined address carried.
-                    Result = InternalURLBuild(Result.Scheme, Result.Host, Result.AbsolutePath, LParameters);
+                    // Rebuilding from Scheme, Host and AbsolutePath, then restoring the port
+                    // of the base address.
+                    Result = new UriBuilder(InternalURLBuild(Result.Scheme, Result.Host, Result.AbsolutePath, LParameters)) { Port = LBaseURL.Port }.Uri;
                 }
             }
             catch (Exception LBodyException)
@@ -496,6 +496,10 @@ namespace AIPortableService2
                 // An empty or whitespace scheme keeps the scheme that came from the address.
                 if (!string.IsNullOrWhiteSpace(iSchemeName))
                 {
+                    if (LUrl.Uri.IsDefaultPort)
+                    {
+                        LUrl.Port = -1;
+                    }
                     LUrl.Scheme = iSchemeName;
                 }
                 Result = LUrl.Uri.AbsoluteUri;
@@ -561,8 +565,11 @@ namespace AIPortableService2
                     }
                 }
                 // The pattern folders must be a prefix of the value folders, compared ignoring
-                // case; when the pattern has more folders than the value this block is skipped and
-                // the result is not cleared here.
+                // case; when the pattern has more folders than the value the result is cleared.
+                if (Result && (iPattern.VirtualDirectory.Count > iValue.VirtualDirectory.Count))
+                {
+                    Result = false;
+                }
                 if (Result && (iPattern.VirtualDirectory.Count <= iValue.VirtualDirectory.Count))
                 {
                     for (int LIndex = 0; LIndex < iPattern.VirtualDirectory.Count; LIndex++)
@@ -576,9 +583,9 @@ namespace AIPortableService2
                         }
                     }
                 }
-                // The document check clears the result when the document names are equal, and an
+                // The document check clears the result when the document names differ, and an
                 // empty pattern document skips the check.
-                if (Result && (iPattern.DocumentName.Length > 0) && iPattern.DocumentName.Equals(iValue.DocumentName, StringComparison.CurrentCultureIgnoreCase))
+                if (Result && (iPattern.DocumentName.Length > 0) && !iPattern.DocumentName.Equals(iValue.DocumentName, StringComparison.CurrentCultureIgnoreCase))
                 {
                     Result = false;
                 }
@@ -802,9 +809,9 @@ namespace AIPortableService2
                     string[] LParameters = iQuery.Substring(1).Split('&');
                     foreach (string LQueryParameter in LParameters)
                     {
-                        // Only the text before a second "=" is kept as the value, so "a=b=c"
-                        // stores "b".
-                        string[] LParameter = LQueryParameter.Split('=');
+                        // Only the first "=" separates name and value, so "a=b=c"
+                        // stores "b=c".
+                        string[] LParameter = LQueryParameter.Split(new char[] { '=' }, 2);
                         string LParameterName = null;
                         string LParameterValue = null;
                         if (LParameter.Length != 0)
