@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 
 namespace AIPortableService2
 {
@@ -16,6 +18,11 @@ namespace AIPortableService2
 		readonly WeakReference mclsWeakReference;
 
 		readonly Delegate mclsStrongReference;
+
+		/// <summary>
+		/// Keeps each weakly held instance delegate alive for as long as its target object is alive.
+		/// </summary>
+		static readonly ConditionalWeakTable<object, List<Delegate>> mclsOwnerDelegates = new ConditionalWeakTable<object, List<Delegate>>();
 
 		#endregion
 
@@ -65,6 +72,15 @@ namespace AIPortableService2
 			{
 				mclsWeakReference = new WeakReference(iAction);
 				mclsStrongReference = null;
+
+				if (iAction.Target != null)
+				{
+					List<Delegate> lstDelegates = mclsOwnerDelegates.GetOrCreateValue(iAction.Target);
+					lock (lstDelegates)
+					{
+						lstDelegates.Add(iAction);
+					}
+				}
 			}
 		}
 
