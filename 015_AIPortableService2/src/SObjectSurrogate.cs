@@ -63,7 +63,7 @@ namespace AIPortableService2
 
               // Конвертируем из currenct ulong в базовый тип enum-а
               var lBaseType = Enum.GetUnderlyingType(lEnumType);
-              var lData = Convert.ChangeType(ul, lBaseType, null);
+              var lData = lBaseType == typeof(ulong) ? (object)ul : Convert.ChangeType(unchecked((long)ul), lBaseType, null);
 
               // реконвертируем из базового типа enum-а в сам enum
               retValue = Enum.ToObject(lEnumType, lData);
@@ -187,7 +187,8 @@ namespace AIPortableService2
           var lType1 = Enum.GetUnderlyingType(iValue.GetType());
 
           // конвертируем enum в целочисленный тип определенный для enum-а
-          var lEnumInt = Convert.ToUInt64(Convert.ChangeType(iValue, lType1, null));
+          var lEnumValue = Convert.ChangeType(iValue, lType1, null);
+          var lEnumInt = lType1 == typeof(ulong) ? (ulong)lEnumValue : unchecked((ulong)Convert.ToInt64(lEnumValue));
           // конвертируем этот целочисленный тип в массив байт... всегда ulong
           // это позволит впоследствии преобразовать его в любой другой целочисленный тип, если в нем уменьшится нумератор
           retValue.Data = BitConverter.GetBytes(lEnumInt);
