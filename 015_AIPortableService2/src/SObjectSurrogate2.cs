@@ -69,7 +69,7 @@ namespace AIPortableService2
                                 Type lclsEnum = Type.GetType(CTypeName.NameForDeserializationGet(iValue.ComplexTypeAssemblyQualifiedName), true);
                                 Type lclsEnumUnderlyingType = Enum.GetUnderlyingType(lclsEnum);
 
-                                object lobjEnumValue = Convert.ChangeType(lulongEnumValue, lclsEnumUnderlyingType, null);
+                                object lobjEnumValue = lclsEnumUnderlyingType == typeof(ulong) ? (object)lulongEnumValue : Convert.ChangeType(unchecked((long)lulongEnumValue), lclsEnumUnderlyingType, null);
 
                                 lobjResult = Enum.ToObject(lclsEnum, lobjEnumValue);
                             }
@@ -186,7 +186,8 @@ namespace AIPortableService2
 
                     lstructResult.DataType = PrimitiveTypesEnum.Enum;
                     Type lclsUnderlyingEnumType = Enum.GetUnderlyingType(iValue.GetType());
-                    ulong longEnumValue = Convert.ToUInt64(Convert.ChangeType(iValue, lclsUnderlyingEnumType, null));
+                    object lobjUnderlyingEnumValue = Convert.ChangeType(iValue, lclsUnderlyingEnumType, null);
+                    ulong longEnumValue = lclsUnderlyingEnumType == typeof(ulong) ? Convert.ToUInt64(lobjUnderlyingEnumValue) : unchecked((ulong)Convert.ToInt64(lobjUnderlyingEnumValue));
                     lstructResult.Data = BitConverter.GetBytes(longEnumValue);
                 }
                 else
