@@ -433,7 +433,7 @@ namespace AIPortableTextToSpeech1
         if (_Sample.Rate != 1.0)
           _Result += "<prosody rate=\"" + _Sample.Rate.ToString("0.00", CultureInfo.InvariantCulture) + "\">";
         //
-        _Result += "<say-as interpret-as=\"time\" format=\"hms24\">" + _Sample.Text + "</say-as>";
+        _Result += _Sample.Text;
         //
         if (_Sample.PauseAfter != TimeSpan.Zero)
           _Result += "<break time=\"" + _Sample.PauseAfter.TotalMilliseconds.ToString("0.", CultureInfo.InvariantCulture) + "ms\"/>";
