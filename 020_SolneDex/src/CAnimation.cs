@@ -174,14 +174,14 @@ namespace SolneDex
                     // 1.5 s passed of a 1 s interval gives 1.5, which becomes 1.
                     double ldblValue = ldblPassedTicks / ldblInterval;
                     if (ldblValue > 1) ldblValue = 1;
+                    double ldblRawValue = ldblValue;
                     // Easing is applied here because this value goes straight to the progress
-                    // report. The end-of-pass check below relies on the eased value reaching 1
-                    // when raw progress reaches 1.
+                    // report. The end-of-pass check below uses the raw progress.
                     ldblValue = mclsAnimationEasing.Ease(ldblValue);
                     InternalProcessCallback(ldblValue);
                     bool lblnStartNextIntervalAnimation = false;
                     bool lblnIsRepeatCallbackSuccess = false;
-                    if (ldblValue < 1)
+                    if (ldblRawValue < 1)
                     {//Анимация ещё не окончима
                         lblnStartNextIntervalAnimation = true;
                     }
