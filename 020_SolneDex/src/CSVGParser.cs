@@ -93,6 +93,9 @@ namespace SolneDex
                 CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.Basic, lclsExceptionHandleProxy, 
                     lclsType, lstrMethodname, ref lclsHandledException);
 
+                mclsAbsoluteCurrentPoint = new SPoint(0, 0);
+                mclsAbsoluteControlPoint = new SPoint(0, 0);
+
                 // A null path yields null, because InternalParse skips the work.
                 lclsResult = InternalParse(iPath);
             }
@@ -147,7 +150,7 @@ namespace SolneDex
                             // The shared current and control points are reset to the origin before
                             // each element. The first command of every path then starts from (0,0)
                             // and not from where the previous element ended. The single-string
-                            // Parse does not perform this reset.
+                            // Parse performs the same reset.
                             mclsAbsoluteCurrentPoint = new SPoint(0, 0);
                             mclsAbsoluteControlPoint = new SPoint(0, 0);
 
@@ -840,8 +843,8 @@ namespace SolneDex
                         lclsAbsolutePoint = (lclsCommand as SLineToCommand).LineTo;
 
                     // The current point is updated here because the draw commands that follow read
-                    // it. The control point is not touched, so a smooth curve right after a move
-                    // reflects the control point left from earlier.
+                    // it. The control point is set to the current point, so a smooth curve right
+                    // after a move reflects nothing.
                     if(lclsCommand.IsRelative)
                     {
                         mclsAbsoluteCurrentPoint.X += lclsAbsolutePoint.X;
@@ -849,6 +852,8 @@ namespace SolneDex
                     }
                     else
                         mclsAbsoluteCurrentPoint = lclsAbsolutePoint;
+
+                    mclsAbsoluteControlPoint = mclsAbsoluteCurrentPoint;
                 }
             }
             catch(Exception lclsException)
