@@ -47,7 +47,7 @@ namespace SolneDex
             // Wait returns false only when the timeout elapses first; the task then keeps running
             // in the background and its eventual result is discarded, while this call reports
             // Timeout.
-            if (clsResultTask.Wait(iTimeout))
+            if (TaskWait(clsResultTask, iTimeout))
             {
                 if (clsResultTask.IsFaulted)
                 {
@@ -118,7 +118,7 @@ namespace SolneDex
             // The continuation below owns the response, the client and the request message and
             // disposes them, so nothing here may reuse them after the send.
             Task<HttpResponseMessage> clsResponseTask = CHttpClientAsyncWrapper.SendAsync(clsClient, clsRequestMessage, CThreadingManager.CancellationTokenGet());
-            // TaskContinuationOptions are not given, so the continuation runs whether the send
+            // TaskContinuationOptions.None is given, so the continuation runs whether the send
             // faulted, was cancelled or succeeded, and it must check each state itself. If the
             // shared token is cancelled first, the continuation itself is cancelled and none of
             // its disposal runs.
@@ -205,7 +205,7 @@ namespace SolneDex
                     clsHTTPResult.Duration = DateTime.UtcNow.Subtract(dtmRequestStart);
                     return clsHTTPResult;
                 }
-                , TaskScheduler.Default, CThreadingManager.CancellationTokenGet());
+                , null, CThreadingManager.CancellationTokenGet(), TaskContinuationOptions.None, TaskScheduler.Default);
             return clsResultTask;
         }
 
@@ -215,7 +215,7 @@ namespace SolneDex
             // The return value is ignored, and the state is checked below instead. A task still
             // running after the wait is neither faulted, cancelled nor completed, so it falls
             // through to the Timeout branch.
-            clsResponseStreamTask.Wait(iTimeout);
+            TaskWait(clsResponseStreamTask, iTimeout);
             if (clsResponseStreamTask.IsFaulted)
             {
                 CException clsException = CExceptionService.SystemExceptionCreate("Ошибка на этапе чтения ответа от сервера.");
@@ -247,6 +247,18 @@ namespace SolneDex
                 iResultContainer.Timeout = true;
             }
             return;                                                                 //INFO exit from the method
+        }
+
+        private static Boolean TaskWait(Task iTask, TimeSpan iTimeout)
+        {
+            try
+            {
+                return iTask.Wait(iTimeout);
+            }
+            catch (AggregateException)
+            {
+                return iTask.IsCompleted;
+            }
         }
 
         Byte[] IPlatformSpecificRequestManager.ZipCompress(Byte[] iSource)
