@@ -333,11 +333,11 @@ namespace SolneDex
 
       if (iLeft != null)
       {
-        clsNewClientRect.Left = CUnitConverter.WidthPhysicalToLogPixelsConvert((double)iLeft);
+        clsNewClientRect.X = CUnitConverter.WidthPhysicalToLogPixelsConvert((double)iLeft);
       }
       if (iTop != null)
       {
-        clsNewClientRect.Top = CUnitConverter.HeightPhysicalToLogPixelsConvert((double)iTop);
+        clsNewClientRect.Y = CUnitConverter.HeightPhysicalToLogPixelsConvert((double)iTop);
       }
       if (iWidth != null)
       {
