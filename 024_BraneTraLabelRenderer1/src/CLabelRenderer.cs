@@ -452,14 +452,23 @@ namespace BraneTraLabelRenderer1
 
                     mclsContext.Assets.List("");
 
-                    // Typeface.Create is tried first so that a system family name resolves without
-                    // touching the bundled files; only a null result falls back to loading
-                    // Element.FontFamily as an asset path from the app's assets.
-                    Typeface lclsTypefaceNew = Typeface.Create(Element.FontFamily, lenmStyle);
-
-                    if (lclsTypefaceNew == null)
+                    // Element.FontFamily is first loaded as an asset path from the app's assets (of
+                    // the form "file#Name", only the part before '#'); when no such asset exists,
+                    // Typeface.Create resolves it as a system family name.
+                    Typeface lclsTypefaceNew;
+                    string lstrAssetPath = Element.FontFamily;
+                    if (lstrAssetPath != null && lstrAssetPath.Contains("#"))
                     {
-                        lclsTypefaceNew = Typeface.CreateFromAsset(mclsContext.Assets, Element.FontFamily);
+                        lstrAssetPath = lstrAssetPath.Substring(0, lstrAssetPath.IndexOf("#"));
+                    }
+
+                    try
+                    {
+                        lclsTypefaceNew = Typeface.CreateFromAsset(mclsContext.Assets, lstrAssetPath);
+                    }
+                    catch (Java.Lang.Exception)
+                    {
+                        lclsTypefaceNew = Typeface.Create(Element.FontFamily, lenmStyle);
                     }
 
                     // The style is passed again with the typeface so that Android can still apply
