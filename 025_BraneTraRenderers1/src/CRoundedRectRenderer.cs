@@ -1147,8 +1147,7 @@ namespace BraneTraRenderers1
 
                // The cached bitmap is rebuilt only when the settings or the canvas size changed
                // since the last draw; otherwise the stored bitmaps are redrawn as they are. Both
-               // flags are cleared together at the end of every draw, even when nothing was drawn
-               // because the client or settings were missing or the size was zero.
+               // flags are cleared together once a draw through this block has completed.
                if (mblnSettingsChanged || mblnSizeChanged)
                {
                   bool blnHasShadow = mclsSettings.HasShadow && mclsSettings.ShadowColor.A != 0;
@@ -1204,13 +1203,13 @@ namespace BraneTraRenderers1
                }
 
                iCanvas.Restore();
-            }
 
-            // The flags are cleared only after a draw has run. A settings change made between two
-            // draws stays pending, because InternalSettingsApply never clears a flag that is
-            // already set.
-            mblnSettingsChanged = false;
-            mblnSizeChanged = false;
+               // The flags are cleared only after a draw has run. A settings change made between two
+               // draws stays pending, because InternalSettingsApply never clears a flag that is
+               // already set.
+               mblnSettingsChanged = false;
+               mblnSizeChanged = false;
+            }
 
             #endregion // Решение
 
