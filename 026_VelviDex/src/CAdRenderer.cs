@@ -294,6 +294,10 @@ namespace VelviDex
                     // banner is rebuilt from nothing on every settings or orientation change. The
                     // field then points only at the newest view, and Pause and Resume act on that
                     // one alone.
+                    if (mclsAd != null)
+                    {
+                        mclsAd.Destroy();
+                    }
                     mclsAd = new AdView(Application.Context);
                     SetNativeControl(mclsAd);
                     // AdSize and AdUnitId are set before LoadAd, because the request is made with
@@ -611,9 +615,12 @@ namespace VelviDex
                     mclsListener = null;
                     CExceptionService.ObjectDispose(mclsRequestBuilder, true);
                     mclsRequestBuilder = null;
-                    // The AdView itself is not released here, and neither is the saved
-                    // orientation. Only the client, the listener, the builder and the settings are
-                    // cleared.
+                    // The AdView is destroyed here; the saved orientation is not released.
+                    if (mclsAd != null)
+                    {
+                        mclsAd.Destroy();
+                        mclsAd = null;
+                    }
                     mclsSettings = null;
                 }
                 catch (Exception lclsException)
