@@ -225,10 +225,10 @@ namespace VelviDex
             mclsStateDrawable.AddState(new[] { Android.Resource.Attribute.StateFocused }, mclsFocusedDrawable);
             mclsStateDrawable.AddState(new int[] { }, mclsNormalDrawable);
 
-            Android.Graphics.Color theDisabledColor = ForegroundColorCreate(mclsSettings.ColorSettings.Disabled, 0);
-            Android.Graphics.Color theHotColor = ForegroundColorCreate(mclsSettings.ColorSettings.Hot, 0);
-            // Only the normal state falls back to gray when no foreground is set; disabled and
-            // focused fall back to 0, which is fully transparent text.
+            Android.Graphics.Color theDisabledColor = ForegroundColorCreate(mclsSettings.ColorSettings.Disabled, mclsSettings.ColorSettings.Normal.Foreground ?? Color.Gray.ToUint());
+            Android.Graphics.Color theHotColor = ForegroundColorCreate(mclsSettings.ColorSettings.Hot, mclsSettings.ColorSettings.Normal.Foreground ?? Color.Gray.ToUint());
+            // The normal state falls back to gray when no foreground is set; disabled and
+            // focused fall back to the normal foreground, or to gray when that is not set.
             Android.Graphics.Color theNormalColor = ForegroundColorCreate(mclsSettings.ColorSettings.Normal, Color.Gray.ToUint());
 
             // The three state arrays and the three colours are matched by position and use the
