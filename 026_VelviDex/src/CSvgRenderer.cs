@@ -264,10 +264,9 @@ protected override void OnDraw(Canvas iCanvas) {
      iCanvas.DrawBitmap(mclsBitmap, (float)mclsBitmapOffset.X, (float)mclsBitmapOffset.Y, null);
     }//if
     iCanvas.Restore();
+    mblnSettingsChanged = false;
+    mblnSizeChanged = false;
    }//if
-
-   mblnSettingsChanged = false;
-   mblnSizeChanged = false;
   } catch {
    // Only the bitmap created during this draw is released here. Cached bitmaps are left for the
    // next draw.
@@ -293,7 +292,7 @@ private Bitmap TiledBitmapCreate(Svg iSvg, SSize iTileSize, SSize iCanvasSize, R
     using (Bitmap lclsSmallBitmap = SvgFactory.MakeBitmapFromSvg(iSvg, (int)Math.Ceiling(iTileSize.Width), (int)Math.Ceiling(iTileSize.Height), SvgFillMode.AspectFill)) {
      using (BitmapDrawable lclsBitmapDrawable = new BitmapDrawable(Context.Resources, lclsSmallBitmap)) {
       lclsBitmapDrawable.SetTileModeXY(Shader.TileMode.Repeat, Shader.TileMode.Repeat);
-      lclsBitmapDrawable.SetBounds((int)iBitmapRect.Left, (int)iBitmapRect.Top, (int)iBitmapRect.Width(), (int)iBitmapRect.Height());
+      lclsBitmapDrawable.SetBounds((int)iBitmapRect.Left, (int)iBitmapRect.Top, (int)iBitmapRect.Right, (int)iBitmapRect.Bottom);
       lclsBitmapDrawable.Draw(lclsCanvas);
      }//using
      lclsSmallBitmap.Recycle();
