@@ -436,6 +436,10 @@ namespace PGAuthenticationPage1
                                         {
                                             NavigatorResize(true);
                                         }
+                                        else
+                                        {
+                                            mblnDelayedNavigatorResize = false;
+                                        }
                                     }
                                 );
                             });
@@ -798,9 +802,9 @@ namespace PGAuthenticationPage1
 
                                         // Finds the stored entry matching this sign-in on type,
                                         // login and outside user ID; if several match, the last
-                                        // one wins. The field is not reset first, so when the user
-                                        // is unchanged an earlier LastAuthentication stays if
-                                        // nothing matches.
+                                        // one wins. The field is reset first, so an earlier
+                                        // LastAuthentication does not stay if nothing matches.
+                                        mclsSettings.ApplicationData.CurrentUser.LastAuthentication = null;
                                         foreach (SAuthentication clsAuthentication in mclsSettings.ApplicationData.CurrentUser.Authentications)
                                         {
                                             if (clsAuthentication.Type == iAuthentication.Type
