@@ -2599,9 +2599,8 @@ namespace PGDictionaryPage1
 					var objCurTaskWrdForm = CurrentTaskWordFormGet();
 					foreach (var objWF in mclsSettings.ApplicationData.ContentLessons[mclsSettings.ContentShortID].ContentMainData.WordsByWordFormID[objCurTaskWrdForm.ID].WordForms)
 					{
-						// Requires every form of the word to carry a FormType. A null FormType
-						// here makes .Value throw.
-						if (objWF.FormType.Value == menmCurrentTaskAdditionalWordForm.Value)
+						// Forms without a FormType, such as the base form, are skipped.
+						if (objWF.FormType != null && objWF.FormType.Value == menmCurrentTaskAdditionalWordForm.Value)
 						{
 							_result = objWF;
 							break;
