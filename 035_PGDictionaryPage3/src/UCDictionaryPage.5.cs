@@ -387,12 +387,17 @@ namespace PGDictionaryPage3
                     else
                     {
                         LPreviousWord = NextWordGet(mclsSettings.DictionaryData.WordMeanings, mclsCurrentWord.DictionaryWordMeaningIns.WordMeaningID.Value, mclsCurrentWord.WordCardMoveDirection.Value);
+
+                        if (LPreviousWord == null)
+                        {
+                            LPreviousWord = mclsCurrentWord.DictionaryWordMeaningIns;
+                        }
                     }
 
                     mclsCurrentWord = new SDictionaryWordInfo();
                     mclsCurrentWord.DictionaryWordMeaningIns = LPreviousWord;
-                    // NextWordGet can return null at either end of the list; this lookup then
-                    // fails and the error goes to the exception service.
+                    // When NextWordGet returns null at either end of the list, the card stays on
+                    // the current word.
                     mclsCurrentWord.WordMeaning = mclsSettings.DictionaryWordMeanings[mclsCurrentWord.DictionaryWordMeaningIns.WordMeaningID];
                     mclsCurrentWord.TestType = DictionaryTestTypesEnum.Card;
                     mclsCurrentWord.WordForm = null;
