@@ -42,7 +42,7 @@ namespace PGDictionaryPage3
             List<SUserDictionaryAnswerData> lstAnswers = new List<SUserDictionaryAnswerData>(mdicUserAnswers.Values);
             lstAnswers.Sort(delegate( SUserDictionaryAnswerData to1, SUserDictionaryAnswerData to2 )
             {
-               return to1.BeginDate.CompareTo(to2.BeginDate);
+               return to2.BeginDate.CompareTo(to1.BeginDate);
             });
             int intIndexLimit = Math.Min(lstAnswers.Count, 50);
             // With fewer than ten word meanings this goes to zero or below and no answers are
@@ -55,8 +55,8 @@ namespace PGDictionaryPage3
                // the exclusion.
                if (lstWordMeaningIDs.Count > 1)
                {
-                  // Answers are sorted oldest first, so this drops the meanings of the earliest
-                  // answers, not the latest. The lookup goes from the answered word form to its
+                  // Answers are sorted newest first, so this drops the meanings of the latest
+                  // answers. The lookup goes from the answered word form to its
                   // meaning; removing an ID already gone is a no-op, so duplicates are harmless.
                   lstWordMeaningIDs.Remove(this.mclsSettings.DictionaryWordMeaningByWordFormID[new SGuid(lstAnswers[intInd].TestWordFormID.Value)].ID.Value);
                }
@@ -185,9 +185,9 @@ namespace PGDictionaryPage3
             List<SUserDictionaryAnswerData> lstAnswers = new List<SUserDictionaryAnswerData>(mdicUserAnswers.Values);
             lstAnswers.Sort(delegate( SUserDictionaryAnswerData to1, SUserDictionaryAnswerData to2 )
             {
-               return to1.BeginDate.CompareTo(to2.BeginDate);
+               return to2.BeginDate.CompareTo(to1.BeginDate);
             });
-            // Excludes the meanings of the four oldest answers by BeginDate; as above, at least
+            // Excludes the meanings of the four newest answers by BeginDate; as above, at least
             // one candidate is always kept.
             int intIndexLimit = Math.Min(lstAnswers.Count, 4);
             for (int intInd = 0; intInd <= intIndexLimit - 1; ++intInd)
