@@ -159,10 +159,10 @@ namespace PGDictionaryPage3
           SFunctionalityTypeCheckResult lenmTypeCheckResult = CPurchaseLogic.Current.FunctionalityTypeCheck(PurchaseFunctionalityTypesEnum.ShowAd, mclsSettings.ContentShortID, mclsSettings.DictionaryLessonData?.MainData.ID.Value, false);
           // The reward video offer is tried first. The full-screen ad checks run only when no
           // reward message was shown, so at most one of them comes up per step.
-          lblnResult = CPageCommonLogic.RewardVideoEnableMessageBoxShow(mclsSettings.ApplicationData, mclsSettings.ContentShortID,  lenmTypeCheckResult, mblnCheckRewardVideoNMinus1Case);
+          lblnResult = !CPageCommonLogic.RewardVideoEnableMessageBoxShow(mclsSettings.ApplicationData, mclsSettings.ContentShortID,  lenmTypeCheckResult, mblnCheckRewardVideoNMinus1Case);
           // The ref counters and last-show date are passed so the ad checks can update them. The
           // counts and time limits come from the application version's ad settings.
-          if (!lblnResult)
+          if (lblnResult)
           {
             // With no lesson, the check is the dictionary one. When the dictionary belongs to a
             // lesson, the lesson-specific check receives the lesson data.
