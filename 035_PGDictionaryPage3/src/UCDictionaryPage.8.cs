@@ -136,6 +136,8 @@ namespace PGDictionaryPage3
                 // top 100 and a cap of 600, the top moves down by 100 to 200.
                 dblContentTop += Math.Floor((dblHeight - dblContentTop - dblContentHeight) / 2);
 
+                dblContentBottom = dblContentTop + dblContentHeight;
+
                 SRect objProgressRect = new SRect();
 
 
