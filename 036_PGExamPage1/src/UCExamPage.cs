@@ -396,14 +396,17 @@ namespace PGExamPage1
                 Top = ExamDescriptionRect.Bottom;
 
                 // !!!
-                SRect StatisticsIndicatorRect = CPolyglotCommonLogic.ControlPositionGet(DrawLeft, Top, MaxWidth, Height - Top, Offsets.StatisticsIndicatorOffsets, mclsStatisticsIndicator);
+                if (mclsStatisticsIndicator != null)
+                {
+                    SRect StatisticsIndicatorRect = CPolyglotCommonLogic.ControlPositionGet(DrawLeft, Top, MaxWidth, Height - Top, Offsets.StatisticsIndicatorOffsets, mclsStatisticsIndicator);
 
-                // statistics indicator
-                mclsStatisticsIndicator.SizeAndPositionSet(StatisticsIndicatorRect);
-                mclsStatisticsIndicator.Resize(StatisticsIndicatorRect.Width, StatisticsIndicatorRect.Height);
+                    // statistics indicator
+                    mclsStatisticsIndicator.SizeAndPositionSet(StatisticsIndicatorRect);
+                    mclsStatisticsIndicator.Resize(StatisticsIndicatorRect.Width, StatisticsIndicatorRect.Height);
 
-                // ***
-                Top = StatisticsIndicatorRect.Bottom;
+                    // ***
+                    Top = StatisticsIndicatorRect.Bottom;
+                }
 
                 // !!!
                 SRect NavigatorRect = CPolyglotCommonLogic.ControlPositionGet(DrawLeft, Top, MaxWidth, Height - Top, Offsets.NavigatorOffsets, mclsNavigator);
@@ -497,7 +500,11 @@ namespace PGExamPage1
                 Double ExamDescriptionHeight = CPolyglotCommonLogic.ControlMinHeightGet(mclsExamDescription.MinHeightGet(iWidth), iOffsets.ExamDescriptionOffsets);
 
                 // !!!
-                Double StatisticsIndicatorHeight = CPolyglotCommonLogic.ControlMinHeightGet(mclsStatisticsIndicator.MinHeightGet(iWidth), iOffsets.StatisticsIndicatorOffsets);
+                Double StatisticsIndicatorHeight = 0;
+                if (mclsStatisticsIndicator != null)
+                {
+                    StatisticsIndicatorHeight = CPolyglotCommonLogic.ControlMinHeightGet(mclsStatisticsIndicator.MinHeightGet(iWidth), iOffsets.StatisticsIndicatorOffsets);
+                }
 
                 // !!!
                 Double NavigatorHeight = CPolyglotCommonLogic.ControlMinHeightGet(mclsNavigator.MinHeightGet(iWidth), iOffsets.NavigatorOffsets);
@@ -596,7 +603,11 @@ namespace PGExamPage1
                 Double ExamDescriptionMinWidth = CPolyglotCommonLogic.ControlMinWidthGet(mclsExamDescription.MinWidthGet(), iOffsets.ExamDescriptionOffsets);
 
                 // !!!
-                Double StatisticsIndicatorMinWidth = CPolyglotCommonLogic.ControlMinWidthGet(mclsStatisticsIndicator.MinWidthGet(), iOffsets.StatisticsIndicatorOffsets);
+                Double StatisticsIndicatorMinWidth = 0;
+                if (mclsStatisticsIndicator != null)
+                {
+                    StatisticsIndicatorMinWidth = CPolyglotCommonLogic.ControlMinWidthGet(mclsStatisticsIndicator.MinWidthGet(), iOffsets.StatisticsIndicatorOffsets);
+                }
 
                 // !!!
                 Double NavigatorMinWidth = CPolyglotCommonLogic.ControlMinWidthGet(mclsNavigator.MinWidthGet(), iOffsets.NavigatorOffsets);
