@@ -40,6 +40,7 @@ namespace PGHelpPage1
         AHelpPageUniqueLogic mclsUniqueLogic;
         double mdblWidth;
         double mdblHeight;
+        SPoint mptScrollPosition = new SPoint();
 
         #region APageContent members
 
@@ -57,6 +58,7 @@ namespace PGHelpPage1
                 // unchanged.
                 mdblHeight = 0;
                 mdblWidth = 0;
+                mptScrollPosition = new SPoint();
 
                 // The unique logic is rebuilt on every call, because the hint can differ between
                 // settings.
@@ -236,7 +238,7 @@ namespace PGHelpPage1
             try
             {
                 CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.INSTANCE_METHOD, this, typeof(UCHelpPage), "OnNavigatedTo(System.Object)", ref callException);
-                SPoint scrollPosition = new SPoint();
+                SPoint scrollPosition = mptScrollPosition;
                 // With no saved position the scroll starts from a default SPoint.
                 if (iUserData != null)
                 {
@@ -261,7 +263,7 @@ namespace PGHelpPage1
             {
                 CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.INSTANCE_METHOD, this, typeof(UCHelpPage), "OnNavigatedFrom(System.Object)", ref callException);
                 // Reads the current scroll position of the content control.
-                iUserData = mclsContentControl.ScrollPositionGet();
+                mptScrollPosition = mclsContentControl.ScrollPositionGet();
             }
             catch (Exception ex)
             {
