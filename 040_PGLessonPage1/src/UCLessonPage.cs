@@ -345,19 +345,25 @@ namespace PGLessonPage1
 				double ldblTopOffset = ldblTop + Math.Floor((ldblHeight - ldblTop - ldblEffectiveHeight) / 2);
 
 				ldblTop = ldblTopOffset;
-				var lclsLessonDescriptionPoint = CPolyglotCommonLogic.ControlPositionGet(ldblLeftOffset, ldblTop, ldblEffectiveWidth, ldblEffectiveHeight,
-					lclsOffsets.LessonDescriptionOffsets,
-					mclsLessonDescription);
-				mclsLessonDescription.SizeAndPositionSet(lclsLessonDescriptionPoint);
-				mclsLessonDescription.Resize(lclsLessonDescriptionPoint.Width, lclsLessonDescriptionPoint.Height);
-				ldblTop = lclsLessonDescriptionPoint.Bottom;
+				if (mclsLessonDescription != null)
+				{
+					var lclsLessonDescriptionPoint = CPolyglotCommonLogic.ControlPositionGet(ldblLeftOffset, ldblTop, ldblEffectiveWidth, ldblEffectiveHeight,
+						lclsOffsets.LessonDescriptionOffsets,
+						mclsLessonDescription);
+					mclsLessonDescription.SizeAndPositionSet(lclsLessonDescriptionPoint);
+					mclsLessonDescription.Resize(lclsLessonDescriptionPoint.Width, lclsLessonDescriptionPoint.Height);
+					ldblTop = lclsLessonDescriptionPoint.Bottom;
+				}
 
-				var lclsStatisticsIndicatorPoint = CPolyglotCommonLogic.ControlPositionGet(ldblLeftOffset, ldblTop, ldblEffectiveWidth,
-					ldblEffectiveHeight - (ldblTop - ldblTopOffset),
-					lclsOffsets.StatisticsIndicatorOffsets, mclsStatisticsIndicator);
-				mclsStatisticsIndicator.SizeAndPositionSet(lclsStatisticsIndicatorPoint);
-				mclsStatisticsIndicator.Resize(lclsStatisticsIndicatorPoint.Width, lclsStatisticsIndicatorPoint.Height);
-				ldblTop = lclsStatisticsIndicatorPoint.Bottom;
+				if (mclsStatisticsIndicator != null)
+				{
+					var lclsStatisticsIndicatorPoint = CPolyglotCommonLogic.ControlPositionGet(ldblLeftOffset, ldblTop, ldblEffectiveWidth,
+						ldblEffectiveHeight - (ldblTop - ldblTopOffset),
+						lclsOffsets.StatisticsIndicatorOffsets, mclsStatisticsIndicator);
+					mclsStatisticsIndicator.SizeAndPositionSet(lclsStatisticsIndicatorPoint);
+					mclsStatisticsIndicator.Resize(lclsStatisticsIndicatorPoint.Width, lclsStatisticsIndicatorPoint.Height);
+					ldblTop = lclsStatisticsIndicatorPoint.Bottom;
+				}
 
 				var lclsNavigatorPoint = CPolyglotCommonLogic.ControlPositionGet(ldblLeftOffset, ldblTop, ldblEffectiveWidth,
 					ldblEffectiveHeight - (ldblTop - ldblTopOffset),
@@ -412,9 +418,9 @@ namespace PGLessonPage1
 					ldblCenterToolbarMinHeigh = CPolyglotCommonLogic.ControlMinHeightGet(mclsCenterToolbar.MinHeightGet(iWidth),
 																	   iOffsets.CenterToolbarOffsets);
 
-				double ldblLessonDescriptionMinHeight =
+				double ldblLessonDescriptionMinHeight = mclsLessonDescription == null ? 0 :
 					CPolyglotCommonLogic.ControlMinHeightGet(mclsLessonDescription.MinHeightGet(iWidth), iOffsets.LessonDescriptionOffsets);
-				double ldblStatisticsIndicatorMinHeight =
+				double ldblStatisticsIndicatorMinHeight = mclsStatisticsIndicator == null ? 0 :
 					CPolyglotCommonLogic.ControlMinHeightGet(mclsStatisticsIndicator.MinHeightGet(iWidth), iOffsets.StatisticsIndicatorOffsets);
 				double ldblNavigatorMinHeight =
 					CPolyglotCommonLogic.ControlMinHeightGet(mclsNavigator.MinHeightGet(iWidth), iOffsets.NavigatorOffsets);
@@ -470,9 +476,9 @@ namespace PGLessonPage1
 
 				double ldblRightToolbarMinWidth = CPolyglotCommonLogic.ControlMinWidthGet(mclsRightToolbar.MinWidthGet(),
 																	  iOffsets.RightToolbarOffsets);
-				double ldblLessonDescriptionMinWidth =
+				double ldblLessonDescriptionMinWidth = mclsLessonDescription == null ? 0 :
 					CPolyglotCommonLogic.ControlMinWidthGet(mclsLessonDescription.MinWidthGet(), iOffsets.LessonDescriptionOffsets);
-				double ldblStatisticsIndicatorMinWidth =
+				double ldblStatisticsIndicatorMinWidth = mclsStatisticsIndicator == null ? 0 :
 					CPolyglotCommonLogic.ControlMinWidthGet(mclsStatisticsIndicator.MinWidthGet(), iOffsets.StatisticsIndicatorOffsets);
 				double ldblNavigatorMinWidth =
 					CPolyglotCommonLogic.ControlMinWidthGet(mclsNavigator.MinWidthGet(), iOffsets.NavigatorOffsets);
