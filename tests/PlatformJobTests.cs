@@ -164,6 +164,8 @@ namespace Tests
 			clsItem.Messages.AddRange(new[] { "Time for a lesson", "five minutes a day", "EnStart" }.Select((s, i) => new SNotificationsGet1NotificationItemMessage { Position = i, Text = s }));
 			SNotificationsGet1SimpleNotification clsNotification = new SNotificationsGet1SimpleNotification { ID = 1, LastShowUniqueItemsCount = 1 };
 			clsNotification.Items.Add(clsItem);
+			// A notification none of whose items is left to show comes first; the next one is still shown.
+			clsNotifications.SimpleNotifications.Add(new SNotificationsGet1SimpleNotification { ID = 2, LastShowUniqueItemsCount = 1 });
 			clsNotifications.SimpleNotifications.Add(clsNotification);
 			int intPosted = Notifications.Posted.Count;
 			using (CAppRun clsRun = new CAppRun(true, d => File.WriteAllText(Path.Combine(d, "..", "server", "notifications.json"), JsonConvert.SerializeObject(clsNotifications))))

@@ -281,8 +281,13 @@ namespace PGNotificationCommonLogic1
               List<SSimpleNotificationItem> clsUniqueItemList = clsNotification.Items.Where((x) => clsItemShow.Items.Find((y) => y.NotificationItemID == x.ID) == null).ToList();
 
               // The time check only passes when the latest display is before today; if all items
-              // appear in the history, this list is empty and Next(0) returns 0, so the indexer
-              // throws and the exception service receives it.
+              // appear in the history, this list is empty and the notification is skipped on this
+              // run.
+              if (clsUniqueItemList.Count == 0)
+              {
+                continue;
+              }
+
               int iUniqueIndex = clsRandom.Next(clsUniqueItemList.Count);
 
               SSimpleNotificationItem clsNotificationItem = clsUniqueItemList[iUniqueIndex];
