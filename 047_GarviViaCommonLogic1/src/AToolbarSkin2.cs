@@ -219,11 +219,9 @@ namespace GarviViaCommonLogic1
         try
         {
           CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.Public, clsHandle, clsType, methodName, ref clsBeforeException);
-          // Index in the map's values is used as the position; for example, buttons at positions
-          // 0, 1, 2 added in that order give index 1 for the second one. This matches positions
-          // only when they run 0, 1, 2 in insertion order.
-          var lstTypes = new List<PageCaptionToolbarButtonTypesEnum>(mdicButtons.Values);
-          var lngPosition = lstTypes.IndexOf(iButton);
+          // Index of the button in the settings list; the toolbar position is taken from the
+          // button's own settings at that index.
+          var lngPosition = mclsSettings.Buttons.FindIndex(clsButton => clsButton.Type == iButton);
 
           // An unknown type gives -1; the exception raised here skips the update of the toolbar
           // and settings.
@@ -232,7 +230,7 @@ namespace GarviViaCommonLogic1
             CExceptionService.SystemExceptionThrow("Кнопка не найдена.");
           }
 
-          mclsToolbar.ToolEnableSet(lngPosition, iIsEnabled);
+          mclsToolbar.ToolEnableSet(mclsSettings.Buttons[lngPosition].Position, iIsEnabled);
           //Обновляем настройки, чтобы знать последнее состояние "согласия" с замыслом логики контрола
           mclsSettings.Buttons[lngPosition].IsDisabled = !iIsEnabled;
         }
