@@ -2210,7 +2210,8 @@ namespace GarviViaCommonLogic1
                     lContentShortIDPart = FILE_CONTENT_LESSONS_SHORTID_PREFIX + FILE_PARAM_SEPARATOR + iContentShortID + FILE_PARAM_SEPARATOR;
                     }
 
-                lResult = FILE_DEVICE_PREFIX + FILE_PARAM_SEPARATOR + iDeviceID.ToString() + FILE_PARAM_SEPARATOR + FILE_USER_PREFIX + FILE_PARAM_SEPARATOR + iUserID.ToString() + FILE_PARAM_SEPARATOR +
+                lResult = FILE_DEVICE_PREFIX + FILE_PARAM_SEPARATOR + iDeviceID.ToString() + FILE_PARAM_SEPARATOR + FILE_USER_PREFIX + FILE_PARAM_SEPARATOR +
+                    (iUserID != null ? iUserID.Value.ToString() : DEFAULT_USER_ID) + FILE_PARAM_SEPARATOR +
                     lContentShortIDPart + iFileNumber.ToString();
                 }
             catch (Exception lException)
