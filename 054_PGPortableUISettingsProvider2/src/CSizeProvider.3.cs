@@ -320,12 +320,10 @@ namespace PGPortableUISettingsProvider2
                     oResSizes.TestLetterVariantsInMiddleRowCount = 5;
                 }
 
-                // TestOffset is assigned the same object as WordCardOffset, not a copy, because
-                // SControlOffsets is built with new and its members are set on it, which indicates
-                // a reference type. Any later change to one through either property shows up in
-                // the other. Build a separate SControlOffsets here if tests ever need their own
-                // margins.
-                oResSizes.TestOffset = oResSizes.WordCardOffset;
+                // TestOffset keeps its own object and alignment built above and takes the same
+                // margins as WordCardOffset. Set TestOffset.Offsets separately here if tests ever
+                // need their own margins.
+                oResSizes.TestOffset.Offsets = oResSizes.WordCardOffset.Offsets;
             }
             catch (Exception oExc)
             {
