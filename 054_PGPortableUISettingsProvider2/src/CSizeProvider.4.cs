@@ -161,6 +161,7 @@ namespace PGPortableUISettingsProvider2
           vResult.ProgressOffset.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(12, 0, 12, 0));
 
           vResult.WordCardOffset.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(12, 0, 12, 0));
+          vResult.TestOffset.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(12, 0, 12, 0));
 
           vResult.WordCardIndicatorOffset.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(0, 0, 16, 0));
 
@@ -250,6 +251,7 @@ namespace PGPortableUISettingsProvider2
           vResult.ProgressOffset.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(0, 0, 0, 0));
 
           vResult.WordCardOffset.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(0, 0, 0, 0));
+          vResult.TestOffset.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(0, 0, 0, 0));
 
           vResult.WordCardIndicatorOffset.Offsets = CUnitConverter.BaseToPhysicalPixelsConvert(new SOffset(0, 0, 32, 0));
 
@@ -322,11 +324,8 @@ namespace PGPortableUISettingsProvider2
           vResult.TestLetterVariantsInMiddleRowCount = 5;
         }
 
-        // TestOffset is assigned the same instance as WordCardOffset, replacing the object built
-        // with Left/Center alignment near the top of the method. After this line the test area
-        // takes the word card's Center/Center alignment and its orientation-specific offsets, and
-        // any later change to one object is seen through the other.
-        vResult.TestOffset = vResult.WordCardOffset;
+        // TestOffset keeps its own object with Left/Center alignment and gets the same
+        // orientation-specific offsets as the word card.
       }
       catch (Exception vEx)
       {
