@@ -196,7 +196,7 @@ namespace PGPortableUISettingsProvider2
     }
   }
   /// <summary>
-  /// Holds the progress indicator font. The constructor does not assign ProgressTextFont.
+  /// Holds the progress indicator font. The constructor assigns ProgressTextFont.
   /// </summary>
   public class SProgressFonts
   {
@@ -204,6 +204,7 @@ namespace PGPortableUISettingsProvider2
 
     public SProgressFonts()
     {
+      this.ProgressTextFont = new SFontSettings();
     }
   }
   /// <summary>
@@ -272,7 +273,7 @@ namespace PGPortableUISettingsProvider2
     }
   }
   /// <summary>
-  /// Holds the settings page fonts. The constructor assigns the item and info fonts but not
+  /// Holds the settings page fonts. The constructor assigns the item and info fonts and
   /// ReviewFont.
   /// </summary>
   public class SSettingsPageFonts
@@ -287,6 +288,7 @@ namespace PGPortableUISettingsProvider2
       this.SettingsItemFont = new SFontSettings();
       this.InfoItemCaptionFont = new SFontSettings();
       this.InfoItemValueFont = new SFontSettings();
+      this.ReviewFont = new SFontSettings();
     }
   }
   public class SStartupPageFonts
