@@ -462,7 +462,7 @@ namespace PGPurchasePage1
                 dblTop = Math.Max(clsPageCaptionRect.Bottom, clsCloseButtonRect.Bottom);
                 Double dblContentHeight = Math.Min(dblHeight - dblTop, clsOffsets.MaxContentHeight ?? (dblHeight - dblTop));
                 dblTop += Math.Floor((dblHeight - dblTop - dblContentHeight) / 2);
-                SRect clsContentRect = CPolyglotCommonLogic.ControlPositionGet(dblLeft, dblTop, dblWidth, dblBottom - dblTop, clsOffsets.ContentOffsets, this.mclsContent);
+                SRect clsContentRect = CPolyglotCommonLogic.ControlPositionGet(dblLeft, dblTop, dblWidth, dblContentHeight, clsOffsets.ContentOffsets, this.mclsContent);
                 this.mclsContent.SizeAndPositionSet(clsContentRect);
                 this.mclsContent.Resize(clsContentRect.Width, clsContentRect.Height);
                 dblTop = clsContentRect.Bottom;
