@@ -355,7 +355,7 @@ namespace PGQuestionPage1
 
               CMessageBoxProvider.AdRemoveMessageBoxShow(new SAdRemoveMessage());
 
-              rInterstitialAdShown = false;
+              rInterstitialAdShown = true;
             }
           }
           else
@@ -373,7 +373,7 @@ namespace PGQuestionPage1
               ioLastAdShowDate = DateTime.UtcNow;
               ioFullScreenAdShowCount++;
 
-              rInterstitialAdShown = false;
+              rInterstitialAdShown = true;
 
               CAdManager.FullScreenAdShow(CPolyglotConst.INTERSTITIAL_ADUNITID);
             }
