@@ -427,12 +427,12 @@ namespace PGQuestionPage1
 
       if (this.mclsSettings.ApplicationData.CurrentUser.UseContraction)
       {
-        // Contractions run in order of first element, each replacing its full text only inside its
-        // own character range. The offsets come from the uncontracted text and are not updated
-        // after a replacement.
+        // Contractions run in reverse order of first element, each replacing its full text only inside its
+        // own character range. The offsets come from the uncontracted text; going from the end keeps
+        // the earlier ranges valid after a replacement.
         iTask.Contractions.Sort((x, y) => { return x.FirstElementIndex - y.FirstElementIndex; });
         StringBuilder localBuilder = new StringBuilder(retval);
-        foreach (PGContentDataDecl1.SContractionInstance contraction in iTask.Contractions)
+        foreach (PGContentDataDecl1.SContractionInstance contraction in Enumerable.Reverse(iTask.Contractions))
         {
           localBuilder = localBuilder.Replace(contraction.Metadata.FullText, contraction.Metadata.ContractedText,
             dicStartIndexCounter[contraction.FirstElementIndex],
