@@ -354,7 +354,7 @@ namespace PGQuestionPage1
 				SRect AnswerButtonsPosition;
 				// With the progress in the footer, the buttons fill the gap between the answer and
 				// the progress bar.
-				if (Offsets.ProgressLocation == QuestionPageProgressLocationsEnum.Footer)
+				if ((Offsets.ProgressLocation == QuestionPageProgressLocationsEnum.Footer) && mclsProgress.Visible)
 				{
 					AnswerButtonsPosition = CControlSizeLogic.ControlPositionGet(LeftMaxDefaultWidth, 
                                                                                  AnswerPosition.Bottom, 
