@@ -195,14 +195,18 @@ namespace PGRootPage1
         /// </summary>
         private void AutoRefreshTimer_OnTimeoutElapsed(CPortableTimer iSender)
         {
-            // The tick reads mclsSize.Value, so it relies on Resize having run since the last
-            // OnNavigatedTo.
+            // The tick lays the page out only when Resize has run since the last OnNavigatedTo.
             try
             {
                 //---
                 ControlsDataRefresh();
                 //---
-                InternalResize(mclsSize.Value, true);
+                if (mclsSize != null)
+                {
+                    //---
+                    InternalResize(mclsSize.Value, true);
+                    //---
+                }
                 //---
             }
             //---
