@@ -62,7 +62,7 @@ namespace PGSettingsLogic1 {
 				CALTARIOClientLibraryDecl1.SUniqueRequest iRequest, CALTARIOClientLibraryDecl1.SUniqueResponse iResponse, GarviViaCommonLogicDecl1.SApplicationData iApplicationData, out System.Nullable<System.Guid> oUserID,
 				out PGUserDecl1.LinkUserTo1ResultsEnum oResultType) {
 			System.Nullable<System.Guid> guidUserID = null;
-			PGUserDecl1.LinkUserTo1ResultsEnum enmResultType = PGUserDecl1.LinkUserTo1ResultsEnum.Success;
+			PGUserDecl1.LinkUserTo1ResultsEnum enmResultType = PGUserDecl1.LinkUserTo1ResultsEnum.Error;
 
 			//----------------------------------------------------
 			//  Ошибки передать на сервер и продолжить выполнение
@@ -99,8 +99,7 @@ namespace PGSettingsLogic1 {
 					}
 				}
 
-				// A null response, or a result of another type, is reported as Error rather than
-				// as the default Success.
+				// A null response, or a result of another type, is reported as Error.
 				if(clsResult == null) {
 					enmResultType = PGUserDecl1.LinkUserTo1ResultsEnum.Error;
 				} else {
