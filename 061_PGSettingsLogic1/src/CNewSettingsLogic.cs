@@ -395,9 +395,17 @@ namespace PGSettingsLogic1
                         {
                             lock (this.mclsStatistics)
                             {
-                                // The statistics are looked up in LocalFiles even for roaming
-                                // files, so an entry must exist there under the same name.
-                                SFileStatistics lclsFileStatistics= this.mclsStatistics.LocalFiles[lclsFile.Name];
+                                // Statistics are kept per storage, so the entry is taken from the
+                                // map that matches where the file was found.
+                                SFileStatistics lclsFileStatistics;
+                                if (lclsFile.StorageType == StorageTypesEnum.Безопасное)
+                                {
+                                    lclsFileStatistics = this.mclsStatistics.LocalFiles[lclsFile.Name];
+                                }
+                                else
+                                {
+                                    lclsFileStatistics = this.mclsStatistics.RoamingFiles[lclsFile.Name];
+                                }
                                 lclsFileStatistics.DeviceID = lclsUserRoamingData.DeviceID;
                                 lclsFileStatistics.Version = lclsUserRoamingData.Version;
                                 lclsResult.Add(lclsUserRoamingData);
