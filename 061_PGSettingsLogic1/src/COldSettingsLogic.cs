@@ -468,9 +468,11 @@ namespace PGSettingsLogic1
 				CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.LocalMethodeErrorHandle, this, typeof(COldSettingsLogic), "UserAnswerFill(PGUserDataDecl1.AUserAnswer, GarviViaLogicDecl1.SUserAnswer)", ref lobjOldException);
 
 				iUserAnswer.BeginDate = iUserAnswerData.BeginDate;
-				// The cast throws when EndDate is null, so one unfinished answer aborts the whole
-				// conversion it belongs to.
-				iUserAnswer.EndDate = (DateTime)iUserAnswerData.EndDate;
+				// An unfinished answer has no EndDate, so its end date keeps the default value.
+				if (iUserAnswerData.EndDate != null)
+				{
+					iUserAnswer.EndDate = (DateTime)iUserAnswerData.EndDate;
+				}
 				iUserAnswer.GrammaticError = iUserAnswerData.GrammaticError;
 				// Legacy answers carried no currency data, so the reward and version both start at
 				// zero.
