@@ -424,7 +424,7 @@ namespace PGSettingsLogic1
                     // which discards the show dates recorded for earlier ads.
                     if (clsResult != null)
                     {
-                        mlstAdsData = new List<SPolyglotAdInfo>();
+                        List<SPolyglotAdInfo> lstAdsData = new List<SPolyglotAdInfo>();
 
                         foreach (SAdsGet1AdData clsItem in clsResult.Ads)
                         {
@@ -435,8 +435,10 @@ namespace PGSettingsLogic1
                             clsAd.AdData.MainFileName = clsItem.MainFileName;
                             clsAd.AdData.Files = clsItem.Files;
 
-                            mlstAdsData.Add(clsAd);
+                            lstAdsData.Add(clsAd);
                         }
+
+                        mlstAdsData = lstAdsData;
                     }
                 }
             }
