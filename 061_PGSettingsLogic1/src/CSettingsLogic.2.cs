@@ -706,14 +706,13 @@ namespace PGSettingsLogic1
                             }
                         }
                     }
-                    // Only the listed fields are copied from the reloaded settings;
-                    // ContentDictionary is not among them, so the in-memory dictionary content
-                    // stays as it was.
+                    // Only the listed fields are copied from the reloaded settings.
                     iApplicationData.ApplicationCaption = sadApplicationData.ApplicationCaption;
                     iApplicationData.ChoiceButtonsMaxCount = sadApplicationData.ChoiceButtonsMaxCount;
                     iApplicationData.DeviceID = sadApplicationData.DeviceID;
                     iApplicationData.LocalSettingsVersion = sadApplicationData.LocalSettingsVersion;
                     iApplicationData.ContentLessons = sadApplicationData.ContentLessons;
+                    iApplicationData.ContentDictionary = sadApplicationData.ContentDictionary;
                     // The current user, linked users and default user are all replaced together so
                     // that DefaultUserID and CurrentUser keep coming from the same reloaded
                     // source.
