@@ -44,8 +44,8 @@ namespace PGSettingsLogic1
 				mclsDisposeEvent.Reset();
 				returnResult = new List<CException>();
 				// This flag keeps syncs from overlapping. It is set before the work starts and
-				// cleared only at the end of InternalLocalSettingsWithServerSync, so a call made
-				// while it is true is skipped.
+				// cleared at the end of InternalLocalSettingsWithServerSync or when a step throws, so a
+				// call made while it is true is skipped.
 				if (mblnLocalSettingsWithServerSync == false)
 				{
 					mblnLocalSettingsWithServerSync = true;
@@ -58,6 +58,7 @@ namespace PGSettingsLogic1
 			}
 			catch (Exception exc)
 			{
+				mblnLocalSettingsWithServerSync = false;
 				bodyException = CExceptionService.MethodExceptionCreate(clsThisForExceptionService, exc);
 			}
 			finally
@@ -128,6 +129,7 @@ namespace PGSettingsLogic1
 			}
 			catch (Exception exc)
 			{
+				mblnLocalSettingsWithServerSync = false;
 				bodyException = CExceptionService.MethodExceptionCreate(clsThisForExceptionService, exc);
 			}
 			finally
@@ -202,6 +204,7 @@ namespace PGSettingsLogic1
 			}
 			catch (Exception exc)
 			{
+				mblnLocalSettingsWithServerSync = false;
 				bodyException = CExceptionService.MethodExceptionCreate(clsThisForExceptionService, exc);
 			}
 			finally
@@ -268,6 +271,7 @@ namespace PGSettingsLogic1
 			}
 			catch (Exception exc)
 			{
+				mblnLocalSettingsWithServerSync = false;
 				bodyException = CExceptionService.MethodExceptionCreate(clsThisForExceptionService, exc);
 			}
 			finally
@@ -524,11 +528,12 @@ namespace PGSettingsLogic1
 							mblnIsSettingsUpdated = blnApplyIsSettingsUpdated;
 					}
 				}
-				// The flag is cleared only when every step above has finished without throwing.
+				// The flag is cleared when the steps above finish, and also when one of them throws.
 				mblnLocalSettingsWithServerSync = false;
 			}
 			catch (Exception exc)
 			{
+				mblnLocalSettingsWithServerSync = false;
 				latestException = exc;
 			}
 			CExceptionService.AfterBodyProcess(MethodErrorHandleTypesEnum.ThreadMethod, clsThisForExceptionService, latestException, afterBodyException, arrMethodParams, bodyException);
