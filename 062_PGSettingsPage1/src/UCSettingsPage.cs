@@ -1916,6 +1916,7 @@ namespace PGSettingsPage1
 					mclsBuyControl.Resize(
 						clsBuyControlPositionOptimize.Width,
 						clsBuyControlPositionOptimize.Height );
+					dblTop							= clsBuyControlPositionOptimize.Bottom;
 
 					//
 					// Показываем кнопку покупки
