@@ -719,7 +719,7 @@ namespace PGStatisticsPage1
 				double lobjPageCaptionWidth = lobjResizeWidth - lintPageCaptionLeft - lclsOffsets.PageCaptionRightOffset;
 				double lintPageCaptionHeight = mclsPageCaption.FixedHeightGet(lobjPageCaptionWidth);
 				mclsPageCaption.SizeAndPositionSet(lintPageCaptionLeft, lintPageCaptionTop, lobjPageCaptionWidth, lintPageCaptionHeight);
-				mclsPageCaption.Resize(iSize.Width, lintPageCaptionHeight);
+				mclsPageCaption.Resize(lobjPageCaptionWidth, lintPageCaptionHeight);
 				double lintToolbarWidth = mclsToolbar.FixedWidthGet();
 				double lintToolbarHeight = mclsToolbar.FixedHeightGet(lintToolbarWidth);
 				double lintToolbarLeft = lclsOffsets.LeftToolbarLeftOffset;
