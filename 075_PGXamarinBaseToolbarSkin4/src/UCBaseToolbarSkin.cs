@@ -184,7 +184,7 @@ namespace PGXamarinBaseToolbarSkin4
                     double r_Ширина = iWidth;
 
                     // Позиция последней вложенной кнопки.
-                    int r_Последняя = 0;
+                    int r_Последняя = mlstButtons.Count;
 
                     // Расположить кнопки по порядку.
                     for (int counter = 0; counter < mlstButtons.Count; counter++)
@@ -193,8 +193,8 @@ namespace PGXamarinBaseToolbarSkin4
                         if (!mclsSettings.ButtonSkinSettings[counter].Margins.Left.HasValue)
                         {
                             // This button has no left margin, so it belongs to the right-hand
-                            // group. The right pass starts from it.
-                            r_Последняя = counter;
+                            // group. The right pass ends at it.
+                            r_Последняя = counter - 1;
                             break;
                         }
 
