@@ -402,7 +402,7 @@ namespace PGXamarinBaseToolbarSkin4
                 mclsBackground.SizeAndPositionSet(0, 0, iWidth, iHeight);
 
                 // Если есть текст, размещаем компоненты в соответствии с текстовой кнопкой.
-                if (mclsSettings.HasText)
+                if ((mclsSettings != null) && mclsSettings.HasText)
                 {
                     // Размещаем компонент иконки.
                     var cenmSvgRect = new SRect(Math.Ceiling((cenmToolbarSkinSizes.TextButtonIconFieldWidth - mclsSettings.IconSize.Width) / 2), Math.Ceiling((iHeight - mclsSettings.IconSize.Height) / 2), mclsSettings.IconSize.Width, mclsSettings.IconSize.Height);
@@ -431,7 +431,7 @@ namespace PGXamarinBaseToolbarSkin4
                     mclsLabel.Resize(cdblLabelWidth, cdblLabelHeight);
                 }
                     // Если текста нет, то размещается только иконка.
-                else
+                else if (mclsSettings != null)
                 {
                     // Размещаем компонент иконки.
                     var cenmSvgRect = new SRect(Math.Ceiling((iWidth - mclsSettings.IconSize.Width) / 2), Math.Ceiling((iHeight - mclsSettings.IconSize.Height) / 2), mclsSettings.IconSize.Width, mclsSettings.IconSize.Height);
@@ -507,42 +507,45 @@ namespace PGXamarinBaseToolbarSkin4
             CExceptionService.BeforeBodyProcess(cenmMethodErrorHandleType, this, GetType(), "InternalStateChange(AIPortableService2.ButtonStatesEnum)", ref clsMethodException);
             try
             {
-                // Выделяем настройки цвета.
-                var cenmColorSettings = mclsSettings.Colors[iState];
-
-                // Выделяем размеры.
-                var cenmSizes = CSizeProvider.ToolbarSkinSizes2Get();
-
-                // Изменяем внешний вид фона.
-                var cenmRoundedRectSettings = mclsBackground.SettingsGet();
-                cenmRoundedRectSettings.FillColor = Color.FromUint(cenmColorSettings.Background.Value);
-                // When no border colour is set, the background colour is used, so the pressed
-                // border width does not change the visible colour.
-                cenmRoundedRectSettings.BorderColor = Color.FromUint(cenmColorSettings.Border ?? cenmColorSettings.Background.Value);
-                // Any running shimmer gradient is cleared here, so a state change always shows
-                // flat colours.
-                cenmRoundedRectSettings.HasGradient = false;
-                // This reads the stored state, not iState. Both callers pass menmState or set it
-                // just before the call, so they agree.
-                if (menmState == ButtonStatesEnum.Pressed)
-                    cenmRoundedRectSettings.BorderWidth = cenmSizes.BorderWidth;
-                else
-                    cenmRoundedRectSettings.BorderWidth = 0;
-                mclsBackground.SettingsApply(cenmRoundedRectSettings);
-
-                // Изменяем внешний вид надписи.
-                if (mclsSettings.HasText)
+                if (mclsSettings != null)
                 {
-                    // Изменяем внешний вид элемента.
-                    mclsLabel.EnabledSet(iState != ButtonStatesEnum.Pressed);
-                    // The label's text colour comes from the state's foreground colour, and the
-                    // separator below uses the same colour.
-                    mclsLabel.ColorsSet(0xFFFFFFu, cenmColorSettings.Foreground.Value);
+                    // Выделяем настройки цвета.
+                    var cenmColorSettings = mclsSettings.Colors[iState];
 
-                    // Изменяем внешний вид разделителя.
-                    var cenmSeparatorSettings = mclsSeparator.SettingsGet();
-                    cenmSeparatorSettings.FillColor = Color.FromUint(cenmColorSettings.Foreground.Value);
-                    mclsSeparator.SettingsApply(cenmSeparatorSettings);
+                    // Выделяем размеры.
+                    var cenmSizes = CSizeProvider.ToolbarSkinSizes2Get();
+
+                    // Изменяем внешний вид фона.
+                    var cenmRoundedRectSettings = mclsBackground.SettingsGet();
+                    cenmRoundedRectSettings.FillColor = Color.FromUint(cenmColorSettings.Background.Value);
+                    // When no border colour is set, the background colour is used, so the pressed
+                    // border width does not change the visible colour.
+                    cenmRoundedRectSettings.BorderColor = Color.FromUint(cenmColorSettings.Border ?? cenmColorSettings.Background.Value);
+                    // Any running shimmer gradient is cleared here, so a state change always shows
+                    // flat colours.
+                    cenmRoundedRectSettings.HasGradient = false;
+                    // This reads the stored state, not iState. Both callers pass menmState or set it
+                    // just before the call, so they agree.
+                    if (menmState == ButtonStatesEnum.Pressed)
+                        cenmRoundedRectSettings.BorderWidth = cenmSizes.BorderWidth;
+                    else
+                        cenmRoundedRectSettings.BorderWidth = 0;
+                    mclsBackground.SettingsApply(cenmRoundedRectSettings);
+
+                    // Изменяем внешний вид надписи.
+                    if (mclsSettings.HasText)
+                    {
+                        // Изменяем внешний вид элемента.
+                        mclsLabel.EnabledSet(iState != ButtonStatesEnum.Pressed);
+                        // The label's text colour comes from the state's foreground colour, and the
+                        // separator below uses the same colour.
+                        mclsLabel.ColorsSet(0xFFFFFFu, cenmColorSettings.Foreground.Value);
+
+                        // Изменяем внешний вид разделителя.
+                        var cenmSeparatorSettings = mclsSeparator.SettingsGet();
+                        cenmSeparatorSettings.FillColor = Color.FromUint(cenmColorSettings.Foreground.Value);
+                        mclsSeparator.SettingsApply(cenmSeparatorSettings);
+                    }
                 }
             }
             // Обработка исключений.
