@@ -142,11 +142,11 @@ namespace PGXamarinCommonSkin1
                 // The height is measured for the full available width, so the count of wrapped
                 // lines follows the bar width.
                 double ldblTextHeight = this.mclsText.TextHeightGet(iWidth);
-                double ldblTextWidth = this.mclsText.TextWidthGet();
+                double ldblTextWidth = Math.Min(this.mclsText.TextWidthGet(), iWidth);
 
                 // Example: a 320×48 bar with 100×20 text puts the text at (110, 14). Ceiling moves
                 // odd halves to whole units: 321 wide with 100 text gives 110.5, which becomes
-                // 111. If the text is larger than the bar, the offset becomes negative.
+                // 111. If the text is taller than the bar, the vertical offset becomes negative.
                 SRect lstrPosition = new SRect(Math.Ceiling((iWidth - ldblTextWidth) / 2), Math.Ceiling((iHeight - ldblTextHeight) / 2), ldblTextWidth, ldblTextHeight);
 
                 this.mclsText.SizeAndPositionSet(lstrPosition);
