@@ -98,7 +98,7 @@ namespace PGXamarinCommonSkin1
 
                 // Measured after the height, on the label as it stands with the font already
                 // applied.
-                var lclsTextWidth = this.mclsText.TextWidthGet();
+                var lclsTextWidth = Math.Min(this.mclsText.TextWidthGet(), iWidth);
 
                 // Centred with Ceiling: a 320 wide strip and 101 wide text give a left of 110.
                 var lclsTextRect = new SRect(
