@@ -125,7 +125,7 @@ namespace PGXamarinCommonSkin1
 				}
 				SRect inactiveProgressRect = new SRect ();
 				if (mclsInactiveProgress.IsVisible)
-				{	inactiveProgressRect.Left = progressRect.Left + progressRect.Width + progressSkinSizes.ProgressTextOffset.Offsets.Right.Value;
+				{	inactiveProgressRect.Left = mclsProgressText.IsVisible ? (progressRect.Left + progressRect.Width + progressSkinSizes.ProgressTextOffset.Offsets.Right.Value) : progressSkinSizes.ProgressBarOffset.Offsets.Left.Value;
 					inactiveProgressRect.Top = Math.Ceiling (0.5 * (iHeight - progressSkinSizes.ProgressBarHeight));
 					inactiveProgressRect.Width = iw;
 					inactiveProgressRect.Height = progressSkinSizes.ProgressBarHeight;
