@@ -239,7 +239,7 @@ namespace PGXamarinDictionaryPageSkin4
 					// On failure, only the element created last in the loop is disposed.
 					CExceptionService.ObjectDispose(lstruNewWordFormElement, true);
 				}
-				CExceptionService.CompositeExceptionClose(ref lExceptionContainer);
+				CExceptionService.AfterFinalizerProcess(this, lMethodCompositeException, lExceptionContainer, new object[,] { { "iWordForms", iWordForms }, { "iCurrentWordForm", iCurrentWordForm } });
 			}
 		}
 
