@@ -745,7 +745,7 @@ private void InternalResize(SSize iSize)
             SRect sttButtonSize = new SRect();
             sttButtonSize.Left = dblHorizontalOffset + elmItem.ColumnIndex.Value * (dblVariantWidth + dblBetweenColumnOffset);
             sttButtonSize.Top = dblVerticalOffset + elmItem.RowIndex.Value * (dblVariantHeight + dblBetweenRowOffset);
-            if (elmItem.IsLong.Value == true)
+            if (intColumnsMaxCount > 1 && elmItem.IsLong.Value == true)
                 sttButtonSize.Width = 2.0 * dblVariantWidth + dblBetweenColumnOffset;
             else
                 sttButtonSize.Width = dblVariantWidth;
