@@ -258,6 +258,8 @@ namespace PGXamarinGraphSkin1
                 double ldblTextWidth =
                     iWidth
                     - lstrSizes.LegendMargins.Left.Value
+                    - lstrSizes.LegendBar.Width
+                    - lstrSizes.LegendMargins.Left.Value
                     - lstrSizes.LegendMargins.Right.Value;
 
                 // Высота текста
@@ -266,7 +268,6 @@ namespace PGXamarinGraphSkin1
                 // Результат
                 ldblResult =
                     lstrSizes.LegendMargins.Top.Value
-                    + lstrSizes.LegendBar.Height
                     + Math.Max(lstrSizes.LegendBar.Height, ldblTextHeight)
                     + lstrSizes.LegendMargins.Bottom.Value;
             }
