@@ -286,7 +286,16 @@ namespace PGXamarinNavigatorIndicatorSkin1
                     // An icon alone is exactly centred, with no offset.
                     if (mclsSettings.HasIcon && !mclsSettings.HasText)
                     {
-                        mclsIcon.SizeAndPositionSet(Math.Floor((iWidth - mclsSettings.IconSize.Value.Width)/2), Math.Floor((iHeight - mclsSettings.IconSize.Value.Height)/2), mclsSettings.IconSize.Value.Width, mclsSettings.IconSize.Value.Height);
+                        if (mclsSettings.IconAsText)
+                        {
+                            CFontManager.FontSettingsApply(mclsIconText, tclsFonts.IconMediumTextFont);
+                            tdblTextHeight = mclsIconText.TextHeightGet(iWidth);
+                            mclsIconText.SizeAndPositionSet(0, Math.Floor((iHeight - tdblTextHeight)/2), iWidth, tdblTextHeight);
+                        }
+                        else
+                        {
+                            mclsIcon.SizeAndPositionSet(Math.Floor((iWidth - mclsSettings.IconSize.Value.Width)/2), Math.Floor((iHeight - mclsSettings.IconSize.Value.Height)/2), mclsSettings.IconSize.Value.Width, mclsSettings.IconSize.Value.Height);
+                        }
                     }
                     else
                     {
