@@ -60,10 +60,10 @@ namespace PGXamarinPurchasePageSkin4
                 // Height is measured for the full width because the label wraps by word, so a long
                 // caption may use several lines.
                 Double ldblTextHeight = mclsText.TextHeightGet(iWidth);
-                Double ldblTextWidth = mclsText.TextWidthGet();
+                Double ldblTextWidth = Math.Min(mclsText.TextWidthGet(), iWidth);
 
-                // Ceiling of the spare space halves centres the label; if the text is larger than
-                // the bar, the offsets turn negative.
+                // Ceiling of the spare space halves centres the label; if the text is taller than
+                // the bar, the top offset turns negative.
                 SRect lclsLabelRect = new SRect(Math.Ceiling((iWidth - ldblTextWidth) / 2), Math.Ceiling((iHeight - ldblTextHeight) / 2), ldblTextWidth, ldblTextHeight);
                 mclsText.SizeAndPositionSet(lclsLabelRect);
                 }
