@@ -453,6 +453,17 @@ namespace PGXamarinQuestionPageSkin3
                         }
                     }
 
+                    // A repeated answer whose old slot lies past the new answer count is placed
+                    // again like a new answer.
+                    foreach (var vclsArrangedButtonInfo in vlstArrangedButtons)
+                    {
+                        if (vclsArrangedButtonInfo.Position >= vlstArrangedButtons.Count)
+                        {
+                            vhstUsedPositions.Remove(vclsArrangedButtonInfo.Position.Value);
+                            vlstUnpositionedButtons.Add(vclsArrangedButtonInfo);
+                        }
+                    }
+
                     // Slots 0..N-1 that no repeated answer holds are filled by random picks from
                     // the new answers, which shuffles only the new answers. Example: 4 answers,
                     // with repeats in slots 1 and 3, means the 2 new answers are drawn at random
