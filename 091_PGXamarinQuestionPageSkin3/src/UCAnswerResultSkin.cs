@@ -432,8 +432,7 @@ public class UCAnswerResultSkin : AAnswerResultSkin, IChildObjectsDisposeMethod
             // height plus the bottom offset.
             SRect _RectSpeakButton = new SRect() { Top = iHeight };
             SRect _RectNextButton = new SRect() { Top = iHeight };
-            // The next button is positioned only when the speak button is visible; if it is
-            // hidden, the next button keeps its earlier position.
+            // Each button is positioned only when it is visible.
             if (mclsSpeakButton.Visible)
                 {
                 _RectSpeakButton.Width = _QuestionPageSkinSizes.SpeakButtonSize.Width;
@@ -443,7 +442,9 @@ public class UCAnswerResultSkin : AAnswerResultSkin, IChildObjectsDisposeMethod
                 _RectSpeakButton.Top -= _QuestionPageSkinSizes.SpeakerButtonOffsetBottom + _QuestionPageSkinSizes.SpeakButtonSize.Height;
                 mclsSpeakButton.SizeAndPositionSet(_RectSpeakButton);
                 mclsSpeakButton.Resize(_RectSpeakButton.Width, _RectSpeakButton.Height);
-
+                };
+            if (mclsNextButton.Visible)
+                {
                 _RectNextButton.Width = _QuestionPageSkinSizes.NextButtonSize.Width;
                 // The next button is right-aligned: width 320, button 50 and right offset 10 give
                 // Left 260.
