@@ -74,9 +74,9 @@ namespace PGXamarinStatisticsPageSkin1
 				mclsScrollViewer.SettingsApply(lScrollSettings);
 
 
-				// This is a packed ARGB value assigned directly after the skin settings were
-				// applied, so it is set later than the colour from the skin settings.
-				mclsScrollViewer.Background = 0xFFFFC0C0;
+				// The graph background colour, as a packed ARGB value, is assigned directly after
+				// the skin settings were applied, so it is set later than the colour from the skin settings.
+				mclsScrollViewer.Background = lGraphColors.Background.Value;
 
 				// Поместить в ScrollViewer.
 				mclsScrollViewer.ContentSet(mclsGraph);
