@@ -144,10 +144,14 @@ namespace PGXamarinToolbarSkin3
 
 		public override void ButtonEnabledSet(GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum iButton, bool iIsEnabled)
 		{
-				// The value passed on to the toolbar is the index of the first entry in the
-				// dictionary's values that has this type, not the stored Position. If a type
-				// appears more than once, only the first match is affected.
-				int lintPosition = new List<GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum>(mdicButtons.Values).IndexOf(iButton); 
+				// The value passed on to the toolbar is the stored Position of the first entry in
+				// the dictionary that has this type. If a type appears more than once, only the
+				// first match is affected.
+				int lintPosition = -1;
+				foreach (KeyValuePair<long, GarviViaCommonLogicDecl1.PageCaptionToolbarButtonTypesEnum> lpairButton in mdicButtons)
+				{
+					if (lpairButton.Value == iButton) { lintPosition = (int)lpairButton.Key; break; }
+				}
 
 				// An unknown type is reported through the exception service rather than passed on
 				// as -1.
