@@ -576,12 +576,12 @@ namespace PGXamarinToolbarSkin4
             {
                 CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.PublicMethod, lclsThis, lclsExceptionOwner, lstrProcedureName, ref lclsMethodQueryObjectFreeResult);
 
-                // The index is the place of the first map value that equals the requested type.
-                // This one index is used both as the toolbar tool position and as the index into
-                // mclsSettings.Buttons. If two buttons share a type, only the first is changed.
-                int lintIndex = new List<PageCaptionToolbarButtonTypesEnum>(mdicButtons.Values).IndexOf(iButton);
+                // The index is the place of the first button in mclsSettings.Buttons with the
+                // requested type. The toolbar tool is addressed by that button's Position.
+                // If two buttons share a type, only the first is changed.
+                int lintIndex = mclsSettings.Buttons.FindIndex(clsButton => clsButton.Type == iButton);
 
-                // A negative index means no button of that type is in the map.
+                // A negative index means no button of that type is in the settings.
                 // SystemExceptionThrow stops the method before the toolbar or the settings are
                 // touched.
                 if (lintIndex < 0)
@@ -589,7 +589,7 @@ namespace PGXamarinToolbarSkin4
                     CExceptionService.SystemExceptionThrow("Кнопка не найдена.");
                 }
 
-                mclsToolbar.ToolEnableSet(lintIndex, iIsEnabled);
+                mclsToolbar.ToolEnableSet(mclsSettings.Buttons[lintIndex].Position, iIsEnabled);
                 // The flag is kept in the settings list so that later calls to
                 // ToolbarSettingsCreate rebuild the tool with the same enabled state.
                 mclsSettings.Buttons[lintIndex].IsDisabled = !iIsEnabled;
