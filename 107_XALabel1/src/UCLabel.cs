@@ -201,7 +201,7 @@ namespace XALabel1
 		/// <summary>
 		/// Stored even without a renderer; the value is applied later when a renderer attaches.
 		/// </summary>
-		public bool SingleLine { get { return mblnSingleLine; } set { mblnSingleLine = value; if (mclsRenderer != null) { ((ILabelRenderer)mclsRenderer).SingleLine = this.mblnSingleLine; } } }
+		public bool SingleLine { get { return mblnSingleLine; } set { mblnSingleLine = value; this.mdicMeasureCache.Clear(); this.mclsCacheQueue.Clear(); if (mclsRenderer != null) { ((ILabelRenderer)mclsRenderer).SingleLine = this.mblnSingleLine; } } }
 		bool mblnSingleLine;
 
 		#region ILabel
