@@ -121,6 +121,7 @@ namespace XANavigator1
                         lclsInstance.Settings = lclsItem;
                         ChildAppend(lclsInstance.Control);
                         mclsInstance.Items.Add(lclsItem.ID,lclsInstance);
+                        lclsInstance = null;
                         lbResizeNeeded = true;
                     }
                 }
@@ -149,8 +150,8 @@ namespace XANavigator1
                     {
                         if (luException != null)
                         {
-                            // On failure, only the tile created last is rolled back. Tiles already
-                            // added to mclsInstance stay in place.
+                            // On failure, only a tile not yet added to mclsInstance is rolled back.
+                            // Tiles already added to mclsInstance stay in place.
                             if (lclsInstance != null)
                             {
                                 if (mdicItems.ContainsKey(lclsInstance.Control))
@@ -410,10 +411,12 @@ namespace XANavigator1
                 }
                 else
                 {
-                    // NavigatorSize stays null when there are no items, so FixedWidthGet and
-                    // FixedHeightGet will fail on .Value.
+                    // With no items the navigator size is the borders only.
                     mclsInstance.ColumnCount = 0;
                     mclsInstance.RowCount = 0;
+                    mclsInstance.NavigatorSize = new SSize(
+                        (lsOffsets.Border.Left ?? 0) + (lsOffsets.Border.Right ?? 0),
+                        (lsOffsets.Border.Top ?? 0) + (lsOffsets.Border.Bottom ?? 0));
                 }
 
                 if (mclsInstance.Items.Count > 0)
