@@ -121,6 +121,9 @@ namespace XAPlayer1
                 // The settings are stored before the wrapper exists. Later events read Subtitles
                 // and SelectedSubtitles from this object, so it is in force at once.
                 this.mclsSettings = iSettings;
+                this.mintTracksLoaded = 0;
+                this.mblnPlayerReady = false;
+                this.mdicCurrentCues = null;
 
                 // The wrapper is built and wired up only on the first call. Later calls only pass
                 // the new settings on, so each handler stays attached once and events are not
@@ -283,11 +286,16 @@ namespace XAPlayer1
                     // The second argument is true only for the language that is the current
                     // selection, compared with ==.
                     this.mclsPlayerControl.CuesLoad(lclsSubtitlesInfo, lclsSubtitlesInfo == this.mclsSettings.SelectedSubtitles);
+                    this.mintTracksLoaded++;
+                    if (this.mblnPlayerReady == true && this.mintTracksLoaded == this.mclsSettings.Subtitles.Count)
+                    {
+                        this.OnCanPlayInvoke();
+                    }
                 }
                 else
                 {
-                    // Only a successful native load counts toward mintTracksLoaded. A failed load
-                    // takes the branch above and leaves the count as it is.
+                    // A successful native load is counted here. A failed load is counted in the
+                    // branch above once its cues are handed to the wrapper.
                     this.mintTracksLoaded++;
                     // Raise OnCanPlay only when both conditions hold: the media reported it can
                     // play, and every subtitle language has been counted. OnCanPlay can arrive
@@ -1093,6 +1101,10 @@ namespace XAPlayer1
                         // This counts a language handled without the native player, so the
                         // OnCanPlay gate in mclsPlayerControl_OnCanPlay can be met.
                         this.mintTracksLoaded++;
+                        if (this.mblnPlayerReady == true && this.mintTracksLoaded == this.mclsSettings.Subtitles.Count)
+                        {
+                            this.OnCanPlayInvoke();
+                        }
                     }
                 }
             }
@@ -2132,7 +2144,7 @@ namespace XAPlayer1
         }
 
         /// <summary>
-        /// Raised only from the two gated places, once the player is ready and all subtitle
+        /// Raised only from the gated places, once the player is ready and all subtitle
         /// languages are counted.
         /// </summary>
         private void OnCanPlayInvoke()
