@@ -646,6 +646,12 @@ namespace XAPlayer1
                                 break;
                             }
 
+                        case "OnPlayMethod":
+                            {
+                                OnPlayInvoke();
+                                break;
+                            }
+
                         case "OnPlayingMethod":
                             {
                                 OnPlayingInvoke();
