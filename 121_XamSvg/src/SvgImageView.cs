@@ -161,6 +161,7 @@ namespace XamSvg
                 FinishInit(Context);
             else
             {
+                cancelSource.Cancel();
                 ImageSelectedDrawable = null;
                 ImageDrawable = null;
             }
@@ -730,8 +731,8 @@ namespace XamSvg
             int vwidth = w - PaddingLeft - PaddingRight;
             int vheight = h - PaddingTop - PaddingBottom;
 
-            imageDrawable.SetBounds(PaddingLeft, PaddingTop, vwidth, vheight);
-            ImageSelectedDrawable?.SetBounds(PaddingLeft, PaddingTop, vwidth, vheight);
+            imageDrawable.SetBounds(PaddingLeft, PaddingTop, PaddingLeft + vwidth, PaddingTop + vheight);
+            ImageSelectedDrawable?.SetBounds(PaddingLeft, PaddingTop, PaddingLeft + vwidth, PaddingTop + vheight);
             logger.Trace(() => $"svg{svgId} ConfigureBounds {vwidth}x{vheight}", "ConfigureBounds");
         }
 
@@ -757,7 +758,7 @@ namespace XamSvg
             if (DrawableWidth == 0 || DrawableHeight == 0)
                 return;     // nothing to draw (empty bounds)
 
-            logger.Trace(() => $"svg{svgId} Draw bounds:{drawable.Bounds.Width()}x{drawable.Bounds.Height()}, view size:{Width}x{Height}, {svg} {SvgRawResourceId}", "OnDraw");
+            logger.Trace(() => $"svg{svgId} Draw bounds:{drawable?.Bounds.Width()}x{drawable?.Bounds.Height()}, view size:{Width}x{Height}, {svg} {SvgRawResourceId}", "OnDraw");
             canvas.DrawColor(Android.Graphics.Color.Transparent);
 
             if (drawable != null)
