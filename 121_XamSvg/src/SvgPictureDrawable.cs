@@ -147,12 +147,12 @@ namespace XamSvg
             else
             {
                 canvas.DrawColor(Color.Transparent);
-                // Only the top-left corner is shifted; the right and bottom edges stay at the
-                // bounds, so the picture is stretched into the remaining area rather than drawn at
-                // the cached size.
+                // The picture is shifted by the cached offset and drawn at the cached size.
                 Android.Graphics.Rect offsetBounds = new Android.Graphics.Rect(lastBound);
                 offsetBounds.Left += cachedOffsetX;
                 offsetBounds.Top += cachedOffsetY;
+                offsetBounds.Right = offsetBounds.Left + (int)cachedBoundsW;
+                offsetBounds.Bottom = offsetBounds.Top + (int)cachedBoundsH;
                 var pic = IsPressed && PicturePressed != null ? PicturePressed : Picture;
                 canvas.DrawPicture(pic, offsetBounds);
             }
