@@ -352,7 +352,8 @@ namespace PGXamarinMessageBoxSkin4
         internal double BoxWidthGet()
         {
             double? vloMaxWidth = PGPortableUISettingsProvider2.CSizeProvider.MessageBoxSkinSizesGet().MaxWidth;
-            return vloMaxWidth ?? CUnitConverter.LogToPhysicalPixelsConvert(CDeviceInformation.DeviceInformation.PageRectLogicalPixels).Width;
+            double vloPageWidth = CUnitConverter.LogToPhysicalPixelsConvert(CDeviceInformation.DeviceInformation.PageRectLogicalPixels).Width;
+            return Math.Min(vloMaxWidth ?? vloPageWidth, vloPageWidth);
         }
 
         /// <summary>
