@@ -96,7 +96,7 @@ namespace AIAndroidApplicationService1
                 // The notification id doubles as the request code, so each notification gets its
                 // own PendingIntent. UpdateCurrent replaces the extras of an earlier intent with
                 // the same id.
-                var clsPendingIntent = PendingIntent.GetActivity(Android.App.Application.Context, iParameters.NotificationSettings.NotificationId, clsIntent, PendingIntentFlags.UpdateCurrent);
+                var clsPendingIntent = PendingIntent.GetActivity(Android.App.Application.Context, iParameters.NotificationSettings.NotificationId, clsIntent, PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable);
 
                 strStep = "step8";
                 string strNotificationCategory = "";
