@@ -44,6 +44,7 @@ namespace AIPortableService2
                 // Any query string on the base is rebuilt from the parsed parameters, so a name
                 // without a value comes out as a bare name and an empty value loses its "=".
                 Result = InternalURLBuild(iBaseURL.Scheme, iBaseURL.Host, iBaseURL.Path, LParameters);
+                Result = iBaseURL.URL.IsDefaultPort ? Result : new UriBuilder(Result) { Port = iBaseURL.URL.Port }.Uri;
             }
             catch (Exception LBodyException)
             {
