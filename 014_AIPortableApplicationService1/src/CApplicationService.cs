@@ -202,7 +202,7 @@ namespace AIPortableApplicationService1
 
             // Entering Background prepares the logic for suspension ahead of time, and Suspending
             // relies on this.
-            if (iNewMode == ApplicationModesEnum.Background)
+            if (iNewMode == ApplicationModesEnum.Background && mclsLogic != null)
             {
                 mclsLogic.ApplicationSuspensionPrepare();
             }
