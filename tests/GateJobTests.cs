@@ -146,7 +146,7 @@ namespace Tests
 		{
 			for (int intTask = 0; intTask < iMaxTasks; intTask++)
 			{
-				TaskAnswer(iRun, iWithError);
+				string strSentence = TaskAnswer(iRun, iWithError);
 				if (iRun.Device.ScreenGet().Any(x => x.Text == FORWARD))
 				{
 					Assert.Null(iRun.Tap(FORWARD));
@@ -154,6 +154,8 @@ namespace Tests
 				}
 				if (iRun.Device.ScreenGet().Any(x => x.Text == "\"Бесплатно!\""))
 				{
+					// The answered task stays under the offer until it is closed.
+					Assert.Contains(iRun.Device.ScreenGet(), x => x.Kind == "label" && Unquote(x.Text).TrimEnd('.').Equals(strSentence, StringComparison.OrdinalIgnoreCase));
 					return true;
 				}
 				// The notes on the first right answers ("Правильный ответ!") are closed.

@@ -86,8 +86,8 @@ namespace PGQuestionPage1
         /// <param name="ioFromLastAdTasksCount">Количество заданий после предыдущего показа рекламы 
         /// и/или видеоролика.</param>
         /// <param name="ioLastAdShowDate">Время последнего показа рекламы и/или видеоролика.</param>
-        /// <returns>true - переходить дальше нельзя, показано сообщение, не переходить на следующее задание;
-        /// false - необходимо перейти к следующему заданию.</returns>
+        /// <returns>true - необходимо перейти к следующему заданию;
+        /// false - переходить дальше нельзя, показано сообщение, не переходить на следующее задание.</returns>
         public override Boolean CheckBeforeGoToNextQuestion(SUserAnswerData iLastUserAnswer, 
             Boolean iCheckRewardVideoNMinus1Case, ref Int64 ioFullScreenAdShowCount, ref Int64 ioFromLastAdTasksCount,
             ref DateTime? ioLastAdShowDate)
@@ -101,10 +101,11 @@ namespace PGQuestionPage1
                     mclsSettings.LessonData.MainData.ID.Value, false);
 
             // The reward-video offer takes priority. If it is shown, nothing else happens on this
-            // call, including the finish check and the ad counter.
+            // call, including the finish check and the ad counter, and the page moves on when it
+            // is closed.
             if (CPageCommonLogic.RewardVideoEnableMessageBoxShow(mclsSettings.ApplicationData,
                 mclsSettings.ContentShortID, sBuy, iCheckRewardVideoNMinus1Case))
-                return true;
+                return false;
 
             // Reaching the finish rate ends the round: the round is closed, the lesson is marked
             // finished, and a result message is shown instead of an ad check.
