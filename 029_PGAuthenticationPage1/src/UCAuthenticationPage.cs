@@ -1056,7 +1056,7 @@ namespace PGAuthenticationPage1
                     mclsActivityIndicator.Resize(clsActivityIndicatorControlRect.Width, clsActivityIndicatorControlRect.Height);
 
                     mclsNavigatorRect = CControlSizeLogic.ControlPositionGet(dblContentPageContentLeft, dblContentPageTop,
-                        dblContentPageContentWidth, dblContentPageHeight - dblContentPageTop, clsOffsets.NavigatorOffsets, mclsNavigator);
+                        dblContentPageContentWidth, dblContentPageContentHeight, clsOffsets.NavigatorOffsets, mclsNavigator);
                     // Until the first deferred fill is done only the rectangle is stored;
                     // NavigatorRefresh applies it afterwards.
                     if (mblnDelayedNavigatorResize == false)

@@ -384,6 +384,7 @@ namespace PGExamPage1
                 // Centres the capped block vertically. Example: 600 left and a cap of 400 move Top
                 // down by 100.
                 Top = Top + Math.Floor((Height - Top - ContentHeight) / 2);
+                Height = Top + ContentHeight;
 
                 // !!!
                 SRect ExamDescriptionRect = CPolyglotCommonLogic.ControlPositionGet(DrawLeft, Top, MaxWidth, Height - Top, Offsets.ExamDescriptionOffsets, mclsExamDescription);

@@ -972,6 +972,7 @@ namespace PGMainPage1
                 // Centers the remaining content vertically. With 900 left and MaxContentHeight
                 // 700, y moves down by floor(200 / 2) = 100.
                 ldblY += Math.Floor((ldblHeight - ldblY - ldblContentHeight) / 2);
+                ldblHeight = ldblY + ldblContentHeight;
 
                 if (mclsBuyControl != null && mclsBuyControl.Visible)
                 {
