@@ -213,8 +213,8 @@ namespace PGXamarinCommonSkin1
 
         SRect clsRect;
         clsRect = new SRect();
-        // When the text is hidden, clsRect stays all zero. At 0% this makes the inactive bar start
-        // at the right text offset rather than the left bar offset.
+        // When the text is hidden, clsRect stays all zero; at 0% the inactive bar then starts at
+        // the left bar offset.
         if (mclsProgressText.IsVisible)
         {
           //Определяет правильный размер текста под запрошенную ширину.
@@ -232,7 +232,7 @@ namespace PGXamarinCommonSkin1
         {
           // The inactive bar starts after the text and the right text offset. When the text is
           // shown, the left bar offset is therefore counted only once, in the active bar's Left.
-          clsRectX.Left = clsRect.Left + clsRect.Width + clsSizes.ProgressTextOffset.Offsets.Right.Value;
+          clsRectX.Left = mclsProgressText.IsVisible ? (clsRect.Left + clsRect.Width + clsSizes.ProgressTextOffset.Offsets.Right.Value) : clsSizes.ProgressBarOffset.Offsets.Left.Value;
           clsRectX.Top = Math.Ceiling(0.5 * (iHeight - clsSizes.ProgressBarHeight));
           clsRectX.Width = dblInactiveWidth;
           clsRectX.Height = clsSizes.ProgressBarHeight;
