@@ -186,8 +186,9 @@ namespace PGXamarinBaseToolbarSkin3
         CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.ErrorFilteringAndNoHandling, lSender, lThisType, lMethodName, out lMethodFinalizeException);
 
         // Centres the icon; Ceiling rounds any half unit up. Example: width 50 and icon 24 gives x
-        // = 13. Settings must have been applied first, or this reads null.
-        mclsSvgView.SizeAndPositionSet(Math.Ceiling((iWidth - mclsSettings.IconSize.Width) / 2), Math.Ceiling((iHeight - mclsSettings.IconSize.Height) / 2), mclsSettings.IconSize.Width, mclsSettings.IconSize.Height);
+        // = 13. With no settings (cleared by SettingsApply(null)) the icon is not placed.
+        if (mclsSettings != null)
+          mclsSvgView.SizeAndPositionSet(Math.Ceiling((iWidth - mclsSettings.IconSize.Width) / 2), Math.Ceiling((iHeight - mclsSettings.IconSize.Height) / 2), mclsSettings.IconSize.Width, mclsSettings.IconSize.Height);
       }
       catch (Exception einp)
       {
