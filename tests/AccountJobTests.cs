@@ -41,7 +41,7 @@ namespace Tests
 			return Directory.Exists(strUsers) ? Directory.GetFiles(strUsers, "*.json").Select(x => Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(x))).ToList() : new List<Newtonsoft.Json.Linq.JObject>();
 		}
 
-		/// <summary>Job 16: from the root page the account button opens the sign-in page; VK signs the user
+		/// <summary>From the root page the account button opens the sign-in page; VK signs the user
 		/// in, the server (Authenticate3) keeps the VK account with the user, and the cabinet shows the user.</summary>
 		[AppFact]
 		public void SignInWithVKReachesTheServerAndOpensTheCabinet()
@@ -93,7 +93,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Job 15: the signed-in user's cabinet shows the user and the server's message; the
+		/// <summary>The signed-in user's cabinet shows the user and the server's message; the
 		/// message opens; refresh keeps the page; a second provider joins as a linked user on the server;
 		/// sign out returns to the root page and the account button asks for a sign-in again, which a
 		/// cancel leaves signed out.</summary>
@@ -137,7 +137,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Job 14: a switch the user turns on stays on when the settings page opens again; About
+		/// <summary>A switch the user turns on stays on when the settings page opens again; About
 		/// shows the app's version; the review line opens the app's page in the store.</summary>
 		[AppFact]
 		public void SettingsSwitchStaysOnAboutShowsTheVersionReviewOpensTheStorePage()
@@ -177,7 +177,7 @@ namespace Tests
 			iRun.WaitForText("ОПЛАТИТЬ КУРС");
 		}
 
-		/// <summary>Job 18: on the purchase page the user applies a discount code the server knows
+		/// <summary>On the purchase page the user applies a discount code the server knows
 		/// (PromoCodeCheck3) and pays for the course; the locked third lesson then opens.</summary>
 		[AppFact]
 		public void PurchasePageTakesADiscountCodeAndThePaidCourseOpensTheLockedLesson()
@@ -221,7 +221,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Job 26: when the server has a newer version of the app, the cabinet offers the update,
+		/// <summary>When the server has a newer version of the app, the cabinet offers the update,
 		/// and agreeing opens the app's page in the store.</summary>
 		[AppFact]
 		public void CabinetUpdateItemOpensTheStorePage()

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Owner P2's jobs: 19 (access gate and purchase sync), 21 (text-to-speech), 22 (ads).</summary>
+	/// <summary>The access gate and purchase sync, text-to-speech and ads.</summary>
 	[Collection("App")]
 	public sealed class GateJobTests
 	{
@@ -50,7 +50,7 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Job 19: the store holds the user's purchase of the course (bought before the app was installed
+		/// The store holds the user's purchase of the course (bought before the app was installed
 		/// again); at the start the app recovers it, the locked lesson then opens and the purchase reaches
 		/// the server's record of the user by PurchaseSync8.
 		/// </summary>
@@ -95,7 +95,7 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Job 21: the word trainer's speak button says the card's word; once the user has built a task's
+		/// The word trainer's speak button says the card's word; once the user has built a task's
 		/// sentence, the answer is said (the settings' "say the answer" is on by default), and the speaker
 		/// button says it again; all in English.
 		/// </summary>
@@ -169,7 +169,7 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Job 22: the new round of exercises opens with an interstitial; tasks answered with errors earn
+		/// The new round of exercises opens with an interstitial; tasks answered with errors earn
 		/// the rewarded video (RewardVideoRules: 3 to 5 errors), whose toolbar button then shows it, and
 		/// the user's video coins go up by the rule's reward.
 		/// </summary>

@@ -150,7 +150,7 @@ namespace Tests
 			return null;
 		}
 
-		/// <summary>Job 5: the lesson list shows the trial lessons open and the third locked at its price; once
+		/// <summary>The lesson list shows the trial lessons open and the third locked at its price; once
 		/// the user's coins (earned on another device) have come with the sync, the locked lesson is bought
 		/// with them: the server holds the purchase and the lesson opens.</summary>
 		[AppFact]
@@ -213,7 +213,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Job 6: the lesson page shows the lesson's description and its navigator (notes, words,
+		/// <summary>The lesson page shows the lesson's description and its navigator (notes, words,
 		/// exercises); the exercises open the question page, and the toolbar's Back goes back, to the lesson
 		/// page and from there to the list.</summary>
 		[AppFact]
@@ -240,7 +240,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Job 10: the lesson's notes open on the synopsis page (the lesson's caption and its notes
+		/// <summary>The lesson's notes open on the synopsis page (the lesson's caption and its notes
 		/// page from the content); back returns to the lesson page.</summary>
 		[AppFact]
 		public void LessonNotesOpenOnTheSynopsisPage()
@@ -261,7 +261,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Job 11: with the course bought, and the dictionary (the test's own purchases: every
+		/// <summary>With the course bought, and the dictionary (the test's own purchases: every
 		/// store product, so the skin family with statistics), the lesson page offers the lesson's
 		/// statistics, which open on the statistics page with the rounds' graph on screen.</summary>
 		[AppFact]
@@ -295,7 +295,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Job 8: once the lessons the exam needs are done (on another device of the user, brought by
+		/// <summary>Once the lessons the exam needs are done (on another device of the user, brought by
 		/// the sync), the exam opens from the list; its tasks run on the question page and end with the
 		/// exam's box (all its tasks answered: about 7 minutes).</summary>
 		[AppFact]

@@ -33,7 +33,7 @@ namespace Tests
 			Assert.True(iCondition(), iWhat);
 		}
 
-		/// <summary>Job 4: an app version file the app can no longer read (a newer one than the installed)
+		/// <summary>An app version file the app can no longer read (a newer one than the installed)
 		/// stops the start on the program's error page; its send action reaches the server's error log.</summary>
 		[AppFact]
 		public void AnUnreadableLocalFileShowsTheErrorPageWhoseReportReachesTheServer()
@@ -56,7 +56,7 @@ namespace Tests
 			return strFile == null ? null : Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(strFile));
 		}
 
-		/// <summary>Job 3: leaving the app saves the session and sends its statistics: the server's
+		/// <summary>Leaving the app saves the session and sends its statistics: the server's
 		/// session of this device shows the activity since the start's sync.</summary>
 		[AppFact]
 		public void PausingTheAppSendsTheSessionToTheServer()
@@ -81,7 +81,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Job 3: quit ends the app as Android does once the user has left it, so what the app
+		/// <summary>Quit ends the app as Android does once the user has left it, so what the app
 		/// keeps is saved: a second start on the same data folder is the same device and user to the server.</summary>
 		[AppFact]
 		public void AStartAfterQuitIsTheSameDeviceAndUser()
@@ -107,7 +107,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Job 20: the sync round from the start: the server knows the user, the device and its
+		/// <summary>The sync round from the start: the server knows the user, the device and its
 		/// progress files; the app keeps the server's application version data as a newer version.</summary>
 		[AppFact]
 		public void TheStartSyncsTheUserDeviceFilesAndVersionData()
@@ -126,7 +126,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Job 25: the device's network changes reach the app's network monitor as its events.</summary>
+		/// <summary>The device's network changes reach the app's network monitor as its events.</summary>
 		[AppFact]
 		public void NetworkChangesReachTheAppsNetworkMonitor()
 		{
@@ -153,7 +153,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Job 23: the app schedules its background notification job at start; the sync brings
+		/// <summary>The app schedules its background notification job at start; the sync brings
 		/// the notifications the server holds, and the job, when it runs after the user has left the app,
 		/// shows them.</summary>
 		[AppFact]
@@ -193,7 +193,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Job 24: an install referrer broadcast is kept on the device; the next start sends it
+		/// <summary>An install referrer broadcast is kept on the device; the next start sends it
 		/// with the advertising ID to the server.</summary>
 		[AppFact]
 		public void TheInstallReferrerReachesTheServerWithTheAdvertisingID()

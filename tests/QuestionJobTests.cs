@@ -82,7 +82,7 @@ namespace Tests
             return lstScreen;
         }
 
-        /// <summary>Job 7: lesson 1's exercises: the answer is built from word buttons and checked as it
+        /// <summary>Lesson 1's exercises: the answer is built from word buttons and checked as it
         /// grows; a right answer shows the sentence, its transcription and the coin it earns, can be
         /// heard, and Next brings the next task; fifty right answers finish the round, whose grade box
         /// leads back to the lesson page with the grade.</summary>
@@ -130,7 +130,7 @@ namespace Tests
             }
         }
 
-        /// <summary>Job 9: the task "I speak English" names the who/what hint: its help button opens the
+        /// <summary>The task "I speak English" names the who/what hint: its help button opens the
         /// hint page, whose page the hint logic fills in with the forms of the task's verb; back returns
         /// to the task.</summary>
         [AppFact]
@@ -173,7 +173,7 @@ namespace Tests
             }
         }
 
-        /// <summary>Job 7: "ок" on the box of the first right answer opens the manual at its section on
+        /// <summary>"ок" on the box of the first right answer opens the manual at its section on
         /// right answers and the grade (the installed page, at the box's tag); back returns to the task.</summary>
         [AppFact]
         public void RightAnswerBoxOkOpensTheManualAndBackReturnsToTheTask()

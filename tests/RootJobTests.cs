@@ -15,7 +15,7 @@ namespace Tests
         /// <summary>The last file the dictionary course's download fetches (its words).</summary>
         private const string WORDS_FILE = "CDsid_EnWords_Did_00000002-0000-0000-0000-000000000010_V_1.xml";
 
-        /// <summary>Job 1: on the first start the startup page shows the privacy policy; declining asks to
+        /// <summary>On the first start the startup page shows the privacy policy; declining asks to
         /// leave the app (cancel that), accepting opens the course tree and is remembered on the device.</summary>
         [AppFact]
         public void FirstStartPrivacyPromptDeclineAsksToLeaveAcceptOpensTheCourses()
@@ -35,7 +35,7 @@ namespace Tests
             }
         }
 
-        /// <summary>Job 2: a course opens its lesson list, back returns to the course tree, back there asks
+        /// <summary>A course opens its lesson list, back returns to the course tree, back there asks
         /// to leave, and back once more leaves the app.</summary>
         [AppFact]
         public void BackReturnsFromTheLessonListAndAsksToLeaveOnTheFirstPage()
@@ -55,7 +55,7 @@ namespace Tests
             }
         }
 
-        /// <summary>Job 2: the two buttons of the course tree's caption open their own pages (the account's
+        /// <summary>The two buttons of the course tree's caption open their own pages (the account's
         /// sign-in, the settings); back returns to the courses.</summary>
         [AppFact]
         public void CaptionButtonsOpenSignInAndSettings()
@@ -72,7 +72,7 @@ namespace Tests
             }
         }
 
-        /// <summary>Job 17: the root page shows the course tree; the dictionary course only the server holds
+        /// <summary>The root page shows the course tree; the dictionary course only the server holds
         /// is downloaded after the user agrees, and then, as the user has not bought it and the store offers
         /// it, the licence gate sends the user to the purchase page.</summary>
         [AppFact]
@@ -105,7 +105,7 @@ namespace Tests
             }
         }
 
-        /// <summary>Job 17: a download cut off after the course's main file (the app stopped while the
+        /// <summary>A download cut off after the course's main file (the app stopped while the
         /// files came) leaves the course not downloaded: it is offered again, and the download fetches
         /// the files still missing.</summary>
         [AppFact]
@@ -121,7 +121,7 @@ namespace Tests
             }
         }
 
-        /// <summary>Job 17: with the server out of reach the download fails without leaving a download
+        /// <summary>With the server out of reach the download fails without leaving a download
         /// under way: the course stays offered, and once the server is back the download goes through.</summary>
         [AppFact]
         public void CourseStaysOfferedWhenTheServerIsOutOfReach()
@@ -146,7 +146,7 @@ namespace Tests
             }
         }
 
-        /// <summary>Job 2 once every store product is bought (ad mode WithoutAd, the v2 skin family):
+        /// <summary>Once every store product is bought (ad mode WithoutAd, the v2 skin family):
         /// the course opens its lesson list and a lesson, whose caption's button returns to the list; the
         /// exam there keeps its rule (the lessons it needs are not done yet).</summary>
         [AppFact]

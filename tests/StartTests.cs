@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Job 1: the app starts as the device program starts it and shows its startup page.</summary>
+    /// <summary>The app starts as the device program starts it and shows its startup page.</summary>
     [Collection("App")]
     public sealed class StartTests
     {

@@ -20,7 +20,7 @@ namespace Tests
             return iRun.Device.Settle();
         }
 
-        /// <summary>Job 13, learn mode: the words item of the trial lesson opens the trainer, which shows a
+        /// <summary>Learn mode: the words item of the trial lesson opens the trainer, which shows a
         /// card for every word of the lesson's dictionary; after the last card the round finishes with a
         /// box, OK goes back to the lesson, whose words item is no longer at its start, and the round is
         /// kept on the device.</summary>
@@ -57,7 +57,7 @@ namespace Tests
             }
         }
 
-        /// <summary>Job 13, dictionary mode: a user who owns the words course downloads the dictionary
+        /// <summary>Dictionary mode: a user who owns the words course downloads the dictionary
         /// course from the server and opens it: its word trainer shows a card.</summary>
         [AppFact]
         public void OwnedDictionaryCourseOpensItsWordTrainer()
@@ -87,7 +87,7 @@ namespace Tests
             }
         }
 
-        /// <summary>Job 12: the second lesson has no dictionary, so its words item opens the word quiz; each
+        /// <summary>The second lesson has no dictionary, so its words item opens the word quiz; each
         /// question is a word's translation, the user picks the word among the buttons and continues, and
         /// once every word is answered right often enough the quiz says the dictionary is passed, and the
         /// lesson's words item shows the grade.</summary>
