@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The content the app ships (122_PGAndroidApplication1/Assets, the installed storage of the
+    /// The content the app ships (PGAndroidApplication1/Assets, the installed storage of the
     /// Android stand-in) and the course only the server holds (stubs/Server/content, saved into local
     /// storage as the root page's download saves it), read through CContentDataLogic.
     /// </summary>
@@ -36,12 +36,12 @@ namespace Tests
         public ContentFilesTests()
         {
             mstrRepository = AppContext.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(mstrRepository, "122_PGAndroidApplication1")))
+            while (!Directory.Exists(Path.Combine(mstrRepository, "PGAndroidApplication1")))
             {
                 mstrRepository = Path.GetDirectoryName(mstrRepository.TrimEnd(Path.DirectorySeparatorChar));
             }
             mstrData = Path.Combine(Path.GetTempPath(), "content-files-tests-" + Guid.NewGuid().ToString("N"));
-            Host.Setup("app.test", "1.0", 1, mstrData, Path.Combine(mstrRepository, "122_PGAndroidApplication1", "Assets"));
+            Host.Setup("app.test", "1.0", 1, mstrData, Path.Combine(mstrRepository, "PGAndroidApplication1", "Assets"));
             CAndroidExceptionService.Init();
             CAndroidFileSystem.Init();
         }
