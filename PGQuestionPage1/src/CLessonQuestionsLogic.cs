@@ -209,8 +209,8 @@ namespace PGQuestionPage1
                     }
                 }
 
-                // The method returns false even when a message was shown, so the page still moves
-                // on and no ad check is done after finishing.
+                // The method returns false, so the page stays on the task under the finish message
+                // (whose close goes back) and no ad check is done after finishing.
                 return false;
             }
             else
