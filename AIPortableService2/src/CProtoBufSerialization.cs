@@ -371,50 +371,47 @@ namespace AIPortableService2
 				{
 					if (!mdicConfiguredTypes.TryGetValue(iType, out objReturnValue))
 					{
-						if (!mdicConfiguredTypes.TryGetValue(iType, out objReturnValue))
+						objReturnValue = new SSerializationTypeMetadata();
+						objReturnValue.RootSerializedType = iType;
+
+						// A fresh model per root type keeps subtype tags numbered
+						// independently for each root.
+						objReturnValue.Model = TypeModel.Create();
+				
+						objReturnValue.Model.AutoAddMissingTypes = true;
+						objReturnValue.Model.AutoAddProtoContractTypesOnly = false;
+						// Members without explicit tags get their numbers inferred from their
+						// names. Renaming a member can therefore change the wire format.
+						objReturnValue.Model.InferTagFromNameDefault = true;
+						objReturnValue.Model.IncludeDateTimeKind = true;
+						objReturnValue.Model.MetadataTimeoutMilliseconds = 10000;
+
+
+						// This first pass also fills KnownTypes from KnownTypeAttribute on
+						// every type it reaches.
+						ProtoBufMetaTypeConfigure(objReturnValue, iType, true);
+
+						if (objReturnValue.KnownTypes.Count > 0)
 						{
-							objReturnValue = new SSerializationTypeMetadata();
-							objReturnValue.RootSerializedType = iType;
+							List<Type> lstKnownTypes = new List<Type>(objReturnValue.KnownTypes);
+							// Sorting by assembly-qualified name makes the order, and so the
+							// subtype tags, the same on every run, whatever order the
+							// attributes come back in. Data written by one process must be
+							// readable by another.
+							lstKnownTypes.Sort((iX, iY) => iX.AssemblyQualifiedName.CompareTo(iY.AssemblyQualifiedName));
 
-							// A fresh model per root type keeps subtype tags numbered
-							// independently for each root.
-							objReturnValue.Model = TypeModel.Create();
-					
-							objReturnValue.Model.AutoAddMissingTypes = true;
-							objReturnValue.Model.AutoAddProtoContractTypesOnly = false;
-							// Members without explicit tags get their numbers inferred from their
-							// names. Renaming a member can therefore change the wire format.
-							objReturnValue.Model.InferTagFromNameDefault = true;
-							objReturnValue.Model.IncludeDateTimeKind = true;
-							objReturnValue.Model.MetadataTimeoutMilliseconds = 10000;
-
-
-							// This first pass also fills KnownTypes from KnownTypeAttribute on
-							// every type it reaches.
-							ProtoBufMetaTypeConfigure(objReturnValue, iType, true);
-
-							if (objReturnValue.KnownTypes.Count > 0)
+							// The loop runs over a copy, because configuring a known type may
+							// add more entries to KnownTypes. Entries added during this loop
+							// are not walked by it.
+							foreach (Type clsKnownType in lstKnownTypes)
 							{
-								List<Type> lstKnownTypes = new List<Type>(objReturnValue.KnownTypes);
-								// Sorting by assembly-qualified name makes the order, and so the
-								// subtype tags, the same on every run, whatever order the
-								// attributes come back in. Data written by one process must be
-								// readable by another.
-								lstKnownTypes.Sort((iX, iY) => iX.AssemblyQualifiedName.CompareTo(iY.AssemblyQualifiedName));
-
-								// The loop runs over a copy, because configuring a known type may
-								// add more entries to KnownTypes. Entries added during this loop
-								// are not walked by it.
-								foreach (Type clsKnownType in lstKnownTypes)
-								{
-									ProtoBufMetaTypeConfigure(objReturnValue, clsKnownType, true);
-								}
+								ProtoBufMetaTypeConfigure(objReturnValue, clsKnownType, true);
 							}
-
-							// The model is published only once it is fully configured, so other
-							// threads never see a half-built one.
-							mdicConfiguredTypes.Add(iType, objReturnValue);
 						}
+
+						// The model is published only once it is fully configured, so other
+						// threads never see a half-built one.
+						mdicConfiguredTypes.Add(iType, objReturnValue);
 					}
 				}
 			}

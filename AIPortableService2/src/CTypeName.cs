@@ -62,16 +62,12 @@ namespace AIPortableService2
                 CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.FunctionNormal, "iSerializedTypeName", iSerializedTypeName);
 
                 lock (mdicNamesForDeserialization)
-                if (!mdicNamesForDeserialization.TryGetValue(iSerializedTypeName, out lstrResult))
                 {
-                    lock (mdicNamesForDeserialization)
+                    if (!mdicNamesForDeserialization.TryGetValue(iSerializedTypeName, out lstrResult))
                     {
-                        if (!mdicNamesForDeserialization.TryGetValue(iSerializedTypeName, out lstrResult))
-                        {
-                            lstrResult = InternalNameForDeserializationGet(iSerializedTypeName);
+                        lstrResult = InternalNameForDeserializationGet(iSerializedTypeName);
 
-                            mdicNamesForDeserialization.Add(iSerializedTypeName, lstrResult);
-                        }
+                        mdicNamesForDeserialization.Add(iSerializedTypeName, lstrResult);
                     }
                 }
             }
@@ -248,18 +244,14 @@ namespace AIPortableService2
 
                 SRuntimeTypeSerializationName structNameForSerialization;
                 lock (mdicNamesForSerialization)
-                if (!mdicNamesForSerialization.TryGetValue(iType.AssemblyQualifiedName, out structNameForSerialization))
                 {
-                    lock (mdicNamesForSerialization)
+                    if (!mdicNamesForSerialization.TryGetValue(iType.AssemblyQualifiedName, out structNameForSerialization))
                     {
-                        if (!mdicNamesForSerialization.TryGetValue(iType.AssemblyQualifiedName, out structNameForSerialization))
-                        {
-                            structNameForSerialization = new SRuntimeTypeSerializationName();
-                            structNameForSerialization.Type = iType;
-                            structNameForSerialization.SerializationName = InternalNameForSerializationGet(iType);
+                        structNameForSerialization = new SRuntimeTypeSerializationName();
+                        structNameForSerialization.Type = iType;
+                        structNameForSerialization.SerializationName = InternalNameForSerializationGet(iType);
 
-                            mdicNamesForSerialization.Add(iType.AssemblyQualifiedName, structNameForSerialization);
-                        }
+                        mdicNamesForSerialization.Add(iType.AssemblyQualifiedName, structNameForSerialization);
                     }
                 }
 
