@@ -101,23 +101,16 @@ namespace AIAndroidGeneralService1
                 // because completion callbacks arrive from worker threads.
                 lock (mdicTasks)
                 {
-                    // An ID already in the table is never started here: a running task raises an
-                    // error, and an idle one is only dropped, so the caller has to submit again to
-                    // actually run it.
-                    if (mdicTasks.ContainsKey(iID))
+                    // A running task with this ID raises an error; an idle one is dropped and
+                    // replaced by the new task.
+                    if (mdicTasks.ContainsKey(iID) && mdicTasks[iID].IsRunning)
                     {
-                        if (mdicTasks[iID].IsRunning)
-                        {
-                            GalroRio.CExceptionService.SystemExceptionThrow(
-                                "Фоновая задача с указанным ID уже активна.");
-                        }
-                        else
-                        {
-                            mdicTasks.Remove(iID);
-                        }
+                        GalroRio.CExceptionService.SystemExceptionThrow(
+                            "Фоновая задача с указанным ID уже активна.");
                     }
                     else
                     {
+                        mdicTasks.Remove(iID);
                         // The completion handler is attached before the task is added and started,
                         // so a task that finishes at once can still find and remove its own entry.
                         CTask lclsTask = new CTask(iID);
