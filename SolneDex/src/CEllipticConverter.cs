@@ -109,9 +109,9 @@ namespace SolneDex {
 				ret.Center.Y = cy;
 				ret.StartAngle = startAngle;
 				ret.EndAngle = startAngle + dashAngle;
-				// The returned radii and rotation are the inputs unchanged, not the enlarged radii
-				// or normalized angle used for the center.
-				ret.Radii = iParameters.Radii;
+				// The returned radii are the ones the center was found for (enlarged when too small);
+				// the rotation is the input unchanged, not the normalized angle.
+				ret.Radii = new SSize(rx, ry);
 				ret.RotationAngle = iParameters.RotationAngle;
 				#endregion
 
@@ -166,8 +166,7 @@ namespace SolneDex {
 				double startAngle = iParameters.StartAngle;
 				double endAngle = iParameters.EndAngle;
 				rotationAngle = AngleNormalize(rotationAngle);
-				// Both angles are brought into [0, 2π) before comparing, so the spanned direction
-				// is inferred from the normalized values, not the originals.
+				// Both angles are brought into [0, 2π) for the end points.
 				startAngle = AngleNormalize(startAngle);
 				endAngle = AngleNormalize(endAngle);
 				// Point on the ellipse at that angle: the unrotated point (rx cos, ry sin) is
@@ -176,10 +175,10 @@ namespace SolneDex {
 				double y1 = Math.Sin(rotationAngle) * rx * Math.Cos(startAngle) + Math.Cos(rotationAngle) * ry * Math.Sin(startAngle) + cy;
 				double x2 = Math.Cos(rotationAngle) * rx * Math.Cos(endAngle) + -Math.Sin(rotationAngle) * ry * Math.Sin(endAngle) + cx;
 				double y2 = Math.Sin(rotationAngle) * rx * Math.Cos(endAngle) + Math.Cos(rotationAngle) * ry * Math.Sin(endAngle) + cy;
-				// With normalized angles, e.g. start 3π/2 and end π/4 give a difference of 5π/4,
-				// so this is a large arc with sweep false.
-				bool largeArcFlag = Math.Abs(endAngle - startAngle) > Math.PI;
-				bool sweepFlag = endAngle > startAngle;
+				// The flags come from the given angles, whose difference keeps the direction: e.g.
+				// start 3π/2 and end 2π is a quarter turn with sweep true.
+				bool largeArcFlag = Math.Abs(iParameters.EndAngle - iParameters.StartAngle) > Math.PI;
+				bool sweepFlag = iParameters.EndAngle > iParameters.StartAngle;
 				ret.StartPoint.X = x1;
 				ret.StartPoint.Y = y1;
 				ret.EndPoint.X = x2;
