@@ -11,6 +11,7 @@ namespace SolneDex
     [KnownType(typeof(SHorizontalLineToCommand))]
     [KnownType(typeof(SLineToCommand))]
     [KnownType(typeof(SMoveToCommand))]
+    [KnownType(typeof(SQuadraticBezierCommand))]
     [DataContract(IsReference = true)]
     [KnownType(typeof(SVerticalLineToCommand))]
     public abstract class SCommand
