@@ -276,7 +276,7 @@ namespace GarviViaCommonLogic1
 
           case ApplicationTypesEnum.RuGramma: 
           case ApplicationTypesEnum.RussianAsForeign: 
-            TEXTTOSPEECH_LANGUAGE = TextToSpeechLanguageTypesEnum.German;
+            TEXTTOSPEECH_LANGUAGE = TextToSpeechLanguageTypesEnum.Russian;
             break;
 
           default:
