@@ -106,12 +106,17 @@ namespace Tests
                 clsRun.WaitForPage("PGDictionaryPage1.UCDictionaryPage");
 
                 List<HeadlessDevice.CScreenItem> lstScreen = clsRun.Device.Settle();
+                int intHints = 0;
                 for (int intStep = 0; intStep < 60 && !MessageBoxOpen(lstScreen); intStep++)
                 {
+                    // A word answered right before is asked without its caption, beside the hint button with its icon.
+                    Assert.DoesNotContain(lstScreen, x => x.Text == "[UCButton]");
+                    intHints += lstScreen.Count(x => x.Kind == "button" && x.Text.StartsWith("[UCButton ") && x.Text != "[UCButton Angle_arrow_back]");
                     string strWord = lstScreen.Where(x => x.Kind == "label" && dicWords.ContainsKey(x.Text)).Select(x => dicWords[x.Text]).FirstOrDefault();
                     Assert.Null(clsRun.Tap(lstScreen.Any(x => x.Text == "\"ПРОДОЛЖИТЬ\"") ? "ПРОДОЛЖИТЬ" : strWord));
                     lstScreen = NextScreen(clsRun, lstScreen);
                 }
+                Assert.NotEqual(0, intHints);
                 Assert.Contains(lstScreen, x => x.Text == "\"Вы прошли словарь.\"");
                 Assert.Contains(lstScreen, x => x.Text == "\"100%\"");
                 Assert.Null(clsRun.Tap("ок"));

@@ -50,8 +50,8 @@ namespace PGXamarinDictionaryPageSkin2
 				Background = mclsColors.Normal.Background.Value;
 
                 SSvgViewSettings lclsPathSettings = null;
-				// The first call creates the icon view and applies fresh settings. Later calls
-				// reload the existing settings and set the icon resource and colour mapping for
+				// The first call creates the icon view with fresh settings; later calls reload the
+				// existing settings. Each call sets the icon resource and colour mapping for
 				// IconType from CGraphicProvider.
 				if (mclsPath == null)
 				{
@@ -65,11 +65,11 @@ namespace PGXamarinDictionaryPageSkin2
 				else
 				{
 					lclsPathSettings = mclsPath.SettingsGet();
-					var lclsSvgSettings = CGraphicProvider.SvgSettingsGet(((SAnswerHelpButtonSkinSettings)iSkinSettings).IconType);
-
-					lclsPathSettings.Name = lclsSvgSettings.ResourceName;
-					lclsPathSettings.ColorMapping = lclsSvgSettings.ColorMapping;
 				}
+				var lclsSvgSettings = CGraphicProvider.SvgSettingsGet(((SAnswerHelpButtonSkinSettings)iSkinSettings).IconType);
+
+				lclsPathSettings.Name = lclsSvgSettings.ResourceName;
+				lclsPathSettings.ColorMapping = lclsSvgSettings.ColorMapping;
 
 				mclsPath.SettingsApply(lclsPathSettings);
 			}
