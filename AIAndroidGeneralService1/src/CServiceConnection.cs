@@ -236,11 +236,19 @@ namespace AIAndroidGeneralService1
                         InternalServiceStop(AIPortableService2.BackgroudTaskCompletedReasonsEnum.Timeout);
                     });
                 }
-                // Errors thrown by the action are collected and not rethrown, so Success is still
-                // reported after a failed action.
-                CExceptionService.CodeInCompositeErrorExecute(
-                    delegate () { mclsAction(mstrID, mobjData); });
-                InternalServiceStop(AIPortableService2.BackgroudTaskCompletedReasonsEnum.Success);
+                // An error of the action is rethrown by the composite; the service is stopped
+                // either way, and a failed action is reported as OnException, not Success.
+                AIPortableService2.BackgroudTaskCompletedReasonsEnum lenmReason = AIPortableService2.BackgroudTaskCompletedReasonsEnum.OnException;
+                try
+                {
+                    CExceptionService.CodeInCompositeErrorExecute(
+                        delegate () { mclsAction(mstrID, mobjData); });
+                    lenmReason = AIPortableService2.BackgroudTaskCompletedReasonsEnum.Success;
+                }
+                finally
+                {
+                    InternalServiceStop(lenmReason);
+                }
             }
             catch (Exception lclsException)
             {
