@@ -398,6 +398,13 @@ namespace BraneTraLabelRenderer1
                     mclsClient = (IRendererClient)iArgs.NewElement;
 
                     mclsClient.RendererAttached(this);
+
+                    // A font family set before this renderer existed raised no property change,
+                    // so it is applied here as a change would apply it.
+                    if (iArgs.NewElement.FontFamily != null)
+                    {
+                        OnElementPropertyChanged(iArgs.NewElement, new PropertyChangedEventArgs(CLabel.FontFamilyProperty.PropertyName));
+                    }
                 }
                 else
                 {
