@@ -4,6 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using AIPortableService2;
+using GarviViaCommonLogic1;
+using GarviViaCommonLogicDecl1;
+using PGContentDataDecl1;
 using PGUserDataDecl1;
 using HeadlessAndroid;
 using HeadlessDevice;
@@ -293,6 +296,27 @@ namespace Tests
 			{
 				Billing.Reset();
 			}
+		}
+
+		/// <summary>The exam's rule: every lesson it requires is completed; a lesson it does not require
+		/// counts neither started nor not.</summary>
+		[Fact]
+		public void TheExamNeedsOnlyItsRequiredLessonsCompleted()
+		{
+			SGuid uidRequired = new SGuid(Guid.NewGuid()), uidOther = new SGuid(Guid.NewGuid());
+			SContentLessonsData clsContent = new SContentLessonsData();
+			clsContent.LessonMainPageData.Add(uidRequired, new SLessonMainPageData { ID = uidRequired, IsRequiredForExam = true });
+			clsContent.LessonMainPageData.Add(uidOther, new SLessonMainPageData { ID = uidOther, IsRequiredForExam = false });
+			SApplicationData clsData = new SApplicationData { CurrentUser = new SUserData() };
+			clsData.ContentLessons.Add("EnStart", new SApplicationContentLessonsData { ContentMainData = clsContent });
+			SAppUserContentLessonsData clsUserLessons = new SAppUserContentLessonsData();
+			clsData.CurrentUser.ContentLessons.Add("EnStart", clsUserLessons);
+
+			Assert.False(CPolyglotCommonLogic.IsAllLessonFinish(clsData, "EnStart"));
+			clsUserLessons.Lessons.Add(uidRequired, new SUserLessonData { LessonState = LessonStatesEnum.InProcess });
+			Assert.False(CPolyglotCommonLogic.IsAllLessonFinish(clsData, "EnStart"));
+			clsUserLessons.Lessons[uidRequired].LessonState = LessonStatesEnum.Completed;
+			Assert.True(CPolyglotCommonLogic.IsAllLessonFinish(clsData, "EnStart"));
 		}
 
 		/// <summary>Once the lessons the exam needs are done (on another device of the user, brought by

@@ -1608,7 +1608,7 @@ namespace GarviViaCommonLogic1
               retValue = false;
             }
           }
-          else
+          else if (mainLesson.IsRequiredForExam)
           {
             retValue = false;
           }
