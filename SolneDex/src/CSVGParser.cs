@@ -8,6 +8,8 @@ using AIThreadingManager1;
 using System.Text.RegularExpressions;
 using AIPortableTimer1;
 using System.Globalization;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace SolneDex
 {
@@ -48,7 +50,7 @@ namespace SolneDex
                 CExceptionService.BeforeBodyProcess(MethodErrorHandleTypesEnum.Static, lclsExceptionHandleProxy,
                     lclsType, lstrMethodname, ref lclsHandledException);
 
-                // The key is the text form of the hash code; the value is the parsed result shared
+                // The key is the text form of the string's hash; the value is the parsed result shared
                 // by every caller that passes the same string.
                 mdicPathDataCache = new Dictionary<string, SPathData>();
                 // This holds the original text for each key and is used only to detect two strings
@@ -205,11 +207,11 @@ namespace SolneDex
 
                 if(iPath != null)
                 {
-                    // The key is the string's hash code cast to uint, written as decimal digits.
-                    // The cast keeps minus signs out of the key and out of the file name. Two
-                    // different strings can produce the same key. The branch below detects that
-                    // case by comparing against the string that first claimed the key.
-                    string lstrKey = ((uint)iPath.GetHashCode()).ToString();
+                    // The key is the SHA-256 of the string's UTF-8 bytes, written as hex digits, so
+                    // a later run finds the same file for the same string (GetHashCode changes with
+                    // every process). The branch below still compares against the string that
+                    // first claimed the key.
+                    string lstrKey = BitConverter.ToString(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(iPath))).Replace("-", "");
 
                     // The lookup goes to memory first and then to local storage. The regex parse
                     // runs only when both miss, and its result is written to storage straight away
