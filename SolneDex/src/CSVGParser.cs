@@ -1305,7 +1305,7 @@ namespace SolneDex
                 // mode, or files saved earlier cannot be read back.
                 byte[] lpbyData = CSerializer.ObjectSerialize(iPathData, SerializationModesEnum.DataContract, null);
 
-                // The file name is the numeric key plus ".pth". Files are stored flat in the root
+                // The file name is the hex key plus ".pth". Files are stored flat in the root
                 // of local storage.
                 string lstrFileName = iKey + EXTENSION;
 
