@@ -119,9 +119,13 @@ namespace Tests
 				clsRun.Device.Back();
 				clsRun.WaitForPage("PGLessonPage1.UCLessonPage");
 				Assert.Null(clsRun.Tap("Практика"));
+				// What earlier runs in this process said stays in the list; only what is said from here counts.
+				int intSpokenBefore;
+				lock (Speech.Spoken) intSpokenBefore = Speech.Spoken.Count;
 				string strSentence = TaskAnswer(clsRun, false);
-				Func<int> fnSaid = () => { lock (Speech.Spoken) return Speech.Spoken.Count(x => x.TrimEnd('.', '!', '?').Equals(strSentence, StringComparison.OrdinalIgnoreCase)); };
+				Func<int> fnSaid = () => { lock (Speech.Spoken) return Speech.Spoken.Skip(intSpokenBefore).Count(x => x.TrimEnd('.', '!', '?').Equals(strSentence, StringComparison.OrdinalIgnoreCase)); };
 				clsRun.WaitFor(s => fnSaid() == 1);
+				NoteClose(clsRun);
 				Assert.Null(clsRun.Tap("[UCButton Big_speaker_2]"));
 				clsRun.WaitFor(s => fnSaid() == 2);
 				lock (Speech.Spoken)
@@ -129,6 +133,14 @@ namespace Tests
 					Assert.All(Speech.SpokenLanguages, l => Assert.Equal("eng", l.ISO3Language));
 				}
 			}
+		}
+
+		/// <summary>Waits for the note on a right answer and closes it (the task stays, as auto-advance is off).</summary>
+		private static void NoteClose(CAppRun iRun)
+		{
+			iRun.WaitFor(CAppRun.MessageBoxShown);
+			Assert.Null(iRun.Tap("отмена"));
+			iRun.WaitFor(s => !s.Any(x => x.Kind == "message box"));
 		}
 
 		/// <summary>Opens the first lesson's exercises (a new round).</summary>
@@ -147,6 +159,12 @@ namespace Tests
 			for (int intTask = 0; intTask < iMaxTasks; intTask++)
 			{
 				string strSentence = TaskAnswer(iRun, iWithError);
+				// The notes on the first three right answers in a row ("Правильный ответ!") come once the
+				// answer is said; each is closed before the task is left, as the box holds the page's taps.
+				if (!iWithError && intTask < 3)
+				{
+					NoteClose(iRun);
+				}
 				if (iRun.Device.ScreenGet().Any(x => x.Text == FORWARD))
 				{
 					Assert.Null(iRun.Tap(FORWARD));
@@ -157,12 +175,6 @@ namespace Tests
 					// The answered task stays under the offer until it is closed.
 					Assert.Contains(iRun.Device.ScreenGet(), x => x.Kind == "label" && Unquote(x.Text).TrimEnd('.').Equals(strSentence, StringComparison.OrdinalIgnoreCase));
 					return true;
-				}
-				// The notes on the first right answers ("Правильный ответ!") are closed.
-				if (iRun.Device.ScreenGet().Any(x => x.Kind == "message box"))
-				{
-					Assert.Null(iRun.Tap("отмена"));
-					iRun.Device.Settle();
 				}
 			}
 			return false;
